@@ -1,0 +1,167 @@
+#define trace
+using System;
+using System.Collections.Generic;
+using System.Web.Script.Serialization;
+using System.Reflection;
+using Newtonsoft.Json.Bson;
+using DORTAREN.SERVEROBRLib;
+using Sage.CRE.SCDTSCommonLib.dtsCommonSetup.Server;
+using System.Data.SqlClient;
+using System.Globalization;
+
+namespace DTSBANKSTATEMENT
+{
+	public partial class ACCTSTMT
+	{
+		private static string m_SqlAmount(object p_oValue)
+		{
+			decimal dValue = decimal.Parse(Convert.ToString(p_oValue, CultureInfo.InvariantCulture).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
+			return dValue.ToString(CultureInfo.InvariantCulture);
+		}
+
+		private static string m_SqlComparison(string p_strOperator)
+		{
+			string strOperator = p_strOperator.Trim();
+			switch (strOperator)
+			{
+				case "=":
+				case "<>":
+				case "!=":
+				case "<":
+				case "<=":
+				case ">":
+				case ">=":
+					return strOperator;
+				default:
+					throw new ArgumentException("Invalid comparison operator.", "p_strOperator");
+			}
+		}
+
+		public List<AccountDetail> AccountDetailList(UMAPILib.UMAPIUser p_oLoggedUser, sqlparamsdet p_oParams, ref int p_iCount)
+		{
+			List<AccountDetail> m_lstList = new List<AccountDetail>();
+			ADODB.Connection m_oConnection = new ADODB.Connection();
+			ADODB.Command m_oCommand = new ADODB.Command();
+			ADODB.Recordset m_oRecordset = new ADODB.Recordset();
+			try
+			{
+				DORTAREN.SERVEROBRLib.Currency oCurrency = new DORTAREN.SERVEROBRLib.Currency();
+				List<DORTAREN.SERVEROBRLib.Ccy> lstCcy = oCurrency.GetCcyList(p_oLoggedUser.Lang == "0C" ? 1036 : (p_oLoggedUser.Lang == "0A" ? 1034 : 1033));
+
+				string m_strWhere = "";
+                if (p_oParams.filter.identry != null) m_strWhere += string.Format(" AND DETAILS.IDENTRY = N'{0}'", p_oParams.filter.identry.Replace("'", ""));
+                if (p_oParams.filter.type != null) m_strWhere += string.Format(" AND DETAILS.TYPE LIKE N'{0}%'", p_oParams.filter.type.Substring(4) == "00000000" ? p_oParams.filter.type.Substring(0, 4).Replace("'", "''") : p_oParams.filter.type.Substring(0, 8).Replace("'", "''"));
+                if (p_oParams.filter.searchreference != null) m_strWhere += string.Format(" AND (DETAILS.ENDTOENDID LIKE N'%{0}%' OR DETAILS.INSTRUCTIONID LIKE N'%{0}%' OR DETAILS.TRANSACTIONID LIKE N'%{0}%' OR DETAILS.ACCOUNTSERVICERREFERENCE LIKE N'%{0}%')", p_oParams.filter.searchreference.Replace("'", "''"));
+                if (p_oParams.filter.searchdescription != null) m_strWhere += string.Format(" AND (DETAILS.REMITTANCEINFORMATION LIKE N'%{0}%' OR DETAILS.REMITTANCEINFORMATIONREF LIKE N'%{0}%' OR DETAILS.REMITTANCEID LIKE N'%{0}%')", p_oParams.filter.searchdescription.Replace("'", "''"));
+                if (p_oParams.filter.searchchecknum != null) m_strWhere += string.Format(" AND DETAILS.CHECKNUMBER LIKE N'%{0}%'", p_oParams.filter.searchchecknum.Replace("'", "''"));
+                if (p_oParams.filter.searchinstrid != null) m_strWhere += string.Format(" AND DETAILS.INSTRUCTIONID LIKE N'%{0}%'", p_oParams.filter.searchinstrid.Replace("'", "''"));
+                if (p_oParams.filter.searchendid != null) m_strWhere += string.Format(" AND DETAILS.ENDTOENDID LIKE N'%{0}%'", p_oParams.filter.searchendid.Replace("'", "''"));
+                if (p_oParams.filter.searchtrnid != null) m_strWhere += string.Format(" AND DETAILS.TRANSACTIONID LIKE N'%{0}%'", p_oParams.filter.searchtrnid.Replace("'", "''"));
+                if (p_oParams.filter.searchpayinfoid != null) m_strWhere += string.Format(" AND DETAILS.PAYMENTINFORMATIONID LIKE N'%{0}%'", p_oParams.filter.searchpayinfoid.Replace("'", "''"));
+                if (p_oParams.filter.searchaccsrvref != null) m_strWhere += string.Format(" AND DETAILS.ACCOUNTSERVICERREFERENCE LIKE N'%{0}%'", p_oParams.filter.searchaccsrvref.Replace("'", "''"));
+                if (p_oParams.filter.searchmdteid != null) m_strWhere += string.Format(" AND DETAILS.MANDATEID LIKE N'%{0}%'", p_oParams.filter.searchmdteid.Replace("'", "''"));
+                if (p_oParams.filter.searchdebname != null) m_strWhere += string.Format(" AND DETAILS.DEBTORNAME LIKE N'%{0}%'", p_oParams.filter.searchdebname.Replace("'", "''"));
+                if (p_oParams.filter.searchcredname != null) m_strWhere += string.Format(" AND DETAILS.CREDITORNAME LIKE N'%{0}%'", p_oParams.filter.searchcredname.Replace("'", "''"));
+                if (p_oParams.filter.searchtrnamount1type != null && p_oParams.filter.searchtrnamount1 != null) m_strWhere += string.Format(" AND DETAILS.TRANSACTIONAMOUNT {1} {0}", m_SqlAmount(p_oParams.filter.searchtrnamount1), m_SqlComparison(p_oParams.filter.searchtrnamount1type));
+                if (p_oParams.filter.searchtrnamount2type != null && p_oParams.filter.searchtrnamount2 != null) m_strWhere += string.Format(" AND DETAILS.TRANSACTIONAMOUNT {1} {0}", m_SqlAmount(p_oParams.filter.searchtrnamount2), m_SqlComparison(p_oParams.filter.searchtrnamount2type));
+                if (p_oParams.filter.searchinstramount1type != null && p_oParams.filter.searchinstramount1 != null) m_strWhere += string.Format(" AND DETAILS.INSTRUCTEDAMOUNT {1} {0}", m_SqlAmount(p_oParams.filter.searchinstramount1), m_SqlComparison(p_oParams.filter.searchinstramount1type));
+                if (p_oParams.filter.searchinstramount2type != null && p_oParams.filter.searchinstramount2 != null) m_strWhere += string.Format(" AND DETAILS.INSTRUCTEDAMOUNT {1} {0}", m_SqlAmount(p_oParams.filter.searchinstramount2), m_SqlComparison(p_oParams.filter.searchinstramount2type));
+                if (p_oParams.filter.searchcontramount1type != null && p_oParams.filter.searchcontramount1 != null) m_strWhere += string.Format(" AND DETAILS.COUNTERVALUEAMOUNT {1} {0}", m_SqlAmount(p_oParams.filter.searchcontramount1), m_SqlComparison(p_oParams.filter.searchcontramount1type));
+                if (p_oParams.filter.searchcontramount2type != null && p_oParams.filter.searchcontramount2 != null) m_strWhere += string.Format(" AND DETAILS.COUNTERVALUEAMOUNT {1} {0}", m_SqlAmount(p_oParams.filter.searchcontramount2), m_SqlComparison(p_oParams.filter.searchcontramount2type));
+                if (p_oParams.filter.searchtrnamountcurr != null) m_strWhere += string.Format(" AND DETAILS.TRANSACTIONAMOUNTCURRENCY = N'{0}'", p_oParams.filter.searchtrnamountcurr.Replace("'", "''"));
+                if (p_oParams.filter.searchinstramountcurr != null) m_strWhere += string.Format(" AND DETAILS.INSTRUCTEDAMOUNTCURRENCY = N'{0}'", p_oParams.filter.searchinstramountcurr.Replace("'", "''"));
+                if (p_oParams.filter.searchcontramountcurr != null) m_strWhere += string.Format(" AND DETAILS.COUNTERVALUEAMOUNTCURRENCY = N'{0}'", p_oParams.filter.searchcontramountcurr.Replace("'", "''"));
+
+                m_oConnection.Open(p_oLoggedUser.ActiveConnection, "", "");
+				m_oCommand.ActiveConnection = m_oConnection;
+
+				// compatibility
+				if (((UMAPILib.BaseObject)p_oLoggedUser).IsOracleConnection())
+				{
+					object recordsAffected = Type.Missing;
+					string strSQL = "alter session set NLS_NUMERIC_CHARACTERS = '. '";
+					ADODB.Command oCommand = new ADODB.Command();
+					oCommand.ActiveConnection = m_oConnection;
+					oCommand.CommandText = strSQL;
+					oCommand.Execute(out recordsAffected, Type.Missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
+                }
+
+				string m_strDetailsFromEntry = p_oParams.filter.intra == "0" ?
+                    "SELECT IDENTRY, IDENTRYDETAILS, " +
+                    "(CASE WHEN ENDTOENDID IS NULL OR ENDTOENDID = N'' THEN CASE WHEN INSTRUCTIONID IS NULL OR INSTRUCTIONID = N'' THEN CASE WHEN TRANSACTIONID IS NULL OR TRANSACTIONID = N'' THEN ACCOUNTSERVICEREFERENCE ELSE TRANSACTIONID END ELSE INSTRUCTIONID END ELSE ENDTOENDID END) AS REFERENCE, " +
+                    "(CASE WHEN INSTRUCTEDAMOUNT IS NULL OR INSTRUCTEDAMOUNT = 0 THEN CASE WHEN TRANSACTIONAMOUNT IS NULL OR TRANSACTIONAMOUNT = 0 THEN COUNTERVALUEAMOUNT ELSE TRANSACTIONAMOUNT END ELSE INSTRUCTEDAMOUNT END) AS AMOUNT, " +
+                    "(CASE WHEN INSTRUCTEDAMOUNTCURRENCY IS NULL OR INSTRUCTEDAMOUNTCURRENCY = N'' THEN CASE WHEN TRANSACTIONAMOUNTCURRENCY IS NULL OR TRANSACTIONAMOUNTCURRENCY = N'' THEN COUNTERVALUEAMOUNTCURRENCY ELSE TRANSACTIONAMOUNTCURRENCY END ELSE INSTRUCTEDAMOUNTCURRENCY END) AS CURRENCY, " +
+                    "BTCINTERNE AS TYPE, (CASE WHEN REMITTANCEINFORMATION IS NULL OR REMITTANCEINFORMATION = N'' THEN REMITTANCEINFORMATIONREF ELSE REMITTANCEINFORMATION END) AS DESCRIPTION, " +
+                    "ENDTOENDID, INSTRUCTIONID, TRANSACTIONID, ACCOUNTSERVICEREFERENCE AS ACCOUNTSERVICERREFERENCE, TRANSACTIONAMOUNT, TRANSACTIONAMOUNTCURRENCY, INSTRUCTEDAMOUNT, INSTRUCTEDAMOUNTCURRENCY, COUNTERVALUEAMOUNT, COUNTERVALUEAMOUNTCURRENCY, TAXTOTALAMOUNT, TAXTOTALCURRENCY, " +
+                    "REMITTANCEINFORMATION, REMITTANCEINFORMATIONREF, NULL AS REMITTANCEID, MESSAGEIDENTIFICATION, CHECKNUMBER, MANDATEID, BANKTRANSACTIONCODE, BANKTRANSACTIONFAMILYCODE, BANKTRANSACTIONSUBFAMILYCODE, BANKTRANSACTIONLOCALCODE, BANKTRANSACTIONLOCALCODEISSUER, " +
+                    "PAYMENTINFORMATIONIDENTIFICAT AS PAYMENTINFORMATIONID, INSTRUCTEDAMOUNTSOURCECURRENC AS INSTRUCTEDAMOUNTSOURCECURRENCY, INSTRUCTEDAMOUNTTARGETCURRENC AS INSTRUCTEDAMOUNTTARGETCURRENCY, INSTRUCTEDAMOUNTUNITCURRENCY, INSTRUCTEDAMOUNTEXCHANGERATE, INSTRUCTEDAMOUNTEXCHANGECONTR AS INSTRUCTEDAMOUNTEXCHANGECONTRA, " +
+                    "INSTRUCTEDAMOUNTQUOTATIONDATE, TRANSACTIONAMOUNTSOURCECURREN AS TRANSACTIONAMOUNTSOURCECURRENC, TRANSACTIONAMOUNTTARGETCURREN AS TRANSACTIONAMOUNTTARGETCURRENC, TRANSACTIONAMOUNTUNITCURRENCY, TRANSACTIONAMOUNTEXCHANGERATE, TRANSACTIONAMOUNTEXCHANGECONT, " +
+                    "TRANSACTIONAMOUNTQUOTATIONDAT AS TRANSACTIONAMOUNTQUOTATIONDATE, COUNTERVALUEAMOUNTSOURCECURRE AS COUNTERVALUEAMOUNTSOURCECURREN, COUNTERVALUEAMOUNTTARGETCURRE AS COUNTERVALUEAMOUNTTARGETCURREN, COUNTERVALUEAMOUNTUNITCURRENC, " +
+                    "COUNTERVALUEAMOUNTEXCHANGERAT AS COUNTERVALUEAMOUNTEXCHANGERATE, COUNTERVALUEAMOUNTQUOTATIONDA AS COUNTERVALUEAMOUNTQUOTATIONDAT, COUNTERVALUEAMOUNTEXCHANGECON, NETOFCHARGES, AVAILABILITYDATE, AVAILABILITYNBOFDAYS, " +
+                    "DEBTORNAME, DEBTORADDRESS, DEBTORID, DEBTORCODE, DEBTORACCOUNT, DEBTORACCOUNTID, ULTIMATEDEBTORNAME, " + (((UMAPILib.BaseObject)p_oLoggedUser).IsOracleConnection() ? "TO_NCHAR(ULTIMATEDEBTORADDRESS)" : "ULTIMATEDEBTORADDRESS") + " AS ULTIMATEDEBTORADDRESS, ULTIMATEDEBTORID, " +
+                    "ULTIMATEDEBTORCODE, CREDITORNAME, CREDITORADDRESS, CREDITORID, CREDITORCODE, CREDITORACCOUNT, CREDITORACCOUNTID, ULTIMATECREDITORNAME, ULTIMATECREDITORADDRESS, ULTIMATECREDITORANYBIC, ULTIMATECREDITORID, ULTIMATECREDITORCODE, " +
+                    "PURPOSECODE, INTERBANKSETTLEMENTDATE, TAXBASEAMOUNT, TAXBASECURRENCY, RETURNINFORMATIONCODE, RETURNINFORMATIONANYBIC, RETURNINFORMATIONREASONCODE, NATUREOFTHEPAYMENT, DECIMALEXCHANGERATE, EXCHANGERATE, SEQUENCEOFPRESENTATION, " +
+                    (((UMAPILib.BaseObject)p_oLoggedUser).IsOracleConnection() ? "(SELECT LISTAGG(CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END || N'~' || CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END, 'TM') END || N'~' || CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END, N'µ') FROM DTSACCTSTMT_ED_INTEREST C WHERE C.IDENTRYDETAILS = DTSACCTSTMT_ENTRYDETAILS.IDENTRYDETAILS) AS INTEREST, " +
+                    "(SELECT LISTAGG(CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END || N'~' || CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END, 'TM') END || N'~' || CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END || N'~' || CASE WHEN TAXRATE IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(TAXRATE, 'TM') END || N'~' || CASE WHEN TAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(TAXAMOUNT, 'TM') END || N'~' || CASE WHEN TAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TAXCURRENCY END || N'~' || CASE WHEN TOTALCHGANDTAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(TOTALCHGANDTAXAMOUNT, 'TM') END || N'~' || CASE WHEN TOTALCHGANDTAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TOTALCHGANDTAXCURRENCY END || N'~' || CASE WHEN RATE IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(RATE, 'TM') END || N'~' || CASE WHEN BEARER IS NULL THEN N'" + _NULL_ + "' ELSE BEARER END || N'~' || CASE WHEN TAXID IS NULL THEN N'" + _NULL_ + "' ELSE TAXID END, N'µ') FROM DTSACCTSTMT_ED_CHRGS C WHERE C.IDENTRYDETAILS = DTSACCTSTMT_ENTRYDETAILS.IDENTRYDETAILS) AS CHRGS " : "(SELECT " +
+                    "STUFF((SELECT N'µ' + CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END + N'~' + CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END AS NVARCHAR(30)) END + N'~' + CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END FROM DTSACCTSTMT_ED_INTEREST C WHERE C.IDENTRYDETAILS = DTSACCTSTMT_ENTRYDETAILS.IDENTRYDETAILS FOR XML PATH('')), 1, 1, '')) AS INTEREST, " +
+                    "(SELECT STUFF((SELECT N'µ' + CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END + N'~' + CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END AS NVARCHAR(30)) END + N'~' + CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END + N'~' + CASE WHEN TAXRATE IS NULL THEN N'" + _NULL_ + "' ELSE CAST(TAXRATE AS NVARCHAR(30)) END + N'~' + CASE WHEN TAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(TAXAMOUNT AS NVARCHAR(30)) END + N'~' + CASE WHEN TAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TAXCURRENCY END + N'~' + CASE WHEN TOTALCHGANDTAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(TOTALCHGANDTAXAMOUNT AS NVARCHAR(30)) END + N'~' + CASE WHEN TOTALCHGANDTAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TOTALCHGANDTAXCURRENCY END + N'~' + CASE WHEN RATE IS NULL THEN N'" + _NULL_ + "' ELSE CAST(RATE AS NVARCHAR(30)) END + N'~' + CASE WHEN BEARER IS NULL THEN N'" + _NULL_ + "' ELSE BEARER END + N'~' + CASE WHEN TAXID IS NULL THEN N'" + _NULL_ + "' ELSE TAXID END FROM DTSACCTSTMT_ED_CHRGS C WHERE C.IDENTRYDETAILS = DTSACCTSTMT_ENTRYDETAILS.IDENTRYDETAILS FOR XML PATH('')), 1, 1, '')) AS CHRGS ") + " FROM DTSACCTSTMT_ENTRYDETAILS" :
+                    "SELECT IDENTRY, IDENTRYDETAILS, " +
+                    "(CASE WHEN ENDTOENDID IS NULL OR ENDTOENDID = N'' THEN CASE WHEN INSTRUCTIONID IS NULL OR INSTRUCTIONID = N'' THEN CASE WHEN TRANSACTIONID IS NULL OR TRANSACTIONID = N'' THEN ACCOUNTSERVICEREFERENCE ELSE TRANSACTIONID END ELSE INSTRUCTIONID END ELSE ENDTOENDID END) AS REFERENCE, " +
+                    "(CASE WHEN INSTRUCTEDAMOUNT IS NULL OR INSTRUCTEDAMOUNT = 0 THEN CASE WHEN TRANSACTIONAMOUNT IS NULL OR TRANSACTIONAMOUNT = 0 THEN COUNTERVALUEAMOUNT ELSE TRANSACTIONAMOUNT END ELSE INSTRUCTEDAMOUNT END) AS AMOUNT, " +
+                    "(CASE WHEN INSTRUCTEDAMOUNTCURRENCY IS NULL OR INSTRUCTEDAMOUNTCURRENCY = N'' THEN CASE WHEN TRANSACTIONAMOUNTCURRENCY IS NULL OR TRANSACTIONAMOUNTCURRENCY = N'' THEN COUNTERVALUEAMOUNTCURRENCY ELSE TRANSACTIONAMOUNTCURRENCY END ELSE INSTRUCTEDAMOUNTCURRENCY END) AS CURRENCY, " +
+                    "BTCINTERNE AS TYPE, (CASE WHEN UNSTRUCTUREDREMITTANCEINFORMAT IS NULL OR UNSTRUCTUREDREMITTANCEINFORMAT = N'' THEN STRUCTUREDREMITTANCEINFOREF ELSE UNSTRUCTUREDREMITTANCEINFORMAT END) AS DESCRIPTION, " +
+                    "ENDTOENDID, INSTRUCTIONID, TRANSACTIONID, ACCOUNTSERVICEREFERENCE AS ACCOUNTSERVICERREFERENCE, TRANSACTIONAMOUNT, TRANSACTIONAMOUNTCURRENCY, INSTRUCTEDAMOUNT, INSTRUCTEDAMOUNTCURRENCY, COUNTERVALUEAMOUNT, COUNTERVALUEAMOUNTCURRENCY, TAXTOTALAMOUNT, TAXTOTALCURRENCY, " +
+                    "UNSTRUCTUREDREMITTANCEINFORMAT AS REMITTANCEINFORMATION, STRUCTUREDREMITTANCEINFOREF AS REMITTANCEINFORMATIONREF, REMITTANCEID, MESSAGEIDENTIFICATION, CHECKNUMBER, MANDATEID, " +
+                    "BTCDOMAINCODE AS BANKTRANSACTIONCODE, BTCFAMILYCODE AS BANKTRANSACTIONFAMILYCODE, BTCSUBFAMILYCODE AS BANKTRANSACTIONSUBFAMILYCODE, BTCLOCALCODE AS BANKTRANSACTIONLOCALCODE, NULL AS BANKTRANSACTIONLOCALCODEISSUER, PAYMENTINFORMATIONIDENTIFICATI AS PAYMENTINFORMATIONID, " +
+                    "INSTRUCTEDAMOUNTSOURCECURRENCY, INSTRUCTEDAMOUNTTARGETCURRENCY, INSTRUCTEDAMOUNTUNITCURRENCY, INSTRUCTEDAMOUNTEXCHANGERATE, INSTRUCTEDAMOUNTEXCHANGECONTRA, INSTRUCTEDAMOUNTQUOTATIONDATE, " +
+                    "TRANSACTIONAMOUNTSOURCECURRENC, TRANSACTIONAMOUNTTARGETCURRENC, TRANSACTIONAMOUNTUNITCURRENCY, TRANSACTIONAMOUNTEXCHANGERATE, TRANSACTIONAMOUNTEXCHANGECONTR AS TRANSACTIONAMOUNTEXCHANGECONT, TRANSACTIONAMOUNTQUOTATIONDATE, " +
+                    "COUNTERVALUEAMOUNTSOURCECURREN, COUNTERVALUEAMOUNTTARGETCURREN, COUNTERVALUEAMOUNTUNITCURRENCY AS COUNTERVALUEAMOUNTUNITCURRENC, COUNTERVALUEAMOUNTEXCHANGERATE, COUNTERVALUEAMOUNTQUOTATIONDAT, COUNTERVALUEAMOUNTEXCHANGECONT AS COUNTERVALUEAMOUNTEXCHANGECON, " +
+                    "NULL AS NETOFCHARGES, AVAILABILITYDATE, AVAILABILITYNBOFDAYS, " +
+                    "DEBTORNAME, DEBTORADDRESS, DEBTORID, NULL AS DEBTORCODE, DEBTORACCOUNT, NULL AS DEBTORACCOUNTID, ULTIMATEDEBTORNAME, ULTIMATEDEBTORADDRESS, ULTIMATEDEBTORID, " +
+                    "NULL AS ULTIMATEDEBTORCODE, CREDITORNAME, CREDITORADDRESS, CREDITORID, NULL AS CREDITORCODE, CREDITORACCOUNT, NULL AS CREDITORACCOUNTID, ULTIMATECREDITORNAME, ULTIMATECREDITORADDRESS, " +
+                    "NULL AS ULTIMATECREDITORANYBIC, ULTIMATECREDITORID, NULL AS ULTIMATECREDITORCODE, PURPOSECODE, INTERBANKSETTLEMENTDATE, TAXBASEAMOUNT, TAXBASECURRENCY, NULL AS RETURNINFORMATIONCODE, " +
+                    "NULL AS RETURNINFORMATIONANYBIC, RETURNINFORMATIONREASONCODE, NULL AS NATUREOFTHEPAYMENT, NULL AS DECIMALEXCHANGERATE, NULL AS EXCHANGERATE, NULL AS SEQUENCEOFPRESENTATION, " +
+                    (((UMAPILib.BaseObject)p_oLoggedUser).IsOracleConnection() ? "(SELECT LISTAGG(CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END || N'~' || CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END, 'TM') END || N'~' || CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END, N'µ') FROM DTSACCTRPT_ED_INTEREST C WHERE C.IDENTRYDETAILS = DTSACCTRPT_ENTRYDETAILS.IDENTRYDETAILS) AS INTEREST, " +
+                    "(SELECT LISTAGG(CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END || N'~' || CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END, 'TM') END || N'~' || CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END || N'~' || CASE WHEN TAXRATE IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(TAXRATE, 'TM') END || N'~' || CASE WHEN TAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(TAXAMOUNT, 'TM') END || N'~' || CASE WHEN TAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TAXCURRENCY END || N'~' || CASE WHEN TOTALCHGANDTAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(TOTALCHGANDTAXAMOUNT, 'TM') END || N'~' || CASE WHEN TOTALCHGANDTAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TOTALCHGANDTAXCURRENCY END || N'~' || CASE WHEN RATE IS NULL THEN N'" + _NULL_ + "' ELSE TO_NCHAR(RATE, 'TM') END || N'~' || CASE WHEN BEARER IS NULL THEN N'" + _NULL_ + "' ELSE BEARER END || N'~' || CASE WHEN TAXID IS NULL THEN N'" + _NULL_ + "' ELSE TAXID END, N'µ') FROM DTSACCTRPT_ED_CHRGS C WHERE C.IDENTRYDETAILS = DTSACCTRPT_ENTRYDETAILS.IDENTRYDETAILS) AS CHRGS " : "(SELECT " +
+                    "STUFF((SELECT N'µ' + CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END + N'~' + CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END AS NVARCHAR(30)) END + N'~' + CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END FROM DTSACCTRPT_ED_INTEREST C WHERE C.IDENTRYDETAILS = DTSACCTRPT_ENTRYDETAILS.IDENTRYDETAILS FOR XML PATH('')), 1, 1, '')) AS INTEREST, " +
+                    "(SELECT STUFF((SELECT N'µ' + CASE WHEN TYPE IS NULL THEN N'" + _NULL_ + "' ELSE TYPE END + N'~' + CASE WHEN AMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(AMOUNT * CASE WHEN CREDITINDICATOR = 0 THEN -1 ELSE 1 END AS NVARCHAR(30)) END + N'~' + CASE WHEN CURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE CURRENCY END + N'~' + CASE WHEN TAXRATE IS NULL THEN N'" + _NULL_ + "' ELSE CAST(TAXRATE AS NVARCHAR(30)) END + N'~' + CASE WHEN TAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(TAXAMOUNT AS NVARCHAR(30)) END + N'~' + CASE WHEN TAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TAXCURRENCY END + N'~' + CASE WHEN TOTALCHGANDTAXAMOUNT IS NULL THEN N'" + _NULL_ + "' ELSE CAST(TOTALCHGANDTAXAMOUNT AS NVARCHAR(30)) END + N'~' + CASE WHEN TOTALCHGANDTAXCURRENCY IS NULL THEN N'" + _NULL_ + "' ELSE TOTALCHGANDTAXCURRENCY END + N'~' + CASE WHEN RATE IS NULL THEN N'" + _NULL_ + "' ELSE CAST(RATE AS NVARCHAR(30)) END + N'~' + CASE WHEN BEARER IS NULL THEN N'" + _NULL_ + "' ELSE BEARER END + N'~' + CASE WHEN TAXID IS NULL THEN N'" + _NULL_ + "' ELSE TAXID END FROM DTSACCTRPT_ED_CHRGS C WHERE C.IDENTRYDETAILS = DTSACCTRPT_ENTRYDETAILS.IDENTRYDETAILS FOR XML PATH('')), 1, 1, '')) AS CHRGS ") + " FROM DTSACCTRPT_ENTRYDETAILS";
+
+                string m_strIns = string.Format("({5}) DETAILS, {6} ENTRY, {7} STMT, DTSPAYCPTE, DTSPAYAGENCE WHERE DETAILS.IDENTRY = ENTRY.IDENTRY AND ENTRY.{8} = STMT.{8} AND DTSPAYAGENCE.CODEAGENCE = DTSPAYCPTE.CODEAGENCE AND DTSPAYCPTE.COMPTE = STMT.LOCALACCOUNTID AND STMT.VPNAME {0} AND DTSPAYCPTE.VPNAME {1} AND DTSPAYAGENCE.LIBBANK {2} AND DTSPAYCPTE.COMPTE {3} {4}", m_strOriginRights, m_strCompanyRights, m_strBankBicRights, m_strCpteRights, m_strWhere, m_strDetailsFromEntry, p_oParams.filter.intra == "0" ? "DTSACCTSTMT_ENTRY" : "DTSACCTRPT_ENTRY", p_oParams.filter.intra == "0" ? "DTSACCTSTMT_STATEMENT" : "DTSACCTRPT_REPORT", p_oParams.filter.intra == "0" ? "IDSTMT" : "IDRPT");
+                m_oCommand.CommandText = string.Format("SELECT * FROM (SELECT ROW_NUMBER() OVER(ORDER BY {0}) SQLROWNUM, DETAILS.* FROM {1}) TAB WHERE TAB.SQLROWNUM BETWEEN {2} AND {3}", m_GetDetailSortedOrder(p_oParams.sortedColumn, p_oParams.sortOrder), m_strIns, (p_oParams.currentPage - 1) * p_oParams.pageSize + 1, p_oParams.currentPage * p_oParams.pageSize);
+
+				object recordsAffected1 = Type.Missing;
+				m_oRecordset = m_oCommand.Execute(out recordsAffected1, Type.Missing, -1);
+				while (!m_oRecordset.EOF)
+                {
+					AccountDetail oEntry = new AccountDetail();
+					m_FillAccountDetail(oEntry, m_oRecordset, p_oLoggedUser.GetUserLanguageCulture(), lstCcy);
+					m_lstList.Add(oEntry);
+					m_oRecordset.MoveNext();
+				}
+				m_oRecordset.Close();
+				m_oCommand = null;
+
+				if (p_oParams.bGetCount)
+				{
+					ADODB.Command oCommand = new ADODB.Command();
+					oCommand.ActiveConnection = m_oConnection;
+					oCommand.CommandText = string.Format("SELECT COUNT(*) FROM {0}", m_strIns);
+					object recordsAffected = Type.Missing;
+					m_oRecordset = oCommand.Execute(out recordsAffected, Type.Missing, -1);
+					if (!m_oRecordset.EOF)
+						p_iCount = (int)m_oRecordset.Fields[0].Value;
+				}
+
+				m_oConnection.Close();
+				m_oConnection = null;
+			}
+			catch (Exception e)
+			{
+				if (m_oConnection != null && m_oConnection.State == (int)ADODB.ObjectStateEnum.adStateOpen)
+					m_oConnection.Close();
+				throw e;
+			}
+			return m_lstList;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using DORTAREN;
+using UMAPILib;
+using ADODB;
+
+namespace LORDENEX
+{
+  public partial class HST
+  {
+  }
+}

@@ -1,0 +1,16 @@
+namespace Belmemex.client
+{
+    /// <summary>
+    /// Request for the server procedure name of a single database account, located by six
+    /// identifiers.
+    /// </summary>
+    public class DBAccountGetServPrcNameReq
+    {
+        public string dlgroupsguid { get; set; }
+        public string dlgroupguid { get; set; }
+        public string dlinksguid { get; set; }
+        public string dlinkguid { get; set; }
+        public string dbaccountsguid { get; set; }
+        public string dbaccountguid { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Belmemex.client
+{
+    /// <summary>
+    /// Request reading the login user of a database account located by six identifiers.
+    /// </summary>
+    public class DBAccountGetUserReq
+    {
+        public string dlgroupsguid { get; set; }
+        public string dlgroupguid { get; set; }
+        public string dlinksguid { get; set; }
+        public string dlinkguid { get; set; }
+        public string dbaccountsguid { get; set; }
+        public string dbaccountguid { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Belmemex.client
+{
+    /// <summary>
+    /// Request replacing the data source of the link located by the four identifiers.
+    /// </summary>
+    public class DLinkPutDataSourceReq
+    {
+        public string dlgroupsguid { get; set; }
+        public string dlgroupguid { get; set; }
+        public string dlinksguid { get; set; }
+        public string dlinkguid { get; set; }
+        public string datasource { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Belmemex.client
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    class Main
+    {
+    }
+}

@@ -1,0 +1,106 @@
+using System.Runtime.Serialization;
+using ADODB;
+using CFFMTMODLib;
+using System.Collections.Generic;
+using System;
+using Sage.SCDTSCommonLib;
+using System.ServiceModel;
+using SwaggerWcf.Attributes;
+
+namespace TorsaTo
+{
+    //------------------ API FMT : Format List___________________________
+
+    public partial class DTS : IDTS
+    {
+        //----- List
+        [DataContract]
+        public class ApifmtFormat
+        {
+            [DataMember(Name = "id", IsRequired = false, Order = 1)]
+            public int id { get; set; }
+            [DataMember(Name = "code", IsRequired = false, Order = 2)]
+            public string code { get; set; }
+            [DataMember(Name = "format", IsRequired = false, Order = 3)]
+            public string format { get; set; }
+            [DataMember(Name = "layout", IsRequired = false, Order = 4)]
+            public string layout { get; set; }
+            [DataMember(Name = "orientation", IsRequired = false, Order = 5)]
+            public string orientation { get; set; }
+            [DataMember(Name = "reference", IsRequired = false, Order = 6)]
+            public string reference { get; set; }
+            [DataMember(Name = "zoom", IsRequired = false, Order = 7)]
+            public string zoom { get; set; }
+        }
+
+        /// <summary>
+        /// Lists all page formats from the admin database. The same product-access right as the
+        /// product list guards it.
+        /// </summary>
+        [SwaggerWcfTag("DTS - APIFMT", false)]
+        public ApifmtFormatListRep ApifmtFormatList()
+        {
+            if (Debug)
+                System.Console.WriteLine("ApifmtFormatList method has been called");
+
+            ApifmtFormatListRep oRep = new ApifmtFormatListRep();
+            oRep.error = new Erreur();
+
+            Connection oCn = new Connection();
+
+
+            try
+            {
+                if (!m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_FORMATS_PRODUCTS_ACCESS_))
+                {
+                    oRep.error.number = _RIGHT_FORMATS_PRODUCTS_ACCESS_;
+                    oRep.error.description = _PERMISSION_ERROR_MSG_;
+
+                    return oRep;
+                }
+
+                CFFmtRun oFmtRun = new CFFmtRun();
+                oCn.Open(m_oLoggedUser.ActiveConnection, "", "", -1);
+                oFmtRun.ActiveConnection = oCn;
+
+                //Connect fmtapi (ADMIN = default database)
+                int hDescr = oFmtRun.FMTConnect(m_strFmtApiADMIN);
+
+
+
+                // Keyed by format id, so the helper's dictionary holds each id only once. A
+                // project list can look a format up by this key.
+                Dictionary<int, ApifmtFormat> oDicFormat = new Dictionary<int, ApifmtFormat>();
+
+                m_GetApifmtFormat(ref oDicFormat, hDescr, ref oFmtRun);
+
+
+                oRep.formats = new List<ApifmtFormat>();
+                // The response order is the dictionary's enumeration order, not a sort by id or
+                // code.
+                foreach (KeyValuePair<int, ApifmtFormat> x in oDicFormat)
+                {
+                    oRep.formats.Add(x.Value);
+                }
+
+                oFmtRun.FMTDisconnect(hDescr);
+                oCn.Close();
+            }
+            catch (Exception ex)
+            {
+                //Fill error object
+                oRep.error.number = ex.HResult;
+                oRep.error.description = ex.Message;
+
+                if (Debug)
+                    System.Console.WriteLine("ApifmtFormatList error : HResult = [" + ex.HResult.ToString() + "] ,Message = [" + ex.Message + "], StackTrace = [" + ex.StackTrace + "]");
+
+                // The connection is closed only if it reached the open state before the failure.
+                if (oCn != null && oCn.State == 1) //Opened
+                    oCn.Close();
+            }
+
+            return oRep;
+        }
+    }
+}
