@@ -1,16 +1,8 @@
 using System;
 using System.Xml.Serialization;
 using System.Resources;
-using umapi;
-using umapi.Logger;
-using umapi.Archive;
 using System.ComponentModel.DataAnnotations.Schema;
-using umm_common.Logger;
-using Sage.Connections;
-using Sage.DataAccess;
-using Sage.CA.SBS.DTS.Common.Objects;
 using System.Data.OleDb;
-using umapi.Utilities;
 
 namespace DTSBANKSTATEMENT
 {

@@ -1,28 +1,9 @@
-using Lanlerix.Model.Query;
-using Sage.Table;
-using Sage.Variable;
 using System.Data.OleDb;
 using System.Data.Odbc;
-using Sage.Data;
-using Sage.Event.BeforeReadRow;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Lanlerix.Json.Converters.Tables;
 using System.Web;
-using Lanlerix.Json.Extenders;
-using Lanlerix.CSRuntime.Excel;
-using Lanlerix.Functions.Iso;
-using Sage.Ole;
-using Sage.Event.BeforeAutoFilled;
-using Sage.Function.Variable;
-using Lanlerix.Tasks.XL;
-using Lanlerix.Tasks.MSG;
-using Sage.Finvision.Tasks.App;
-using UMAPISrvControler;
-using Lanlerix.Commons.Model;
-using Lanlerix.Extensions;
 #if DEBUG
-using static Lanlerix.Tree.DMDPROCESS;
 #endif
 
 

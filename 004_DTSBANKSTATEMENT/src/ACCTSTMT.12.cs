@@ -3,14 +3,11 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Web.Script.Serialization;
-using Sage.Accounting.TRILANCE;
-using Sage.DTSCOMMONLIB;
 using DORTAREN;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 using DORTAREN.SERVEROBRLib;
 #if CLOUDAPI
-    using Sage.Cloud.AccountingAPI.Services;
 #endif
 
 

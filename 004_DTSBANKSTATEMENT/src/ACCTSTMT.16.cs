@@ -5,7 +5,6 @@ using System.Web.Script.Serialization;
 using System.Reflection;
 using Newtonsoft.Json.Bson;
 using DORTAREN.SERVEROBRLib;
-using Sage.CRE.SCDTSCommonLib.dtsCommonSetup.Server;
 using System.Data.SqlClient;
 using System.Globalization;
 

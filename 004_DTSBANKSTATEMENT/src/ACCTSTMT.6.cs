@@ -7,7 +7,6 @@ using System.Web.Script.Serialization;
 using UMAPILib;
 using ADODB;
 using Newtonsoft.Json;
-using XmlPortalApi;
 using Sage.SCDTSCommonLib;
 
 

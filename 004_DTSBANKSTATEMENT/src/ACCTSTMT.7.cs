@@ -4,9 +4,6 @@
 using System;
 using System.Security.Principal;
 using Sage.SCDTSCommonLib;
-using DTSDATAPROCESSCOMMON;
-using DTSPAYSYSTEM;
-using DTSPAYCOMMON;
 #endregion
 
 namespace DTSBANKSTATEMENT

@@ -6,7 +6,6 @@ using ADODB;
 using UMAPILib;
 using System.Security.Cryptography;
 using System.Globalization;
-using Sage.CRE.CommonLib;
 using System.Web.Configuration;
 
 namespace DTSBANKSTATEMENT

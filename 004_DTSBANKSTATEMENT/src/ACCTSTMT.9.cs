@@ -13,29 +13,21 @@ namespace DTSBANKSTATEMENT
 #pragma warning disable CS0105 // L'espace de noms using a déjà été inclus
 
     using DORTAREN;
-    using DTSMASTERPAYLib;
     using DORTAREN.SERVEROBRLib;
 
     using ADODB;
-    using DBAccess;
-    using DORTAREN.DELUXELib;
-    using DORTAREN.LOGGERLib;
-    using DORTAREN.UTILSLib;
 
     using System.Threading;
 
     using System.Net.Http;
 
     // Les exégètes et implémentations liés à l'enregistrement de traces
-    using Log4NetManager;
     // Les exégètes et implémentations liés à l'enregistrement de traces
-    using InterfaceClassLibrary;
 
     // Les exégètes et implémentations liés à accès aux bases de données
     //pour SqlConnection 
     using System.Data.SqlClient;
     // pour EntityFramework
-    using System.Data.Entity;
     //pour Linq*
 
     using ADODB;

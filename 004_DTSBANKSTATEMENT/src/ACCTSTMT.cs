@@ -11,7 +11,7 @@ namespace DTSBANKSTATEMENT
     /// Builds SQL filter fragments for accounts, banks, companies and origins, either from the
     /// logged user's profiles or from a widget model in the XML configuration.
     /// </summary>
-    public class ACCTSTMT
+    public partial class ACCTSTMT
     {
         public string DsnFi;
         public bool   Debug = false;

@@ -4,7 +4,7 @@ using UMAPILib;
 
 namespace DTSBANKSTATEMENT
 {
-    public class EXPORTSTMT
+    public partial class EXPORTSTMT
     {
         /// <summary>
         /// Returns the JSON-style text of the selected definitions, or an empty string when none

@@ -5,7 +5,6 @@ using UMAPILib;
 using ADODB;
 using System.Data.SqlClient;
 using System.Xml.XPath;
-using Sage.CRE.SCDTSCommonLib.Objects;
 
 namespace DTSBANKSTATEMENT
 {
@@ -199,13 +198,6 @@ namespace DTSBANKSTATEMENT
             }
 
             return list;
-        }
-
-        public class Account
-        {
-            public string rib;
-            public string company;
-            public string bank;
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.Globalization;
 using System.Reflection;
-using Newtonsoft.Json.Schema;
 using System.Web;
 using System.Text;
 

@@ -12,10 +12,6 @@ using System.Diagnostics;
 using System.Linq;
 
 using ADODB;
-using Sage.CRE.CRECommon;
-using Sage.CRE.SCDTSCommonLib.Logger;
-using Sage.CRE.SCDTSCommonLib.Config;
-using Sage.CRE.DTSUMAPIServiceModel;
 
 using UMAPILib;
 

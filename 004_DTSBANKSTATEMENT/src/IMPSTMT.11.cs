@@ -10,11 +10,8 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Globalization;
 using System.Reflection;
-using DORTAREN.Common.Models;
-using DORTAREN.Common.Extensions;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using SCDTSCommonLib.Common.Utils;
 
 namespace DTSBANKSTATEMENT {
 	public partial class IMPSTMT {

@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Web;
 
 using ADODB;
-using XMLTOOLLib;
 using System.Xml.Schema;
 using UMAPILib;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using SCDTSCommonLib;
 using DORTAREN;
 using Sage.SCDTSCommonLib;
 using Microsoft.Win32;

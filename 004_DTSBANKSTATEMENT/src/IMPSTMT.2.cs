@@ -1,24 +1,16 @@
-using DataAcces;
 using System;
 using System.Data;
 using System.Net.Http;
-using System.Web.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using nsStatements;
 using System.Globalization;
 using System.Data.SqlClient;
 using System.Net.Http.Headers;
 using ADODB;
-using System.Web.Http.Cors;
-using DTSPREPAYMOD;
 using UMAPILib;
-using SCDTSCommonLib;
 using DORTAREN;
-using PaymentRequest;
-using ExpRptEntry;
 
 
 namespace DTSBANKSTATEMENT

@@ -19,7 +19,7 @@ namespace DTSBANKSTATEMENT
         /// Exception that carries only the message.
         /// </summary>
         public void RunRptExpStmt(XPathNavigator p_objNavXmlWidget, bool bIsOracleConnexion, string p_strWidgetProfile, string p_strWidgetInitCatalog, Hashtable p_hashParams
-            , ref string p_strTrace, ref string p_strError, ref int p_iRptFormat, ref int p_iRptLcid, ref int p_iNbrDel, ref int p_iType)
+            , ref string p_strTrace, ref string p_strError, ref int p_iRptFormat, ref int p_iRptLcid, ref int p_iType, ref int p_iNbrDel, ref int p_iFormatTransport)
         {
             ADODB.Connection cnDtsImpConfig = new ADODB.Connection();
             ADODB.Command cmdDtsImpConfig = new ADODB.Command();

@@ -12,15 +12,13 @@ namespace DTSBANKSTATEMENT
     /// Imports one bank response file into DTSSTMTIMPRPT. Set DsnFi, DsnFiType and Debug before
     /// calling DematImpReportStmt.
     /// </summary>
-    public class IMPSTMT
+    public partial class IMPSTMT
     {
         /// <summary>
         /// When true, progress goes to the console and the response file is kept. When false, the
         /// file is deleted after every call, whether it succeeded or failed.
         /// </summary>
         public bool Debug;
-        public string DsnFi { get; set; }
-        public Int16 DsnFiType { get; set; }
 
         /// <summary>
         /// Writes one DTSSTMTIMPRPT row per object found in statement_list, report_list,

@@ -6,11 +6,8 @@ using UMAPILib;
 
 namespace DTSBANKSTATEMENT
 {
-    public class IMPSTMT
+    public partial class IMPSTMT
     {
-        public bool Debug;
-        public Int16 DsnFiType { get; set; } = 0;
-        public string Product { get; set; }
 
         private void m_ReplaceNtf(ref Command p_oCmd, Notification p_oNtf, string p_strOirList, ref int p_iIdNtf)
         {

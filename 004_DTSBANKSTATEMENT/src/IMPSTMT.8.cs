@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Reflection;
 using Newtonsoft.Json;
-using DORTARENLib;
 
 namespace DTSBANKSTATEMENT
 {

@@ -11,7 +11,6 @@ using DORTAREN;
 using System.Reflection;
 using System.IO.Compression;
 using Newtonsoft.Json;
-using ECSCMN;
 
 namespace DTSBANKSTATEMENT
 {

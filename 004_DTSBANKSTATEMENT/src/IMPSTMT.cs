@@ -27,11 +27,6 @@ namespace DTSBANKSTATEMENT
         public string Product { get; set; }
 
         /// <summary>
-        /// Classic Debug flag : if True there is a lot of messages in Console.
-        /// </summary>
-        public Boolean Debug = false;
-
-        /// <summary>
         /// This is the BIC Bank of the Bank
         /// </summary>
         private string m_strBicBank = "";

@@ -9,7 +9,6 @@ using ADODB;
 using UMAPILib;
 using DORTAREN;
 
-using DORTAREN.SCHPAYTYPELib;
 using DORTAREN.SERVEROBRLib;
 using CFFMTMODLib;
 

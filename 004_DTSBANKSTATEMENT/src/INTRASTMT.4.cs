@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web;
-using UMapi;
-using UMapi.API;
 using System.Data.OleDb;
 using System.Xml.Serialization;
 using ADODB;

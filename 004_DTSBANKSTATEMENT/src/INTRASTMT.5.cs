@@ -16,11 +16,6 @@ namespace DTSBANKSTATEMENT
     public partial class INTRASTMT
     {
         #region internal variables
-        private string m_strCpteRights;
-        private string m_strCpteDesc;
-        private string m_strBankBicRights;
-        private string m_strCompanyRights;
-        private string m_strOriginRights;
         #endregion
 
         #region private utility methods

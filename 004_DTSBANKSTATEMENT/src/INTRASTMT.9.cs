@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data.OleDb;
-using BANKSTMTSVRLib;
-using Sage.SCDTSCommonLib.Objects;
 using System.Windows;
 using DORTAREN.SERVEROBRLib;
 using System.Runtime.Serialization.Json;
 using ADODB;
 using Sage.SCDTSCommonLib;
-using SageCRE.Error;
-using General = Sage.SCDTSCommonLib.Objects.General;
-using SCIWConstant = DORTAREN.General.Constants.Intarfaces.SCIInterface.Preferences.Labels;
 using System.Globalization;
 using System.Text.RegularExpressions;
 

@@ -6,12 +6,7 @@ using System.Web.SessionState;
 using System.Web.Script.Serialization;
 
 // Bibliothèques perso
-using SEC_USER;
-using DTS_SOCIETY;
-using PDS_MAINTENANCE;
-using COMMON;
 
-using DORTAREN.UISERVERMTLib;
 using DORTAREN.SERVEROBRLib;
 
 namespace DTSBANKSTATEMENT

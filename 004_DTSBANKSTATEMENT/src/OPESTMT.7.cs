@@ -7,7 +7,6 @@ using ADODB;
 using System.Data;
 using DORTAREN.SERVEROBRLib;
 using System.Data.Common;
-using DTSMESSAGE;
 
 namespace DTSBANKSTATEMENT
 {

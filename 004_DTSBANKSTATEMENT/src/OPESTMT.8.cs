@@ -1,5 +1,4 @@
 using DORTAREN.SERVEROBRLib;
-using DORTAREN.SERVEROSCILib;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

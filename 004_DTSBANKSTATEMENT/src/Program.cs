@@ -4,10 +4,8 @@ using System.Reflection;
 using System.Globalization;
 using System.Text;
 using ADODB;
-using WebSystems.Tools;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
-using WebSystems.Common;
 
 namespace DTSBANKSTATEMENT {
     public partial class IMPSTMT {

@@ -7,7 +7,6 @@ namespace DTSBANKSTATEMENT
 {
     public partial class REPORTSTMT
     {
-        string m_strOriginRights;
 
         /// <summary>
         /// Copies one DTSREPORTDATA row (name in RPTDATANAME, value in TSHORT, TDATETIME or

@@ -12,7 +12,6 @@ using System.Web.Script.Serialization;
 
 using Newtonsoft.Json;
 
-using DTS.COMMONPAY.PAYLIB;
 
 namespace DTSBANKSTATEMENT
 {          

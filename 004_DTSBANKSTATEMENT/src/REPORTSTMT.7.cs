@@ -6,8 +6,6 @@ using System.Runtime.InteropServices;
 using UMAPILib;
 using DORTAREN;
 using ADODB;
-using Sage.SCDTSCommonLib.DataAccess;
-using Sage.SCDTSCommonLib.Utils;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace DTSBANKSTATEMENT
@@ -91,7 +89,7 @@ namespace DTSBANKSTATEMENT
         ///<summary>
         ///AdditionalList
         ///</summary>
-        public List<System.String> AdditionalList(UMAPIUser p_oLoggedUser,int p_iType)
+        public List<System.String> AdditionalList(UMAPIUser p_oLoggedUser,int p_iType = 1000)
         {
             // Stays empty when no party of the given type exists; an empty list is returned, never
             // null.

@@ -2,7 +2,6 @@ using System;
 using System.Xml.XPath;
 using ADODB;
 using DORTAREN;
-using DTSBKD = SCM;
 using Sage.SCDTSCommonLib;
 using UMAPILib;
 

@@ -3,10 +3,6 @@ using System;
 using System.Globalization;
 using System.Collections.Generic;
 using DORTAREN.SERVEROBRLib;
-using static DTSBANKSTATEMENT.CONFIGURATION;
-using static DTSBANKSTATEMENT.CPUTIL;
-using static DTSBANKSTATEMENT.ConnectionParams;
-using static DTSBANKSTATEMENT.CACHE_POPUP;
 
 namespace DTSBANKSTATEMENT
 {

@@ -11,10 +11,10 @@ namespace Belmemex.client
 		/// <summary>
 		/// These are plain string holders for the token data.
 		/// </summary>
-		public String TortaVan { get; set; }
+		public String SageAuth { get; set; }
 
-		public String TelvoTo { get; set; }
+		public String SageUsr { get; set; }
 
-		public String BeldaRia { get; set; }
+		public String SageWkGrp { get; set; }
 	}
 }

@@ -603,18 +603,18 @@ namespace Belmemex.client
                 if (!m_oTools.getWorkgrouplistfilter())
                 {
                     Belmemex.client.Public.WorkgroupListRep response = (Belmemex.client.Public.WorkgroupListRep)m_oBelmeMexClient.WorkgroupList();
-                    items = response.workgroups.Cast<object>().Select(x => x.ToString()).ToArray();
+                    items = ((System.Collections.IEnumerable)response.workgroups).Cast<object>().Select(x => x.ToString()).ToArray();
                     l_strCurrentWkGrp = response.selectedworkgroup;
                 }
                 else
                 {
-                    Belmemex.client.Public.WorkgroupListNtReq request = new Belmemex.client.Public.WorkgroupListNtReq();
+                    Belmemex.client.WorkgroupListNtReq request = new Belmemex.client.WorkgroupListNtReq();
                     request.user = System.Security.Principal.WindowsIdentity.GetCurrent().Name;
 
                     Belmemex.client.Public.WorkgroupListNtRep response = (Belmemex.client.Public.WorkgroupListNtRep)m_oBelmeMexClient.WorkgroupListNt(request);
                     // On the filtered path, null entries become "" and are skipped by the loop
                     // below.
-                    items = response.workgroups.Cast<object>().Select(x => (x != null) ? x.ToString(): "").ToArray();
+                    items = ((System.Collections.IEnumerable)response.workgroups).Cast<object>().Select(x => (x != null) ? x.ToString(): "").ToArray();
                     l_strCurrentWkGrp = response.selectedworkgroup;
                 }
 

@@ -28,7 +28,7 @@ namespace Belmemex.client
         protected System.Windows.Forms.TextBox tbNewPw;
         protected System.Windows.Forms.TextBox tbNewPwConfirmation;
 
-        public fcs.client.Internal.PasswordRep PasswordRepByRule { get; set; }
+        public Belmemex.client.Internal.PasswordRep PasswordRepByRule { get; set; }
 
         /// <summary>
         /// Resource manager
@@ -107,8 +107,8 @@ namespace Belmemex.client
                 if (!l_bByAction)
                 {
                     //1 Format to JSON the request
-                    fcs.client.PasswordReq oPasswordReqByRule = new fcs.client.PasswordReq();
-                    PasswordRepByRule = new fcs.client.Internal.PasswordRep();
+                    Belmemex.client.PasswordReq oPasswordReqByRule = new Belmemex.client.PasswordReq();
+                    PasswordRepByRule = new Belmemex.client.Internal.PasswordRep();
                     oPasswordReqByRule.old_password = tbFormerPw.Text;
                     // The confirmation text is sent; it equals tbNewPw.Text here because the
                     // mismatch branch returned earlier.
@@ -138,8 +138,8 @@ namespace Belmemex.client
                 else
                 {
                     //1 Format to JSON the request
-                    fcs.client.PasswordReqByAction oPasswordReqByAction = new fcs.client.PasswordReqByAction();
-                    fcs.client.Internal.PasswordByActionRep oPasswordRepByAction = new fcs.client.Internal.PasswordByActionRep();
+                    Belmemex.client.PasswordReqByAction oPasswordReqByAction = new Belmemex.client.PasswordReqByAction();
+                    Belmemex.client.Internal.PasswordByActionRep oPasswordRepByAction = new Belmemex.client.Internal.PasswordByActionRep();
                     oPasswordReqByAction.old_password = tbFormerPw.Text;
                     oPasswordReqByAction.new_password = tbNewPwConfirmation.Text;
 

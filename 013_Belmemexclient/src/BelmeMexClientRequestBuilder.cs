@@ -648,7 +648,7 @@ namespace Belmemex.client
             string l_strJsonData = "";
             string l_strResponse = "";
 
-            if (p_oReq.level == FunctionRightsLevel.GLOBAL)
+            if (p_oReq.level == FunctionRightsLevel.CURRENTUSER)
             {
                 FunctionRightsReqInt l_oDataFuncRightReq = new FunctionRightsReqInt();
                 l_oDataFuncRightReq.functions = p_oReq.functions;
@@ -711,7 +711,7 @@ namespace Belmemex.client
             string l_strJsonData = "";
             string l_strResponse = "";
 
-            if (p_oReq.level == ProductRightsLevel.GLOBAL)
+            if (p_oReq.level == ProductRightsLevel.CURRENTUSER)
             {
                 ProductRightsReqInt l_oDataFuncRightReq = new ProductRightsReqInt();
                 l_oDataFuncRightReq.productrightsid = ((int)p_oReq.productrightsid).ToString();
@@ -809,7 +809,7 @@ namespace Belmemex.client
         }
 
 
-        public void PasswordUpdatingByAction(PasswordReqByAction p_oReq)
+        public Internal.PasswordByActionRep PasswordUpdatingByAction(PasswordReqByAction p_oReq)
         {
             this.TokenChecking();
 
@@ -821,6 +821,7 @@ namespace Belmemex.client
             {
                 throw new Exception("Password module : " + l_oDataRep.error.description + " - N° " + l_oDataRep.error.number.ToString());
             }
+            return l_oDataRep;
         }
 
 
@@ -972,7 +973,7 @@ namespace Belmemex.client
             p_blnFindTenantLic = false;
             p_blnFindDefaultLic = false;
 
-            Public.License[] l_ayLicenses = this.LicenseList(this.m_oTools.getSCPSServer_URL()).licenses.Cast<Public.License>().ToArray();
+            Public.License[] l_ayLicenses = ((System.Collections.IEnumerable)this.LicenseList(this.m_oTools.getSCPSServer_URL()).licenses).Cast<Public.License>().ToArray();
 
             foreach (System.Object l_oLicense in l_ayLicenses)
             {
@@ -996,7 +997,7 @@ namespace Belmemex.client
 
             if (p_blnFindTenantLic == false)
             {
-                Public.License[] l_ayDefaultLicenses = this.DefaultLicenseList(this.m_oTools.getSCPSServer_URL()).licenses.Cast<Public.License>().ToArray();
+                Public.License[] l_ayDefaultLicenses = ((System.Collections.IEnumerable)this.DefaultLicenseList(this.m_oTools.getSCPSServer_URL()).licenses).Cast<Public.License>().ToArray();
 
                 foreach (System.Object l_oLicense in l_ayDefaultLicenses)
                 {

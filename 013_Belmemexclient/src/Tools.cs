@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Reflection;
 using System.Windows.Forms;
-using Belmemex.client.Polaris;
 
 namespace Belmemex.client
 {

@@ -13,6 +13,13 @@ namespace Sage.SCDTSCommonLib
         /// <summary>
         /// Oracle
         /// </summary>
-        Oracle
+        Oracle,
+
+        // The same two kinds under the names the other parts use (MySql shares the SQL Server kind).
+        SQLSERVER = SqlServer,
+        Dst_SqlServer = SqlServer,
+        MYSQL = SqlServer,
+        ORACLE = Oracle,
+        Dst_Oracle = Oracle
     }
 }

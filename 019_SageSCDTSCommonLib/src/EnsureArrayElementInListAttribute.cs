@@ -8,7 +8,7 @@ namespace Sage.SCDTSCommonLib
     public class EnsureArrayElementInListAttribute : ValidationAttribute
     {
         private readonly string[] _list;
-        public EnsureArrayElementInListAttribute(string[] list) { _list = list; }
+        public EnsureArrayElementInListAttribute(params string[] list) { _list = list; }
 
         public override bool IsValid(object value)
         {

@@ -9,7 +9,7 @@ namespace Sage.SCDTSCommonLib
     public class EnsureElementInListAttribute : ValidationAttribute
     {
         private readonly string[] _list;
-        public EnsureElementInListAttribute(string[] list) { _list = list; }
+        public EnsureElementInListAttribute(params string[] list) { _list = list; }
 
         public override bool IsValid(object value)
         {

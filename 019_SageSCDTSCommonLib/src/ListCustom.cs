@@ -307,5 +307,155 @@ namespace Sage.SCDTSCommonLib
             }
             return r;
         }
+        /// <summary>
+        /// Lists the entries of a table the user owns or that are shared, with the user's default
+        /// flag. An empty type lists views and filters; the user needs the access right of each
+        /// type asked for (either one when both are asked).
+        /// </summary>
+        public ListCustomListRep ListCustomList(ListCustomListReq p_oReq, int RightViewAccess, int RightFilterAccess)
+        {
+            if (Debug) Console.WriteLine("ListCustomList method has been called");
+            ListCustomListRep r = new ListCustomListRep();
+            r.error = new Erreur();
+            r.list = new System.Collections.Generic.List<ListCustomizationItem>();
+
+            ADODB.Connection oCnx = new ADODB.Connection();
+            ADODB.Command oCmd = new ADODB.Command();
+            ADODB.Recordset oRs = new ADODB.Recordset();
+            object nbRecord;
+            try
+            {
+                bool all = string.IsNullOrEmpty(p_oReq.type);
+                ListCustomizationType type = all ? ListCustomizationType.view : (ListCustomizationType)Enum.Parse(typeof(ListCustomizationType), p_oReq.type, true);
+                bool isAllowedView = m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)RightViewAccess);
+                bool isAllowedFilter = m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)RightFilterAccess);
+                if (all ? (!isAllowedView && !isAllowedFilter) : !(type == ListCustomizationType.view ? isAllowedView : isAllowedFilter))
+                {
+                    r.error.number = (all || type == ListCustomizationType.view) ? RightViewAccess : RightFilterAccess;
+                    r.error.description = "Permission error";
+                    return r;
+                }
+
+                oCnx.Open(m_oLoggedUser.ActiveConnection);
+                oCmd.ActiveConnection = oCnx;
+                oCmd.CommandText = string.Format(
+                    "SELECT L.ID,L.OWNER,L.SHARED,L.VALUE,L.LABEL,L.TYPE,S.ID AS SELID FROM {0} L \r\n"
+                    + "LEFT OUTER JOIN {0}_SEL S ON S.ID=L.ID AND S.USER_CODE=? WHERE L.TABLEID=? AND (L.OWNER=? OR L.SHARED=1)",
+                    TableName);
+                oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adVarChar, ParameterDirectionEnum.adParamInput, 255, m_oLoggedUser.Code));
+                oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adChar, ParameterDirectionEnum.adParamInput, 30, p_oReq.table));
+                oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adVarChar, ParameterDirectionEnum.adParamInput, 255, m_oLoggedUser.Code));
+                // Without a type, only the types the user may see are listed.
+                if (!all || !isAllowedView || !isAllowedFilter)
+                {
+                    oCmd.CommandText += " AND L.TYPE=?";
+                    oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adInteger, ParameterDirectionEnum.adParamInput, 50, (int)(all ? (isAllowedView ? ListCustomizationType.view : ListCustomizationType.filter) : type)));
+                }
+                oCmd.CommandText += " ORDER BY L.LABEL";
+                oRs = (ADODB.Recordset)oCmd.Execute(out nbRecord);
+                while (!oRs.EOF)
+                {
+                    r.list.Add(new ListCustomizationItem
+                    {
+                        id = Convert.ToString(oRs.Fields["ID"].Value).Trim(),
+                        label = Convert.ToString(oRs.Fields["LABEL"].Value).Trim(),
+                        value = Convert.ToString(oRs.Fields["VALUE"].Value),
+                        shared = Convert.ToInt32(oRs.Fields["SHARED"].Value) != 0,
+                        owner = Convert.ToString(oRs.Fields["OWNER"].Value) == m_oLoggedUser.Code,
+                        type = ((ListCustomizationType)Convert.ToInt32(oRs.Fields["TYPE"].Value)).ToString(),
+                        isdefault = !(oRs.Fields["SELID"].Value is DBNull)
+                    });
+                    oRs.MoveNext();
+                }
+                oRs.Close();
+                oCmd = null;
+                oCnx.Close();
+                oCnx = null;
+            }
+            catch (Exception e)
+            {
+                r.error.number = e.HResult;
+                r.error.description = e.Message;
+                if (Debug) Console.WriteLine("ListCustomList error : HResult = [" + e.HResult + "] ,Message = [" + e.Message + "], StackTrace = [" + e.StackTrace + "]");
+            }
+            finally
+            {
+                if (oCnx != null && oCnx.State == (int)ObjectStateEnum.adStateOpen)
+                    oCnx.Close();
+            }
+            return r;
+        }
+        /// <summary>
+        /// Makes the entry id the user's default for its table and type (an empty id clears the
+        /// default). Either the create or the update right of the type is enough.
+        /// </summary>
+        public ListCustomSelSaveRep ListCustomSelSave(ListCustomSelSaveReq p_oReq, int RightViewCreate, int RightViewUpdate, int RightFilterCreate, int RightFilterUpdate)
+        {
+            if (Debug) Console.WriteLine("ListCustomSelSave method has been called");
+            ListCustomSelSaveRep r = new ListCustomSelSaveRep();
+            r.error = new Erreur();
+
+            ADODB.Connection oCnx = new ADODB.Connection();
+            ADODB.Command oCmd = new ADODB.Command();
+            object nbRecord;
+            int transactionid = 0;
+            try
+            {
+                ListCustomizationType type = (ListCustomizationType)Enum.Parse(typeof(ListCustomizationType), p_oReq.type, true);
+                int RightFirst = type == ListCustomizationType.view ? RightViewCreate : RightFilterCreate;
+                int RightSecond = type == ListCustomizationType.view ? RightViewUpdate : RightFilterUpdate;
+                if (!m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)RightFirst) && !m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)RightSecond))
+                {
+                    r.error.number = RightFirst;
+                    r.error.description = "Permission error";
+                    return r;
+                }
+
+                oCnx.Open(m_oLoggedUser.ActiveConnection);
+                oCmd.ActiveConnection = oCnx;
+
+                // The old default and the new one change together.
+                transactionid = oCnx.BeginTrans();
+                oCmd.CommandText = string.Format(
+                    "DELETE FROM {0}_SEL WHERE ID IN(SELECT S.ID FROM {0}_SEL S \r\n"
+                    + "INNER JOIN {0} L ON S.ID=L.ID WHERE S.USER_CODE=? AND TABLEID=? AND TYPE=?)",
+                    TableName);
+                oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adVarChar, ParameterDirectionEnum.adParamInput, 255, m_oLoggedUser.Code));
+                oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adChar, ParameterDirectionEnum.adParamInput, 30, p_oReq.table));
+                oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adInteger, ParameterDirectionEnum.adParamInput, 50, (int)type));
+                oCmd.Execute(out nbRecord, Options: (int)ExecuteOptionEnum.adExecuteNoRecords);
+
+                if (!string.IsNullOrEmpty(p_oReq.id))
+                {
+                    while (oCmd.Parameters.Count > 0)
+                        oCmd.Parameters.Delete(0);
+                    oCmd.CommandText = string.Format("INSERT INTO {0}_SEL (ID,USER_CODE) VALUES(?,?)", TableName);
+                    oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adChar, ParameterDirectionEnum.adParamInput, 36, p_oReq.id));
+                    oCmd.Parameters.Append(oCmd.CreateParameter("?", DataTypeEnum.adVarChar, ParameterDirectionEnum.adParamInput, 255, m_oLoggedUser.Code));
+                    oCmd.Execute(out nbRecord, Options: (int)ExecuteOptionEnum.adExecuteNoRecords);
+                }
+                oCnx.CommitTrans();
+                transactionid = 0;
+                oCmd = null;
+                oCnx.Close();
+                oCnx = null;
+            }
+            catch (Exception e)
+            {
+                r.error.number = e.HResult;
+                r.error.description = e.Message;
+                if (Debug) Console.WriteLine("ListCustomSelSave error : HResult = [" + e.HResult + "] ,Message = [" + e.Message + "], StackTrace = [" + e.StackTrace + "]");
+            }
+            finally
+            {
+                if (oCnx != null && oCnx.State == (int)ObjectStateEnum.adStateOpen)
+                {
+                    if (transactionid != 0)
+                        oCnx.RollbackTrans();
+                    oCnx.Close();
+                }
+            }
+            return r;
+        }
     }
 }

@@ -9,6 +9,16 @@ namespace Sage.SCDTSCommonLib
         SQLNumber,
         SQLDate,
         SQLDateTime,
-        SQLBoolean
+        SQLBoolean,
+
+        // The same kinds under the names the other parts use.
+        SQLSTR = SQLString,
+        TEXT = SQLString,
+        Default = SQLString,
+        Number = SQLNumber,
+        SQLMONEY = SQLNumber,
+        DateTime = SQLDate,
+        DATETIME = SQLDate,
+        SQLDATETIME = SQLDate
     }
 }

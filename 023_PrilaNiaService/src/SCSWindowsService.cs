@@ -68,7 +68,9 @@ namespace PrilaNia.Service
         {
             // Ordinal, case-sensitive match on the short service name; a differently cased name
             // reports false and the caller does nothing.
-            return System.ServiceProcess.ServiceController.GetServices().Any(serviceController => serviceController.ServiceName.Equals(p_strServiceName));
+            // No service control manager to list (Mono): no such service.
+            try { return System.ServiceProcess.ServiceController.GetServices().Any(serviceController => serviceController.ServiceName.Equals(p_strServiceName)); }
+            catch (NotImplementedException) { return false; }
         }
         #endregion IsService
 
@@ -267,9 +269,9 @@ namespace PrilaNia.Service
             m_SecutityHeader("Default Web Site/RALDEVIOSolutionServices");
             #endregion
             #region OpenXDLO
-            // Created through its CLSID, not a project reference. An unregistered class throws
-            // here, outside the try, and aborts OnStart.
-            m_oComServer = (XDLO_COM_SERVER.CXDLOCOMSERVER)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("FDE5ACC8-946D-4550-B2C9-D472383567AF")));
+            // The data-link server object (a COM class created by CLSID on Windows); a failure here,
+            // outside the try, aborts OnStart.
+            m_oComServer = new XDLO_COM_SERVER.CXDLOCOMSERVER();
             try
             {
                 // A failed Open is only logged, and the instance is still handed to XDLO below.

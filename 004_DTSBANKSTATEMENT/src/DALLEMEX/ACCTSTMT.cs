@@ -9,7 +9,7 @@ using System.Web;
 
 
 
-namespace DALLEMEX
+namespace DTSBANKSTATEMENT
 {
     public partial class ACCTSTMT
     {

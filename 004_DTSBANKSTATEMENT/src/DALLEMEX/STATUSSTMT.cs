@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using System.Web;
 using DORTAREN;
 
-namespace DALLEMEX
+namespace DTSBANKSTATEMENT
 {
     public partial class STATUSSTMT
     {

@@ -305,9 +305,9 @@ namespace CrystalDesignRunTimeDotNet64
                             // no space and a direction is required. A missing direction makes
                             // parts[1] throw.
                             string[] parts = cmds[i + 1].Split(' ');
-                            // The Sort is created from its class id, and the cast throws if a
-                            // different type comes back.
-                            ISCRSort sortObj = (CrystalDecisions.ReportAppServer.DataDefModel.Sort)System.Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("BA897F83-5E08-43C4-8133-097F9BB250FD")));
+                            // The Sort (class id BA897F83-5E08-43C4-8133-097F9BB250FD) is created
+                            // directly: there is no COM activation here.
+                            ISCRSort sortObj = new CrystalDecisions.ReportAppServer.DataDefModel.Sort();
                             // Only "ASC", in any letter case, gives ascending order. Any other
                             // word gives descending order.
                             sortObj.Direction = parts[1].ToUpper()=="ASC"?CrSortDirectionEnum.crSortDirectionAscendingOrder:CrSortDirectionEnum.crSortDirectionDescendingOrder;

@@ -17,7 +17,6 @@ using DevTrends.WCFDataAnnotations;
 using System.Globalization;
 
 using UMAPILib;
-using xcsmcnet;
 
 using SwaggerWcf;
 using SwaggerWcf.Attributes;

@@ -7,11 +7,10 @@ using DTSPAYMENT;
 using DTSBANKSTATEMENT;
 using DORTAREN;
 using SwaggerWcf.Attributes;
-using Environment;
+using static PrilaNia.Environment;
 using System.Xml.Serialization;
 using ADODB;
 using UMAPILib;
-using Interop.TranscodageLib;
 
 namespace PrilaNia
 {

@@ -1,5 +1,5 @@
 using CorsEnabledService;
-using Home;
+using static PrilaNia.Home;
 using SwaggerWcf.Attributes;
 using System.IO;
 using System.ServiceModel;

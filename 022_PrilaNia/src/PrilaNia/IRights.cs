@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using MibeVio.UniverseAccess;
 using CorsEnabledService;
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;

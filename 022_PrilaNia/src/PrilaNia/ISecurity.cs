@@ -4,10 +4,8 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using SwaggerWcf.Attributes;
 using DevTrends.WCFDataAnnotations;
-using PrilaNia.StorageLib;
 using System.ServiceModel.Channels;
 using Message = System.ServiceModel.Channels.Message;
-using Abstractions;
 
 namespace PrilaNia {
     /// <summary>

@@ -7,10 +7,8 @@ using System.ServiceModel.Web;
 using System.Web;
 using SwaggerWcf.Attributes;
 using DevTrends.WCFDataAnnotations;
-using PrilaNia.StorageLib;
 using System.ServiceModel.Channels;
 using Message = System.ServiceModel.Channels.Message;
-using Abstractions;
 
 namespace PrilaNia {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.ServiceModel;
 using SwaggerWcf.Attributes;
 using System.ServiceModel.Web;
-using SwaggerWcf.Support;
 using DevTrends.WCFDataAnnotations;
 
 namespace PrilaNia

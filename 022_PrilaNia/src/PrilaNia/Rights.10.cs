@@ -8,10 +8,7 @@ using System.ComponentModel.DataAnnotations;
 #if SwaggerWcf
 	using SwaggerWcf.Attributes;
 #endif
-using PrilaNia.Model;
 using System.Security.Principal;
-using UMapi;
-using xcsmcnet.agnostic;
 
 namespace PrilaNia
 {

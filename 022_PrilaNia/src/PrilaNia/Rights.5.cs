@@ -4,12 +4,11 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using UMAPILib;
-using UMAPILib.Schema;
+using static UMAPILib.Schema;
 
 namespace PrilaNia
 {
     using DevTrends.WCFDataAnnotations;
-    using MibeVio.Environment;
     using System.ServiceModel.Web;
     using SwaggerWcf.Attributes;
 

@@ -19,13 +19,10 @@ using System.ServiceModel.Dispatcher;
 using System.ServiceModel.Description;
 using System.DirectoryServices;
 using System.Diagnostics.CodeAnalysis;
-using TRANSCODAGELib;
 using XRTPROTLib;
 using Microsoft.Win32;
-using XCSMCNET;
 using UMAPILib;
-using UMAPILib.UmapiEnums;
-using ENVIRONMENTLib;
+using static UMAPILib.UmapiEnums;
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;
 

@@ -1,6 +1,5 @@
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;
-using PrilaNia.DTO.CORESERVER.LOGIN;
 using System;
 using System.Collections;
 using System.Collections.Generic;

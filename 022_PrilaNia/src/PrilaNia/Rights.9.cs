@@ -5,7 +5,6 @@ using System.ServiceModel;
 using System.Security.Cryptography.X509Certificates;
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;
-using Sage;
 using System.Runtime.Serialization;
 using System.ServiceModel.Activation;
 

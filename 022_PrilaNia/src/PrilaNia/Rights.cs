@@ -514,7 +514,7 @@ namespace PrilaNia
             l_oRep.workgroups = new List<Worgroup>();
             try
             {
-                remoteclient.CDComXDLO l_oXDLOCOM = (remoteclient.CDComXDLO)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("68e7ee28-1376-45c0-b21c-f445d71ed685")));
+                remoteclient.CDComXDLO l_oXDLOCOM = new remoteclient.CDComXDLO();
                 remoteclient.IXDLOCOM l_oXDLOX3 = l_oXDLOCOM.GetRemoteXDLO();
                 remoteclient.IDataLinksGroups l_oGroups = l_oXDLOX3.GetDLGroups();
                 int iCount = l_oGroups.Count;

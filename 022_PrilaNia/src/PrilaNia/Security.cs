@@ -120,8 +120,7 @@ namespace PrilaNia
             oRep.error = new Erreur();
             try
             {
-                Type oType = Type.GetTypeFromCLSID(new Guid("68E7EE28-1376-45C0-B21C-F445D71ED685"));
-                remoteclient.IXDLOCOM oXDLOCOM = ((remoteclient.CDComXDLO)Activator.CreateInstance(oType)).GetRemoteXDLO();
+                remoteclient.IXDLOCOM oXDLOCOM = new remoteclient.CDComXDLO().GetRemoteXDLO();
                 remoteclient.IDataLink oDL = oXDLOCOM.GetDLGroups().Find(m_strWebWorkgroup).GetDataLinks().Find(p_oDataReq.product);
 
                 string cnnstr = "";

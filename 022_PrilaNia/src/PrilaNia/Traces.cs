@@ -1003,7 +1003,7 @@ namespace PrilaNia {
                         return null;
                 }
                 sPath = @"\XRT\XCS\" + sPath;
-                string fullPath = @"" + Environment.GetFolderPath (Environment.SpecialFolder.ApplicationData) + sPath;
+                string fullPath = @"" + System.Environment.GetFolderPath (System.Environment.SpecialFolder.ApplicationData) + sPath;
 
                 MemoryStream streamLog = new MemoryStream();
                 string strVal = @"<?xml version=""1.0"" encoding=""UTF-8""?><events>";

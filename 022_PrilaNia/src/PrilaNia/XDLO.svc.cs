@@ -12,6 +12,7 @@ using System.Threading;
 
 namespace PrilaNia
 {
+#if XDLO_INLINE_CONTRACT // second copy of IXDLO; the full one is IXDLO.cs
     public interface IXDLO
     {
         [OperationContract][WebInvoke(RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, Method = "POST")] XDLO.XDLOGetSessionRep XDLOGetSession();
@@ -125,6 +126,8 @@ namespace PrilaNia
         [OperationContract] [WebInvoke(RequestFormat=WebMessageFormat.Json,ResponseFormat=WebMessageFormat.Json,Method="POST")] XDLO.NTAccountGetIsNTGroupRep NTAccountGetIsNTGroup(XDLO.NTAccountGetIsNTGroupReq p_oReq);
         [OperationContract] [WebInvoke(RequestFormat=WebMessageFormat.Json,ResponseFormat=WebMessageFormat.Json,Method="POST")] XDLO.NTAccountGetParentNtGroupRep NTAccountGetParentNtGroup(XDLO.NTAccountGetParentNtGroupReq p_oReq);
     }
+
+#endif
 
     [ValidateDataAnnotationsBehavior]
     [SwaggerWcfAttribute("/XDLO")]
@@ -310,7 +313,7 @@ namespace PrilaNia
                         { // session is ok
                             if (String.IsNullOrEmpty(oClient.username))
                             {
-                                oClient.username = (parameters[2] == Environment.MachineName ? parameters[1].Replace(parameters[2] + @"\", "") : parameters[1]);
+                                oClient.username = (parameters[2] == System.Environment.MachineName ? parameters[1].Replace(parameters[2] + @"\", "") : parameters[1]);
                                 oClient.computername = parameters[2];
                             }
                             oClient.lastactiondate = DateTime.Now;

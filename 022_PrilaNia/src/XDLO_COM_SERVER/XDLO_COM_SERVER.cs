@@ -3,10 +3,8 @@
     namespace XDLO_COM_SERVER
     {
         /// <summary>
-        /// TypeIdentifier ties this local enum to the server's type library by GUID and name, so
-        /// both must stay exactly as the server declares them.
+        /// The names and values must stay exactly as the data-link server declares them.
         /// </summary>
-        [TypeIdentifier("ac594e7e-c85f-4a74-99a0-d164b8e31846", "XDLO_COM_SERVER.enAuthorizationType")]
         public enum enAuthorizationType
         {
             atSystem,
@@ -14,7 +12,6 @@
             atDefault
         };   
       
-        [TypeIdentifier("ac594e7e-c85f-4a74-99a0-d164b8e31846", "XDLO_COM_SERVER.enNTAccountStatus")]
         public enum enNTAccountStatus
         {
             /// <summary>
@@ -26,7 +23,6 @@
             User
         };
 
-        [TypeIdentifier("ac594e7e-c85f-4a74-99a0-d164b8e31846", "XDLO_COM_SERVER.enRetValueType")]
         public enum enRetValueType
         {
             /// <summary>

@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Web.Script.Serialization;
+using System.Xml.Linq;
+using Belmemex.client;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    // The client library reads its hosts from Belmemex.client.dll.config beside it: tests that rewrite it run one at a time.
+    [CollectionDefinition("BelmemexClientConfig", DisableParallelization = true)]
+    public class BelmemexClientConfigCollection { }
+
+    // A local listener standing in for the SCAS server: answers each path with a canned reply and keeps what it received.
+    sealed class FakeScas : IDisposable
+    {
+        readonly HttpListener m_listener = new HttpListener();
+        readonly Thread m_thread;
+        readonly string m_config;
+        readonly string m_savedConfig;
+        public readonly List<KeyValuePair<HttpListenerRequest, string>> Received = new List<KeyValuePair<HttpListenerRequest, string>>();
+
+        public FakeScas(Func<string, string, string> reply)
+        {
+            int port = TestHost.FreePort();
+            m_config = typeof(BelmeMexClient).Assembly.Location + ".config";
+            m_savedConfig = File.ReadAllText(m_config);
+            // The shipped config, pointed at this listener.
+            var config = XDocument.Parse(m_savedConfig);
+            foreach (var add in config.Descendants("add"))
+                if (((string)add.Attribute("key")).StartsWith("http_servicehost_"))
+                    add.SetAttributeValue("value", "http://localhost:" + port + "/" + ((string)add.Attribute("key")).Substring(17));
+            config.Save(m_config);
+            m_listener.Prefixes.Add("http://localhost:" + port + "/");
+            m_listener.Start();
+            m_thread = new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var ctx = m_listener.GetContext();
+                        string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                        lock (Received) Received.Add(new KeyValuePair<HttpListenerRequest, string>(ctx.Request, body));
+                        byte[] answer = Encoding.UTF8.GetBytes(reply(ctx.Request.Url.AbsolutePath, body));
+                        ctx.Response.ContentType = "application/json";
+                        ctx.Response.OutputStream.Write(answer, 0, answer.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch (HttpListenerException) { }
+                catch (ObjectDisposedException) { }
+            }) { IsBackground = true };
+            m_thread.Start();
+        }
+
+        public void Dispose()
+        {
+            m_listener.Close();
+            File.WriteAllText(m_config, m_savedConfig);
+        }
+    }
+
+    // J35 client side: login and an authenticated call through the library's own request builder.
+    [Collection("BelmemexClientConfig")]
+    public class ClientTests
+    {
+        static string Hex(byte[] b) => BitConverter.ToString(b).Replace("-", "");
+
+        [Fact]
+        public void LoginSendsTheRsaCryptedPasswordThenCallsCarryTheTokenHeaders()
+        {
+            using (var rsa = new RSACryptoServiceProvider(1024))
+            {
+                var key = rsa.ExportParameters(false);
+                string publicKey = "{\"error\":{\"number\":0},\"rsapublickey\":{\"keysize\":1024,\"modulus\":\"" + Hex(key.Modulus) + "\",\"exponent\":\"" + Hex(key.Exponent) + "\"}}";
+                using (var scas = new FakeScas((path, body) =>
+                    path == "/SCASServer/getrsapublickeyforpwdcrypt" ? publicKey
+                    : path == "/SCASServer/login" ? "{\"error\":{\"number\":0},\"authorization\":\"TOKEN-1\",\"twofactorauth\":\"0\"}"
+                    : path == "/SCASServer/functionrights" ? "{\"error\":{\"number\":0},\"functions\":[{\"function\":\"PAY_POST\",\"right\":true}]}"
+                    : "{\"error\":{\"number\":404,\"description\":\"unknown " + path + "\"}}"))
+                {
+                    var client = new BelmeMexClient();
+                    client.DoLogin(new LoginReq { mode = LoginMode.STANDARD_AUTH, workgroup = "WG1", user = "ADMIN", password = "s3cret" });
+                    var rights = (Belmemex.client.Public.FunctionRightsRep)client.FunctionRights(
+                        new FunctionRightsReq { level = FunctionRightsLevel.CURRENTUSER, functions = new[] { "PAY_POST" } });
+
+                    Assert.Equal(new[] { "/SCASServer/getrsapublickeyforpwdcrypt", "/SCASServer/login", "/SCASServer/functionrights" },
+                        scas.Received.ConvertAll(r => r.Key.Url.AbsolutePath).ToArray());
+
+                    var login = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(scas.Received[1].Value);
+                    Assert.Equal("application/json", scas.Received[1].Key.ContentType);
+                    Assert.Equal("STANDARD_AUTH", login["mode"]);
+                    Assert.Equal("WG1", login["workgroup"]);
+                    Assert.Equal("ADMIN", login["user"]);
+                    Assert.Equal("RSA", login["pwdcryptype"]);
+                    string hex = Encoding.UTF8.GetString(Convert.FromBase64String((string)login["password"]));
+                    byte[] crypted = new byte[hex.Length / 2];
+                    for (int i = 0; i < crypted.Length; i++) crypted[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16);
+                    Assert.Equal("s3cret", Encoding.UTF8.GetString(rsa.Decrypt(crypted, false)));
+                    Assert.Null(scas.Received[1].Key.Headers["SageAuth"]);
+
+                    var call = scas.Received[2].Key;
+                    Assert.Equal("TOKEN-1", call.Headers["SageAuth"]);
+                    Assert.Equal("ADMIN", call.Headers["SageUser"]);
+                    Assert.Equal("WG1", call.Headers["SageWkGrp"]);
+                    Assert.Equal("{\"functions\":[\"PAY_POST\"]}", scas.Received[2].Value);
+                    var right = (Belmemex.client.Public.FuncRight)((object[])rights.functions)[0];
+                    Assert.Equal("PAY_POST", right.function);
+                    Assert.True(right.right);
+                }
+            }
+        }
+
+        [Fact]
+        public void DirectLoginOfATwoFactorUserIsRefusedAndLeavesNoToken()
+        {
+            using (var scas = new FakeScas((path, body) =>
+                path == "/SCASServer/getrsapublickeyforpwdcrypt" ? "{\"error\":{\"number\":0}}"
+                : "{\"error\":{\"number\":0},\"authorization\":\"TOKEN-2\",\"twofactorauth\":\"1\"}"))
+            {
+                var client = new BelmeMexClient();
+                var ex = Assert.Throws<Exception>(() => client.DoLogin(new LoginReq { mode = LoginMode.STANDARD_AUTH, workgroup = "WG1", user = "U2F", password = "pw" }));
+                Assert.Contains("two factor", ex.Message);
+                Assert.Null(client.Token);
+
+                // Without an RSA key from the server the password goes base64-encoded.
+                var login = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(scas.Received[1].Value);
+                Assert.Equal("B64", login["pwdcryptype"]);
+                Assert.Equal("pw", Encoding.UTF8.GetString(Convert.FromBase64String((string)login["password"])));
+            }
+        }
+
+        [Fact]
+        public void ACallBeforeLoginIsRefusedWithoutReachingTheServer()
+        {
+            using (var scas = new FakeScas((path, body) => "{\"error\":{\"number\":0}}"))
+            {
+                var client = new BelmeMexClient();
+                var ex = Assert.Throws<Exception>(() => client.FunctionRights(new FunctionRightsReq { level = FunctionRightsLevel.USER, code = "X", functions = new string[0] }));
+                Assert.Contains("DoLogin", ex.Message);
+                Assert.Empty(scas.Received);
+            }
+        }
+    }
+}
