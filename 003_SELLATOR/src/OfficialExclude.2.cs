@@ -9,8 +9,6 @@ using System.Text.RegularExpressions;
 using System.Globalization;
 using System.IO.Compression;
 using SevenZip;
-using static DORTAREN.DTSAFInterfaces;
-using static DORTAREN.DTSAFCommon;
 
 namespace SELLATOR
 {

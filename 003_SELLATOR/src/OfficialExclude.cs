@@ -13,7 +13,7 @@ namespace SELLATOR
     using System.Security.Permissions;
     using UMAPILib;
 
-    public class OfficialExclude
+    public partial class OfficialExclude
     {
         /// <summary>
         /// Returns the distinct programme names for the OFAC, UN or EU list, sorted ascending.
@@ -26,10 +26,9 @@ namespace SELLATOR
             {
                 return item;
             }
-            // ADO objects are created from their COM class identifiers rather than by type name.
-            ADODB.Connection connection = (ADODB.Connection) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
-            Command command = (Command) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00AA006D2EA4")));
-            Recordset recordset = (Recordset) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000535-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection connection = new ADODB.Connection();
+            Command command = new Command();
+            Recordset recordset = new Recordset();
             try
             {
                 connection.Open(p_oLoggedUser.ActiveConnection, "", "", -1);
@@ -102,7 +101,7 @@ namespace SELLATOR
             // A new GUID file name in the temp folder keeps concurrent editions from overwriting
             // each other; the caller receives this path.
             string path = string.Format("{0}{1}.pdf", Path.GetTempPath(), Guid.NewGuid().ToString());
-            ADODB.Connection connection = (ADODB.Connection) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection connection = new ADODB.Connection();
             string format = "AF_EDITION";
             string jobName = "";
             string formatterParameters = "";
@@ -134,7 +133,7 @@ namespace SELLATOR
             // path, the connection string with its double quotes backslash-escaped, and the WHERE
             // clause for the one entry.
             formatterParameters = " \"\" \"P\" \"" + path + "\" \"" + activeConnection.Replace("\"", "\\\"") + "\" \"" + p_sInParam + "\"";
-            CFFmtRun run = (CFFmtRun) Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("4F200B54-4B4C-11D3-98FC-000000000000")));
+            CFFmtRun run = new CFFmtRun();
             // The formatter shares this ADO connection, opened with the user's connection string,
             // for the duration of the run.
             connection.Open(activeConnection, "", "", -1);

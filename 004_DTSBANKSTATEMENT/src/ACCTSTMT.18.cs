@@ -150,7 +150,7 @@ namespace DTSBANKSTATEMENT
             /// Maps a screen field name to a database column and its SQL type. Text is the default
             /// type; dates and amounts override it. The collation is always returned empty.
             /// </summary>
-            public override (SqlType OutSQLType, string OutDBColumn, string OutCaseSensitiveCollation) ToDBColumn(FilterCondition condition)
+            public override (SqlType, string, string) ToDBColumn(FilterCondition condition)
             {
                 SqlType outSQLType = SqlType.SQLSTR;
                 string strDBColumn = string.Empty;

@@ -48,7 +48,7 @@ namespace DTSBANKSTATEMENT
 
 
     #region Class ACCTSTMT
-    public partial class ACCTSTMT : OPMInterfaceMarshal, OPMProducts
+    public partial class ACCTSTMT
     {
         #region private static void m_FillAccountBalanceHisto(AccountBalanceHisto p_oAccountBalanceHisto, Recordset p_oRs,CultureInfo culture,  List<Ccy> l_lstCcy)
         /// <summary>

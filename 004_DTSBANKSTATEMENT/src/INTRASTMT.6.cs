@@ -16,7 +16,6 @@ using System.Xml.Serialization;
 using System.Resources;
 using System.Web.SessionState;
 using DORTAREN.SERVEROBRLib;
-using _librest = SCDTSCOMMONLIB.REST;
 using ADODB;
 
 namespace DTSBANKSTATEMENT

@@ -566,7 +566,7 @@ namespace DTSBANKSTATEMENT
             /// the table slot and field is left empty. The field "bank" maps to LIBBANK while
             /// "libbank" maps to BANKDESC.
             /// </summary>
-            public override (SqlType type, string table, string field) ToDBColumn(FilterCondition condition)
+            public override (SqlType, string, string) ToDBColumn(FilterCondition condition)
             {
                 var dbType = SqlType.Default;
                 var dbField = string.Empty;

@@ -31,8 +31,8 @@ namespace DTSBANKSTATEMENT
                 {
                     str1 += string.Format(" AND LST.ORIGIN = N'{0}'", (object)p_oParams.filter.origin.Replace("'", "''"));
                 }
-                connection1.Open((object)p_oLoggedUser.ActiveConnection, (object)"", (object)"", -1);
-                command1.ActiveConnection = (object)connection1;
+                connection1.Open(p_oLoggedUser.ActiveConnection, "", "", -1);
+                command1.ActiveConnection = connection1;
                 bool oracleConnection = p_oLoggedUser.IsOracleConnection();
                 string strUserCode = Convert.ToString((object)p_oLoggedUser.Code).Replace("'", "''");
                 string str3 = string.Format("SELECT GRPNAME, ORIGIN, CASE WHEN MIN(ACCOUNTCURRENCY) <> MAX(ACCOUNTCURRENCY) THEN NULL ELSE MIN(ACCOUNTCURRENCY) END AS ACCOUNTCURRENCY, COUNT(*) AS NBACCOUNTS, CREATIONDATE, SUM(SUMOFDEBITENTRIES) AS SUMOFDEBITENTRIES, SUM(SUMOFCREDITENTRIES) AS SUMOFCREDITENTRIES, SUM(NBOPE) AS NBOPE, SUM(CORRDOM) AS CORRDOM FROM ({0} " + string.Format(") T, DTSGROUP WHERE (DTSGROUP.GRPPUBLIC <> 0 OR DTSGROUP.GRPOWNER = N'{0}') AND T.LOCALACCOUNTID IN (SELECT COMPTE FROM DTSPAYCPTE WHERE VPNAME IN (SELECT CAST(TVARCHAR AS NCHAR(128)) FROM DTSGROUP_ELEMT WHERE DTSGROUP_ELEMT.GRPNAME = DTSGROUP.GRPNAME AND DTSGROUP.GRPTYPE = 0 AND DTSGROUP.GRPSUBTYPE = 0) UNION ALL SELECT COMPTE FROM DTSPAYCPTE, DTSPAYAGENCE WHERE DTSPAYCPTE.CODEAGENCE = DTSPAYAGENCE.CODEAGENCE AND LIBBANK IN (SELECT TVARCHAR FROM DTSGROUP_ELEMT WHERE DTSGROUP_ELEMT.GRPNAME = DTSGROUP.GRPNAME AND DTSGROUP.GRPTYPE = 0 AND DTSGROUP.GRPSUBTYPE = 1) UNION ALL SELECT COMPTE FROM DTSPAYCPTE WHERE COMPTE IN (SELECT CAST(TVARCHAR AS NCHAR(50)) FROM DTSGROUP_ELEMT WHERE DTSGROUP_ELEMT.GRPNAME = DTSGROUP.GRPNAME AND DTSGROUP.GRPTYPE = 0 AND DTSGROUP.GRPSUBTYPE = 2))", (object)strUserCode) + (p_oParams.filter.account == null ? "" : string.Format(" AND LOCALACCOUNTID LIKE N'%{0}%'", (object)p_oParams.filter.account.Replace("'", "''"))) + (p_oParams.filter.banks == null ? "" : string.Format(" AND LIBBANK IN ({0})", (object)string.Join(",", ((IEnumerable<string>)((IEnumerable<string>)p_oParams.filter.banks).Select<string, string>((Func<string, string>)(b => string.Format("N'{0}'", (object)b.Replace("'", "''")))))))) + (p_oParams.filter.description == null ? "" : string.Format(" AND LIBBANK IN (SELECT LIBBANK FROM DTSPAYAGENCE WHERE ({0} = LIBBANK) LIKE N'%{1}%')", (object)this.m_strBankDesc, (object)p_oParams.filter.description.Replace("'", "''"))) + " GROUP BY GRPNAME, ORIGIN, CREATIONDATE", (object)m_GetNotificationSQL(true, p_oParams.filter.type, p_oParams.filter.withpendingstatus, p_oParams.filter.withinfostatus, oracleConnection), (object)str1);
@@ -53,7 +53,7 @@ namespace DTSBANKSTATEMENT
                 for (recordset1 = command1.Execute(out RecordsAffected1, ref parameters, -1); !recordset1.EOF; recordset1.MoveNext())
                 {
                     OperationConsolidatedNotification consolidatedNotification = new OperationConsolidatedNotification();
-                    this.m_FillOperationConsolidatedNotification(consolidatedNotification, recordset1, p_oLoggedUser.GetUserLanguageCulture(), ccyList);
+                    m_FillOperationConsolidatedNotification(consolidatedNotification, recordset1, p_oLoggedUser.GetUserLanguageCulture(), ccyList);
                     consolidatedNotificationList.Add(consolidatedNotification);
                 }
                 recordset1.Close();
@@ -61,7 +61,7 @@ namespace DTSBANKSTATEMENT
                 if (p_oParams.bGetCount)
                 {
                     ADODB.Command command2 = new ADODB.Command();
-                    command2.ActiveConnection = (object)connection1;
+                    command2.ActiveConnection = connection1;
                     command2.CommandText = string.Format("SELECT COUNT(*) FROM {0}", (object)p_strLastNotificationSql);
                     parameters = Type.Missing;
                     recordset1 = command2.Execute(out RecordsAffected1, ref parameters, -1);

@@ -14,7 +14,6 @@ using System.Linq.Expressions;
 using System.Collections.Concurrent;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Transactions;
-using Parameter = UMAPILib.Parameter;
 
 namespace DTSBANKSTATEMENT
 {

@@ -110,7 +110,7 @@ namespace DTSBANKSTATEMENT
                     m_GetFileSortedOrder(p_oParams.sortedColumn, p_oParams.sortOrder),
                     l_sRequestContent,
                     (p_oParams.currentPage - 1) * p_oParams.pageSize + 1, p_oParams.currentPage * p_oParams.pageSize);
-                l_oRecordset = l_oCommand.Execute(out object l_oReturn, Type.Missing, (Int32)CommandTypeEnum.adOptionUnspecified);
+                l_oRecordset = l_oCommand.Execute(out object l_oReturn, Type.Missing, (Int32)ExecuteOptionEnum.adOptionUnspecified);
                 while (!l_oRecordset.EOF)
                 {
                     StatusFile l_oFile = new StatusFile();
@@ -125,7 +125,7 @@ namespace DTSBANKSTATEMENT
                     ADODB.Command l_oCountCommand = new ADODB.Command();
                     l_oCountCommand.ActiveConnection = l_oConnection;
                     l_oCountCommand.CommandText = String.Format("SELECT COUNT(*) FROM {0}", l_sRequestContent);
-                    l_oRecordset = l_oCountCommand.Execute(out l_oReturn, Type.Missing, (Int32)CommandTypeEnum.adOptionUnspecified);
+                    l_oRecordset = l_oCountCommand.Execute(out l_oReturn, Type.Missing, (Int32)ExecuteOptionEnum.adOptionUnspecified);
                     if (!l_oRecordset.EOF) p_iCount = (int)l_oRecordset.Fields[0].Value;
                 }
                 l_oConnection.Close();

@@ -4,7 +4,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Data.SqlClient;
 using System.Web;
-using CtlibEbics.Struct;
 using System.Reflection;
 
 using System.Runtime.InteropServices;
@@ -30,17 +29,14 @@ namespace LORDENEX
             Guid strGuid;
 
             strGuid = new Guid("00000514-0000-0010-8000-00AA006D2EA4");
-            tmpConnType = Marshal.GetTypeFromCLSID(strGuid);
 
             strGuid = new Guid("00000507-0000-0010-8000-00AA006D2EA4");
-            tmpCmdType = Marshal.GetTypeFromCLSID(strGuid);
 
             strGuid = new Guid("00000535-0000-0010-8000-00AA006D2EA4");
-            tmpRSType = Marshal.GetTypeFromCLSID(strGuid);
 
-            oConn = (ADODB.Connection)Activator.CreateInstance(tmpConnType);
-            oCmd = (ADODB.Command)Activator.CreateInstance(tmpCmdType);
-            oRst = (ADODB.Recordset)Activator.CreateInstance(tmpRSType);
+            oConn = new ADODB.Connection();
+            oCmd = new ADODB.Command();
+            oRst = new ADODB.Recordset();
  
 
             object oObj;
@@ -245,17 +241,14 @@ namespace LORDENEX
             Guid strGuid;
 
             strGuid = new Guid("00000514-0000-0010-8000-00AA006D2EA4");
-            tmpConnType = Marshal.GetTypeFromCLSID(strGuid);
 
             strGuid = new Guid("00000507-0000-0010-8000-00AA006D2EA4");
-            tmpCmdType = Marshal.GetTypeFromCLSID(strGuid);
 
             strGuid = new Guid("00000535-0000-0010-8000-00AA006D2EA4");
-            tmpRSType = Marshal.GetTypeFromCLSID(strGuid);
 
-            oConn = (ADODB.Connection)Activator.CreateInstance(tmpConnType);
-            oCmd = (ADODB.Command)Activator.CreateInstance(tmpCmdType);
-            oRst = (ADODB.Recordset)Activator.CreateInstance(tmpRSType);
+            oConn = new ADODB.Connection();
+            oCmd = new ADODB.Command();
+            oRst = new ADODB.Recordset();
 
 
             object oObj;

@@ -1,5 +1,4 @@
 using ADODB;
-using DTSSYNCCOMMON;
 using System;
 using System.Collections;
 

@@ -1,11 +1,8 @@
 using System;
-using DTSSYNCDATA_SUPORT;
-using CPCWEBSERVICE;
 using ADODB;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Windows;
-using DTSSYNCDATA.Suport;
 
 namespace DTSSYNCDATA
 {

@@ -2,10 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using ADODB;
-using Dts.Runtime.Wrapper;
-using MAXCOMVARIABLES;
-using MSXML2;
-using Scripting;
 
 namespace DTSSYNCDATA
 {

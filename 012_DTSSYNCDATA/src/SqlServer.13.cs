@@ -1,13 +1,10 @@
-using Microsoft.SqlServer.Dts.Runtime;
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using Oracle.ManagedDataAccess.Client;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace DTSSYNCDATA
 {
-    public class SqlServer
+    public partial class SqlServer
     {
         /// <summary>
         /// INSERT数のセットを制御

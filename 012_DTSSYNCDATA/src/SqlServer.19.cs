@@ -1,4 +1,3 @@
-using Oracle.DataAccess.Client;
 using System.Data.Odbc;
 using System.Data.SqlClient;
 using System.Web;

@@ -19,7 +19,7 @@ namespace DTSSYNCDATA
             Hashtable listaCampos = new Hashtable(50);
             while (!p_oRs.EOF)
             {
-                if (p_oRs["ELM_INSERTED"] != System.DBNull.Value)
+                if ((object)p_oRs["ELM_INSERTED"] != System.DBNull.Value)
                 {
                     // Several mapping rows can use the same source column. Only the first one
                     // declares the variable, so a column is never declared twice, which SQL Server
@@ -130,7 +130,7 @@ namespace DTSSYNCDATA
 
                 // Rows with no FORMULITE are filled directly from the variables fetched by the
                 // outer cursor.
-                if (p_oRs["FORMULITE"] == System.DBNull.Value)
+                if ((object)p_oRs["FORMULITE"] == System.DBNull.Value)
                 {
                     if (String.Compare(p_oRs["ELM_TO_INSERT_CANINSERT"].ToString(), "1") == 0)
                     {

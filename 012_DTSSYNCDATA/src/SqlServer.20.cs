@@ -1,12 +1,8 @@
-using SqlDmo = Microsoft.SqlServer.Management.Smo;
-using Microsoft.SqlServer.Management.Common;
 //P0072 - ini
 //P0072 - fin
 
 
 using ADODB;
-using AlphaPlatform;//Para consultar informaci√≥n de idiomas (AlphaPlatform.AlphaStream)
-using UniversalConfig; //LOG
 namespace DTSSYNCDATA
 {
     public partial class SqlServer

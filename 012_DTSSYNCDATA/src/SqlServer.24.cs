@@ -4,7 +4,7 @@ using System.IO;
 
 namespace DTSSYNCDATA
 {
-    public class SqlServer
+    public partial class SqlServer
     {
         /// <summary>
         /// Writes a T-SQL length check for the current mapping row, then adds "target=variable" to

@@ -1,12 +1,11 @@
 using System;
 using ADODB;
 using System.Data.OleDb;
-using Catfood.Shapefile;
 using System.Text.RegularExpressions;
 
 namespace DTSSYNCDATA
 {
-    public class SqlServer
+    public partial class SqlServer
     {
         private void RuleValueNum( ref string p_strWhere, ref ADODB.Recordset p_oRs)
             {

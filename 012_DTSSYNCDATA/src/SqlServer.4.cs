@@ -5,12 +5,8 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Data.SqlClient;
 using ADODB;
-using ADOX;
-using COMSVCSLib;
-using NotificationBuilder;
 using System.Net.Mail;
 using System.Timers;
-using Oracle.DataAccess;
 using System.Collections;
 using Microsoft.Win32;
 
@@ -33,7 +29,7 @@ namespace DTSSYNCDATA
 
             while (!p_oRs.EOF)
             {
-                if (string.Compare(p_oRs["ELM_TO_INSERT_PK"].ToString(), "1") == 0 && p_oRs["ELM_INSERTED"] != System.DBNull.Value)
+                if (string.Compare(p_oRs["ELM_TO_INSERT_PK"].ToString(), "1") == 0 && (object)p_oRs["ELM_INSERTED"] != System.DBNull.Value)
                 {
                     // A source column mapped to several targets is declared only once; the key
                     // also feeds the variable lookup below.
@@ -114,7 +110,7 @@ namespace DTSSYNCDATA
                 v_strRuleAtual = p_oRs["NAME"].ToString();
                 if (string.Compare(p_oRs["ELM_TO_INSERT_PK"].ToString(), "1") == 0)
                 {
-                    if (p_oRs["ELM_INSERTED"] == System.DBNull.Value)
+                    if ((object)p_oRs["ELM_INSERTED"] == System.DBNull.Value)
                     {
                         if (p_oRs["ELMRULES"].ToString().StartsWith ("VALUESTR("))
                             RuleValueStr(ref v_strRuleAntiga, ref p_oRs);

@@ -136,11 +136,11 @@ namespace DTSSYNCDATA
                 {
                     if (String.Compare(p_oRs["ELM_TO_INSERT_CANINSERT"].ToString(), "1") == 0)
                     {
-                        if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("NO")))
+                        if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("NO")))
                         {
                             RuleNo(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs, ref ht);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("@")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("@")))
                         {
                             // Column and value lists are both prepended, so they stay aligned even
                             // though the final order is the reverse of row order.
@@ -164,39 +164,39 @@ namespace DTSSYNCDATA
                                 strFieldsValTi = (string)p_oRs["ELMRULES"] + "," + strFieldsValTi;
                             }
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("SPLIT(")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("SPLIT(")))
                         {
                             RuleSplit(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs, ref ht);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("RESTRICT")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("RESTRICT")))
                         {
                             RuleRestrict(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs, ref ht, ref p_oStreamWriter);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("SELECT")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("SELECT")))
                         {
                             RuleSelect(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUESTR(")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUESTR(")))
                         {
                             RuleValueStr(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUENUM(")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUENUM(")))
                         {
                             RuleValueNum(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CASE")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CASE")))
                         {
                             RuleCase(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CONCAT")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CONCAT")))
                         {
                             RuleConcat(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("LEFT")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("LEFT")))
                         {
                             RuleLeft(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("TRUNC")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("TRUNC")))
                         {
                             RuleTrunc(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs, ref ht);
                         }
@@ -265,11 +265,11 @@ namespace DTSSYNCDATA
                     // RESTRICT branch here.
                     if (String.Compare(p_oRs["ELM_TO_INSERT_CANINSERT"].ToString(), "1") == 0)
                     {
-                        if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("NO")))
+                        if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("NO")))
                         {
                             RuleNo(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs, ref ht);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("@")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("@")))
                         {
                             if (String.IsNullOrEmpty(strFieldsColTi))
                             {
@@ -289,31 +289,31 @@ namespace DTSSYNCDATA
                                 strFieldsValTi = (string)p_oRs["ELMRULES"] + "," + strFieldsValTi;
                             }
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("SELECT")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("SELECT")))
                         {
                             RuleSelect(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUESTR(")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUESTR(")))
                         {
                             RuleValueStr(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUENUM(")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("VALUENUM(")))
                         {
                             RuleValueNum(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CASE")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CASE")))
                         {
                             RuleCase(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CONCAT")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("CONCAT")))
                         {
                             RuleConcat(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("LEFT")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().StartsWith("LEFT")))
                         {
                             RuleLeft(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs);
                         }
-                        else if (p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("TRUNC")))
+                        else if ((object)p_oRs["ELMRULES"] != System.DBNull.Value && (p_oRs["ELMRULES"].ToString().Equals("TRUNC")))
                         {
                             RuleTrunc(ref strFieldsColTi, ref strFieldsValTi, ref p_oRs, ref ht);
                         }

@@ -15,7 +15,7 @@ using System.Xml.XPath;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using DTS;
+using static TorsaTo.DTS;
 using DTSCOMMON;
 using DORTAREN;
 using CYVOVO;

@@ -14,6 +14,8 @@ namespace TorsaTo
     public partial class DTS : IDTS
     {
         //----- List
+        // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
         [DataContract]
         public class ApifmtFamily
         {
@@ -26,6 +28,7 @@ namespace TorsaTo
             [DataMember(Name = "mnemo", IsRequired = false, Order = 4)]
             public string mnemonique { get; set; }
         }
+#endif
 
         /// <summary>
         /// Lists all families from the admin database. The same product-access right as the product

@@ -14,6 +14,8 @@ namespace TorsaTo
     public partial class DTS : IDTS
     {
         //----- List
+        // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
         [DataContract]
         public class ApifmtFormat
         {
@@ -32,6 +34,7 @@ namespace TorsaTo
             [DataMember(Name = "zoom", IsRequired = false, Order = 7)]
             public string zoom { get; set; }
         }
+#endif
 
         /// <summary>
         /// Lists all page formats from the admin database. The same product-access right as the

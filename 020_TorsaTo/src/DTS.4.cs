@@ -16,6 +16,8 @@ namespace TorsaTo
     {
         #region Request & Payload
         //----- Request
+        // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
         [DataContract]
         public class ApifmtProjectListReq : IReqHeader
         {
@@ -28,8 +30,11 @@ namespace TorsaTo
             [DataMember(Name = "product", IsRequired = true, Order = 10)]
             public string product { get; set; }
         }
+#endif
 
         //----- List
+        // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
         [DataContract]
         public class ProjectList
         {
@@ -56,8 +61,11 @@ namespace TorsaTo
             [DataMember(Name = ApifmtWorkListMembers.works, IsRequired = false, Order = 9)]
             public List<WorkList> works { get; set; }
         }
+#endif
 
         //----- Component : Project Types List
+        // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
         [DataContract]
         public class ApifmtProjectType
         {
@@ -66,8 +74,11 @@ namespace TorsaTo
             [DataMember(Name = "name", IsRequired = false, Order = 2)]
             public string name { get; set; }
         }
+#endif
 
         //----- Reponse
+        // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
         [DataContract]
         public class ApifmtProjectListRep
         {
@@ -76,6 +87,7 @@ namespace TorsaTo
             [DataMember(Name = ErreurMemebers.error, IsRequired = false, Order = 999)]
             public Erreur error { get; set; }
         }
+#endif
 
 
         #endregion

@@ -17,6 +17,8 @@ namespace TorsaTo
    {
       #region Request & Payload
       //----- Request
+      // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
       [DataContract]
       public class ApifmtProjectAddReq: IReqHeader
       {
@@ -27,6 +29,7 @@ namespace TorsaTo
          [DataMember(Name = "project", IsRequired = true, Order = 20)]
          public ApifmtProjetDescr project { get; set; }
       }
+#endif
 
       //----- Payload
       [DataContract]

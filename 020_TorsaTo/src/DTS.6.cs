@@ -17,6 +17,8 @@ namespace TorsaTo
    {
       #region Request & Payload
       //----- Request
+      // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
       [DataContract]
       public class ApifmtProjectDelReq : IReqHeader
       {
@@ -27,8 +29,11 @@ namespace TorsaTo
          [DataMember(Name = "project", IsRequired = true, Order = 20)]
          public string[] projectlist { get; set; }
       }
+#endif
 
       //----- Reponse
+      // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
       [DataContract]
       public class ApifmtProjectDelRep
       {
@@ -44,6 +49,7 @@ namespace TorsaTo
          [DataMember(Name = ErreurMemebers.error, IsRequired = false, Order = 999)]
          public Erreur error { get; set; }
       }
+#endif
       #endregion
 
       /// <summary>

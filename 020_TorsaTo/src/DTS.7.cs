@@ -15,6 +15,8 @@ namespace TorsaTo
       #region Request & Payload
 
       //----- Request
+      // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
       [DataContract]
       public class ApifmtProjectUpdateReq: IReqHeader
       {
@@ -29,6 +31,7 @@ namespace TorsaTo
          [DataMember(Name = "project", IsRequired = true, Order = 20)]
          public ApifmtProjetDescr project { get; set; }
       }
+#endif
 
       //----- Payload
       [DataContract]
@@ -47,12 +50,15 @@ namespace TorsaTo
       }
 
       //----- Reponse
+      // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
       [DataContract]
       public class ApifmtProjectUpdateRep
       {
          [DataMember(Name = ErreurMemebers.error, IsRequired = false, Order = 1)]
          public Erreur error { get; set; }
       }
+#endif
       #endregion
 
       /// <summary>

@@ -16,6 +16,8 @@ namespace TorsaTo
    {
       #region Request & Payload
       //----- Request
+      // Left out of the build: the one copy of this class is in DTS.3.svc.cs.
+#if false
       [DataContract]
       public class ApifmtWorkListReq : IReqHeader
       {
@@ -26,8 +28,11 @@ namespace TorsaTo
          [DataMember(Name = "project", IsRequired = true, Order = 20)]
          public string project { get; set; }
       }
+#endif
 
       //----- Reponse
+      // Left out of the build: the one copy of this class is in DTS.3.svc.cs.
+#if false
       [DataContract]
       public class ApifmtWorkListRep
       {
@@ -36,6 +41,7 @@ namespace TorsaTo
          [DataMember(Name = ErreurMemebers.error, IsRequired = false, Order = 999)]
          public Erreur error { get; set; }
       }
+#endif
       #endregion
 
       /// <summary>

@@ -14,6 +14,8 @@ namespace TorsaTo
     public partial class DTS : IDTS
     {
         //----- List
+        // Left out of the build: the one copy of this class is in ApifmtServices.svc.cs (the one its helpers and the client library use).
+#if false
         [DataContract]
         public class ProductList
         {
@@ -26,6 +28,7 @@ namespace TorsaTo
             [DataMember(Name = "nbrproject", IsRequired = false, Order = 4)]
             public int nbrproject { get; set; }
         }
+#endif
 
         /// <summary>
         /// Lists every product in the format library except the admin database itself, each with

@@ -1,6 +1,6 @@
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using DTS;
+using static TorsaTo.DTS;
 using System.Collections.Generic;
 
 using DevTrends.WCFDataAnnotations;

@@ -1,5 +1,5 @@
 using ADODB;
-using DTS;
+using static TorsaTo.DTS;
 using DORTAREN.SERVEROBRLib;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using DevTrends.WCFDataAnnotations;
 using DORTAREN.SERVEROBRLib;
-using DTS;
+using static TorsaTo.DTS;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

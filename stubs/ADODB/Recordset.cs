@@ -149,7 +149,6 @@ namespace ADODB
 
         public void Close()
         {
-            CheckOpen();
             m_bOpen = false;
         }
 

@@ -283,7 +283,7 @@ namespace DORTAREN
 			if (!l_oRs.EOF)
 			{
 				p_iCpType = Conversions.ToShort(l_oRs.Fields["IS_CP"].Value);
-				if (l_oRs.Fields["NAME_CP"].Value == DBNull.Value)
+				if ((object)l_oRs.Fields["NAME_CP"].Value == DBNull.Value)
 				{
 					p_strCpName = "";
 				}

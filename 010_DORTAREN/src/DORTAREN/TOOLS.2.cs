@@ -592,7 +592,7 @@ namespace DORTAREN
                 if (oRecordset.EOF == false)
                 {
                     // Recupere la position de debut du code banque dans l'IBAN
-                    if (oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value.ToString()) == false)
+                    if ((object)oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value.ToString()) == false)
                         iLocIdBank = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value);
                     else
                     {
@@ -610,7 +610,7 @@ namespace DORTAREN
                     }
 
                     // Recupere la longueur du code du compte national dans l'IBAN
-                    if (oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value.ToString()) == false)
+                    if ((object)oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value.ToString()) == false)
                         iLenIban = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value);
                     else
                     {
@@ -642,7 +642,7 @@ namespace DORTAREN
                     oRecordset = p_oCmd.Execute(out oRecordsAffected, ref oParameters, -1);
                     if (oRecordset.EOF == false)
                     {
-                        if (oRecordset.Fields["UNIQUE_IBAN_NATIONAL_ID"].Value != System.DBNull.Value)
+                        if ((object)oRecordset.Fields["UNIQUE_IBAN_NATIONAL_ID"].Value != System.DBNull.Value)
                         {
                             sUniqueIbanNatId = oRecordset.Fields["UNIQUE_IBAN_NATIONAL_ID"].Value.ToString();
                             oRecordset.Close();
@@ -777,7 +777,7 @@ namespace DORTAREN
                 if (oRecordset.EOF == false)
                 {
                     // Recupere la position de debut du code banque dans l'IBAN
-                    if (oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value.ToString()) == false)
+                    if ((object)oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value.ToString()) == false)
                         iLocIdBank = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value);
                     else
                     {
@@ -795,7 +795,7 @@ namespace DORTAREN
                     }
 
                     // Recupere la longueur du code du compte national dans l'IBAN
-                    if (oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value.ToString()) == false)
+                    if ((object)oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value.ToString()) == false)
                         iLenIban = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value);
                     else
                     {
@@ -823,7 +823,7 @@ namespace DORTAREN
                     oRecordset = p_oCmd.Execute(out oRecordsAffected, ref oParameters, -1);
                     if (oRecordset.EOF == false)
                     {
-                        if (oRecordset.Fields["UNIQUE_IBAN_NATIONAL_ID"].Value != System.DBNull.Value)
+                        if ((object)oRecordset.Fields["UNIQUE_IBAN_NATIONAL_ID"].Value != System.DBNull.Value)
                         {
                             sUniqueIbanNatId = oRecordset.Fields["UNIQUE_IBAN_NATIONAL_ID"].Value.ToString();
                             oRecordset.Close();
@@ -934,7 +934,7 @@ namespace DORTAREN
                 if (oRecordset.EOF == false)
                 {
                     // Recupere la position de debut du code banque dans l'IBAN
-                    if (oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value.ToString()) == false)
+                    if ((object)oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value.ToString()) == false)
                         iLocIdBank = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(oRecordset.Fields["BANK_IDENTIFIER_POSITION"].Value);
                     else
                     {
@@ -952,7 +952,7 @@ namespace DORTAREN
                     }
 
                     // Recupere la longueur du code du compte national dans l'IBAN
-                    if (oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value.ToString()) == false)
+                    if ((object)oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value != System.DBNull.Value && string.IsNullOrEmpty(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value.ToString()) == false)
                         iLenIban = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(oRecordset.Fields["IBAN_NATIONAL_ID_LENGTH"].Value);
                     else
                     {

@@ -135,7 +135,11 @@ namespace DORTAREN
 
         public string LimitSql(string p_strSQL, string p_strPageSize, string p_strPageNum, short p_iTypeDb)
         {
-            return "";
+            // The page is cut with LimiteRow; the query's own ORDER BY numbers the rows.
+            int l_intOrderBy = p_strSQL.LastIndexOf(" ORDER BY ", StringComparison.OrdinalIgnoreCase);
+            if (string.IsNullOrEmpty(p_strPageSize) || l_intOrderBy < 0)
+                return p_strSQL;
+            return LimiteRow(p_strSQL.Substring(0, l_intOrderBy), p_strPageSize, p_strPageNum, p_strSQL.Substring(l_intOrderBy + 10), p_iTypeDb) + " ORDER BY ROW_NUM";
         }
 
         private long m_GetMaxPage(long p_intNumElmt, long p_intPageSize)

@@ -455,7 +455,7 @@ namespace DORTAREN
             l_objRecordset = p_oCmd.Execute(out TempVar, ref TempVar2, -1);
             if (!l_objRecordset.EOF)
             {
-                if (l_objRecordset.Fields["NUMLGUETWEB"].Value != System.DBNull.Value && !string.IsNullOrEmpty(l_objRecordset.Fields["NUMLGUETWEB"].Value.ToString()))
+                if ((object)l_objRecordset.Fields["NUMLGUETWEB"].Value != System.DBNull.Value && !string.IsNullOrEmpty(l_objRecordset.Fields["NUMLGUETWEB"].Value.ToString()))
                 {
                     GetUsrLang = Conversions.ToInteger(l_objRecordset.Fields["NUMLGUETWEB"].Value) - 1;
                 }

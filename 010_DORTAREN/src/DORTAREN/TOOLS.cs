@@ -219,7 +219,7 @@ namespace DORTAREN
 
                 // A NULL and a whitespace-only value both produce an empty string, so a consumer
                 // cannot tell them apart.
-                if (p_oRs.Fields[l_i].Value == (Object)System.DBNull.Value)
+                if ((object)p_oRs.Fields[l_i].Value == (Object)System.DBNull.Value)
                 {
                     p_strJson.Append("\"");
                     p_strJson.Append(l_strFieldName);
@@ -381,7 +381,7 @@ namespace DORTAREN
                 // A NULL only sets the value to empty and appends nothing, so the element is
                 // missing for NULL columns. An empty non-NULL value produces an empty element
                 // instead.
-                if (p_oRs.Fields[l_i].Value == (Object)System.DBNull.Value)
+                if ((object)p_oRs.Fields[l_i].Value == (Object)System.DBNull.Value)
                 {
                     l_strFieldValue = "";
                 }
@@ -545,7 +545,7 @@ namespace DORTAREN
             DataTypeEnum l_iAdoDataType = p_oRs.Fields[p_I].Type;
             string l_strFieldValue;
 
-            if (p_oRs.Fields[p_I].Value == (Object)System.DBNull.Value)
+            if ((object)p_oRs.Fields[p_I].Value == (Object)System.DBNull.Value)
             {
                 l_strFieldValue = "";
             }

@@ -546,7 +546,7 @@ public partial class TOOLS
 	public string GetValueFromDbToStr(ref Recordset p_oRs, string p_strField)
 	{
 		string strResult;
-		if (p_oRs.Fields[p_strField].Value == DBNull.Value)
+		if ((object)p_oRs.Fields[p_strField].Value == DBNull.Value)
 		{
 			strResult = "";
 		}

@@ -1,11 +1,11 @@
-namespace ZENVIMEX
+namespace DTSSYNCDATA
 {
     using ADODB;
     using System.Runtime.CompilerServices;
     using System.Collections;
     using System.IO;
 
-    public class SqlServer
+    public partial class SqlServer
     {
         public void ProcFooter(ref StreamWriter p_oStreamWriter, string p_strTabAlias, string p_strSysGrantUser)
         {

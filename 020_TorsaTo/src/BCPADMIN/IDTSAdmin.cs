@@ -62,6 +62,8 @@ namespace TorsaTo.PDSADMIN
         auto = 9
     }
 }
+// Another copy of the XDLO interfaces: the one built is in assembly remoteclient (022_PrilaNia/src/remoteclient).
+#if XDLO_INTERFACES_COPY
 namespace remoteclient
 {
     /// <summary>
@@ -212,3 +214,4 @@ namespace remoteclient
             User,
         }
 }
+#endif

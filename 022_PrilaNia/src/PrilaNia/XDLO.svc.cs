@@ -207,7 +207,10 @@ namespace PrilaNia
 
         public XDLO()
         {
-            if (string.Compare(WebOperationContext.Current.IncomingRequest.Method, "OPTIONS", true) != 0 && string.Compare(WebOperationContext.Current.IncomingRequest.UriTemplateMatch.Data.ToString(), "XDLOGETSESSION", true) != 0)
+            // The route (each one is its operation's name) from the request address: UriTemplateMatch
+            // is not set yet when Mono builds the service.
+            string strOperation = OperationContext.Current.IncomingMessageHeaders.To.Segments.Last();
+            if (string.Compare(WebOperationContext.Current.IncomingRequest.Method, "OPTIONS", true) != 0 && string.Compare(strOperation, "XDLOGETSESSION", true) != 0)
             {
                 if (!CheckToken(WebOperationContext.Current.IncomingRequest.Headers.Get("Token")))
                 { // bad token
@@ -218,8 +221,8 @@ namespace PrilaNia
 
                 if (Debug && Verbose)
                 {
-                    Console.WriteLine("{0} method has been called", WebOperationContext.Current.IncomingRequest.UriTemplateMatch.Data.ToString());
-                    if (string.Compare(WebOperationContext.Current.IncomingRequest.UriTemplateMatch.Data.ToString(), "XDLOCLOSESESSION", true) != 0)
+                    Console.WriteLine("{0} method has been called", strOperation);
+                    if (string.Compare(strOperation, "XDLOCLOSESESSION", true) != 0)
                     {
                         WriteLineDebugVerbose(OperationContext.Current.RequestContext.RequestMessage.ToString());
                     }

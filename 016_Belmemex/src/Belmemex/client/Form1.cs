@@ -254,7 +254,7 @@ namespace Belmemex.client
             SupToken();
             try
             {
-                m_oBelmeMexClient.DoLoginForm(m_oTools.getLoginProductID(p_strProd), "2019", "DLL Belmemex.client", LanguageID.en);
+                m_oBelmeMexClient.DoLoginForm(m_oTools.getLoginProductID(p_strProd), "2019", "DLL Belmemex.client", LanguageID.English);
                 // The token is shown only when p_bDisplay is true. Otherwise the box keeps the
                 // empty LoginRep from SupToken.
                 if (p_bDisplay) displayReturn(m_oBelmeMexClient.Token);
@@ -277,7 +277,7 @@ namespace Belmemex.client
                 //User      : XRT is temporaly well know, you will have to send the query UserList to know the existing User.
                 LoginReq oLoginReq = new LoginReq()
                 {
-                    mode = LoginMode.LocalLoginNoPwd,
+                    mode = LoginMode.STANDARD_AUTH,
                     workgroup = "UNICODE",
                     user = "XRT",
                     password = "<password>"
@@ -568,23 +568,23 @@ namespace Belmemex.client
 
                 // DBO is the default and is kept when the selected text matches none of the three
                 // checks.
-                DatabaseOwner eDatabaseOwner = DatabaseOwner.DATABASE_OWNER_DBO;
+                DatabaseOwner eDatabaseOwner = DatabaseOwner.DBO;
 
                 // This needs a selected owner. A null SelectedItem throws here, and the catch
                 // below shows that message instead of a reply.
                 if (cbDatabaseOwner.SelectedItem.ToString() == "DBO")
                 {
-                    eDatabaseOwner = DatabaseOwner.DATABASE_OWNER_DBO;
+                    eDatabaseOwner = DatabaseOwner.DBO;
                 }
 
                 if (cbDatabaseOwner.SelectedItem.ToString() == "DBA")
                 {
-                    eDatabaseOwner = DatabaseOwner.DATABASE_OWNER_DBA;
+                    eDatabaseOwner = DatabaseOwner.DBA;
                 }
 
                 if (cbDatabaseOwner.SelectedItem.ToString() == "USERS")
                 {
-                    eDatabaseOwner = DatabaseOwner.DATABASE_OWNER_USERS;
+                    eDatabaseOwner = DatabaseOwner.USER;
                 }
 
                 ConnectionStringReqPub oConnectionStringReqPub = new ConnectionStringReqPub();

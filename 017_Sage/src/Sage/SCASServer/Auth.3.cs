@@ -1,4 +1,3 @@
-using Sage.CRE.Document;
 using ADODB;
 using System.ServiceModel;
 using System.DirectoryServices;

@@ -24,7 +24,6 @@ using UMAPILib;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 using UmapiEnums = UMAPILib.UmapiEnums;
-using MibeVio.Database.JoinTypeDef;
 
 namespace Sage.SCASServer
 {
@@ -100,6 +99,7 @@ namespace Sage.SCASServer
                 str += "</xrtfederation>\r\n";
 
                 // Create xmlfile. 
+                Directory.CreateDirectory(Path.GetDirectoryName(m_strXrtFederationFile));
                 File.WriteAllText(m_strXrtFederationFile, str);
             }
 

@@ -1,4 +1,3 @@
-using Sage.Version;
 using System;
 using System.Collections.Generic;
 using System.IO;

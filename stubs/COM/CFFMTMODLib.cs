@@ -1,0 +1,571 @@
+// Stand-in for the format engine CFFMTMODLib (COM CFFmtRun and its descriptor records). The
+// catalogue the engine administers (origins, families, formats, products, projects, works and
+// their tasks) is kept in an XML file (FMTAPI_STORE environment variable or appSetting, by default
+// <common application data>/CFFMT/catalog.xml) and can be listed, added, updated, deleted,
+// exported and imported. The conversion runtime itself is not here: FMTWorkExecute checks the
+// work exists, then fails with an error code and message (FMTGetErrorString) and a trace
+// (FMTReadTraceEx) saying the work was not run. No format is licensed, so the format list is empty.
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+
+namespace CFFMTMODLib
+{
+    public class OriginDescr
+    {
+        public int ID { get; set; }
+        public string Name { get; set; } = "";
+    }
+
+    public class OriginDescrClass : OriginDescr { }
+
+    public class Family
+    {
+        public int ID { get; set; }
+        public string Name { get; set; } = "";
+        public string Comment { get; set; } = "";
+        public string Description { get; set; } = "";
+        public string Licence { get; set; } = "";
+        public int OriginID { get; set; }
+    }
+
+    public class FormatDescr
+    {
+        public int ID { get; set; }
+        public string Name { get; set; } = "";
+        public string Description { get; set; } = "";
+        public string Licence { get; set; } = "";
+    }
+
+    public class FormatDescrClass : FormatDescr { }
+
+    public class ProductDescr
+    {
+        public int ID { get; set; }
+        public string Name { get; set; } = "";
+        public string Comment { get; set; } = "";
+        public int OriginID { get; set; }
+    }
+
+    public class ProductDescrClass : ProductDescr { }
+
+    public class ProjectDescr
+    {
+        public int ID { get; set; }
+        public string Name { get; set; } = "";
+        public string Comment { get; set; } = "";
+        public int ProductID { get; set; }
+        public int FamilyID { get; set; }
+        public int FormatID { get; set; }
+        public int OriginID { get; set; }
+        public int Type { get; set; }
+        public string Licence { get; set; } = "";
+    }
+
+    public class ProjectDescrClass : ProjectDescr { }
+
+    public class TaskDescr
+    {
+        public string Name { get; set; } = "";
+        public string parameters { get; set; } = "";
+        public string Extra { get; set; } = "";
+    }
+
+    public class WorkDescr
+    {
+        public int ID { get; set; }
+        public int ProjectID { get; set; }
+        public string Name { get; set; } = "";
+        public string Comment { get; set; } = "";
+        public string ExeName { get; set; } = "";
+        public string Version { get; set; } = "";
+        public int WorkType { get; set; }
+        public int OriginID { get; set; }
+        public List<TaskDescr> Tasks { get; set; } = new List<TaskDescr>();
+
+        /// <summary>Number of tasks of the work (read by GetTask 0..Projects-1).</summary>
+        public short Projects
+        {
+            get { return (short)Tasks.Count; }
+        }
+
+        public void GetTask(short index, TaskDescr task)
+        {
+            TaskDescr t = Tasks.ElementAtOrDefault(index) ?? throw CFFmtRun.Error("Task " + index + " out of range");
+            task.Name = t.Name;
+            task.parameters = t.parameters;
+            task.Extra = t.Extra;
+        }
+
+        /// <summary>Sets the task at index (appends when index is the task count).</summary>
+        public void PutWork(short index, string name, string parameters, string extra)
+        {
+            TaskDescr t = new TaskDescr { Name = name ?? "", parameters = parameters ?? "", Extra = extra ?? "" };
+            if (index == Tasks.Count) Tasks.Add(t);
+            else if (index >= 0 && index < Tasks.Count) Tasks[index] = t;
+            else throw CFFmtRun.Error("Task " + index + " out of range");
+        }
+
+        public void AddWork(string name, string parameters, string extra)
+        {
+            Tasks.Add(new TaskDescr { Name = name ?? "", parameters = parameters ?? "", Extra = extra ?? "" });
+        }
+
+        public void DelWork(short index)
+        {
+            if (index < 0 || index >= Tasks.Count) throw CFFmtRun.Error("Task " + index + " out of range");
+            Tasks.RemoveAt(index);
+        }
+    }
+
+    public class WorkDescrClass : WorkDescr { }
+
+    [XmlRoot("APIFMT")]
+    public class FmtCatalogue
+    {
+        public int NextID = 1;
+        public List<OriginDescr> Origins = new List<OriginDescr>();
+        public List<Family> Families = new List<Family>();
+        public List<FormatDescr> Formats = new List<FormatDescr>();
+        public List<ProductDescr> Products = new List<ProductDescr>();
+        public List<ProjectDescr> Projects = new List<ProjectDescr>();
+        public List<WorkDescr> Works = new List<WorkDescr>();
+    }
+
+    public class CFFmtRun
+    {
+        public const int FMT_ERR_NOT_RUN = 5001;
+        public const int FMT_ERR_NO_WORK = 5002;
+
+        private static readonly object s_sync = new object();
+        private static int s_nextHandle = 1;
+        private static readonly Dictionary<int, string> s_connections = new Dictionary<int, string>();
+        private static readonly Dictionary<int, Queue<object>> s_lists = new Dictionary<int, Queue<object>>();
+
+        private string m_error = "";
+        private int m_errorCode;
+        private string m_trace = "";
+
+        /// <summary>The database connection of the caller; the catalogue is kept in the stand-in's own file.</summary>
+        public object ActiveConnection { get; set; }
+
+        public static COMException Error(string message)
+        {
+            return new COMException(message, unchecked((int)0x80040300));
+        }
+
+        #region Catalogue file
+
+        public static string FilePath
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable("FMTAPI_STORE");
+                if (string.IsNullOrEmpty(path)) path = ConfigurationManager.AppSettings["FMTAPI_STORE"];
+                if (string.IsNullOrEmpty(path))
+                    path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CFFMT", "catalog.xml");
+                return path;
+            }
+        }
+
+        private static FmtCatalogue Load(string path)
+        {
+            if (!File.Exists(path))
+            {
+                FmtCatalogue seed = new FmtCatalogue();
+                seed.Origins.Add(new OriginDescr { ID = seed.NextID++, Name = "DEFAULT" });
+                return seed;
+            }
+            using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                return (FmtCatalogue)new XmlSerializer(typeof(FmtCatalogue)).Deserialize(stream);
+        }
+
+        private static void Save(FmtCatalogue c, string path)
+        {
+            string dir = Path.GetDirectoryName(path);
+            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
+            using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None))
+                new XmlSerializer(typeof(FmtCatalogue)).Serialize(stream, c);
+        }
+
+        private static T Read<T>(Func<FmtCatalogue, T> read)
+        {
+            lock (s_sync) return read(Load(FilePath));
+        }
+
+        private static T Write<T>(Func<FmtCatalogue, T> write)
+        {
+            lock (s_sync)
+            {
+                FmtCatalogue c = Load(FilePath);
+                T result = write(c);
+                Save(c, FilePath);
+                return result;
+            }
+        }
+
+        private static void Write(Action<FmtCatalogue> write)
+        {
+            Write<object>(c => { write(c); return null; });
+        }
+
+        private static bool Same(string a, string b)
+        {
+            return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static void Copy(object from, object to)
+        {
+            foreach (var p in to.GetType().GetProperties().Where(p => p.CanWrite))
+            {
+                var src = from.GetType().GetProperty(p.Name);
+                if (src == null) continue;
+                object value = src.GetValue(from);
+                if (value is List<TaskDescr> tasks)
+                    value = tasks.Select(t => new TaskDescr { Name = t.Name, parameters = t.parameters, Extra = t.Extra }).ToList();
+                p.SetValue(to, value);
+            }
+        }
+
+        private static T Clone<T>(T from) where T : new()
+        {
+            T to = new T();
+            Copy(from, to);
+            return to;
+        }
+
+        #endregion
+
+        #region Connections and lists
+
+        /// <summary>Opens a connection to the named format database; the handle is greater than 0.</summary>
+        public int FMTConnect(string database)
+        {
+            lock (s_sync)
+            {
+                int h = s_nextHandle++;
+                s_connections[h] = database ?? "";
+                return h;
+            }
+        }
+
+        public void FMTDisconnect(int handle)
+        {
+            lock (s_sync) s_connections.Remove(handle);
+        }
+
+        private static void Check(int handle)
+        {
+            lock (s_sync)
+                if (!s_connections.ContainsKey(handle)) throw Error("Format engine connection " + handle + " is not open");
+        }
+
+        /// <summary>Opens a list over the items and copies the first into the record: 0 when there is none.</summary>
+        private static int First(int handle, IEnumerable<object> items, object record)
+        {
+            Check(handle);
+            Queue<object> queue = new Queue<object>(items);
+            if (queue.Count == 0) return 0;
+            Copy(queue.Dequeue(), record);
+            lock (s_sync)
+            {
+                int h = s_nextHandle++;
+                s_lists[h] = queue;
+                return h;
+            }
+        }
+
+        /// <summary>Copies the next item into the record: 1 when one was copied, 0 at the end.</summary>
+        public int FMTListGetNext(int list, object record)
+        {
+            Queue<object> queue;
+            lock (s_sync)
+                if (!s_lists.TryGetValue(list, out queue)) throw Error("Format engine list " + list + " is not open");
+            if (queue.Count == 0) return 0;
+            Copy(queue.Dequeue(), record);
+            return 1;
+        }
+
+        public void FMTListClose(int list)
+        {
+            lock (s_sync) s_lists.Remove(list);
+        }
+
+        public int FMTOriginGetFirst(int handle, OriginDescr record) { return First(handle, Read(c => c.Origins.Cast<object>().ToList()), record); }
+        public int FMTFamilyGetFirst(int handle, Family record) { return First(handle, Read(c => c.Families.Cast<object>().ToList()), record); }
+        public int FMTListGetFirstFormat(int handle, FormatDescr record) { return First(handle, Read(c => c.Formats.Cast<object>().ToList()), record); }
+        public int FMTProductGetFirst(int handle, ProductDescr record) { return First(handle, Read(c => c.Products.Cast<object>().ToList()), record); }
+
+        /// <summary>Projects of the named product whose name matches the filter ("*" for all).</summary>
+        public int FMTProjectGetFirst(int handle, ProjectDescr record, string filter, string productName)
+        {
+            return First(handle, Read(c =>
+            {
+                ProductDescr p = c.Products.FirstOrDefault(x => Same(x.Name, productName));
+                return c.Projects.Where(x => p != null && x.ProductID == p.ID && (filter == "*" || string.IsNullOrEmpty(filter) || Same(x.Name, filter))).Cast<object>().ToList();
+            }), record);
+        }
+
+        public int FMTListGetFirstProject(int handle, int productID, ProjectDescr record) { return First(handle, Read(c => c.Projects.Where(x => x.ProductID == productID).Cast<object>().ToList()), record); }
+        public int FMTFamilyListGetFirstProject(int handle, int familyID, ProjectDescr record) { return First(handle, Read(c => c.Projects.Where(x => x.FamilyID == familyID).Cast<object>().ToList()), record); }
+        public int FMTFormatListGetFirstProject(int handle, int formatID, ProjectDescr record) { return First(handle, Read(c => c.Projects.Where(x => x.FormatID == formatID).Cast<object>().ToList()), record); }
+        public int FMTListGetFirstWork(int handle, int projectID, WorkDescr record) { return First(handle, Read(c => c.Works.Where(x => x.ProjectID == projectID).Cast<object>().ToList()), record); }
+
+        public int FMTFormatsCount
+        {
+            get { return Read(c => c.Formats.Count); }
+        }
+
+        #endregion
+
+        #region Descriptions
+
+        public void FMTGetProductDescr(int handle, string name, ProductDescr record)
+        {
+            Check(handle);
+            Copy(Read(c => c.Products.FirstOrDefault(x => Same(x.Name, name))) ?? throw Error("Product [" + name + "] not found"), record);
+        }
+
+        public void FMTGetFamilyDescr(int handle, string name, Family record)
+        {
+            Check(handle);
+            Copy(Read(c => c.Families.FirstOrDefault(x => Same(x.Name, name))) ?? throw Error("Family [" + name + "] not found"), record);
+        }
+
+        public void FMTGetProjectDescrEx(int handle, ProductDescr product, string name, ProjectDescr record)
+        {
+            Check(handle);
+            Copy(Read(c => c.Projects.FirstOrDefault(x => x.ProductID == product.ID && Same(x.Name, name))) ?? throw Error("Project [" + name + "] not found in product [" + product.Name + "]"), record);
+        }
+
+        public void FMTGetWorkDescrEx(int handle, ProjectDescr project, string name, WorkDescr record)
+        {
+            Check(handle);
+            Copy(Read(c => c.Works.FirstOrDefault(x => x.ProjectID == project.ID && Same(x.Name, name))) ?? throw Error("Work [" + name + "] not found in project [" + project.Name + "]"), record);
+        }
+
+        /// <summary>The work by project name (the first project of that name) and work name.</summary>
+        public void FMTGetWorkDescr(int handle, string projectName, string name, WorkDescr record)
+        {
+            Check(handle);
+            Copy(Read(c => c.Works.FirstOrDefault(x => Same(x.Name, name) && c.Projects.Any(p => p.ID == x.ProjectID && Same(p.Name, projectName))))
+                ?? throw Error("Work [" + name + "] not found in project [" + projectName + "]"), record);
+        }
+
+        #endregion
+
+        #region Changes
+
+        private static void Unique<T>(IEnumerable<T> items, Func<T, bool> same, string what)
+        {
+            if (items.Any(same)) throw Error(what + " already exists");
+        }
+
+        public void FMTAddProduct(int handle, ProductDescr record)
+        {
+            Check(handle);
+            Write(c =>
+            {
+                Unique(c.Products, x => Same(x.Name, record.Name), "Product [" + record.Name + "]");
+                record.ID = c.NextID++;
+                c.Products.Add(Clone(record));
+            });
+        }
+
+        public void FMTUpdateProduct(int handle, ProductDescr record)
+        {
+            Check(handle);
+            Write(c => Copy(record, c.Products.FirstOrDefault(x => x.ID == record.ID) ?? throw Error("Product " + record.ID + " not found")));
+        }
+
+        /// <summary>Deletes the product with its projects and their works.</summary>
+        public void FMTDelProduct(int handle, ProductDescr record)
+        {
+            Check(handle);
+            Write(c =>
+            {
+                if (c.Products.RemoveAll(x => x.ID == record.ID) == 0) throw Error("Product " + record.ID + " not found");
+                List<int> projects = c.Projects.Where(x => x.ProductID == record.ID).Select(x => x.ID).ToList();
+                c.Projects.RemoveAll(x => projects.Contains(x.ID));
+                c.Works.RemoveAll(x => projects.Contains(x.ProjectID));
+            });
+        }
+
+        public void FMTAddProject(int handle, ProductDescr product, ProjectDescr record)
+        {
+            Check(handle);
+            Write(c =>
+            {
+                if (!c.Products.Any(x => x.ID == product.ID)) throw Error("Product " + product.ID + " not found");
+                Unique(c.Projects, x => x.ProductID == product.ID && Same(x.Name, record.Name), "Project [" + record.Name + "]");
+                record.ID = c.NextID++;
+                record.ProductID = product.ID;
+                c.Projects.Add(Clone(record));
+            });
+        }
+
+        public void FMTUpdateProject(int handle, ProjectDescr record)
+        {
+            Check(handle);
+            Write(c => Copy(record, c.Projects.FirstOrDefault(x => x.ID == record.ID) ?? throw Error("Project " + record.ID + " not found")));
+        }
+
+        public void FMTDelProject(int handle, ProjectDescr record)
+        {
+            Check(handle);
+            Write(c =>
+            {
+                if (c.Projects.RemoveAll(x => x.ID == record.ID) == 0) throw Error("Project " + record.ID + " not found");
+                c.Works.RemoveAll(x => x.ProjectID == record.ID);
+            });
+        }
+
+        public void FMTAddWork(int handle, ProjectDescr project, WorkDescr record)
+        {
+            Check(handle);
+            Write(c =>
+            {
+                if (!c.Projects.Any(x => x.ID == project.ID)) throw Error("Project " + project.ID + " not found");
+                Unique(c.Works, x => x.ProjectID == project.ID && Same(x.Name, record.Name), "Work [" + record.Name + "]");
+                record.ID = c.NextID++;
+                record.ProjectID = project.ID;
+                c.Works.Add(Clone(record));
+            });
+        }
+
+        public void FMTUpdateWork(int handle, WorkDescr record)
+        {
+            Check(handle);
+            Write(c => Copy(record, c.Works.FirstOrDefault(x => x.ID == record.ID) ?? throw Error("Work " + record.ID + " not found")));
+        }
+
+        public void FMTDelWork(int handle, WorkDescr record)
+        {
+            Check(handle);
+            Write(c => { if (c.Works.RemoveAll(x => x.ID == record.ID) == 0) throw Error("Work " + record.ID + " not found"); });
+        }
+
+        public void FMTAddFamily(int handle, Family record)
+        {
+            Check(handle);
+            Write(c =>
+            {
+                Unique(c.Families, x => Same(x.Name, record.Name), "Family [" + record.Name + "]");
+                record.ID = c.NextID++;
+                c.Families.Add(Clone(record));
+            });
+        }
+
+        public void FMTUpdateFamily(int handle, Family record)
+        {
+            Check(handle);
+            Write(c => Copy(record, c.Families.FirstOrDefault(x => x.ID == record.ID) ?? throw Error("Family " + record.ID + " not found")));
+        }
+
+        public void FMTDelFamily(int handle, Family record)
+        {
+            Check(handle);
+            Write(c =>
+            {
+                if (c.Projects.Any(x => x.FamilyID == record.ID)) throw Error("Family [" + record.Name + "] is used by a project");
+                if (c.Families.RemoveAll(x => x.ID == record.ID) == 0) throw Error("Family " + record.ID + " not found");
+            });
+        }
+
+        /// <summary>Writes the whole catalogue to the file.</summary>
+        public void FMTExport(string file)
+        {
+            FmtCatalogue c = Read(x => x);
+            Save(c, file);
+        }
+
+        /// <summary>
+        /// Adds the families, products, projects and works of an exported file that the catalogue
+        /// lacks (matched by name); existing ones are kept.
+        /// </summary>
+        public void FMTImport(string file, int options)
+        {
+            if (!File.Exists(file)) throw Error("Import file [" + file + "] not found");
+            FmtCatalogue src = Load(file);
+            Write(c =>
+            {
+                Dictionary<int, int> ids = new Dictionary<int, int>();
+                foreach (Family f in src.Families)
+                {
+                    Family have = c.Families.FirstOrDefault(x => Same(x.Name, f.Name));
+                    if (have == null) { have = Clone(f); have.ID = c.NextID++; c.Families.Add(have); }
+                    ids[f.ID] = have.ID;
+                }
+                foreach (ProductDescr p in src.Products)
+                {
+                    ProductDescr have = c.Products.FirstOrDefault(x => Same(x.Name, p.Name));
+                    if (have == null) { have = Clone(p); have.ID = c.NextID++; c.Products.Add(have); }
+                    foreach (ProjectDescr j in src.Projects.Where(x => x.ProductID == p.ID))
+                    {
+                        ProjectDescr hj = c.Projects.FirstOrDefault(x => x.ProductID == have.ID && Same(x.Name, j.Name));
+                        if (hj == null)
+                        {
+                            hj = Clone(j);
+                            hj.ID = c.NextID++;
+                            hj.ProductID = have.ID;
+                            hj.FamilyID = ids.ContainsKey(j.FamilyID) ? ids[j.FamilyID] : j.FamilyID;
+                            c.Projects.Add(hj);
+                        }
+                        foreach (WorkDescr w in src.Works.Where(x => x.ProjectID == j.ID))
+                        {
+                            if (c.Works.Any(x => x.ProjectID == hj.ID && Same(x.Name, w.Name))) continue;
+                            WorkDescr hw = Clone(w);
+                            hw.ID = c.NextID++;
+                            hw.ProjectID = hj.ID;
+                            c.Works.Add(hw);
+                        }
+                    }
+                }
+            });
+        }
+
+        #endregion
+
+        #region Execution
+
+        /// <summary>
+        /// Runs a work: 0 when done. The conversion runtime is not installed here, so a known work
+        /// returns FMT_ERR_NOT_RUN and an unknown one FMT_ERR_NO_WORK, with the message in
+        /// FMTGetErrorString and the trace in FMTReadTraceEx.
+        /// </summary>
+        public int FMTWorkExecute(string product, string project, string work, string parameters, string logDir, bool wait, int option, int workType, object workArg = null)
+        {
+            bool known = Read(c =>
+            {
+                ProductDescr p = c.Products.FirstOrDefault(x => Same(x.Name, product));
+                return c.Projects.Where(j => (p == null || j.ProductID == p.ID) && Same(j.Name, project))
+                    .Any(j => c.Works.Any(w => w.ProjectID == j.ID && Same(w.Name, work)));
+            });
+            m_errorCode = known ? FMT_ERR_NOT_RUN : FMT_ERR_NO_WORK;
+            m_error = known
+                ? "Work [" + work + "] of project [" + project + "] was not run: the format conversion runtime is not installed on this machine"
+                : "Work [" + work + "] of project [" + project + "] not found in product [" + product + "]";
+            m_trace = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " FMTWorkExecute " + product + "/" + project + "/" + work + " type " + workType + ": " + m_error;
+            return m_errorCode;
+        }
+
+        public void FMTGetErrorString(out string error, out int code)
+        {
+            error = m_error;
+            code = m_errorCode;
+        }
+
+        public string FMTReadTraceEx()
+        {
+            return m_trace;
+        }
+
+        #endregion
+    }
+
+    public class CFFmtRunClass : CFFmtRun { }
+}

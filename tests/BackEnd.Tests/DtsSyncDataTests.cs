@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using ADODB;
+using DTSSYNCDATA;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    // J49: sync trigger / migration procedure scripts written from mapping rows read from MariaDB (db/parts/012_DTSSYNCDATA.sql).
+    public class DtsSyncDataTests
+    {
+        internal const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";
+
+        private static string[] Script(string p_strSrcTab, Action<SqlServer, Recordset, StreamWriter> p_oWrite)
+        {
+            Connection l_oCnx = new Connection();
+            l_oCnx.Open(Dsn, "", "", -1);
+            try
+            {
+                Command l_oCmd = new Command();
+                l_oCmd.ActiveConnection = l_oCnx;
+                l_oCmd.CommandText = "SELECT * FROM DTSSYNCMAPPING WHERE SRCTAB = ? ORDER BY NAME, ORD";
+                l_oCmd.Parameters.Append(l_oCmd.CreateParameter("SRCTAB", DataTypeEnum.adVarWChar, ParameterDirectionEnum.adParamInput, 64, p_strSrcTab));
+                object l_oAffected;
+                Recordset l_oRs = l_oCmd.Execute(out l_oAffected, Type.Missing, -1);
+                MemoryStream l_oStream = new MemoryStream();
+                StreamWriter l_oWriter = new StreamWriter(l_oStream);
+                p_oWrite(new SqlServer(), l_oRs, l_oWriter);
+                l_oWriter.Flush();
+                return Encoding.UTF8.GetString(l_oStream.ToArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            }
+            finally
+            {
+                l_oCnx.Close();
+            }
+        }
+
+        [Fact]
+        public void InsertTriggerDeclaresSourceColumnsAndInsertsIntoTheTarget()
+        {
+            string[] lines = Script("CUSTOMER", (sql, rs, sw) =>
+            {
+                sql.TriggerHeader("CUSTOMER", "INSERT", ref sw, "0x01", "0x02", "CUS");
+                sql.TriggerBodyInsert("CUSTOMER", ref rs, ref sw, "dbo");
+                sql.TriggerFooter(ref sw);
+            });
+
+            Assert.Contains("CREATE TRIGGER UP_CUS_INSERT ON CUSTOMER AFTER INSERT", lines);
+            Assert.Contains("DECLARE @CUSTOMER_CUSTID numeric(10,0)", lines);
+            Assert.Contains("DECLARE @CUSTOMER_CUSTNAME varchar(40)", lines);
+            Assert.Contains("DECLARE @CUSTOMER_CREATED datetime", lines);
+            // The filter of the last mapping row is rewritten on the alias New.
+            string cursor = lines.Single(l => l.StartsWith("DECLARE curTiCUSTOMER CURSOR LOCAL FOR SELECT "));
+            Assert.EndsWith(" FROM inserted New WHERE New.ACTIVE = 1", cursor);
+            Assert.Contains("INSERT INTO dbo.CLIENT(ORIGIN,DATECREA,NAMECLI,IDCLI) VALUES (@UP_VAR_TRIGGER_TYPE,@CUSTOMER_CREATED,@CUSTOMER_CUSTNAME,@CUSTOMER_CUSTID)", lines);
+            Assert.Equal("END_TRIGGER:", lines[lines.Length - 4]);
+        }
+
+        [Fact]
+        public void MigrationProcedureWritesOneLoggedInsertPerTargetTable()
+        {
+            string[] lines = Script("ACCOUNT", (sql, rs, sw) =>
+            {
+                sql.ProcHeader("ACCOUNT", "MIGR", ref sw, "0x01", "ACC");
+                sql.ProcBodyMigr("ACCOUNT", ref rs, ref sw, "dbo", "migr");
+                sql.ProcFooter(ref sw, "ACC", "syncuser");
+            });
+
+            // ACCNO is read by both targets but declared once; OLDBAL is not insertable.
+            Assert.Single(lines, "DECLARE @ACCOUNT_ACCNO char(11)");
+            Assert.Contains("INSERT INTO dbo.ACCT(BALANCE,NUMACC) VALUES (@ACCOUNT_BAL,@ACCOUNT_ACCNO)", lines.Select(l => l.Trim()));
+            Assert.Contains("INSERT INTO dbo.ACCTHIST(NUMACC) VALUES (@ACCOUNT_ACCNO)", lines.Select(l => l.Trim()));
+            Assert.Equal(2, lines.Count(l => l == " INSERT INTO migr.UP_MIGR_LOG (DATELOG,TXTLOG) VALUES (GETDATE(),@varError)"));
+            Assert.Contains("GRANT EXECUTE ON OBJECT::dbo.UP_ACC_MIGR TO syncuser", lines);
+        }
+    }
+}

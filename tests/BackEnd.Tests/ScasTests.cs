@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    // SCAS authentication service: Auth hosted as the service program hosts it, on a free port,
+    // in the workgroup the database ships, for a user of its own (disconnect ends every session
+    // of the user).
+    public class ScasFixture : IDisposable
+    {
+        public readonly string Url;
+        public readonly string User = "SCASTEST";
+        public readonly string Password = "Scas-test-1";
+        public readonly string Workgroup = "WG";
+        private readonly System.ServiceModel.ServiceHost m_oHost;
+
+        public ScasFixture()
+        {
+            // As OnStart sets them from App.config
+            Sage.SCASServer.Auth.FriendlySCASServer = new string[] { };
+            Sage.SCASServer.Auth.RedirectWhitelistHost = new[] { "localhost" };
+            Sage.SCASServer.Auth.SerialNumber = "";
+            Sage.SCASServer.Auth.CacheGenerateTokenDuration = 5;
+            Sage.SCASServer.Auth.SessionDuration = 8;
+            RemoveUser();
+            var oUsers = new UMAPILib.UMAPIUsers { Workgroup = Workgroup };
+            oUsers.Add(new UMAPILib.UMAPIUser { Workgroup = Workgroup, Code = User, Description = "SCAS test", m_Password = new UMAPILib.CPassword(Password, true) });
+
+            Url = "http://localhost:" + TestHost.FreePort() + "/SCASServer/Auth";
+            m_oHost = new CorsEnabledService.CorsEnabledServiceHost(typeof(Sage.SCASServer.Auth), new Uri(Url));
+            m_oHost.Open();
+        }
+
+        public HttpStatusCode Status(string p_strRoute, object p_oBody, string p_strToken, out string p_strBody)
+        {
+            using (var oClient = new WebClient())
+            {
+                oClient.Encoding = Encoding.UTF8;
+                oClient.Headers[HttpRequestHeader.ContentType] = "application/json";
+                if (p_strToken != null)
+                {
+                    oClient.Headers["SageUser"] = User;
+                    oClient.Headers["SageWkGrp"] = Workgroup;
+                    oClient.Headers["SageAuth"] = p_strToken;
+                }
+                try
+                {
+                    p_strBody = oClient.UploadString(Url + "/" + p_strRoute, p_oBody == null ? "" : new JavaScriptSerializer().Serialize(p_oBody));
+                    return HttpStatusCode.OK;
+                }
+                catch (WebException ex) when (ex.Response is HttpWebResponse)
+                {
+                    p_strBody = "";
+                    return ((HttpWebResponse)ex.Response).StatusCode;
+                }
+            }
+        }
+
+        public Dictionary<string, object> Post(string p_strRoute, object p_oBody, string p_strToken = null)
+        {
+            string strBody;
+            Assert.Equal(HttpStatusCode.OK, Status(p_strRoute, p_oBody, p_strToken, out strBody));
+            return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(strBody);
+        }
+
+        public Dictionary<string, object> Login(string p_strPassword)
+        {
+            return Post("login", new { mode = "STANDARD_AUTH", workgroup = Workgroup, user = User, password = Convert.ToBase64String(Encoding.UTF8.GetBytes(p_strPassword)), pwdcryptype = "B64" });
+        }
+
+        public static int Error(Dictionary<string, object> p_oRep)
+        {
+            return (int)((Dictionary<string, object>)p_oRep["error"])["number"];
+        }
+
+        private void RemoveUser()
+        {
+            var oUsers = new UMAPILib.UMAPIUsers();
+            oUsers.OpenSingleUser(null, new UMAPILib.UMAPIUser { Workgroup = Workgroup }, User);
+            if (oUsers.Count > 0)
+                oUsers.Remove(User);
+        }
+
+        public void Dispose()
+        {
+            m_oHost.Close();
+            RemoveUser();
+        }
+    }
+
+    public class ScasTests : IClassFixture<ScasFixture>
+    {
+        private readonly ScasFixture m_oSrv;
+
+        public ScasTests(ScasFixture p_oFixture)
+        {
+            m_oSrv = p_oFixture;
+        }
+
+        [Fact]
+        public void LoginGivesASessionThatDisconnectEnds()
+        {
+            string strBody;
+            Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("areyouready", null, null, out strBody));
+            Assert.Equal("Ok", strBody);
+
+            // The workgroups are the data-link groups of the XDLO stand-in.
+            var oGroups = m_oSrv.Post("workgroups", null);
+            remoteclient.IXDLOCOM oXdlo = new remoteclient.CDComXDLO().GetRemoteXDLO();
+            remoteclient.IDataLinksGroups oDLGroups = oXdlo.GetDLGroups();
+            var lstExpected = Enumerable.Range(1, oDLGroups.Count).Select(i => oDLGroups[i].Name).ToList();
+            oXdlo.CloseSession();
+            Assert.Equal(lstExpected, ((System.Collections.ArrayList)oGroups["workgroups"]).Cast<string>().ToList());
+
+            // No certificate is set for password encryption: the client sends it Base64 encoded.
+            var oKey = m_oSrv.Post("getrsapublickeyforpwdcrypt", null);
+            Assert.Equal(0, ScasFixture.Error(oKey));
+            Assert.Null(oKey["rsapublickey"]);
+
+            var oLogin = m_oSrv.Login(m_oSrv.Password);
+            Assert.Equal(0, ScasFixture.Error(oLogin));
+            Assert.Equal(m_oSrv.User, (string)oLogin["fcsuser"]);
+            string strToken = (string)oLogin["authorization"];
+            Assert.False(string.IsNullOrEmpty(strToken));
+
+            Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("verifywebsession", null, strToken, out strBody));
+            Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("disconnect", null, strToken, out strBody));
+            Assert.Equal(HttpStatusCode.Forbidden, m_oSrv.Status("verifywebsession", null, strToken, out strBody));
+        }
+
+        [Fact]
+        public void WrongPasswordAndUnknownTokenAreRefused()
+        {
+            var oLogin = m_oSrv.Login("not the password");
+            Assert.Equal(3, ScasFixture.Error(oLogin));
+            Assert.Null(oLogin["authorization"]);
+
+            string strBody;
+            Assert.Equal(HttpStatusCode.Forbidden, m_oSrv.Status("verifywebsession", null, "0123456789ABCDEF", out strBody));
+            Assert.Equal(HttpStatusCode.Forbidden, m_oSrv.Status("disconnect", null, "0123456789ABCDEF", out strBody));
+        }
+
+        [Fact]
+        public void ServiceUserCannotLogInAsAUser()
+        {
+            var oLogin = m_oSrv.Post("login", new { mode = "STANDARD_AUTH", workgroup = m_oSrv.Workgroup, user = "SRVC_XRTCOM", password = "eA==", pwdcryptype = "B64" });
+            Assert.Equal(3, ScasFixture.Error(oLogin));
+        }
+
+        [Fact]
+        public void FunctionRightsStayUnderLicence()
+        {
+            string strToken = (string)m_oSrv.Login(m_oSrv.Password)["authorization"];
+            // Two functions of one licensed group: the licence engine is asked, and refuses.
+            var oRights = m_oSrv.Post("functionrights", new { functions = new[] { "6231", "6232" } }, strToken);
+            Assert.Equal(13, ScasFixture.Error(oRights));
+        }
+
+        [Fact]
+        public void CertificateLoginSignsTheChallengeOfPrelogin()
+        {
+            using (RSA rsa = RSA.Create(2048))
+            {
+                var oRequest = new CertificateRequest("CN=" + m_oSrv.User, rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                using (X509Certificate2 cert = oRequest.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1)))
+                {
+                    string strCert = Convert.ToBase64String(cert.RawData);
+                    var oPre = m_oSrv.Post("preloginx509", new { workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert });
+                    Assert.Equal(0, ScasFixture.Error(oPre));
+                    string strChallenge = (string)oPre["challengerawbase64"];
+                    string strSigned = BitConverter.ToString(rsa.SignData(Convert.FromBase64String(strChallenge), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)).Replace("-", "");
+
+                    var oReq = new { mode = "STRONG_AUTH", workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert, challengerawbase64 = strChallenge, challengesignedhex = strSigned };
+                    var oLogin = m_oSrv.Post("login", oReq);
+                    Assert.Equal(0, ScasFixture.Error(oLogin));
+                    Assert.False(string.IsNullOrEmpty((string)oLogin["authorization"]));
+
+                    // A challenge serves once.
+                    Assert.Equal(3, ScasFixture.Error(m_oSrv.Post("login", oReq)));
+                }
+            }
+        }
+
+        [Fact]
+        public void TwoFactorSecretCodeIsCheckedAsTotp()
+        {
+            string strToken = (string)m_oSrv.Login(m_oSrv.Password)["authorization"];
+            try
+            {
+                var oSecret = m_oSrv.Post("reinitsecretcode", null, strToken);
+                Assert.Equal(0, ScasFixture.Error(oSecret));
+                Assert.StartsWith("data:image/png;base64,", (string)oSecret["secretqrcode"]);
+                var oTotp = new OtpNet.Totp(OtpNet.Base32Encoding.ToBytes((string)oSecret["secretcode"]));
+
+                string strWrong = ((int.Parse(oTotp.ComputeTotp()) + 500000) % 1000000).ToString("D6");
+                var oWrong = m_oSrv.Post("verifycode", new { twoauthcode = strWrong }, strToken);
+                Assert.Equal("0", (string)oWrong["valid"]);
+
+                var oGood = m_oSrv.Post("verifycode", new { twoauthcode = oTotp.ComputeTotp() }, strToken);
+                Assert.Equal("1", (string)oGood["valid"]);
+
+                // Once in use, the secret code is only replaced by reinitsecretcode.
+                Assert.Equal(2, ScasFixture.Error(m_oSrv.Post("initsecretcode", null, strToken)));
+            }
+            finally
+            {
+                var oUsers = new UMAPILib.UMAPIUsers { Workgroup = m_oSrv.Workgroup };
+                oUsers.ReinitTwofactorauth(m_oSrv.User);
+            }
+        }
+    }
+}
