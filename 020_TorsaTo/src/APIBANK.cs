@@ -16,10 +16,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using static TorsaTo.DTS;
-using DTSCOMMON;
 using DORTAREN;
 using CYVOVO;
-using BelmeMex.Common;
 
 using System.ComponentModel.DataAnnotations;
 using DevTrends.WCFDataAnnotations;
@@ -34,7 +32,7 @@ namespace TorsaTo
     /// </summary>
     [ValidateDataAnnotationsBehavior]
     [SwaggerWcf("/CYVOVO")]    
-    public class APIBANK : DTSServer.IAPIBANK
+    public class APIBANK : IAPIBANK
     {
         // Configuration
         public static bool Debug = false;
@@ -1026,8 +1024,8 @@ namespace TorsaTo
                 oRep.certfile = res.Item5;
                 oRep.privatekeypwd = res.Item6;
                 oRep.kid = res.Item7;
-                oRep.listacct = res.Item8;
-                oRep.origin = res.Item9;
+                oRep.listacct = res.Item8.strListAcct;
+                oRep.origin = res.Item8.strProduct;
 
                 // Desactive for security : because of tab desactivation
                 oRep.privatekeypwd = "";

@@ -12,6 +12,7 @@ using Microsoft.Win32;
 using System.Web.Configuration;
 using System.Threading;
 using DevTrends.WCFDataAnnotations;
+using Sage.SCDTSCommonLib;
 
 namespace TorsaTo
 {

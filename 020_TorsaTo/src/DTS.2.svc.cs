@@ -17,7 +17,7 @@ using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web;
 using UMAPILib;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 using XRTLogin;
 
 namespace TorsaTo

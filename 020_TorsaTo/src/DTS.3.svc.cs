@@ -1,5 +1,4 @@
 using DevTrends.WCFDataAnnotations;
-using Sage.Common.Syracuse;
 using Belmemex.client;
 using Sage.SCDTSCommonLib;
 using SwaggerWcf.Attributes;

@@ -16,7 +16,6 @@ using SwaggerWcf.Attributes;
 using UMAPILib;
 using Microsoft.Win32;
 using System.IO.Compression;
-using DTSServer_Util;
 using System.ServiceModel.Web;
 
 
@@ -327,6 +326,8 @@ namespace TorsaTo
         /// Validates a string array: it may hold at most the configured number of items, and each
         /// item must match the pattern. A null array is accepted without any check.
         /// </summary>
+        // Left out of the build: the one copy of this attribute is Sage.SCDTSCommonLib.EnsureElementRegularExpressionAttribute (019).
+#if false
         public class EnsureElementRegularExpressionAttribute : ValidationAttribute
         {
             private readonly Regex m_oRegExp;
@@ -360,6 +361,7 @@ namespace TorsaTo
                 return true;
             }
         }
+#endif
         #endregion //[***Common***]
 #endregion
     }

@@ -121,8 +121,7 @@ namespace TorsaTo
         {
             Guid oXDLOid = new Guid("68E7EE28-1376-45C0-B21C-F445D71ED685");
 
-            Type oType = Type.GetTypeFromCLSID(oXDLOid);
-            remoteclient.CDComXDLO oXDLO = (remoteclient.CDComXDLO)Activator.CreateInstance(oType);
+            remoteclient.CDComXDLO oXDLO = new remoteclient.CDComXDLO();
             remoteclient.IXDLOCOM oRemoteClient = oXDLO.GetRemoteXDLO();
             remoteclient.enNTAccountStatus status = oRemoteClient.ClientNTAccountStatus;
 
@@ -141,8 +140,7 @@ namespace TorsaTo
         {
             Guid oXDLOid = new Guid("68E7EE28-1376-45C0-B21C-F445D71ED685");
 
-            Type oType = Type.GetTypeFromCLSID(oXDLOid);
-            remoteclient.CDComXDLO oXDLO = (remoteclient.CDComXDLO)Activator.CreateInstance(oType);
+            remoteclient.CDComXDLO oXDLO = new remoteclient.CDComXDLO();
             remoteclient.IXDLOCOM oRemoteClient = oXDLO.GetRemoteXDLO();
 
             oRemoteClient.CloseSession();

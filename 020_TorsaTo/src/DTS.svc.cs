@@ -17,7 +17,7 @@ using ADODB;
 using CFFMTMODLib;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;
 
@@ -41,7 +41,7 @@ namespace TorsaTo
             ApifmtWorkAddRep oRep = new ApifmtWorkAddRep();
             oRep.error = new Sage.SCDTSCommonLib.Erreur();
 
-            ADODB.Connection cnx = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection cnx = new ADODB.Connection();
             bool exist = true;
 
             try
@@ -180,7 +180,7 @@ namespace TorsaTo
             oRep.worknotdeletedlist = new List<String>(p_oReq.worklist);
             oRep.workdeletedlist = new List<String>();
 
-            ADODB.Connection cnx = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection cnx = new ADODB.Connection();
             string currWorkName = "";
             try
             {
@@ -252,7 +252,7 @@ namespace TorsaTo
 
             ApifmtWorkUpdateRep oRep = new ApifmtWorkUpdateRep();
             oRep.error = new Sage.SCDTSCommonLib.Erreur();
-            ADODB.Connection cnx = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection cnx = new ADODB.Connection();
             try
             {
                 if (!m_oLoggedUser.IsAllowedTo((UmapiFunctionsEnum)_RIGHT_FORMATS_WORKS_UPDATE_))
@@ -376,7 +376,7 @@ namespace TorsaTo
 
             ApifmtWorkDataRep oRep = new ApifmtWorkDataRep();
             oRep.error = new Sage.SCDTSCommonLib.Erreur();
-            ADODB.Connection cnx = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection cnx = new ADODB.Connection();
             try
             {
                 // A refused read is returned without an audit entry, and so is a successful one.
@@ -452,7 +452,7 @@ namespace TorsaTo
                 Boolean oIsAConversion = false;
                 // ExecuteWork fills inputFile and currentStep. Their values decide which files are
                 // zipped below and which files the finally block removes.
-                oTask.ExecuteWork(p_oReq, idMsg, m_oLoggedUser.ActiveConnection, m_oLoggedUser.Workgroup, out oTrace, out errorMessage, out inputFile, out currentStep, out oIsAConversion);
+                oTask.ExecuteWork(p_oReq, idMsg, m_oLoggedUser.ActiveConnection, m_oLoggedUser.Workgroup, ref oTrace, ref errorMessage, ref inputFile, ref currentStep, ref oIsAConversion);
 
                 oRep.trace = oTrace;
                 if (String.IsNullOrEmpty(errorMessage))
@@ -617,8 +617,8 @@ namespace TorsaTo
 
             ApifmtPostWorkRep oRep = new ApifmtPostWorkRep();
             oRep.error = new Sage.SCDTSCommonLib.Erreur();
-            ADODB.Connection cnx = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
-            ADODB.Command cmd = (ADODB.Command)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection cnx = new ADODB.Connection();
+            ADODB.Command cmd = new ADODB.Command();
 
             try
             {

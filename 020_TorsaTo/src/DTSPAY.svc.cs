@@ -1,7 +1,6 @@
 using ADODB;
 using SELLATOR;
 using remoteclient;
-using Sage.SCDTS;
 using SwaggerWcf.Attributes;
 using System;
 using System.Globalization;

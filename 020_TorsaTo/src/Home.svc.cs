@@ -1,5 +1,4 @@
 using DevTrends.WCFDataAnnotations;
-using Sage.DTSCommonLib.Objects;
 using SwaggerWcf.Attributes;
 using System;
 using System.Configuration;

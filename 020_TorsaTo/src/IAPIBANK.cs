@@ -4,19 +4,7 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using SwaggerWcf.Attributes;
-using DTSAuthentication;
-using Belmemex.Communication.Contract.MessageContract;
-using Belmemex.Communication.Contract.OperationContract;
-using Belmemex.Core;
-using Sage.SCDTSCommonLib.Codes.Common_Tech.Context;
-using Sage.SCDTSCommonLib.Codes.Common_Classes.Exceptions;
-using Sage.SCDTSCommonLib.Codes.Components.AccountsManagement.BankRelations.API;
-using Sage.SCDTSCommonLib.Codes.Components.AccountsManagement.BankRelations.API.DataContract;
-using Sage.SCDTSCommonLib.Codes.Components.AccountsManagement.BankRelations.BankStatement;
-using Sage.SCDTSCommonLib.Codes.DataContracts.Common;
-using Sage.SCDTSCommonLib.Codes.LocalizedResources.Common;
 using DTSPAYMENT;
-using DTSServer.Codes.IOServer;
 
 
 namespace TorsaTo

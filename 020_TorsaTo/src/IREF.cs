@@ -16,16 +16,7 @@ namespace TorsaTo
     using CYVOVO;
     using DORTAREN;
     using LORDENEX;
-    using fcs.client;
     using Sage.SCDTSCommonLib;
-    using Sage.SCDTSCommonLib.DAL;
-    using Sage.SCDTSCommonLib.DAL.Modules.BNK;
-    using Sage.SCDTSCommonLib.DAL.Modules.SEC;
-    using Sage.SCDTSCommonLib.DTO;
-    using Sage.SCDTSCommonLib.DTO.Modules.BNK;
-    using Sage.SCDTSCommonLib.DTO.Modules.REF;
-    using Sage.SCDTSCommonLib.DTO.Modules.SEC;
-    using Sage.SCDTSCommonLib.DTO.Others;
     using SwaggerWcf.Attributes;
     using UMAPILib;
     using XRTLogin;

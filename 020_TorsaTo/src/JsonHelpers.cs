@@ -4,7 +4,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Text;
-using static TorsaTo.Utils;
 
 namespace TorsaTo
 {

@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using ADODB;
 using TorsaTo;
 using GardeDor;
-using SCDTS;
 using System.ServiceModel;
 using UMAPILib;
 using System.Text.RegularExpressions;

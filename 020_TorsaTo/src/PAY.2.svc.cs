@@ -4,18 +4,12 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.IO.Compression;
 using SwaggerWcf.Attributes;
-using Sage.SCDTSCommonLib.Params;
-using raldevioBelmeMexClient;
 using Sage.SCDTSCommonLib;
 using System.ServiceModel.Activation;
-using xDTSOLlib;
 using System.ServiceModel.Channels;
 using System.Web;
 using System.Data;
-using XRTLOGINLib;
 using Microsoft.VisualBasic;
-using Sage.SCDTSCommonLib.UMSubscriberPayment;
-using TorsaTo.Sub;
 using GardeDor;
 
 
@@ -34,13 +28,13 @@ namespace TorsaTo
         /// sources know the transaction. Every label is filled for fr, es, en, pt and it.
         /// </summary>
         [SwaggerWcfTag("DTS - PAYMENT", false)]
-        public PAY.FollowTrnInRaldevioSolutionsRep FollowTrnInRaldevioSolutions(PAY.FollowTrnInRaldevioSolutionsReq p_oDataReq)
+        public PAY.FollowTrnInXrtSolutionsRep FollowTrnInXrtSolutions(PAY.FollowTrnInXrtSolutionsReq p_oDataReq)
         {
             // Debug output goes to the console only. It does not change the reply.
             if (Debug) Console.WriteLine("FollowTrnInRaldevioSolutions method has been called");
             // The reply echoes idjob before any check. A caller can therefore match an error reply
             // to its request even when no transactions are returned.
-            FollowTrnInRaldevioSolutionsRep l_oRep = new FollowTrnInRaldevioSolutionsRep();
+            FollowTrnInXrtSolutionsRep l_oRep = new FollowTrnInXrtSolutionsRep();
             l_oRep.error = new Erreur();
             l_oRep.idjob = p_oDataReq.idjob;
             // All three connections and commands are created up front so the finally block can

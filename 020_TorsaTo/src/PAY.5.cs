@@ -18,8 +18,6 @@ using SwaggerWcf.Attributes;
 
 namespace TorsaTo
 {
-    [ValidateDataAnnotationsBehavior]
-    [SwaggerWcf("/DTSPAY")]
     public partial class PAY : IPAY
     {
         [SwaggerWcfTag("DTS - PAYMENT", false)]

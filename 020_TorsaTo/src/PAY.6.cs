@@ -8,7 +8,6 @@ using UMAPILib;
 using ADODB;
 
 using System.Web.Script.Serialization;
-using XRT;
 
 using DTSPAYMENT;
 

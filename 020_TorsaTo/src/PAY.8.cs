@@ -2,8 +2,6 @@ using ADODB;
 using DevTrends.WCFDataAnnotations;
 using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
-using Sage.SCDTSCommon;
-using SCDTSServer;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -10,9 +10,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using UMAPILib;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 using XRTLogin;
-using XRTSolutionServicesEventLogger;
+using static TorsaTo.XRTSolutionServicesEventLogger;
 
 namespace TorsaTo
 {

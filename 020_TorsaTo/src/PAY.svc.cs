@@ -7,7 +7,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Security.Principal;
 using UMAPILib;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 using System.IO.Compression;
 using System.Text.RegularExpressions;
 using DevTrends.WCFDataAnnotations;

@@ -12,8 +12,8 @@ using System.Configuration;
 using DTSPAYMENT;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
-using PAY;
-using XRTSolutionServicesEventLogger;
+using static TorsaTo.PAY;
+using static TorsaTo.XRTSolutionServicesEventLogger;
 using DORTAREN.PAYSECURITY;
 
 namespace TorsaTo

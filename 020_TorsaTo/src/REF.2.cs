@@ -11,7 +11,6 @@ using UMAPILib;
 
 namespace TorsaTo
 {
-    using DORTAREN.COMMONOBRLib;
     using DORTAREN.SERVEROBRLib;
 
     public partial class REF : IREF

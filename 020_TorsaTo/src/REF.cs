@@ -16,13 +16,7 @@ using System.ServiceModel.Web;
 using System.Net.Mail;
 using System.IO.Compression;
 using System.Data.SqlClient;
-using LORDENEXLib;
-using CYVOVOLib;
-using SELLATORLib;
-using DTSBANKSTATEMENTLib;
 
-using DTSPAYMENTLib;
-using DORTARENLib;
 using DTSGED;
 using System.Reflection;
 using Sage.SCDTSCommonLib;

@@ -14,8 +14,6 @@ using SwaggerWcf.Attributes;
 
 namespace TorsaTo
 {
-    [ValidateDataAnnotationsBehaviorAttribute]
-    [SwaggerWcfAttribute("/DTSREF")]
 
 
     public partial class REF : IREF

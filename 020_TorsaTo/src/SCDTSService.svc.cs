@@ -1,7 +1,3 @@
-using DTS_Sage.IBankStatement; using DTS_Sage.DTSPayment; using DTS_Sage.SellaTor; using DTS_Sage.DTSVigipel;
-using DTS_Sage.DTSGed;
-using DTS_Sage.DtsDocument;
-using DTS_Sage.DTSOcr;
 
 using DevTrends.WCFDataAnnotations;
 using System;
@@ -23,15 +19,11 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net;
 using Newtonsoft.Json;
 using Sage.SCDTSCommonLib;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web.Security.AntiXss;
-using DTS_Sage;
-using DTS_Sage.LordeNex;
 
-using DTS_Sage.DTSCash;
-using GardeDor.Controllers.CSE;
 
 namespace TorsaTo
 {

@@ -8,15 +8,7 @@ using System.ComponentModel.DataAnnotations;
 
 using SwaggerWcf;
 using SwaggerWcf.Attributes;
-using XRT = LORDENEX.XRT;
-using BKI = LORDENEX.BKI;
 using HST = LORDENEX.HST;
-using COMM = LORDENEX.COMM;
-using BST = LORDENEX.BST;
-using STD = LORDENEX.Common;
-using COM = LORDENEX.Common; //COM temporaire pour ne pas planter
-using FCS = LORDENEX.FCS;
-using CBI = LORDENEX.CBI;
 using Sage.SCDTSCommonLib;
 
 #endregion

@@ -12,7 +12,7 @@ using System.ComponentModel.DataAnnotations;
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;
 using Sage.SCDTSCommonLib;
-using DTS;
+using static TorsaTo.DTS;
 
 namespace TorsaTo
 {

@@ -19,7 +19,7 @@ using System.Runtime.Serialization;
 using System.ComponentModel.DataAnnotations;
 using Sage.SCDTSCommonLib;
 using DevTrends.WCFDataAnnotations;
-using DTS;
+using static TorsaTo.DTS;
 
 using SwaggerWcf.Attributes;
 

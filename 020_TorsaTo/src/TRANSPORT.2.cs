@@ -12,11 +12,8 @@ using Belmemex.client;
 namespace TorsaTo
 {
     using ADODB;
-    using MSXML2;
     using System.ServiceModel;
-    using TRANSPORTLib;
     using XRTLogin;
-    using XRTSchemaRefs;
     using DevTrends.WCFDataAnnotations;
     using System.Linq;
     using System.Web.Script.Serialization;

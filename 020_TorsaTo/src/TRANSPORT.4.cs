@@ -4,7 +4,6 @@ using System.ServiceModel.Web;
 using System.Web.Script.Serialization;
 using UMAPILib;
 using Sage.SCDTSCommonLib;
-using Sage.SCDTSCommonLib.Shared;
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;
 

@@ -8,7 +8,6 @@ using System.Globalization;
 
 using TorsaTo.BCPADMIN;
 using SwaggerWcf.Attributes;
-using TorsaTo.BCPCONSOMMABLES;
 using DevTrends.WCFDataAnnotations;
 using System.Security.Policy;
 using UMAPILib;

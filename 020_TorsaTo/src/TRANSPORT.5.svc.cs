@@ -1,6 +1,6 @@
-using DTS;
-using LORDENEX.CNTR;
-using LORDENEX.HST;
+using static TorsaTo.DTS;
+using static LORDENEX.CNTR;
+using static LORDENEX.HST;
 using Sage.SCDTSCommonLib;
 using SwaggerWcf.Attributes;
 using System.Collections.Generic;

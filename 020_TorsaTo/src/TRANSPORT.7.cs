@@ -1,6 +1,6 @@
 using SwaggerWcf.Attributes;
 using System;
-using static TorsaTo.BCPADMIN;
+using TorsaTo.BCPADMIN;
 
 namespace TorsaTo
 {

@@ -6,16 +6,14 @@ using System.Xml.XPath;
 
 using System.IO;
 using System.Diagnostics.Eventing.Reader;
-using TorsaTo.PRODUCT;
 using PrClnt = Belmemex.client;
 using UMAPILib;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 using SwaggerWcf.Attributes;
 using DevTrends.WCFDataAnnotations;
 using System.Security.Cryptography;
 
 using TorsaTo.BCPADMIN;
-using TorsaTo.VERIFINTEGRITY;
 
 namespace TorsaTo
 {

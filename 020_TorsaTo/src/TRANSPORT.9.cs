@@ -9,26 +9,13 @@ using System.Net;
 using System.Runtime.Serialization;
 using System.Xml.XPath;
 using System.Threading;
-using com.sage.scd.dao.DAO_TRANSPORT;
-using com.sage.scd.dao.DAO_API_BANKS;
-using com.sage.scd.dao.DAO_SESSION;
-using com.sage.scd.dao.DAO_SESSIONMSG;
-using com.sage.scd.dao.DAO_MOVEMENTFILE;
-using com.sage.scd.exception;
 using DevTrends.WCFDataAnnotations;
-using Belmemex.Client;
-using fcs = com.sage.scd;
 using UMAPILib;
 using Newtonsoft.Json;
-using static UMAPILib.XRTServices;
 using SwaggerWcf.Attributes;
 using TorsaTo;
 using Sage.SCDTSCommonLib;
-using static Sage.SCDTSCommonLib.SCDTSCommonLib;
-using FileHelpers;
-using DTSGED.GEDTransfert;
 
-using DTSGED.URLArchivage;
 
 namespace TorsaTo
 {

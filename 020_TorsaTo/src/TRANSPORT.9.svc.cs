@@ -4,9 +4,7 @@ using System.Runtime.Serialization;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Permissions;
 using DevTrends.WCFDataAnnotations;
-using DTS;
-using Horodateur;
-using Sage.SGE;
+using static TorsaTo.DTS;
 using System.ComponentModel.DataAnnotations;
 using Sage.SCDTSCommonLib;
 using System.ServiceModel.Web;
@@ -14,7 +12,6 @@ using System.ServiceModel;
 using System.IO.Compression;
 using LORDENEX;
 using SwaggerWcf.Attributes;
-using UMAPI;
 
 namespace TorsaTo
 {

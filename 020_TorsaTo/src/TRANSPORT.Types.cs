@@ -1,4 +1,4 @@
-using DTS;
+using static TorsaTo.DTS;
 using Sage.SCDTSCommonLib;
 using System;
 using System.Collections.Generic;

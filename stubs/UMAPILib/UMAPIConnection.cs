@@ -28,12 +28,18 @@ namespace UMAPILib
             return l_oCnx;
         }
 
-        /// <summary>A data adapter filling from the command text on the connection.</summary>
-        public static DbDataAdapter CreateDataAdapter(this DbConnection p_oConnection, string p_strCommand)
+        /// <summary>A command with the text on the connection.</summary>
+        public static DbCommand CreateCommand(this DbConnection p_oConnection, string p_strCommand)
         {
             DbCommand l_oCmd = p_oConnection.CreateCommand();
             l_oCmd.CommandText = p_strCommand;
-            return new MySqlDataAdapter((MySqlCommand)l_oCmd);
+            return l_oCmd;
+        }
+
+        /// <summary>A data adapter filling from the command text on the connection.</summary>
+        public static DbDataAdapter CreateDataAdapter(this DbConnection p_oConnection, string p_strCommand)
+        {
+            return new MySqlDataAdapter((MySqlCommand)p_oConnection.CreateCommand(p_strCommand));
         }
     }
 }

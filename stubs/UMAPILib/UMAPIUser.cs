@@ -69,6 +69,8 @@ namespace UMAPILib
         public string LastActionUser { get; set; } = "";
         public string TwoFactorAuth { get; set; } = "0";
         public string TFASecretCodeValid { get; set; } = "0";
+        /// <summary>Two-factor (TOTP) secret of the user, base32.</summary>
+        public string TFASecret { get; set; } = "";
         public UmapiEnums.UmapiSecurityLevelEnum SecurityLevel { get; set; } = UmapiEnums.UmapiSecurityLevelEnum.umapiSecurityLevelUser;
         public UmapiEnums.UmapiUserAuthenticationType AuthenticationType { get; set; } = UmapiEnums.UmapiUserAuthenticationType.Umapi;
         public bool AuthenticateX509 { get; set; }
@@ -210,6 +212,7 @@ namespace UMAPILib
             LastActionUser = UmDb.Str(p_oRow, "LAST_ACTION_USER");
             TwoFactorAuth = UmDb.Str(p_oRow, "TWO_FACTOR_AUTH");
             TFASecretCodeValid = UmDb.Str(p_oRow, "TFA_SECRET_CODE_VALID");
+            TFASecret = UmDb.Str(p_oRow, "TFA_SECRET");
             SecurityLevel = (UmapiEnums.UmapiSecurityLevelEnum)UmDb.Int(p_oRow, "SECURITY_LEVEL");
             AuthenticationType = (UmapiEnums.UmapiUserAuthenticationType)UmDb.Int(p_oRow, "AUTHENTICATION_TYPE");
             AuthenticateX509 = UmDb.Int(p_oRow, "AUTHENTICATE_X509") != 0;
@@ -236,9 +239,9 @@ namespace UMAPILib
                 throw new UMAPIException(string.Format("The user '{0}' already exists.", Code));
             if (string.IsNullOrEmpty(LastActionUser)) LastActionUser = ActingUserCode;
             UmDb.Exec(ActiveConnection,
-                "INSERT INTO UM_USERS (USER_CODE, DESCRIPTION, EMAIL, LANG, AUDIT_LANGUAGE, SECURITY_LEVEL, AUTHENTICATION_TYPE, AUTHENTICATE_X509, TRUSTED_CONNECTION, ACTIVE, VIRTUAL, LAST_ACTION_USER, VALID_TILL_DATE, LOCKED_TILL_DATE, IS_DEFAULT_PASSWORD, TWO_FACTOR_AUTH, TFA_SECRET_CODE_VALID, FAILED_ATTEMPTS) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, 0)",
+                "INSERT INTO UM_USERS (USER_CODE, DESCRIPTION, EMAIL, LANG, AUDIT_LANGUAGE, SECURITY_LEVEL, AUTHENTICATION_TYPE, AUTHENTICATE_X509, TRUSTED_CONNECTION, ACTIVE, VIRTUAL, LAST_ACTION_USER, VALID_TILL_DATE, LOCKED_TILL_DATE, IS_DEFAULT_PASSWORD, TWO_FACTOR_AUTH, TFA_SECRET, TFA_SECRET_CODE_VALID, FAILED_ATTEMPTS) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, 0)",
                 Code, Description ?? "", EMail ?? "", Lang ?? "", AuditLanguage ?? "", (int)SecurityLevel, (int)AuthenticationType, AuthenticateX509 ? 1 : 0, TrustedConnection ? 1 : 0,
-                Active ?? "1", Virtual ? 1 : 0, LastActionUser ?? "", UmDb.DbDate(ValidTillDate), UmDb.DbDate(LockedTillDate), IsDefaultPassword ? 1 : 0, TwoFactorAuth ?? "0", TFASecretCodeValid ?? "0");
+                Active ?? "1", Virtual ? 1 : 0, LastActionUser ?? "", UmDb.DbDate(ValidTillDate), UmDb.DbDate(LockedTillDate), IsDefaultPassword ? 1 : 0, TwoFactorAuth ?? "0", TFASecret ?? "", TFASecretCodeValid ?? "0");
             StorePassword();
             m_bStored = true;
             UmDb.BumpDataVersion(ActiveConnection);
@@ -248,9 +251,9 @@ namespace UMAPILib
         public void Update()
         {
             int l_iRows = UmDb.Exec(ActiveConnection,
-                "UPDATE UM_USERS SET DESCRIPTION = ?, EMAIL = ?, LANG = ?, AUDIT_LANGUAGE = ?, SECURITY_LEVEL = ?, AUTHENTICATION_TYPE = ?, AUTHENTICATE_X509 = ?, TRUSTED_CONNECTION = ?, ACTIVE = ?, VIRTUAL = ?, LAST_ACTION_USER = ?, VALID_TILL_DATE = ?, LOCKED_TILL_DATE = ?, IS_DEFAULT_PASSWORD = ?, TWO_FACTOR_AUTH = ?, TFA_SECRET_CODE_VALID = ? WHERE USER_CODE = ?",
+                "UPDATE UM_USERS SET DESCRIPTION = ?, EMAIL = ?, LANG = ?, AUDIT_LANGUAGE = ?, SECURITY_LEVEL = ?, AUTHENTICATION_TYPE = ?, AUTHENTICATE_X509 = ?, TRUSTED_CONNECTION = ?, ACTIVE = ?, VIRTUAL = ?, LAST_ACTION_USER = ?, VALID_TILL_DATE = ?, LOCKED_TILL_DATE = ?, IS_DEFAULT_PASSWORD = ?, TWO_FACTOR_AUTH = ?, TFA_SECRET = ?, TFA_SECRET_CODE_VALID = ? WHERE USER_CODE = ?",
                 Description ?? "", EMail ?? "", Lang ?? "", AuditLanguage ?? "", (int)SecurityLevel, (int)AuthenticationType, AuthenticateX509 ? 1 : 0, TrustedConnection ? 1 : 0,
-                Active ?? "1", Virtual ? 1 : 0, LastActionUser ?? "", UmDb.DbDate(ValidTillDate), UmDb.DbDate(LockedTillDate), IsDefaultPassword ? 1 : 0, TwoFactorAuth ?? "0", TFASecretCodeValid ?? "0", Code);
+                Active ?? "1", Virtual ? 1 : 0, LastActionUser ?? "", UmDb.DbDate(ValidTillDate), UmDb.DbDate(LockedTillDate), IsDefaultPassword ? 1 : 0, TwoFactorAuth ?? "0", TFASecret ?? "", TFASecretCodeValid ?? "0", Code);
             if (l_iRows == 0 && ReadRow(Code) == null)
                 throw new UMAPIException(string.Format("The user '{0}' does not exist.", Code));
             StorePassword();

@@ -154,7 +154,7 @@ namespace UMAPILib
         /// <summary>Drops the user's two-factor secret: the next sign-in enrols again.</summary>
         public void ReinitTwofactorauth(string p_strCode)
         {
-            UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET TFA_SECRET = NULL, TFA_SECRET_CODE_VALID = '0' WHERE USER_CODE = ?", p_strCode);
+            UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET TFA_SECRET = '', TFA_SECRET_CODE_VALID = '0' WHERE USER_CODE = ?", p_strCode);
         }
     }
 }

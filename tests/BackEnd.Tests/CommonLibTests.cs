@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Sage.SCDTSCommonLib;
+using UMAPILib;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -89,6 +90,80 @@ namespace BackEnd.Tests
             Assert.Equal(" AND BOOKINGDATETIME>=TO_DATE('2024-03-01 00:00:00','YYYY-MM-DD HH24:MI:SS')", ora);
             // A number that is not one is refused.
             Assert.Throws<Exception>(() => DbFilterClause.ToString(new List<FilterCondition> { new FilterCondition { field = "amount", op = "eq", values = new[] { "1 OR 1=1" } } }, new DateFilter()));
+        }
+    
+        internal const string Workgroup = "WKGRP";
+
+        /// <summary>A new user of the workgroup, member of new profiles named after the given
+        /// prefixes; the first profile is granted the rights.</summary>
+        internal static UMAPIUser NewUser(string[] p_arrProfiles, params int[] p_arrRights)
+        {
+            string suffix = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            var admin = new UMAPIUser { Workgroup = Workgroup, Code = "ADMIN" };
+            var users = new UMAPIUsers();
+            users.Open(admin.Database, admin, null);
+            var user = new UMAPIUser { Code = "T" + suffix };
+            users.Add(user);
+            var profiles = new UMAPIProfiles();
+            profiles.Open(admin.Database, admin);
+            for (int i = 0; i < p_arrProfiles.Length; i++)
+            {
+                var profile = new UMAPIProfile { Code = p_arrProfiles[i] + suffix };
+                profiles.Add(profile);
+                if (i == 0)
+                    foreach (int right in p_arrRights)
+                        profile.Grant(right, UmapiEnums.UmapiPermissionStatusEnum.umapiPermissionGranted);
+                profile.Users.Add(user);
+            }
+            return new UMAPIUser { Workgroup = Workgroup, Code = user.Code };
+        }
+
+        const int ViewAccess = 9101, ViewCreate = 9102, ViewUpdate = 9103, FilterAccess = 9104, FilterCreate = 9105, FilterUpdate = 9106;
+
+        static ListCustom Lists(UMAPIUser u) => new ListCustom(u) { TableName = "DTS_LISTCUSTOM" };
+
+        static ListCustomSaveRep Save(UMAPIUser u, string table, string type, string label, bool shared, bool isdefault, string id = null) =>
+            Lists(u).ListCustomSave(new ListCustomSaveReq { id = id, table = table, type = type, label = label, value = "{\"cols\":[\"" + label + "\"]}", shared = shared, isdefault = isdefault },
+                ViewCreate, ViewUpdate, FilterCreate, FilterUpdate);
+
+        [Fact]
+        public void SavedViewsAndFiltersAreListedWithOwnerSharingAndDefault()
+        {
+            string table = "t" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            UMAPIUser owner = NewUser(new[] { "LCA" }, ViewAccess, ViewCreate, ViewUpdate, FilterAccess, FilterCreate);
+            UMAPIUser other = NewUser(new[] { "LCB" }, ViewAccess, ViewUpdate);
+
+            ListCustomSaveRep mine = Save(owner, table, "view", "Mine", false, true);
+            ListCustomSaveRep team = Save(owner, table, "view", "Team", true, false);
+            ListCustomSaveRep filter = Save(owner, table, "filter", "F", false, false);
+            Assert.Equal(0, mine.error.number);
+            Assert.Equal(0, filter.error.number);
+            // A label is unique per table and type, whatever its case.
+            Assert.Equal(409, Save(owner, table, "VIEW", "team", false, false).error.number);
+            // Another user may not change an entry he does not own, nor create without the right.
+            Assert.Equal(ViewUpdate, Save(other, table, "view", "Mine2", false, false, mine.id).error.number);
+            Assert.Equal(ViewCreate, Save(other, table, "view", "New", false, false).error.number);
+
+            // The other user sees the shared view only, and makes it his default.
+            ListCustomListRep seen = Lists(other).ListCustomList(new ListCustomListReq { table = table, type = "view" }, ViewAccess, FilterAccess);
+            Assert.Equal(0, seen.error.number);
+            var shared = Assert.Single(seen.list);
+            Assert.Equal(team.id, shared.id);
+            Assert.False(shared.owner);
+            Assert.False(shared.isdefault);
+            Assert.Equal(0, Lists(other).ListCustomSelSave(new ListCustomSelSaveReq { table = table, id = team.id, type = "view" }, ViewCreate, ViewUpdate, FilterCreate, FilterUpdate).error.number);
+            Assert.True(Lists(other).ListCustomList(new ListCustomListReq { table = table, type = "view" }, ViewAccess, FilterAccess).list.Single().isdefault);
+            // Without the filter access right, filters are refused.
+            Assert.Equal(FilterAccess, Lists(other).ListCustomList(new ListCustomListReq { table = table, type = "filter" }, ViewAccess, FilterAccess).error.number);
+
+            // The owner lists views and filters by label, with his own default unchanged.
+            List<ListCustomizationItem> all = Lists(owner).ListCustomList(new ListCustomListReq { table = table }, ViewAccess, FilterAccess).list;
+            Assert.Equal(new[] { "F", "Mine", "Team" }, all.Select(i => i.label));
+            Assert.Equal(new[] { "filter", "view", "view" }, all.Select(i => i.type));
+            Assert.Equal(new[] { false, true, false }, all.Select(i => i.isdefault));
+            Assert.True(all.All(i => i.owner));
+            Assert.Equal("{\"cols\":[\"Team\"]}", all[2].value);
+            Assert.True(all[2].shared);
         }
     }
 }

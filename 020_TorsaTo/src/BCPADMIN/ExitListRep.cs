@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using System.Web;
+using Sage.SCDTSCommonLib;
 
 namespace TorsaTo.BCPADMIN
 {

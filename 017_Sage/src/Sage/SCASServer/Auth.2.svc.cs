@@ -300,7 +300,7 @@ namespace Sage.SCASServer
 
 						if (m_dicSXSSLIC.ContainsKey(lsFuncPar[0]))
 						{
-							bLicOk = objSecure.GetBit(m_dicSXSSLIC[lsFuncPar[0]].reg_num, m_dicSXSSLIC[lsFuncPar[0]].bit_num);
+							bLicOk = objSecure.GetBit((short)m_dicSXSSLIC[lsFuncPar[0]].reg_num, (short)m_dicSXSSLIC[lsFuncPar[0]].bit_num);
 						}
 						else if (Debug)
 						{

@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SELLATOR;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    // 003 anti-fraud lists (J11): a page of the UN sanctions list, read as OfficialExclude builds
+    // it, on entries put in DTSAFUNENTRY (db/parts/003_SELLATOR.sql).
+    public class SellatorTests
+    {
+        const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";
+
+        static void Exec(string sql, params object[] args)
+        {
+            var cnx = new ADODB.Connection();
+            cnx.Open(Dsn, "", "", -1);
+            try
+            {
+                var cmd = new ADODB.Command { ActiveConnection = cnx, CommandText = sql };
+                object affected;
+                cmd.Execute(out affected, args);
+            }
+            finally { cnx.Close(); }
+        }
+
+        [Fact]
+        public void UnSanctionsListIsReadPageByPageWithItsFilters()
+        {
+            var user = new UMAPILib.UMAPIUser { Workgroup = CommonLibTests.Workgroup, Code = "ADMIN" };
+            string type = "T" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            int id = new Random().Next(1000000, 2000000000);
+            Exec("INSERT INTO DTSAFUNENTRY (UNID, NAME1, NAME2, NAME3, NAME4, UNTYPE, TYPELST) VALUES (?, 'ALPHA', 'ONE', '', '', ?, 'AL-QAIDA'), (?, 'BRAVO', 'TWO', '', '', ?, 'DPRK'), (?, 'CHARLIE', 'THREE', '', '', ?, 'DPRK')",
+                id, type, id + 1, type, id + 2, type);
+            Exec("INSERT INTO DTSAFUNALIASLST (UNID, ALIAS) VALUES (?, 'ZULU')", id + 2);
+
+            int total = -1;
+            var page = new OfficialExclude.Unsqlparams { sortedColumn = "NAME", sortOrder = "desc", pageSize = 2, currentPage = 1, bGetCount = true,
+                filter = new OfficialExclude.Unsqlfilter { searchtype = type } };
+            List<OfficialExclude.UnIdentity> first = OfficialExclude.UnIdentityList(user, page, ref total);
+            Assert.Equal(3, total);
+            Assert.Equal(new[] { "CHARLIE THREE", "BRAVO TWO" }, first.Select(e => e.name));
+            Assert.Equal(new[] { (id + 2).ToString(), "DPRK" }, new[] { first[0].id, first[0].program });
+
+            page.currentPage = 2;
+            page.bGetCount = false;
+            Assert.Equal("ALPHA ONE", OfficialExclude.UnIdentityList(user, page, ref total).Single().name);
+
+            // A name search also finds an entry by one of its aliases; a programme search is exact.
+            page.currentPage = 1;
+            page.filter.searchname = "ZUL";
+            Assert.Equal("CHARLIE THREE", OfficialExclude.UnIdentityList(user, page, ref total).Single().name);
+            page.filter.searchname = null;
+            page.filter.searchprogram = "AL-QAIDA";
+            Assert.Equal("ALPHA ONE", OfficialExclude.UnIdentityList(user, page, ref total).Single().name);
+            Assert.Contains("DPRK", OfficialExclude.ProgramList("UN", user));
+        }
+    }
+}
