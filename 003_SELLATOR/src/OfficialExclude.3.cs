@@ -159,12 +159,12 @@ namespace SELLATOR
                         oUI.numref = oRS["NUMREF"].ToString();
                         // LISTEDON is read as a real date column, unlike the joined lists, and is
                         // shown in the user's short date form. A NULL becomes an empty string.
-                        oUI.listedon = oRS["LISTEDON"] == DBNull.Value ? "" : ((DateTime)oRS["LISTEDON"]).ToString("d", ci);
+                        oUI.listedon = (object)oRS["LISTEDON"] == DBNull.Value ? "" : ((DateTime)oRS["LISTEDON"]).ToString("d", ci);
                         oUI.submittedby = oRS["SUBMITTEDBY"].ToString();
                         oUI.remarks = oRS["REMARKS"].ToString();
                         // A NULL aggregate means the entry has no rows in that table. The property
                         // is then left null rather than set to an empty list.
-                        if(oRS["DESIGNATION"] == DBNull.Value)
+                        if((object)oRS["DESIGNATION"] == DBNull.Value)
                             oUI.designation = null;
                         else
                         {
@@ -175,7 +175,7 @@ namespace SELLATOR
                                 oUI.designation.Add(sDesignationList[i].Trim());
                             }
                         }
-                        if(oRS["NATIONALITY"] == DBNull.Value)
+                        if((object)oRS["NATIONALITY"] == DBNull.Value)
                             oUI.nationality = null;
                         else
                         {
@@ -186,7 +186,7 @@ namespace SELLATOR
                                 oUI.nationality.Add(sNationalityList[i].Trim());
                             }
                         }
-                        if (oRS["TITLE"] == DBNull.Value)
+                        if ((object)oRS["TITLE"] == DBNull.Value)
                             oUI.title = null;
                         else
                         {
@@ -197,7 +197,7 @@ namespace SELLATOR
                                 oUI.title.Add(sTitleList[i].Trim());
                             }
                         }
-                        if (oRS["UPDATEDATE"] == DBNull.Value)
+                        if ((object)oRS["UPDATEDATE"] == DBNull.Value)
                             oUI.updatedate = null;
                         else
                         {
@@ -212,7 +212,7 @@ namespace SELLATOR
                             }
                         }
 
-                        if (oRS["ALIASLIST"] == DBNull.Value)
+                        if ((object)oRS["ALIASLIST"] == DBNull.Value)
                             oUI.aliaslist = null;
                         else
                         {
@@ -236,7 +236,7 @@ namespace SELLATOR
                             }
                         }
 
-                        if (oRS["ADDRESSLIST"] == DBNull.Value)
+                        if ((object)oRS["ADDRESSLIST"] == DBNull.Value)
                             oUI.addresslist = null;
                         else
                         {
@@ -255,7 +255,7 @@ namespace SELLATOR
                                 oUI.addresslist.Add(oUIAddresse);
                             }
                         }
-                        if (oRS["BIRTHDATELIST"] == DBNull.Value)
+                        if ((object)oRS["BIRTHDATELIST"] == DBNull.Value)
                             oUI.birthdatelist = null;
                         else
                         {
@@ -274,7 +274,7 @@ namespace SELLATOR
                                 oUI.birthdatelist.Add(oUIBirthdate);
                             }
                         }
-                        if (oRS["BIRTHPLACELIST"] == DBNull.Value)
+                        if ((object)oRS["BIRTHPLACELIST"] == DBNull.Value)
                             oUI.birthplacelist = null;
                         else
                         {
@@ -292,7 +292,7 @@ namespace SELLATOR
                                 oUI.birthplacelist.Add(oUIBirthplace);
                             }
                         }
-                        if (oRS["DOCUMENTLIST"] == DBNull.Value)
+                        if ((object)oRS["DOCUMENTLIST"] == DBNull.Value)
                             oUI.documentlist = null;
                         else
                         {

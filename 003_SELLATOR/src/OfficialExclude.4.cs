@@ -127,21 +127,21 @@ namespace SELLATOR
 					
 					// Null scalar columns come back as empty strings, while null detail lists come
 					// back as null.
-					lItem.id = oResultSet["ID"] != System.DBNull.Value ? oResultSet["ID"].ToString() : "";
-					lItem.name = oResultSet["NAME"] != System.DBNull.Value ? oResultSet["NAME"].Trim() : "";
-					lItem.type = oResultSet["TYPE"] != System.DBNull.Value ? oResultSet["TYPE"].ToString() : "";
-					lItem.program = oResultSet["PROGRAM"] != System.DBNull.Value ? oResultSet["PROGRAM"].ToString() : ""; 
+					lItem.id = (object)oResultSet["ID"] != System.DBNull.Value ? oResultSet["ID"].ToString() : "";
+					lItem.name = (object)oResultSet["NAME"] != System.DBNull.Value ? oResultSet["NAME"].Trim() : "";
+					lItem.type = (object)oResultSet["TYPE"] != System.DBNull.Value ? oResultSet["TYPE"].ToString() : "";
+					lItem.program = (object)oResultSet["PROGRAM"] != System.DBNull.Value ? oResultSet["PROGRAM"].ToString() : ""; 
 
 					if (p_oParams.filter != null && p_oParams.filter.searchinfos)
 					{
-						lItem.legalbasis = oResultSet["LEGAL_BASIS"] != System.DBNull.Value ? oResultSet["LEGAL_BASIS"].ToString() : "";
+						lItem.legalbasis = (object)oResultSet["LEGAL_BASIS"] != System.DBNull.Value ? oResultSet["LEGAL_BASIS"].ToString() : "";
 						// Dates are returned as short-date text in the logged user's culture, not
 						// as DateTime values.
-						lItem.regdate = (oResultSet["REG_DATE"] != System.DBNull.Value) ? ((DateTime)oResultSet["REG_DATE"]).ToString("d", oCultureServeur) : "";
-						lItem.pdflink = oResultSet["PDF_LINK"] != System.DBNull.Value ? oResultSet["PDF_LINK"].ToString() : "";
-						lItem.remarks = oResultSet["REMARK"] != System.DBNull.Value ? oResultSet["REMARK"].ToString() : "";
-						lItem.publishdate = (oResultSet["PUBLISHDATE"] != System.DBNull.Value) ? ((DateTime)oResultSet["PUBLISHDATE"]).ToString("d", oCultureServeur) : "";
-						if (oResultSet["CITIZEN"] == System.DBNull.Value)
+						lItem.regdate = ((object)oResultSet["REG_DATE"] != System.DBNull.Value) ? ((DateTime)oResultSet["REG_DATE"]).ToString("d", oCultureServeur) : "";
+						lItem.pdflink = (object)oResultSet["PDF_LINK"] != System.DBNull.Value ? oResultSet["PDF_LINK"].ToString() : "";
+						lItem.remarks = (object)oResultSet["REMARK"] != System.DBNull.Value ? oResultSet["REMARK"].ToString() : "";
+						lItem.publishdate = ((object)oResultSet["PUBLISHDATE"] != System.DBNull.Value) ? ((DateTime)oResultSet["PUBLISHDATE"]).ToString("d", oCultureServeur) : "";
+						if ((object)oResultSet["CITIZEN"] == System.DBNull.Value)
 							lItem.citizen = null;
 						else
 						{
@@ -156,7 +156,7 @@ namespace SELLATOR
 							}
 						}
 
-						if (oResultSet["ALIASLIST"] == System.DBNull.Value)
+						if ((object)oResultSet["ALIASLIST"] == System.DBNull.Value)
 							lItem.aliaslist = null;
 						else
 						{
@@ -180,7 +180,7 @@ namespace SELLATOR
 							}
 						}
 
-						if (oResultSet["IDLIST"] == System.DBNull.Value)
+						if ((object)oResultSet["IDLIST"] == System.DBNull.Value)
 							lItem.idlist = null;
 						else
 						{
@@ -196,7 +196,7 @@ namespace SELLATOR
 							}
 						}
 
-						if (oResultSet["ADDRESSLIST"] == System.DBNull.Value)
+						if ((object)oResultSet["ADDRESSLIST"] == System.DBNull.Value)
 							lItem.addresslist = null;
 						else
 						{
@@ -216,7 +216,7 @@ namespace SELLATOR
 							}
 						}
 
-						if (oResultSet["BIRTHLIST"] == System.DBNull.Value)
+						if ((object)oResultSet["BIRTHLIST"] == System.DBNull.Value)
 							lItem.birthlist = null;
 						else
 						{

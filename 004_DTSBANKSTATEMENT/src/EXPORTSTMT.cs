@@ -221,16 +221,16 @@ namespace DTSBANKSTATEMENT
                 rs = cmd.Execute();
 
                 while (!rs.EOF) {
-                    if (rs[0] != DBNull.Value) {
+                    if ((object)rs[0] != DBNull.Value) {
                         Account account = new Account();
                         account.rib = ((string)rs[0]).Trim();
                         if (rs.Fields.Count > 1) {
-                            if (rs[1] != DBNull.Value) {
+                            if ((object)rs[1] != DBNull.Value) {
                                 account.company = ((string)rs[1]).Trim();
                             }
                         }
                         if (rs.Fields.Count > 2) {
-                            if (rs[2] != DBNull.Value) {
+                            if ((object)rs[2] != DBNull.Value) {
                                 account.bank = ((string)rs[2]).Trim();
                             }
                         }

@@ -259,7 +259,7 @@ namespace DTSBANKSTATEMENT
 
                         grptype = DBRes["GRPSUBTYPE"].ToString(),
 
-                        grpdesc = DBRes["GRPDESC"] == System.DBNull.Value ? "" : ((string)DBRes["GRPDESC"]).Trim(),
+                        grpdesc = (object)DBRes["GRPDESC"] == System.DBNull.Value ? "" : ((string)DBRes["GRPDESC"]).Trim(),
 
                         grppub = DBRes["GRPPUBLIC"].ToString(),
 
@@ -361,14 +361,14 @@ namespace DTSBANKSTATEMENT
                     {
                         l_GrpList.company_key = DBRes["KEY"].ToString().Trim();
 
-                        l_GrpList.company_name = DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
+                        l_GrpList.company_name = (object)DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
 
                         // Rows whose key is empty after trimming are dropped.
                         if (!String.IsNullOrEmpty(l_GrpList.company_key)) l_list.Add(l_GrpList);
                     }
                     else if (p_iTypeData == 1)//BANK DETAIL
                     {
-                        l_GrpList.bank_key = DBRes["BIC"] == System.DBNull.Value ? "" : ((string)DBRes["BIC"]).Trim();
+                        l_GrpList.bank_key = (object)DBRes["BIC"] == System.DBNull.Value ? "" : ((string)DBRes["BIC"]).Trim();
 
                         if (!String.IsNullOrEmpty(l_GrpList.bank_key)) l_list.Add(l_GrpList);
                     }
@@ -376,13 +376,13 @@ namespace DTSBANKSTATEMENT
                     {
                         l_GrpList.cpte_key = DBRes["KEY"].ToString().Trim();
 
-                        l_GrpList.cpte_bic = DBRes["BIC"] == System.DBNull.Value ? "" : ((string)DBRes["BIC"]).Trim();
+                        l_GrpList.cpte_bic = (object)DBRes["BIC"] == System.DBNull.Value ? "" : ((string)DBRes["BIC"]).Trim();
 
-                        l_GrpList.cpte_company = DBRes["COMPANY"] == System.DBNull.Value ? "" : ((string)DBRes["COMPANY"]).Trim();
+                        l_GrpList.cpte_company = (object)DBRes["COMPANY"] == System.DBNull.Value ? "" : ((string)DBRes["COMPANY"]).Trim();
 
-                        l_GrpList.cpte_bank = DBRes["BANK"] == System.DBNull.Value ? "" : ((string)DBRes["BANK"]).Trim();
+                        l_GrpList.cpte_bank = (object)DBRes["BANK"] == System.DBNull.Value ? "" : ((string)DBRes["BANK"]).Trim();
 
-                        l_GrpList.cpte_currency = DBRes["DEVISE"] == System.DBNull.Value ? "" : ((string)DBRes["DEVISE"]).Trim();
+                        l_GrpList.cpte_currency = (object)DBRes["DEVISE"] == System.DBNull.Value ? "" : ((string)DBRes["DEVISE"]).Trim();
 
                         if (!String.IsNullOrEmpty(l_GrpList.cpte_key)) l_list.Add(l_GrpList);
                     }
@@ -412,7 +412,7 @@ namespace DTSBANKSTATEMENT
                         GrpListTypeDataFilterElmnt l_filterData = new GrpListTypeDataFilterElmnt();
                         l_filterData.key = DBRes["KEY"].ToString().Trim();
 
-                        l_filterData.val = DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
+                        l_filterData.val = (object)DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
 
                         p_oDataFilter.filtercompany.Add(l_filterData);
 
@@ -458,7 +458,7 @@ namespace DTSBANKSTATEMENT
                         GrpListTypeDataFilterElmnt l_filterData = new GrpListTypeDataFilterElmnt();
                         l_filterData.key = DBRes["KEY"].ToString().Trim();
 
-                        l_filterData.val = DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
+                        l_filterData.val = (object)DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
 
                         p_oDataFilter.filterbank.Add(l_filterData);
 
@@ -717,7 +717,7 @@ namespace DTSBANKSTATEMENT
                     // The direct casts expect integer columns here.
                     p_oGroup.grpsubtype = (int)DBRes["GRPSUBTYPE"];
 
-                    p_oGroup.grpdesc = DBRes["GRPDESC"] == System.DBNull.Value ? "" : ((string)DBRes["GRPDESC"]).Trim();
+                    p_oGroup.grpdesc = (object)DBRes["GRPDESC"] == System.DBNull.Value ? "" : ((string)DBRes["GRPDESC"]).Trim();
                     p_oGroup.grppublic = (int)DBRes["GRPPUBLIC"];
                 }
                 else
@@ -747,19 +747,19 @@ namespace DTSBANKSTATEMENT
                     
                     if ((p_oGroup.grpsubtype == 0) && (!String.IsNullOrWhiteSpace(m_strCompanyData)))
                     {
-                        l_GroupData.valdata = DBRes["KEY"] == System.DBNull.Value ? "" : ((string)DBRes["KEY"]).Trim();
+                        l_GroupData.valdata = (object)DBRes["KEY"] == System.DBNull.Value ? "" : ((string)DBRes["KEY"]).Trim();
 
-                        l_GroupData.descdata = DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
+                        l_GroupData.descdata = (object)DBRes["NAME"] == System.DBNull.Value ? "" : ((string)DBRes["NAME"]).Trim();
                     }
                     else if ((p_oGroup.grpsubtype == 2) && (!String.IsNullOrWhiteSpace(m_strCpteData)))
                     {
-                        l_GroupData.valdata = DBRes["KEY"] == System.DBNull.Value ? "" : ((string)DBRes["KEY"]).Trim();
+                        l_GroupData.valdata = (object)DBRes["KEY"] == System.DBNull.Value ? "" : ((string)DBRes["KEY"]).Trim();
  
-                        l_GroupData.descdata = DBRes["BIC"] == System.DBNull.Value ? "" : ((string)DBRes["BIC"]).Trim();
+                        l_GroupData.descdata = (object)DBRes["BIC"] == System.DBNull.Value ? "" : ((string)DBRes["BIC"]).Trim();
                     }
                     else
                     {
-                        l_GroupData.valdata = DBRes["TVARCHAR"] == System.DBNull.Value ? "" : ((string)DBRes["TVARCHAR"]).Trim();
+                        l_GroupData.valdata = (object)DBRes["TVARCHAR"] == System.DBNull.Value ? "" : ((string)DBRes["TVARCHAR"]).Trim();
                     }
 
                     p_oGroup.listgroupdata.Add(l_GroupData);

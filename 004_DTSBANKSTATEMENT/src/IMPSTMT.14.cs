@@ -28,10 +28,10 @@ namespace DTSBANKSTATEMENT
 
 					var oFormat = m_SqlEscape(p_oStmt.Format);
 					var oCreditInd = (int)rs["CREDITINDICATOR"] == 1 ? "C" : "D";
-					var oBTL = (rs["BANKTRANSACTIONLOCALCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONLOCALCODE"]).Trim()) : "*";
-					var oBT = (rs["BANKTRANSACTIONCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONCODE"]).Trim()) : "*";
-					var oBTF = (rs["BANKTRANSACTIONFAMILYCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONFAMILYCODE"]).Trim()) : "*";
-					var oBTSF = (rs["BANKTRANSACTIONSUBFAMILYCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONSUBFAMILYCODE"]).Trim()) : "*";
+					var oBTL = ((object)rs["BANKTRANSACTIONLOCALCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONLOCALCODE"]).Trim()) : "*";
+					var oBT = ((object)rs["BANKTRANSACTIONCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONCODE"]).Trim()) : "*";
+					var oBTF = ((object)rs["BANKTRANSACTIONFAMILYCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONFAMILYCODE"]).Trim()) : "*";
+					var oBTSF = ((object)rs["BANKTRANSACTIONSUBFAMILYCODE"] != System.DBNull.Value) ? m_SqlEscape(((string)rs["BANKTRANSACTIONSUBFAMILYCODE"]).Trim()) : "*";
 					ADODB.Recordset rsInter = null;
 					// The first two characters of the IBAN select a RIB_DESC row whose OUTPUT is
 					// "offset|length" for the bank id inside the IBAN. With "0|5", the bank id is

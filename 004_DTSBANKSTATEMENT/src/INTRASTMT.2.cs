@@ -10,13 +10,13 @@ namespace DTSBANKSTATEMENT
         private static void m_FillIntradayConsolidatedBalance(IntradayConsolidatedBalance p_oIntradayConsolidatedBalance, ADODB.Recordset p_oRs, System.Globalization.CultureInfo culture, System.Collections.Generic.List<DORTAREN.SERVEROBRLib.Ccy> l_lstCcy)
         {
             p_oIntradayConsolidatedBalance.group = p_oRs["GRPNAME"].Trim();
-            p_oIntradayConsolidatedBalance.accountcurr = p_oRs["ACCOUNTCURRENCY"] == System.DBNull.Value ? null : p_oRs["ACCOUNTCURRENCY"];
+            p_oIntradayConsolidatedBalance.accountcurr = (object)p_oRs["ACCOUNTCURRENCY"] == System.DBNull.Value ? null : p_oRs["ACCOUNTCURRENCY"];
             p_oIntradayConsolidatedBalance.accountcurrnbdec = p_oIntradayConsolidatedBalance.accountcurr != null ? m_GetCurrencynbDec(l_lstCcy, p_oIntradayConsolidatedBalance.accountcurr) : 0;
             p_oIntradayConsolidatedBalance.nbaccounts = (int)p_oRs["NBACCOUNTS"];
             p_oIntradayConsolidatedBalance.origin = p_oRs["ORIGIN"].Trim();
-            p_oIntradayConsolidatedBalance.closingamount = (!(p_oRs["CLOSINGBALANCEAMOUNT"] == System.DBNull.Value) ? ((decimal)p_oRs["CLOSINGBALANCEAMOUNT"]) : new decimal()).ToString($"N{p_oIntradayConsolidatedBalance.accountcurrnbdec}", culture);
-            p_oIntradayConsolidatedBalance.nextclosingamount = (!(p_oRs["NEXTCLOSINGBALANCEAMOUNT"] == System.DBNull.Value) ? ((decimal)p_oRs["NEXTCLOSINGBALANCEAMOUNT"]) : new decimal()).ToString($"N{p_oIntradayConsolidatedBalance.accountcurrnbdec}", culture);
-            p_oIntradayConsolidatedBalance.nextvariation = (!(p_oRs["NEXTVARIATION"] == System.DBNull.Value) ? ((decimal)p_oRs["NEXTVARIATION"]) : new decimal()).ToString($"N{p_oIntradayConsolidatedBalance.accountcurrnbdec}", culture);
+            p_oIntradayConsolidatedBalance.closingamount = (!((object)p_oRs["CLOSINGBALANCEAMOUNT"] == System.DBNull.Value) ? ((decimal)p_oRs["CLOSINGBALANCEAMOUNT"]) : new decimal()).ToString($"N{p_oIntradayConsolidatedBalance.accountcurrnbdec}", culture);
+            p_oIntradayConsolidatedBalance.nextclosingamount = (!((object)p_oRs["NEXTCLOSINGBALANCEAMOUNT"] == System.DBNull.Value) ? ((decimal)p_oRs["NEXTCLOSINGBALANCEAMOUNT"]) : new decimal()).ToString($"N{p_oIntradayConsolidatedBalance.accountcurrnbdec}", culture);
+            p_oIntradayConsolidatedBalance.nextvariation = (!((object)p_oRs["NEXTVARIATION"] == System.DBNull.Value) ? ((decimal)p_oRs["NEXTVARIATION"]) : new decimal()).ToString($"N{p_oIntradayConsolidatedBalance.accountcurrnbdec}", culture);
         }
 
         private static string m_GetConsolidatedBalanceSortedOrder(string p_sSortedColumn, string p_sSortedOrder)

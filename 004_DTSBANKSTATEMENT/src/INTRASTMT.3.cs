@@ -18,14 +18,14 @@ namespace DTSBANKSTATEMENT
             p_oIntradayBankBalance.nbaccounts = (int)p_oRs["NBACCOUNTS"];
             // A missing bank description becomes an empty string instead of failing the string
             // cast.
-            p_oIntradayBankBalance.description = !(p_oRs["BANKDESC"] == DBNull.Value) ? ((string)p_oRs["BANKDESC"]).Trim() : "";
+            p_oIntradayBankBalance.description = !((object)p_oRs["BANKDESC"] == DBNull.Value) ? ((string)p_oRs["BANKDESC"]).Trim() : "";
             p_oIntradayBankBalance.origin = ((string)p_oRs["ORIGIN"]).Trim();
             p_oIntradayBankBalance.bank = p_oRs["LIBBANK"];
             // Missing amounts show as zero, formatted with the currency's decimals, e.g. 2
             // decimals gives "1,234.50" in en-US.
-            p_oIntradayBankBalance.closingamount = (p_oRs["CLOSINGBALANCEAMOUNT"] != DBNull.Value ? (decimal)p_oRs["CLOSINGBALANCEAMOUNT"] : 0.0m).ToString(string.Format("N{0}", (object)p_oIntradayBankBalance.accountcurrnbdec), (IFormatProvider)culture);
-            p_oIntradayBankBalance.nextclosingamount = (p_oRs["NEXTCLOSINGBALANCEAMOUNT"] != DBNull.Value ? (decimal)p_oRs["NEXTCLOSINGBALANCEAMOUNT"] : 0.0m).ToString(string.Format("N{0}", (object)p_oIntradayBankBalance.accountcurrnbdec), (IFormatProvider)culture);
-            p_oIntradayBankBalance.nextvariation = (p_oRs["NEXTVARIATION"] != DBNull.Value ? (decimal)p_oRs["NEXTVARIATION"] : 0.0m).ToString(string.Format("N{0}", (object)p_oIntradayBankBalance.accountcurrnbdec), (IFormatProvider)culture);
+            p_oIntradayBankBalance.closingamount = ((object)p_oRs["CLOSINGBALANCEAMOUNT"] != DBNull.Value ? (decimal)p_oRs["CLOSINGBALANCEAMOUNT"] : 0.0m).ToString(string.Format("N{0}", (object)p_oIntradayBankBalance.accountcurrnbdec), (IFormatProvider)culture);
+            p_oIntradayBankBalance.nextclosingamount = ((object)p_oRs["NEXTCLOSINGBALANCEAMOUNT"] != DBNull.Value ? (decimal)p_oRs["NEXTCLOSINGBALANCEAMOUNT"] : 0.0m).ToString(string.Format("N{0}", (object)p_oIntradayBankBalance.accountcurrnbdec), (IFormatProvider)culture);
+            p_oIntradayBankBalance.nextvariation = ((object)p_oRs["NEXTVARIATION"] != DBNull.Value ? (decimal)p_oRs["NEXTVARIATION"] : 0.0m).ToString(string.Format("N{0}", (object)p_oIntradayBankBalance.accountcurrnbdec), (IFormatProvider)culture);
         }
 
         private static string m_GetBankBalanceSortedOrder(string p_sSortedColumn, string p_sSortedOrder)

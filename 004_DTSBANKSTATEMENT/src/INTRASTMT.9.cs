@@ -22,17 +22,17 @@ namespace DTSBANKSTATEMENT
         private static void m_FillIntradayDetail(IntradayDetail p_oIntradayDetail, ADODB.Recordset p_oRs, CultureInfo culture,List<Ccy> l_lstCcy)
         {
             p_oIntradayDetail.identrydetails = p_oRs["IDENTRYDETAILS"].ToString();
-            p_oIntradayDetail.type = p_oRs["TYPE"] != DBNull.Value ? p_oRs["TYPE"] : null;
-            p_oIntradayDetail.reference = p_oRs["REFERENCE"] != DBNull.Value ? p_oRs["REFERENCE"] : null;
-            p_oIntradayDetail.description = p_oRs["DESCRIPTION"] != DBNull.Value ? p_oRs["DESCRIPTION"] : null;
-            p_oIntradayDetail.currency = p_oRs["CURRENCY"] != DBNull.Value ? p_oRs["CURRENCY"] : null;
+            p_oIntradayDetail.type = (object)p_oRs["TYPE"] != DBNull.Value ? p_oRs["TYPE"] : null;
+            p_oIntradayDetail.reference = (object)p_oRs["REFERENCE"] != DBNull.Value ? p_oRs["REFERENCE"] : null;
+            p_oIntradayDetail.description = (object)p_oRs["DESCRIPTION"] != DBNull.Value ? p_oRs["DESCRIPTION"] : null;
+            p_oIntradayDetail.currency = (object)p_oRs["CURRENCY"] != DBNull.Value ? p_oRs["CURRENCY"] : null;
             // Without a currency the decimals are unknown, so the amount is left null.
             if (p_oIntradayDetail.currency != null)
             {
                 short l_iNbDec = m_GetCurrencynbDec(l_lstCcy,p_oIntradayDetail.currency);
                 // Decimals come from the movement's currency, e.g. 2 decimals give "N2", so 1234.5
                 // shows as 1,234.50 in an en-US culture.
-                p_oIntradayDetail.amount = p_oRs["AMOUNT"] != DBNull.Value ? ((decimal)p_oRs["AMOUNT"]).ToString($"N{l_iNbDec}", culture) : null;
+                p_oIntradayDetail.amount = (object)p_oRs["AMOUNT"] != DBNull.Value ? ((decimal)p_oRs["AMOUNT"]).ToString($"N{l_iNbDec}", culture) : null;
             }
             else
                 p_oIntradayDetail.amount = null;

@@ -18,7 +18,7 @@ namespace DTSBANKSTATEMENT
             p_oReport.origin = ((string)p_oRs["RPTVPNAME"]).Trim();
             p_oReport.foruser = (string)p_oRs["RPTRUNUSERCODE"];
             // A null locale falls back to "1033".
-            p_oReport.language = (p_oRs["RPTLCID"] != System.DBNull.Value ? ((int)p_oRs["RPTLCID"]).ToString() : "1033");
+            p_oReport.language = ((object)p_oRs["RPTLCID"] != System.DBNull.Value ? ((int)p_oRs["RPTLCID"]).ToString() : "1033");
             p_oReport.type = ((int)p_oRs["RPTTYPE"]).ToString();
             p_oReport.subtype = ((int)p_oRs["RPTSUBTYPE"]).ToString();
             p_oReport.name = (string)p_oRs["RPTNAME"];
@@ -29,7 +29,7 @@ namespace DTSBANKSTATEMENT
             // The date is re-rendered as invariant yyyy-MM-dd, for example 2024-03-05, and stays
             // null when the column is null.
             if (bGetLastGenDate)
-                p_oReport.lastgendate = (p_oRs["RPTLASTGENDATE"] != System.DBNull.Value ? DateTime.Parse((p_oRs["RPTLASTGENDATE"]).ToString()).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) : null);
+                p_oReport.lastgendate = ((object)p_oRs["RPTLASTGENDATE"] != System.DBNull.Value ? DateTime.Parse((p_oRs["RPTLASTGENDATE"]).ToString()).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) : null);
         }
         #endregion
     }

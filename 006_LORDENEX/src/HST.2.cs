@@ -38,7 +38,7 @@ namespace LORDENEX
                 {
                     // Column 0 is read without a DBNull check, so a null name throws. A null
                     // description becomes an empty string.
-                    Entity entity = new Entity { name = rs.Fields[0].Value.ToString().Trim(), description = (rs.Fields[1] != null && rs.Fields[1].Value != DBNull.Value ? rs.Fields[1].Value.ToString().Trim() : "") };
+                    Entity entity = new Entity { name = rs.Fields[0].Value.ToString().Trim(), description = (rs.Fields[1] != null && (object)rs.Fields[1].Value != DBNull.Value ? rs.Fields[1].Value.ToString().Trim() : "") };
                     
 
                     lstPayType.Add(entity);

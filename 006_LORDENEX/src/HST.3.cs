@@ -142,12 +142,12 @@ namespace LORDENEX
                 {
                     Hst oHst = new Hst
                     {
-                        service = Convert.ToString(oRecordSet["SERVICE"] == DBNull.Value ? "" : oRecordSet["SERVICE"].Trim(), CultureInfo.InvariantCulture),
-                        partner = Convert.ToString(oRecordSet["PARTNER"] == DBNull.Value ? "" : oRecordSet["PARTNER"].Trim(), CultureInfo.InvariantCulture),
-                        client = Convert.ToString(oRecordSet["CLIENT"] == DBNull.Value ? "" : oRecordSet["CLIENT"].Trim(), CultureInfo.InvariantCulture)
+                        service = Convert.ToString((object)oRecordSet["SERVICE"] == DBNull.Value ? "" : oRecordSet["SERVICE"].Trim(), CultureInfo.InvariantCulture),
+                        partner = Convert.ToString((object)oRecordSet["PARTNER"] == DBNull.Value ? "" : oRecordSet["PARTNER"].Trim(), CultureInfo.InvariantCulture),
+                        client = Convert.ToString((object)oRecordSet["CLIENT"] == DBNull.Value ? "" : oRecordSet["CLIENT"].Trim(), CultureInfo.InvariantCulture)
                     };
 
-                    if (oRecordSet["ACCOUNTLIST"] == DBNull.Value)
+                    if ((object)oRecordSet["ACCOUNTLIST"] == DBNull.Value)
                         oHst.accountlist = null;
                     else
                     {
@@ -160,7 +160,7 @@ namespace LORDENEX
                             oHst.accountlist.Add(lstAccount[i]);
                         }
                     }
-                    if (oRecordSet["DATEEXECLIST"] == DBNull.Value)
+                    if ((object)oRecordSet["DATEEXECLIST"] == DBNull.Value)
                         oHst.dateexeclist = null;
                     else
                     {
@@ -174,7 +174,7 @@ namespace LORDENEX
                             oHst.dateexeclist.Add(DateTime.ParseExact(lstDateExec[i], "yyyy-MM-dd", CultureInfo.InvariantCulture).ToString("d", cmptLoggedUser));
                         }
                     }
-                    if (oRecordSet["STATUSLIST"] == DBNull.Value)
+                    if ((object)oRecordSet["STATUSLIST"] == DBNull.Value)
                         oHst.statuslist = null;
                     else
                     {
@@ -192,7 +192,7 @@ namespace LORDENEX
                             oHst.statuslist.Add(oStatus);
                         }
                     }
-                    if (oRecordSet["AMOUNTLIST"] == DBNull.Value)
+                    if ((object)oRecordSet["AMOUNTLIST"] == DBNull.Value)
                         oHst.amountlist = null;
                     else
                     {
@@ -211,21 +211,21 @@ namespace LORDENEX
                         }
                     }
 
-                    oHst.nbrem = Convert.ToString(oRecordSet["NBREM"] == DBNull.Value ? "" : oRecordSet["NBREM"].ToString());
-                    oHst.nbtrn = Convert.ToString(oRecordSet["NBTRN"] == DBNull.Value ? "" : oRecordSet["NBTRN"].ToString());
+                    oHst.nbrem = Convert.ToString((object)oRecordSet["NBREM"] == DBNull.Value ? "" : oRecordSet["NBREM"].ToString());
+                    oHst.nbtrn = Convert.ToString((object)oRecordSet["NBTRN"] == DBNull.Value ? "" : oRecordSet["NBTRN"].ToString());
                     // A master user sees the full transaction count; other users get the
                     // NBTRNVISIBLE column.
-                    oHst.nbtrnvisible = Convert.ToString(p_oLoggedUser.SecurityLevel != UmapiEnums.UmapiSecurityLevelEnum.MASTERUSER ? (oRecordSet["NBTRNVISIBLE"] == DBNull.Value ? "" : oRecordSet["NBTRNVISIBLE"].ToString()) : oHst.nbtrn);
-                    oHst.fileid = Convert.ToString(oRecordSet["FILE_ID"] == DBNull.Value ? "" : oRecordSet["FILE_ID"].Trim());
-                    oHst.reference = Convert.ToString(oRecordSet["REFERENCE"] == DBNull.Value ? "" : oRecordSet["REFERENCE"].Trim());
-                    oHst.protocol = Convert.ToString(oRecordSet["PROTOCOL"] == DBNull.Value ? "" : TRSPRTCOMMON.GetProtocolLib((long)oRecordSet["PROTOCOL"]));
-                    oHst.refext = Convert.ToString(oRecordSet["REFEXT"] == DBNull.Value ? "" : oRecordSet["REFEXT"].Trim());
-                    oHst.bfstatus = Convert.ToString(oRecordSet["BFSTATUS"] == DBNull.Value ? "" : oRecordSet["BFSTATUS"].ToString());
+                    oHst.nbtrnvisible = Convert.ToString(p_oLoggedUser.SecurityLevel != UmapiEnums.UmapiSecurityLevelEnum.MASTERUSER ? ((object)oRecordSet["NBTRNVISIBLE"] == DBNull.Value ? "" : oRecordSet["NBTRNVISIBLE"].ToString()) : oHst.nbtrn);
+                    oHst.fileid = Convert.ToString((object)oRecordSet["FILE_ID"] == DBNull.Value ? "" : oRecordSet["FILE_ID"].Trim());
+                    oHst.reference = Convert.ToString((object)oRecordSet["REFERENCE"] == DBNull.Value ? "" : oRecordSet["REFERENCE"].Trim());
+                    oHst.protocol = Convert.ToString((object)oRecordSet["PROTOCOL"] == DBNull.Value ? "" : TRSPRTCOMMON.GetProtocolLib((long)oRecordSet["PROTOCOL"]));
+                    oHst.refext = Convert.ToString((object)oRecordSet["REFEXT"] == DBNull.Value ? "" : oRecordSet["REFEXT"].Trim());
+                    oHst.bfstatus = Convert.ToString((object)oRecordSet["BFSTATUS"] == DBNull.Value ? "" : oRecordSet["BFSTATUS"].ToString());
                     oHst.bfcontent = oRecordSet["BFCONTENT"];
                     // Statements always report format family type "2"; only payment files read the
                     // column.
-                    oHst.bffmtfamtype = Convert.ToString(p_sType != "PAY" ? "2" : (oRecordSet["BFFMTFAMTYPE"] == DBNull.Value ? "" : oRecordSet["BFFMTFAMTYPE"].ToString()));
-                    oHst.statuserror = Convert.ToString(oRecordSet["STATUS_ERROR"] == DBNull.Value ? "" : oRecordSet["STATUS_ERROR"]);
+                    oHst.bffmtfamtype = Convert.ToString(p_sType != "PAY" ? "2" : ((object)oRecordSet["BFFMTFAMTYPE"] == DBNull.Value ? "" : oRecordSet["BFFMTFAMTYPE"].ToString()));
+                    oHst.statuserror = Convert.ToString((object)oRecordSet["STATUS_ERROR"] == DBNull.Value ? "" : oRecordSet["STATUS_ERROR"]);
 
                     lstHst.Add(oHst);
                     oRecordSet.MoveNext();

@@ -69,7 +69,7 @@ namespace TorsaTo
 					else if (num == 3)
 					{
 						apifmtFollowWorkRep.error.number = 3;
-						apifmtFollowWorkRep.error.description = ((recordset.Fields["ERROR"].Value == DBNull.Value) ? "" : ((string)recordset.Fields["ERROR"].Value));
+						apifmtFollowWorkRep.error.description = (((object)recordset.Fields["ERROR"].Value == DBNull.Value) ? "" : ((string)recordset.Fields["ERROR"].Value));
 						apifmtFollowWorkRep.status = 3;
 						apifmtFollowWorkRep.message = "Terminated with error";
 					}
@@ -80,7 +80,7 @@ namespace TorsaTo
 					}
 					// TRACE is returned for every status once the job row exists, with DBNull
 					// mapped to an empty string.
-					apifmtFollowWorkRep.trace = ((recordset.Fields["TRACE"].Value == DBNull.Value) ? "" : ((string)recordset.Fields["TRACE"].Value));
+					apifmtFollowWorkRep.trace = (((object)recordset.Fields["TRACE"].Value == DBNull.Value) ? "" : ((string)recordset.Fields["TRACE"].Value));
 				}
 				else
 				{

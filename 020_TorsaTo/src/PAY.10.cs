@@ -111,7 +111,7 @@ namespace TorsaTo
                     oCtrlproc.nbfiles = objRec.Fields["NBFILES"].Value.ToString();
                     oCtrlproc.ctrlpoints = new List<Ctrlpoint>();
 
-                    if (objRec.Fields["POINTS"].Value != DBNull.Value)
+                    if ((object)objRec.Fields["POINTS"].Value != DBNull.Value)
                     {
                         // POINTS holds one entry per task in TASKPOS order, separated by 'µ'; each
                         // entry is "TASKTYPE~IDTASK~DATA". For example "1~42~A¤x#B¤y" gives type

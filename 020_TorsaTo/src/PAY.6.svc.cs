@@ -73,15 +73,15 @@ namespace TorsaTo
                     l_oWorkflow.donmod = l_oRs["MODDATAFILE"].ToString();
                     // Nullable columns are mapped to an empty string rather than a null, so
                     // clients never receive null for these fields.
-                    l_oWorkflow.prevflow = l_oRs["CODEFLOW"] != DBNull.Value ? l_oRs["CODEFLOW"].ToString().Trim() : "";
-                    l_oWorkflow.prevbudget = l_oRs["CODEBUDGET"] != DBNull.Value ? l_oRs["CODEBUDGET"].ToString().Trim() : "";
+                    l_oWorkflow.prevflow = (object)l_oRs["CODEFLOW"] != DBNull.Value ? l_oRs["CODEFLOW"].ToString().Trim() : "";
+                    l_oWorkflow.prevbudget = (object)l_oRs["CODEBUDGET"] != DBNull.Value ? l_oRs["CODEBUDGET"].ToString().Trim() : "";
                     l_oWorkflow.suite = l_oRs["POSTCTRL"].ToString();
-                    l_oWorkflow.suitesession = l_oRs["CODSESSION"] != DBNull.Value ? l_oRs["CODSESSION"].ToString().Trim() : "";
-                    l_oWorkflow.suiteconnexion = l_oRs["CODCONNEXION"] != DBNull.Value ? l_oRs["CODCONNEXION"].ToString().Trim() : "";
-                    l_oWorkflow.suitefolder = l_oRs["DISPOFOLDER"] != DBNull.Value ? l_oRs["DISPOFOLDER"].ToString().Trim() : "";
+                    l_oWorkflow.suitesession = (object)l_oRs["CODSESSION"] != DBNull.Value ? l_oRs["CODSESSION"].ToString().Trim() : "";
+                    l_oWorkflow.suiteconnexion = (object)l_oRs["CODCONNEXION"] != DBNull.Value ? l_oRs["CODCONNEXION"].ToString().Trim() : "";
+                    l_oWorkflow.suitefolder = (object)l_oRs["DISPOFOLDER"] != DBNull.Value ? l_oRs["DISPOFOLDER"].ToString().Trim() : "";
                     // Any non-zero STATUS counts as active.
                     l_oWorkflow.active = (l_oRs["STATUS"] != 0);
-                    l_oWorkflow.folder = l_oRs["BASEFOLDER"] != DBNull.Value ? l_oRs["BASEFOLDER"].ToString().Trim() : "";
+                    l_oWorkflow.folder = (object)l_oRs["BASEFOLDER"] != DBNull.Value ? l_oRs["BASEFOLDER"].ToString().Trim() : "";
                     l_oWorkflow.cancelfileafteraf = l_oRs["CANCELFILEAFTERAF"].ToString();
                     l_oWorkflow.cleanfileafteraf = l_oRs["CLEANFILEAFTERAF"].ToString();
                     l_oWorkflow.sendfileafteraf = l_oRs["SENDFILEAFTERAF"].ToString();

@@ -123,7 +123,7 @@ namespace TorsaTo
                 // an empty file field, and 24 means an exception.
                 if (!l_oRs.EOF)
                 {
-                    if (l_oRs["REQUEST"] == DBNull.Value)
+                    if ((object)l_oRs["REQUEST"] == DBNull.Value)
                     {
                         l_oPaySecJsonFlowRequestRep.error.number = 27;
                         l_oPaySecJsonFlowRequestRep.error.description = "NO REQUEST FOR THIS IDJOB.";

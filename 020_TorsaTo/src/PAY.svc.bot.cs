@@ -195,13 +195,13 @@ namespace TorsaTo
                 l_oCommand.Parameters.Delete("IDWF");
                 if (l_oRecordset.EOF == false)
                 {
-                    l_strFormatName = ((l_oRecordset["FMTFORMAT"] == DBNull.Value) ? "" : ((string)l_oRecordset["FMTFORMAT"]));
-                    l_strDirName = ((l_oRecordset["BASEFOLDER"] == DBNull.Value) ? "" : ((string)l_oRecordset["BASEFOLDER"]));
-                    l_strWorkgroup = ((l_oRecordset["WORKGROUP"] == DBNull.Value) ? "" : ((string)l_oRecordset["WORKGROUP"]).Trim().ToUpperInvariant());
+                    l_strFormatName = (((object)l_oRecordset["FMTFORMAT"] == DBNull.Value) ? "" : ((string)l_oRecordset["FMTFORMAT"]));
+                    l_strDirName = (((object)l_oRecordset["BASEFOLDER"] == DBNull.Value) ? "" : ((string)l_oRecordset["BASEFOLDER"]));
+                    l_strWorkgroup = (((object)l_oRecordset["WORKGROUP"] == DBNull.Value) ? "" : ((string)l_oRecordset["WORKGROUP"]).Trim().ToUpperInvariant());
                     // FMTFAMTYPE is cast with no DBNull check, so a null value throws and becomes
                     // error 2. The -1 default is what signals "no row" to the check below.
                     l_intFmtAmount = (int)l_oRecordset["FMTFAMTYPE"];
-                    l_strVirtPath = ((l_oRecordset["VPNAME"] == DBNull.Value) ? "" : ((string)l_oRecordset["VPNAME"]));
+                    l_strVirtPath = (((object)l_oRecordset["VPNAME"] == DBNull.Value) ? "" : ((string)l_oRecordset["VPNAME"]));
                 }
                 l_oRecordset.Close();
                 l_oRecordset = null;

@@ -218,7 +218,7 @@ namespace TorsaTo
                                             // FILEREFEXT is trimmed before it is compared, so
                                             // padded values still match "NO ACTION" or "DEPOSITED
                                             // FILE".
-                                            string strFileRefExt = (l_objADORecordRecordset["FILEREFEXT"] == DBNull.Value) ? "" : ((string)l_objADORecordRecordset["FILEREFEXT"]).Trim();
+                                            string strFileRefExt = ((object)l_objADORecordRecordset["FILEREFEXT"] == DBNull.Value) ? "" : ((string)l_objADORecordRecordset["FILEREFEXT"]).Trim();
                                             if (String.Compare(strFileRefExt, "NO ACTION") == 0)
                                             {
                                                 p_sExitCode = "ExitPostGenerationSuccessWithNoAction";
@@ -330,7 +330,7 @@ namespace TorsaTo
                                             l_objADORecordRecordset["RECDATE"],
                                             "}",
                                             p_sExitCode,
-                                            (l_objADORecordRecordset["FILEERROR"] == DBNull.Value) ? "" : HttpUtility.JavaScriptStringEncode((string)l_objADORecordRecordset["FILEERROR"]));
+                                            ((object)l_objADORecordRecordset["FILEERROR"] == DBNull.Value) ? "" : HttpUtility.JavaScriptStringEncode((string)l_objADORecordRecordset["FILEERROR"]));
 
                                         if (file_data == false) file_data = true;
 
@@ -473,10 +473,10 @@ namespace TorsaTo
 
                                             sw1.Write("{0}\"idfic\":\"{1}\",\"idrm\":\"{2}\",\"idtrn\":\"{3}\",\"reftrn\":\"{4}\",\"statustrn\":\"{5}\",\"status_datetrn\":\"{6}\"{7}",
                                                 (transaction_data == false) ? "{" : ",{",
-                                                (file_data == true) ? ((l_objADORecordRecordset["IDFIC"] == DBNull.Value) ? "" : l_objADORecordRecordset["IDFIC"]) : "",
-                                                (l_objADORecordRecordset["IDREMISE"] == DBNull.Value) ? "" : l_objADORecordRecordset["IDREMISE"],
+                                                (file_data == true) ? (((object)l_objADORecordRecordset["IDFIC"] == DBNull.Value) ? "" : l_objADORecordRecordset["IDFIC"]) : "",
+                                                ((object)l_objADORecordRecordset["IDREMISE"] == DBNull.Value) ? "" : l_objADORecordRecordset["IDREMISE"],
                                                 l_objADORecordRecordset["IDTRSVIR"],
-                                                (l_objADORecordRecordset["REFERENCE"] == DBNull.Value) ? "" : System.Web.HttpUtility.JavaScriptStringEncode(l_objADORecordRecordset["REFERENCE"]),
+                                                ((object)l_objADORecordRecordset["REFERENCE"] == DBNull.Value) ? "" : System.Web.HttpUtility.JavaScriptStringEncode(l_objADORecordRecordset["REFERENCE"]),
                                                 p_sStatusTrn,
                                                 l_objADORecordRecordset["STATUS_DATE"],
                                                 "}");
@@ -506,7 +506,7 @@ namespace TorsaTo
                                         {
                                             while (l_objADORecordRecordset.EOF == false)
                                             {
-                                                l_sAppErr2 = (l_objADORecordRecordset["VIRTMPERROR"] == DBNull.Value) ? "" : ((string)l_objADORecordRecordset["VIRTMPERROR"]);
+                                                l_sAppErr2 = ((object)l_objADORecordRecordset["VIRTMPERROR"] == DBNull.Value) ? "" : ((string)l_objADORecordRecordset["VIRTMPERROR"]);
                                                 l_sAppErrMsg2 = m_GetAppError(l_sAppErr2, "en");
                                                 // This branch runs only when trn_list is already
                                                 // open and holds at least one entry. Each
@@ -516,7 +516,7 @@ namespace TorsaTo
                                                 sw1.Write("{0}\"idfic\":\"\",\"idrm\":\"\",\"idtrn\":\"tmpid[{1}]\",\"reftrn\":\"{2}\",\"statustrn\":\"TrnControlError\",\"status_datetrn\":\"{3}\",\"apperr\":\"{4}\"{5}",
                                                     ",{",
                                                     l_objADORecordRecordset["IDTRSVIR"],
-                                                    (l_objADORecordRecordset["REFERENCE"] == DBNull.Value) ? "" : HttpUtility.JavaScriptStringEncode(l_objADORecordRecordset["REFERENCE"]),
+                                                    ((object)l_objADORecordRecordset["REFERENCE"] == DBNull.Value) ? "" : HttpUtility.JavaScriptStringEncode(l_objADORecordRecordset["REFERENCE"]),
                                                     l_objADORecordRecordset["STATUS_DATE"],
                                                     System.Web.HttpUtility.JavaScriptStringEncode(l_sAppErrMsg2),
                                                     "}");
@@ -534,12 +534,12 @@ namespace TorsaTo
                                             sw1.Write("{0}\"trn_list\":[", (remittance_data == false && file_data == false) ? "" : ",");
                                             while (l_objADORecordRecordset.EOF == false)
                                             {
-                                                l_sAppErr2 = (l_objADORecordRecordset["VIRTMPERROR"] == DBNull.Value) ? "" : ((string)l_objADORecordRecordset["VIRTMPERROR"]);
+                                                l_sAppErr2 = ((object)l_objADORecordRecordset["VIRTMPERROR"] == DBNull.Value) ? "" : ((string)l_objADORecordRecordset["VIRTMPERROR"]);
                                                 l_sAppErrMsg2 = m_GetAppError(l_sAppErr2, "en");
                                                 sw1.Write("{0}\"idfic\":\"\",\"idrm\":\"\",\"idtrn\":\"tmpid[{1}]\",\"reftrn\":\"{2}\",\"statustrn\":\"TrnControlError\",\"status_datetrn\":\"{3}\",\"apperr\":\"{4}\"{5}",
                                                     (transaction_data == false) ? "{" : ",{",
                                                     l_objADORecordRecordset["IDTRSVIR"],
-                                                    (l_objADORecordRecordset["REFERENCE"] == DBNull.Value) ? "" : HttpUtility.JavaScriptStringEncode(l_objADORecordRecordset["REFERENCE"]),
+                                                    ((object)l_objADORecordRecordset["REFERENCE"] == DBNull.Value) ? "" : HttpUtility.JavaScriptStringEncode(l_objADORecordRecordset["REFERENCE"]),
                                                     l_objADORecordRecordset["STATUS_DATE"],
                                                     HttpUtility.JavaScriptStringEncode(l_sAppErrMsg2),
                                                     "}");

@@ -42,9 +42,9 @@ namespace TorsaTo
                     RefBank bank = new RefBank()
                     {
                         code = ((string)oRst["VPNAME"]).Trim(),
-                        rs = oRst["NOM"] != DBNull.Value ? ((string)oRst["NOM"]).Trim() : "",
-                        bic = oRst["IDBIC"] != DBNull.Value ? ((string)oRst["IDBIC"]).Trim() : "",
-                        country = oRst["CODEPAYS"] != DBNull.Value ? ((string)oRst["CODEPAYS"]).Trim() : "",
+                        rs = (object)oRst["NOM"] != DBNull.Value ? ((string)oRst["NOM"]).Trim() : "",
+                        bic = (object)oRst["IDBIC"] != DBNull.Value ? ((string)oRst["IDBIC"]).Trim() : "",
+                        country = (object)oRst["CODEPAYS"] != DBNull.Value ? ((string)oRst["CODEPAYS"]).Trim() : "",
                         nbbranches = oRst["NBBRANCHES"].ToString(),
                         nbtrans = oRst["NBTRANS"].ToString(),
                     };

@@ -46,10 +46,10 @@ namespace TorsaTo
                         branch = ((string)oAccountRec["CODEAGENCE"]).Trim(),
                         format = ((string)oAccountRec["FORMAT"]).Trim(),
                         accnum = ((string)oAccountRec["COMPTE"]).Trim(),
-                        ibankey = oAccountRec["IBAN_KEY"] != DBNull.Value ? ((string)oAccountRec["IBAN_KEY"]).Trim() : "",
+                        ibankey = (object)oAccountRec["IBAN_KEY"] != DBNull.Value ? ((string)oAccountRec["IBAN_KEY"]).Trim() : "",
                         currency = ((string)oAccountRec["DEVISE"]).Trim(),
-                        description = oAccountRec["LIBELLE"] != DBNull.Value ? ((string)oAccountRec["LIBELLE"]).Trim() : "",
-                        ibancountry = oAccountRec["CODEPAYS"] != DBNull.Value ? ((string)oAccountRec["CODEPAYS"]).Trim() : "",
+                        description = (object)oAccountRec["LIBELLE"] != DBNull.Value ? ((string)oAccountRec["LIBELLE"]).Trim() : "",
+                        ibancountry = (object)oAccountRec["CODEPAYS"] != DBNull.Value ? ((string)oAccountRec["CODEPAYS"]).Trim() : "",
                         nbtrans = oAccountRec["NBTRANS"].ToString()
                     };
 

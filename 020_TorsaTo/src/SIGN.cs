@@ -60,7 +60,7 @@ namespace TorsaTo
                 {
                     Client objClient = new Client();
                     objClient.name = rstData.Fields[0].Value.Trim();
-                    objClient.description = (rstData.Fields[1].Value == System.DBNull.Value || rstData.Fields[1].Value == null) ? "" :  rstData.Fields[1].Value.Trim();
+                    objClient.description = ((object)rstData.Fields[1].Value == System.DBNull.Value || rstData.Fields[1].Value == null) ? "" :  rstData.Fields[1].Value.Trim();
                     objRes.Add(objClient);
                     rstData.MoveNext();
                 }
@@ -118,7 +118,7 @@ namespace TorsaTo
                 {
                     Service objService = new Service();
                     objService.name = rstData.Fields[0].Value.Trim();
-                    objService.description = (rstData.Fields[1].Value == System.DBNull.Value || rstData.Fields[1].Value == null) ? "" : rstData.Fields[1].Value.Trim();
+                    objService.description = ((object)rstData.Fields[1].Value == System.DBNull.Value || rstData.Fields[1].Value == null) ? "" : rstData.Fields[1].Value.Trim();
                     objRes.Add(objService);
                     rstData.MoveNext();
                 }

@@ -405,7 +405,7 @@ namespace TorsaTo
                     // RAISON may be NULL, in which case the description becomes an empty string;
                     // the partner code is converted without that check, so a NULL there yields an
                     // empty name.
-                    BanqueElement.description = dbRs.Fields[1].Value != System.DBNull.Value ? Convert.ToString(dbRs.Fields[1].Value).Trim() : "";
+                    BanqueElement.description = (object)dbRs.Fields[1].Value != System.DBNull.Value ? Convert.ToString(dbRs.Fields[1].Value).Trim() : "";
                     LiBank.Add(BanqueElement);
                     dbRs.MoveNext();
                 }

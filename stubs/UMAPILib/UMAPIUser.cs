@@ -352,7 +352,8 @@ namespace UMAPILib
         private void OpenSession(string p_strApplication)
         {
             m_WebSession = CreateSession(Code, p_strApplication);
-            m_TwoFactorAuth = TwoFactorAuth;
+            // "0" none, "1" the secret code is to be set up (initsecretcode), "2" a code of the secret in use is asked.
+            m_TwoFactorAuth = string.IsNullOrEmpty(TwoFactorAuth) || TwoFactorAuth == "0" ? "0" : (TFASecretCodeValid == "1" ? "2" : "1");
         }
 
         private string CreateSession(string p_strCode, string p_strApplication)

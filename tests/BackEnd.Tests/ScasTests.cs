@@ -18,7 +18,7 @@ namespace BackEnd.Tests
         public readonly string Url;
         public readonly string User = "SCASTEST";
         public readonly string Password = "Scas-test-1";
-        public readonly string Workgroup = "WG";
+        public readonly string Workgroup = "WKGRP";
         private readonly System.ServiceModel.ServiceHost m_oHost;
 
         public ScasFixture()

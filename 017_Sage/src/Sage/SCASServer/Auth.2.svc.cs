@@ -229,8 +229,8 @@ namespace Sage.SCASServer
 
 				if (!rse.EOF)
 				{
-					p_strCustName = (rse[@"CLIENT"] == DBNull.Value) ? "" : ((string)rse["CLIENT"]).Trim();
-					p_strLicKey = (rse[@"LICENCE"] == DBNull.Value) ? "" : ((string)rse["LICENCE"]).Trim();
+					p_strCustName = ((object)rse[@"CLIENT"] == DBNull.Value) ? "" : ((string)rse["CLIENT"]).Trim();
+					p_strLicKey = ((object)rse[@"LICENCE"] == DBNull.Value) ? "" : ((string)rse["LICENCE"]).Trim();
 				}
 
 				rse.Close();
