@@ -41,8 +41,8 @@ namespace DTSBANKSTATEMENT
                                             oProfileListItem);
                 // These description queries end at the compared column; callers append the
                 // comparison themselves.
-                this.m_strCpteDesc        = "SELECT OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'RIBs' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND CAST(XC_TRANSCO.INPUT AS NCHAR(50))";
-                this.m_strBankDesc        = "SELECT OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'BIC_DESC' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND XC_TRANSCO.INPUT";
+                this.m_strCpteDesc        = "SELECT XC_TRANSCO.OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'RIBs' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND CAST(XC_TRANSCO.INPUT AS NCHAR(50))";
+                this.m_strBankDesc        = "SELECT XC_TRANSCO.OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'BIC_DESC' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND XC_TRANSCO.INPUT";
                 this.m_strBankBicRights   = String.Format(" NOT IN (SELECT RTRIM(VPNAME) FROM UM_PROFILES_BANK WHERE PROFILE_CODE IN ({0})) ",
                                             oProfileListItem);
                 this.m_strCompanyRights   = String.Format(" NOT IN (SELECT VPNAME FROM UM_PROFILES_ENTITY WHERE PROFILE_CODE IN ({0})) ",

@@ -46,8 +46,8 @@ namespace DTSBANKSTATEMENT
                 m_strCpteRights = string.Format(" NOT IN (SELECT COMPTE FROM UM_PROFILES_ACCOUNT WHERE PROFILE_CODE IN ({0})) ", strProfiles);
                 // These description queries end with an open comparison; the caller appends the
                 // value test.
-                m_strCpteDesc = "SELECT OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'RIBs' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND CAST(XC_TRANSCO.INPUT AS NCHAR(50))";
-                m_strBankDesc = "SELECT OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'BIC_DESC' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND XC_TRANSCO.INPUT";
+                m_strCpteDesc = "SELECT XC_TRANSCO.OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'RIBs' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND CAST(XC_TRANSCO.INPUT AS NCHAR(50))";
+                m_strBankDesc = "SELECT XC_TRANSCO.OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'BIC_DESC' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND XC_TRANSCO.INPUT";
                 m_strBankBicRights = string.Format(" NOT IN (SELECT RTRIM(VPNAME) FROM UM_PROFILES_BANK WHERE PROFILE_CODE IN ({0})) ", strProfiles);
                 m_strCompanyRights = string.Format(" NOT IN (SELECT VPNAME FROM UM_PROFILES_ENTITY WHERE PROFILE_CODE IN ({0})) ", strProfiles);
                 m_strOriginRights = string.Format(" NOT IN (SELECT VPNAME FROM UM_PROFILES_ORIGIN WHERE PROFILE_CODE IN ({0})) ", strProfiles);

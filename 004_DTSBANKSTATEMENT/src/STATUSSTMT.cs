@@ -33,7 +33,7 @@ namespace DTSBANKSTATEMENT
                 // managing rights
 
                 // Selfworking Origin/Bank lists Full Database
-                m_strBankDesc = "SELECT OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'BIC_DESC' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND XC_TRANSCO.INPUT";
+                m_strBankDesc = "SELECT XC_TRANSCO.OUTPUT FROM XC_TRANSCO, XC_TABLES WHERE XC_TABLES.NOM = 'BIC_DESC' AND XC_TABLES.ID_TABLE = XC_TRANSCO.ID_TABLE AND XC_TRANSCO.INPUT";
                 // Self-working mode filters with NOT IN, so the profiles' rows in UM_PROFILES_BANK
                 // and UM_PROFILES_ORIGIN are the banks and origins the user may not see.
                 m_strBankBicRights = string.Format(" NOT IN (SELECT RTRIM(VPNAME) FROM UM_PROFILES_BANK WHERE PROFILE_CODE IN ({0})) ", ProfilesList);

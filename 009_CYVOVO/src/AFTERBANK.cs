@@ -30,6 +30,7 @@ namespace CYVOVO
 
         private const string _PROVIDER_ = "AFTERBANKS";
         private const int _TIMEOUT_ = 120000;
+        private readonly Random m_objRandom = new Random();
 
         public class AfterBankId
         {
@@ -208,8 +209,7 @@ namespace CYVOVO
         {
             object objRet = Type.Missing;
             DateTime dtWhen = DateTime.Now;
-            Random objRandom = new Random();
-            Int32 iRandom = objRandom.Next(objRandom.GetHashCode());
+            Int32 iRandom = m_objRandom.Next();
             cmd.CommandText = "INSERT INTO CYVOVOCONFIGELMNT (RECDATE,RANDOM,PROVIDER,ELTPOS) VALUES (?,?,'" + _PROVIDER_ + "',?)";
             cmd.Parameters.Append(cmd.CreateParameter("RECDATE", ADODB.DataTypeEnum.adDBTimeStamp, ADODB.ParameterDirectionEnum.adParamInput, 50, dtWhen));
             cmd.Parameters.Append(cmd.CreateParameter("RANDOM", ADODB.DataTypeEnum.adNumeric, ADODB.ParameterDirectionEnum.adParamInput, 50, iRandom));

@@ -698,7 +698,7 @@ namespace CYVOVO
                 // The RECDATE timestamp and this random number together are the only key the data
                 // inserts below use to find the new element's CONFIGELMNTID. The pair must match
                 // exactly one row, or the sub-select fails or picks the wrong element.
-                iRandom = objRandom.Next(objRandom.GetHashCode());
+                iRandom = objRandom.Next(objRandom.GetHashCode() & int.MaxValue);
                 cmd.CommandText = "INSERT INTO CYVOVOCONFIGELMNT (RECDATE,RANDOM,PROVIDER,ELTPOS) VALUES (?,?,'SGMARKETS',1)";
                 cmd.Parameters.Append(cmd.CreateParameter("RECDATE", ADODB.DataTypeEnum.adDBTimeStamp, ADODB.ParameterDirectionEnum.adParamInput, 50, dtWhen));
                 cmd.Parameters.Append(cmd.CreateParameter("RANDOM", ADODB.DataTypeEnum.adNumeric, ADODB.ParameterDirectionEnum.adParamInput, 50, iRandom));

@@ -32,7 +32,9 @@ namespace Sage.SCASSServer.Service
         /// </summary>
         private static bool IsService(string p_strServiceName)
         {
-            return ServiceController.GetServices().Any(serviceController => serviceController.ServiceName.Equals(p_strServiceName));
+            // No service control manager to list (Mono): no such service.
+            try { return ServiceController.GetServices().Any(serviceController => serviceController.ServiceName.Equals(p_strServiceName)); }
+            catch (NotImplementedException) { return false; }
         }
 
         /// <summary>
@@ -42,7 +44,10 @@ namespace Sage.SCASSServer.Service
         private static string[] ContainService(string p_strServiceName)
         {
 
-            ServiceController[] scServices = ServiceController.GetServices();
+            ServiceController[] scServices;
+            // No service control manager to list (Mono): no such service.
+            try { scServices = ServiceController.GetServices(); }
+            catch (NotImplementedException) { scServices = new ServiceController[0]; }
             List<String> lstsc = new List<string>();
             for (int i = 0; i < scServices.Length; i++)
             {

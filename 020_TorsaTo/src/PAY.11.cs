@@ -30,9 +30,9 @@ namespace TorsaTo
       CtrlprocMonitoringRep monitoringRep = new CtrlprocMonitoringRep();
       monitoringRep.error = new Erreur();
       monitoringRep.ctrlprocs = new List<Ctrlprocmonitoring>();
-      ADODB.Connection instance = (ADODB.Connection) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
-      ADODB.Command command = (ADODB.Command) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00AA006D2EA4")));
-      ADODB.Recordset recordset = (ADODB.Recordset) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00000535-0000-0010-8000-00AA006D2EA4")));
+      ADODB.Connection instance = new ADODB.Connection();
+      ADODB.Command command = new ADODB.Command();
+      ADODB.Recordset recordset = new ADODB.Recordset();
       try
       {
         // The right is checked before any connection is opened, so a refused user never reaches

@@ -15,16 +15,13 @@ namespace TorsaTo
             if (Debug) Console.WriteLine("PayFileGen method has been called");
 
             /*INFO : ADODB.Connection*/
-            ADODB.Connection l_oADOConnection = (ADODB.Connection)
-                Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection l_oADOConnection = new ADODB.Connection();
 
             /*INFO : ADODB.Command*/
-            ADODB.Command l_oCommand = (ADODB.Command)Activator.CreateInstance(
-              Marshal.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Command l_oCommand = new ADODB.Command();
 
             /*INFO : ADODB.Recordset*/
-            ADODB.Recordset l_oRecordset = (ADODB.Recordset)Activator.CreateInstance(
-              Marshal.GetTypeFromCLSID(new Guid("00000535-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Recordset l_oRecordset = new ADODB.Recordset();
 
             /*INFO : Variant*/
             object l_oRecordsAffected = Type.Missing;

@@ -158,9 +158,9 @@ namespace TorsaTo
             PayManageFileAddFileRep l_oPayManageFileAddFileRep = new PayManageFileAddFileRep();
             l_oPayManageFileAddFileRep.error = new Erreur();
 
-            ADODB.Connection l_oDSNAf = (ADODB.Connection)Activator.CreateInstance(Type.GetTypeFromProgID("ADODB.Connection"));
-            Command l_oCommand = (Command)Activator.CreateInstance(Type.GetTypeFromProgID("ADODB.Command"));
-            Recordset l_oRecordset = (ADODB.Recordset)Activator.CreateInstance(Type.GetTypeFromProgID("ADODB.Recordset"));
+            ADODB.Connection l_oDSNAf = new ADODB.Connection();
+            Command l_oCommand = new Command();
+            Recordset l_oRecordset = new ADODB.Recordset();
             Object l_oRecAffected = Type.Missing;
             try
             {

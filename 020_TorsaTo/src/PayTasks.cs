@@ -1083,7 +1083,7 @@ namespace TorsaTo
 
                 if (m_dicPushEvent.ContainsKey(Thread.CurrentThread.ManagedThreadId) && l_oConnection != null && m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].Count > 0)
                 {
-                    PAY.PAY l_PAY = new PAY.PAY(l_oConnection);
+                    PAY l_PAY = new PAY(l_oConnection);
                     PAY.FollowTrnInXrtSolutionsRep l_okFollowTrn = null;
 
                     for (int j = 0; j < m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].Count; j++)

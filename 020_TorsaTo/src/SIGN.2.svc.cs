@@ -399,7 +399,7 @@ namespace TorsaTo
             PDSADMIN.PasswordPolicyRep oRet = new PDSADMIN.PasswordPolicyRep();
             oRet.error = new Erreur();
 
-            Connection oCnx = new Connection();
+            ADODB.Connection oCnx = new ADODB.Connection();
             Command oCmd = new Command();
             Recordset oRsl = new Recordset();
 

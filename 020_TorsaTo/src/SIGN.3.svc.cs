@@ -2,7 +2,7 @@ using System;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using UMAPILib;
-using UMAPILib.UmapiEnums;
+using static UMAPILib.UmapiEnums;
 using System.Web;
 using System.Web.UI;
 using System.Web.SessionState;
@@ -16,9 +16,6 @@ using System.Net.Security;
 using System.Security.Cryptography;
 
 
-using OneWayCert;
-using VerifyCert;
-using TorsaToSignInternal;
 
 using TorsaTo.PDSADMIN;
 using System.ComponentModel.DataAnnotations;

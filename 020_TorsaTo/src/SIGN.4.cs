@@ -10,7 +10,6 @@ using System.ComponentModel.DataAnnotations;
 using DevTrends.WCFDataAnnotations;
 
 
-using Sage.DTSCommon;
 using UMAPILib;
 
 namespace TorsaTo

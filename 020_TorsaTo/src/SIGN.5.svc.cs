@@ -14,8 +14,6 @@ namespace TorsaTo
     /// <summary>
     /// Dashboard and statistics of signatures management
     /// </summary>
-    [ValidateDataAnnotationsBehavior]
-    [SwaggerWcfAttribute("/DTSSIGN")]
     public partial class SIGN : ISIGN
     {
         // Parameters for board created

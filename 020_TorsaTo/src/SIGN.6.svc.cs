@@ -11,7 +11,7 @@ using System.Data.SqlClient;
 using System.IO.Compression;
 using Newtonsoft.Json;
 using SwaggerWcf.Attributes;
-using DTS;
+using static TorsaTo.DTS;
 
 namespace TorsaTo
 {

@@ -5,8 +5,7 @@ using Microsoft.SqlServer.Server;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using TorsaTo.AntiFraude;
-using TorsaTo.GED;
+using static TorsaTo.GED;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -649,14 +648,14 @@ namespace TorsaTo
                         Belmemex.client.BelmeMexClient client = new Belmemex.client.BelmeMexClient();
 
                         Belmemex.client.DoLoginServiceReq requestService = new Belmemex.client.DoLoginServiceReq();
-                        requestService.servicename = Belmemex.client.ServiceName.SignatureService;
+                        requestService.servicename = Belmemex.client.ServiceName.XRTSIGN;
                         requestService.workgroup = m_oLoggedUser.Workgroup;
 
                         client.DoLoginService(requestService);
 
                         Belmemex.client.GenerateTokenReq requestToken = new Belmemex.client.GenerateTokenReq();
                         requestToken.username = m_oLoggedUser.Code;
-                        Belmemex.client.Public.GenerateTokenRep repGenerateToken = client.GenerateToken(requestToken);
+                        Belmemex.client.Public.GenerateTokenRep repGenerateToken = (Belmemex.client.Public.GenerateTokenRep)client.GenerateToken(requestToken);
 
                         strSageAuth = repGenerateToken.usertoken.SageAuth;
                     }

@@ -1,29 +1,6 @@
 using DevTrends.WCFDataAnnotations;
-using Sage.CS.DTSCommonLib.dts;
-using Sage.CS.DTSEvent;
-using Sage.CS.EbicsModel;
-using Sage.CS.Message;
-using Sage.DTSBANKSTATEMENT;
-using Sage.DTSBANKSTATEMENT.BNPP;
-using Sage.DTSBANKSTATEMENT.CBROEBICS;
-using Sage.DTSENCRYPT;
-using Sage.DTSGED;
-using TorsaTo.DB;
-using TorsaTo.DB.PG;
-using Sage.DTSSIGN;
 using Belmemex.client;
 using Sage.SCDTSCommonLib;
-using Sage.SCDTSCommonLib.ebics;
-using Sage.SCDTSCommonLib.ebics.pki;
-using Sage.SCDTSCommonLib.error;
-using Sage.SCDTSCommonLib.gestionnaire;
-using Sage.SCDTSCommonLib.sfx;
-using Sage.SCDTSCommonLib.xml;
-using Sage.SCDTSCommonLib.xml.ebics;
-using Sage.SCDTSCommonLib.xml.ebics.supporttypes;
-using Sage.SCLordeNex;
-using Sage.SCDTSVault;
-using Sage.XRTLogin;
 using SwaggerWcf.Attributes;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -38,8 +15,6 @@ using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.ServiceModel.Web;
 using System.Web.Script.Serialization;
-using static Sage.DTSAPIBKERRORS.DTSAPIBKERRORS_code.API_Error;
-using LogLevel = Sage.CS.Log.LogLevel;
 
 namespace TorsaTo
 {

@@ -27,7 +27,7 @@ namespace TorsaTo {
             TrsprtBoardCreateRep oRes = new TrsprtBoardCreateRep();
             oRes.error = new Erreur();
 
-            Connection oCnx = new Connection();
+            ADODB.Connection oCnx = new ADODB.Connection();
             Command oCmd = new Command();
             Recordset oRst = new Recordset();
             object oDummy = Type.Missing;
@@ -177,7 +177,7 @@ namespace TorsaTo {
             TrsprtBoardUpdateRep oRes = new TrsprtBoardUpdateRep();
             oRes.error = new Erreur();
 
-            Connection oCnx = new Connection();
+            ADODB.Connection oCnx = new ADODB.Connection();
             Command oCmd = new Command();
             Recordset oRst = new Recordset();
             object oDummy = Type.Missing;
@@ -313,7 +313,7 @@ namespace TorsaTo {
             TrsprtBoardDeleteRep oRes = new TrsprtBoardDeleteRep();
             oRes.error = new Erreur();
 
-            Connection oCnx = new Connection();
+            ADODB.Connection oCnx = new ADODB.Connection();
             Command oCmd = new Command();
             Recordset oRst = new Recordset();
             object oDummy = Type.Missing;
@@ -379,7 +379,7 @@ namespace TorsaTo {
             TrsprtBoardLayoutRep oRes = new TrsprtBoardLayoutRep();
             oRes.error = new Erreur();
 
-            Connection oCnx = new Connection();
+            ADODB.Connection oCnx = new ADODB.Connection();
             Command oCmd = new Command();
             Recordset oRst = new Recordset();
             object oDummy = Type.Missing;

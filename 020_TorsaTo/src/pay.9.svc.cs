@@ -323,7 +323,7 @@ namespace TorsaTo
             /// </summary>
             [Required]
             [DataMember]
-            [DTS.EnsureElementRegularExpression(@"[A-Za-z0-9\-]{1,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
+            [EnsureElementRegularExpression(@"[A-Za-z0-9\-]{1,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
             [SwaggerWcfProperty(Required = true, Description = "Element id list", Pattern = @"[A-Za-z0-9\-]{1,50}", Example = new[] { "37166A42-B400-4672-9F4B-54065E3825DC", "26297B50-8372-4C94-B0D7-E59BB19790FA" })]
             public string[] payseclistidjob { get; set; }
         }

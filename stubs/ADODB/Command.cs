@@ -48,7 +48,7 @@ namespace ADODB
             ActiveConnection.CheckOpen();
             using (MySqlCommand l_oCmd = ActiveConnection.DbConnection.CreateCommand())
             {
-                l_oCmd.CommandText = SqlText.Translate(CommandText);
+                l_oCmd.CommandText = SqlText.Translate(TSqlDialect.ToMariaDb(CommandText));
                 l_oCmd.CommandTimeout = CommandTimeout;
                 l_oCmd.Transaction = ActiveConnection.DbTransaction;
                 object[] l_arrValues = Parameters as object[];

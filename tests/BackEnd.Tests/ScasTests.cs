@@ -29,6 +29,7 @@ namespace BackEnd.Tests
             Sage.SCASServer.Auth.SerialNumber = "";
             Sage.SCASServer.Auth.CacheGenerateTokenDuration = 5;
             Sage.SCASServer.Auth.SessionDuration = 8;
+            Sage.SCASServer.Auth.ShowFriendlyMessage = true;
             RemoveUser();
             var oUsers = new UMAPILib.UMAPIUsers { Workgroup = Workgroup };
             oUsers.Add(new UMAPILib.UMAPIUser { Workgroup = Workgroup, Code = User, Description = "SCAS test", m_Password = new UMAPILib.CPassword(Password, true) });
@@ -125,6 +126,7 @@ namespace BackEnd.Tests
             Assert.Null(oKey["rsapublickey"]);
 
             var oLogin = m_oSrv.Login(m_oSrv.Password);
+            Assert.Equal("", (string)((Dictionary<string, object>)oLogin["error"])["description"]);
             Assert.Equal(0, ScasFixture.Error(oLogin));
             Assert.Equal(m_oSrv.User, (string)oLogin["fcsuser"]);
             string strToken = (string)oLogin["authorization"];

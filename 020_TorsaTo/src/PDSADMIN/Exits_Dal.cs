@@ -8,8 +8,7 @@ namespace TorsaTo.PDSADMIN
     using System.Data;
     using System.Data.Common;
 
-    using SIGN;
-    using SAGE.ERREUR;
+    using static TorsaTo.SIGN;
     using SwaggerWcf.Attributes;
     using System.Runtime.Serialization.Json;
     using System.Security.Policy;

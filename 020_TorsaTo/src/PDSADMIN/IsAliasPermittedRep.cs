@@ -1,4 +1,4 @@
-using SIGN;
+using static TorsaTo.SIGN;
 
 namespace TorsaTo.PDSADMIN
 {

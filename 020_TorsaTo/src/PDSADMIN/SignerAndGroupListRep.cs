@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SIGN;
+using static TorsaTo.SIGN;
 
 namespace TorsaTo.PDSADMIN
 {

@@ -1,4 +1,4 @@
-using SIGN;
+using static TorsaTo.SIGN;
 using System.Collections.Generic;
 
 namespace TorsaTo.PDSADMIN

@@ -139,8 +139,14 @@ namespace CorsEnabledService
             if (OperationContext.Current != null)
                 OperationContext.Current.OutgoingMessageProperties.TryGetValue(HttpResponseMessageProperty.Name, out oProperty);
             HttpResponseMessageProperty oResponse = oProperty as HttpResponseMessageProperty ?? new HttpResponseMessageProperty();
-            if (oResponse.StatusCode == System.Net.HttpStatusCode.OK)
+            // A status set through WebOperationContext (e.g. Forbidden before a constructor throws)
+            // is only copied to the reply by the web formatter, which a fault never reaches.
+            System.Net.HttpStatusCode eSet = WebOperationContext.Current != null ? WebOperationContext.Current.OutgoingResponse.StatusCode : 0;
+            if (eSet != 0 && eSet != System.Net.HttpStatusCode.OK)
+                oResponse.StatusCode = eSet;
+            if (oResponse.StatusCode == 0 || oResponse.StatusCode == System.Net.HttpStatusCode.OK)
                 oResponse.StatusCode = System.Net.HttpStatusCode.InternalServerError;
+            oResponse.Headers[System.Net.HttpResponseHeader.ContentType] = "application/json; charset=utf-8";
             fault = Message.CreateMessage(version, null, error.Message, new System.Runtime.Serialization.Json.DataContractJsonSerializer(typeof(string)));
             fault.Properties[WebBodyFormatMessageProperty.Name] = new WebBodyFormatMessageProperty(WebContentFormat.Json);
             fault.Properties[HttpResponseMessageProperty.Name] = oResponse;

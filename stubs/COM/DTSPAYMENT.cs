@@ -1,0 +1,621 @@
+// Stand-in for DTSPAYMENT, the outside payment engine (COM library) the payment service and its
+// worker drive: job and transaction history, the manage-file lists, the import / batch /
+// payment-file chain, payment controls by third-party providers, bank APIs and beneficiaries.
+// Lists and simple state changes are done on the MariaDB tables the service code names
+// (DTSPAYJOB, DTSAFJOB, DTSPAYORIFILE, DTSPAYBATCH, DTSPAYVIR, DTSAFBANKFILE, DTSAFBANKFILECP);
+// the work of the real engine (format conversion, import, batch constitution, bank file
+// generation and sending, editions, provider and bank API calls, beneficiaries) is not done
+// here: those members throw NotSupportedException saying so.
+// Like a COM engine, it reaches the database late-bound through ADODB (created by name).
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace DTSPAYMENT
+{
+    public enum DATA_BASE_TYPE { SQLSERVER = 1, ORACLE = 2 }
+
+    /// <summary>Settings every engine object receives from its caller.</summary>
+    public class EngineObject
+    {
+        public string EntityName { get; set; }
+        public short DsnFiType { get; set; }
+        public string DsnFi { get; set; }
+        public string UserName { get; set; }
+        public string FullUser_Name { get; set; }
+        public string Workgroup { get; set; }
+        public bool DebugMode { get; set; }
+        public bool Debug { get; set; }
+        public bool WriteStackTrace { get; set; }
+        public bool GenRpt { get; set; }
+
+        protected NotSupportedException NotHere(string p_strWhat)
+        {
+            return new NotSupportedException("The payment engine is not installed here: " + p_strWhat + " is not done by its stand-in.");
+        }
+
+        /// <summary>Runs a SQL text with '?' markers bound to p_arrValues, returns the rows.</summary>
+        protected List<Dictionary<string, object>> Query(string p_strSql, params object[] p_arrValues)
+        {
+            dynamic l_oConn = Activator.CreateInstance(Type.GetType("ADODB.Connection, ADODB", true));
+            l_oConn.Open(DsnFi, "", "", -1);
+            try
+            {
+                dynamic l_oCmd = Activator.CreateInstance(Type.GetType("ADODB.Command, ADODB", true));
+                l_oCmd.ActiveConnection = l_oConn;
+                l_oCmd.CommandText = p_strSql;
+                foreach (object l_oValue in p_arrValues)
+                {
+                    dynamic l_oParam = l_oCmd.CreateParameter();
+                    l_oParam.Value = l_oValue;
+                    l_oCmd.Parameters.Append(l_oParam);
+                }
+                object l_oAffected;
+                dynamic l_oRst = l_oCmd.Execute(out l_oAffected);
+                List<Dictionary<string, object>> l_lstRows = new List<Dictionary<string, object>>();
+                if (l_oRst == null || l_oRst.State == 0) return l_lstRows;
+                while (!l_oRst.EOF)
+                {
+                    Dictionary<string, object> l_dicRow = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                    foreach (dynamic l_oField in l_oRst.Fields)
+                    {
+                        object l_oVal = l_oField.Value;
+                        l_dicRow[(string)l_oField.Name] = l_oVal is DBNull ? null : l_oVal;
+                    }
+                    l_lstRows.Add(l_dicRow);
+                    l_oRst.MoveNext();
+                }
+                l_oRst.Close();
+                return l_lstRows;
+            }
+            finally
+            {
+                l_oConn.Close();
+            }
+        }
+
+        protected static string Str(Dictionary<string, object> p_dicRow, string p_strCol)
+        {
+            object l_oVal;
+            return p_dicRow.TryGetValue(p_strCol, out l_oVal) && l_oVal != null ? (l_oVal is DateTime ? ((DateTime)l_oVal).ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(l_oVal, System.Globalization.CultureInfo.InvariantCulture).Trim()) : null;
+        }
+
+        protected static long Num(Dictionary<string, object> p_dicRow, string p_strCol)
+        {
+            string l_strVal = Str(p_dicRow, p_strCol);
+            return string.IsNullOrEmpty(l_strVal) ? 0 : (long)decimal.Parse(l_strVal, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>ORDER BY column from a whitelist, then LIMIT/OFFSET of the requested page.</summary>
+        protected static string OrderAndPage(string p_strColumn, string[] p_arrAllowed, string p_strDefault, string p_strOrder, int p_iPageSize, int p_iCurrentPage)
+        {
+            string l_strCol = p_strDefault;
+            foreach (string l_strAllowed in p_arrAllowed)
+                if (string.Equals(l_strAllowed, p_strColumn, StringComparison.OrdinalIgnoreCase)) l_strCol = l_strAllowed;
+            int l_iSize = p_iPageSize < 1 ? 1000 : p_iPageSize;
+            int l_iPage = p_iCurrentPage < 1 ? 1 : p_iCurrentPage;
+            return " ORDER BY " + l_strCol + (string.Equals(p_strOrder, "DESC", StringComparison.OrdinalIgnoreCase) ? " DESC" : " ASC")
+                + " LIMIT " + l_iSize + " OFFSET " + ((l_iPage - 1) * l_iSize);
+        }
+
+        /// <summary>Creation-date condition of the period codes 1..7 (today, 7 days, 30 days, 12 months, week, month, year).</summary>
+        protected static void AddPeriod(StringBuilder p_sbWhere, List<object> p_lstValues, string p_strColumn, string p_strPeriod)
+        {
+            if (string.IsNullOrEmpty(p_strPeriod)) return;
+            DateTime l_dtNow = DateTime.Today;
+            DateTime l_dtFrom;
+            switch (p_strPeriod)
+            {
+                case "1": l_dtFrom = l_dtNow; break;
+                case "2": l_dtFrom = l_dtNow.AddDays(-7); break;
+                case "3": l_dtFrom = l_dtNow.AddDays(-30); break;
+                case "4": l_dtFrom = l_dtNow.AddMonths(-12); break;
+                case "5": l_dtFrom = l_dtNow.AddDays(-(((int)l_dtNow.DayOfWeek + 6) % 7)); break;
+                case "6": l_dtFrom = new DateTime(l_dtNow.Year, l_dtNow.Month, 1); break;
+                case "7": l_dtFrom = new DateTime(l_dtNow.Year, 1, 1); break;
+                default: throw new ArgumentException("Unknown period [" + p_strPeriod + "]");
+            }
+            p_sbWhere.Append(" AND " + p_strColumn + " >= ?");
+            p_lstValues.Add(l_dtFrom);
+        }
+
+        /// <summary>Job status groups: 1 in progress, 2 ended with error (3, 13), 3 ended with success (20).</summary>
+        protected static void AddJobStatus(StringBuilder p_sbWhere, string p_strColumn, string p_strStatus)
+        {
+            if (string.IsNullOrEmpty(p_strStatus)) return;
+            switch (p_strStatus)
+            {
+                case "1": p_sbWhere.Append(" AND " + p_strColumn + " NOT IN (3,13,20)"); break;
+                case "2": p_sbWhere.Append(" AND " + p_strColumn + " IN (3,13)"); break;
+                case "3": p_sbWhere.Append(" AND " + p_strColumn + " = 20"); break;
+                default: throw new ArgumentException("Unknown job status [" + p_strStatus + "]");
+            }
+        }
+    }
+
+    #region History (jobs and transactions)
+    public class PayJobListFilter
+    {
+        public string idjob;
+        public string statusjob;
+        public string periodjob;
+        public string trntype;
+        public string execdatefrom;
+        public string execdateto;
+        public string payoraccount;
+        public string debbic;
+        public string payor;
+        public string paye;
+        public string payeaccount;
+        public string trnamount1type;
+        public string trnamount1;
+        public string trnamount2type;
+        public string trnamount2;
+        public string trnamountcurr;
+        public string trnref;
+        public string urgent;
+        public string motif;
+    }
+
+    public class PayJobListParams
+    {
+        public string sortedcolumn;
+        public string sortorder;
+        public int pagesize;
+        public int currentpage;
+        public PayJobListFilter filter;
+    }
+
+    /// <summary>The filter is the caller's own filter object, read late-bound (idjob, statusjob, periodjob, ctrlmodel, provider).</summary>
+    public class PaySecJobListParams
+    {
+        public string sortedcolumn;
+        public string sortorder;
+        public int pagesize;
+        public int currentpage;
+        public dynamic filter;
+    }
+
+    public class PayJob
+    {
+        public string idjob;
+        public int jobstatus;
+        public string datecrea;
+        public string origin;
+        public long nbrtrn;
+        public string joberror;
+    }
+
+    public class PayTrn
+    {
+        public string reference;
+        public string dateexec;
+        public string amount;
+        public string currency;
+        public string payoraccount;
+        public string payeaccount;
+        public int trntype;
+        public int status;
+    }
+
+    public class PaySecJob
+    {
+        public string idjob;
+        public int jobstatus;
+        public string datecrea;
+        public string origin;
+        public string ctrlmodel;
+        public string provider;
+        public string joberror;
+    }
+
+    public class HISTORY : EngineObject
+    {
+        public List<PayJob> PayJobList(PayJobListParams p_oParams, ref int p_iTotalRecords)
+        {
+            PayJobListFilter l_oFlt = p_oParams.filter ?? new PayJobListFilter();
+            if (l_oFlt.trntype != null || l_oFlt.execdatefrom != null || l_oFlt.execdateto != null || l_oFlt.payoraccount != null || l_oFlt.debbic != null
+                || l_oFlt.payor != null || l_oFlt.paye != null || l_oFlt.payeaccount != null || l_oFlt.trnamount1 != null || l_oFlt.trnamount2 != null
+                || l_oFlt.trnamountcurr != null || l_oFlt.trnref != null || l_oFlt.urgent != null || l_oFlt.motif != null)
+                throw NotHere("filtering jobs on their transactions");
+
+            StringBuilder l_sbWhere = new StringBuilder(" WHERE WORKGROUP = ?");
+            List<object> l_lstValues = new List<object> { Workgroup ?? "" };
+            if (Workgroup == null) { l_sbWhere = new StringBuilder(" WHERE 1 = 1"); l_lstValues.Clear(); }
+            if (!string.IsNullOrEmpty(l_oFlt.idjob)) { l_sbWhere.Append(" AND IDJOB LIKE ?"); l_lstValues.Add("%" + l_oFlt.idjob + "%"); }
+            AddJobStatus(l_sbWhere, "JOBSTATUS", l_oFlt.statusjob);
+            AddPeriod(l_sbWhere, l_lstValues, "DATECREA", l_oFlt.periodjob);
+
+            p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB FROM DTSPAYJOB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
+            List<PayJob> l_lstJobs = new List<PayJob>();
+            foreach (var l_dicRow in Query("SELECT IDJOB, JOBSTATUS, DATECREA, VPNAME, NBRTRN, JOBERROR FROM DTSPAYJOB" + l_sbWhere
+                + OrderAndPage(p_oParams.sortedcolumn, new[] { "IDJOB", "JOBSTATUS", "DATECREA" }, "DATECREA", p_oParams.sortorder ?? "DESC", p_oParams.pagesize, p_oParams.currentpage), l_lstValues.ToArray()))
+            {
+                l_lstJobs.Add(new PayJob
+                {
+                    idjob = Str(l_dicRow, "IDJOB"),
+                    jobstatus = (int)Num(l_dicRow, "JOBSTATUS"),
+                    datecrea = Str(l_dicRow, "DATECREA"),
+                    origin = Str(l_dicRow, "VPNAME"),
+                    nbrtrn = Num(l_dicRow, "NBRTRN"),
+                    joberror = Str(l_dicRow, "JOBERROR") ?? ""
+                });
+            }
+            return l_lstJobs;
+        }
+
+        public List<PayTrn> PayTrnListByJob(string p_strIdJob, PayJobListParams p_oParams, ref int p_iTotalRecords)
+        {
+            PayJobListFilter l_oFlt = p_oParams.filter ?? new PayJobListFilter();
+            if (l_oFlt.execdatefrom != null || l_oFlt.execdateto != null || l_oFlt.debbic != null || l_oFlt.payor != null || l_oFlt.paye != null
+                || l_oFlt.trnamount1 != null || l_oFlt.trnamount2 != null || l_oFlt.urgent != null || l_oFlt.motif != null)
+                throw NotHere("this transaction filter");
+
+            StringBuilder l_sbWhere = new StringBuilder(" FROM DTSPAYVIR, DTSPAYBATCH, DTSPAYORIFILE WHERE DTSPAYVIR.IDBATCH = DTSPAYBATCH.IDBATCH AND DTSPAYBATCH.IDFILE = DTSPAYORIFILE.IDFILE AND DTSPAYORIFILE.IDJOB = ?");
+            List<object> l_lstValues = new List<object> { p_strIdJob };
+            if (!string.IsNullOrEmpty(l_oFlt.trntype)) { l_sbWhere.Append(l_oFlt.trntype == "1" ? " AND DTSPAYVIR.VIR_TYPE = 6" : " AND DTSPAYVIR.VIR_TYPE <> 6"); }
+            if (!string.IsNullOrEmpty(l_oFlt.payoraccount)) { l_sbWhere.Append(" AND DTSPAYVIR.ACCT_FROM LIKE ?"); l_lstValues.Add("%" + l_oFlt.payoraccount + "%"); }
+            if (!string.IsNullOrEmpty(l_oFlt.payeaccount)) { l_sbWhere.Append(" AND DTSPAYVIR.ACCT_TO LIKE ?"); l_lstValues.Add("%" + l_oFlt.payeaccount + "%"); }
+            if (!string.IsNullOrEmpty(l_oFlt.trnref)) { l_sbWhere.Append(" AND DTSPAYVIR.REFERENCE LIKE ?"); l_lstValues.Add("%" + l_oFlt.trnref + "%"); }
+            if (!string.IsNullOrEmpty(l_oFlt.trnamountcurr)) { l_sbWhere.Append(" AND DTSPAYVIR.CURRENCY = ?"); l_lstValues.Add(l_oFlt.trnamountcurr); }
+
+            p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
+            List<PayTrn> l_lstTrn = new List<PayTrn>();
+            foreach (var l_dicRow in Query("SELECT DTSPAYVIR.REFERENCE, DTSPAYVIR.OP_DATE, DTSPAYVIR.AMOUNT, DTSPAYVIR.CURRENCY, DTSPAYVIR.ACCT_FROM, DTSPAYVIR.ACCT_TO, DTSPAYVIR.VIR_TYPE, DTSPAYVIR.STATUS" + l_sbWhere
+                + OrderAndPage(p_oParams.sortedcolumn, new[] { "REFERENCE", "OP_DATE", "AMOUNT" }, "REFERENCE", p_oParams.sortorder, p_oParams.pagesize, p_oParams.currentpage), l_lstValues.ToArray()))
+            {
+                l_lstTrn.Add(new PayTrn
+                {
+                    reference = Str(l_dicRow, "REFERENCE"),
+                    dateexec = Str(l_dicRow, "OP_DATE"),
+                    amount = Str(l_dicRow, "AMOUNT"),
+                    currency = Str(l_dicRow, "CURRENCY"),
+                    payoraccount = Str(l_dicRow, "ACCT_FROM"),
+                    payeaccount = Str(l_dicRow, "ACCT_TO"),
+                    trntype = (int)Num(l_dicRow, "VIR_TYPE"),
+                    status = (int)Num(l_dicRow, "STATUS")
+                });
+            }
+            return l_lstTrn;
+        }
+
+        public List<PaySecJob> PaySecJobList(PaySecJobListParams p_oParams, ref int p_iTotalRecords)
+        {
+            StringBuilder l_sbWhere = new StringBuilder(" WHERE 1 = 1");
+            List<object> l_lstValues = new List<object>();
+            dynamic l_oFlt = p_oParams.filter;
+            if (l_oFlt != null)
+            {
+                if (!string.IsNullOrEmpty((string)l_oFlt.idjob)) { l_sbWhere.Append(" AND IDJOB LIKE ?"); l_lstValues.Add("%" + (string)l_oFlt.idjob + "%"); }
+                AddJobStatus(l_sbWhere, "JOBSTATUS", (string)l_oFlt.statusjob);
+                AddPeriod(l_sbWhere, l_lstValues, "DATECREA", (string)l_oFlt.periodjob);
+                if (!string.IsNullOrEmpty((string)l_oFlt.ctrlmodel)) { l_sbWhere.Append(" AND CTRLTYPE = ?"); l_lstValues.Add((string)l_oFlt.ctrlmodel); }
+                if (!string.IsNullOrEmpty((string)l_oFlt.provider)) { l_sbWhere.Append(" AND PROVIDER = ?"); l_lstValues.Add((string)l_oFlt.provider); }
+            }
+
+            p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB FROM DTSAFJOB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
+            List<PaySecJob> l_lstJobs = new List<PaySecJob>();
+            foreach (var l_dicRow in Query("SELECT IDJOB, JOBSTATUS, DATECREA, VPNAME, CTRLTYPE, PROVIDER, JOBERROR FROM DTSAFJOB" + l_sbWhere
+                + OrderAndPage(p_oParams.sortedcolumn, new[] { "IDJOB", "JOBSTATUS", "DATECREA" }, "DATECREA", p_oParams.sortorder ?? "DESC", p_oParams.pagesize, p_oParams.currentpage), l_lstValues.ToArray()))
+            {
+                l_lstJobs.Add(new PaySecJob
+                {
+                    idjob = Str(l_dicRow, "IDJOB"),
+                    jobstatus = (int)Num(l_dicRow, "JOBSTATUS"),
+                    datecrea = Str(l_dicRow, "DATECREA"),
+                    origin = Str(l_dicRow, "VPNAME"),
+                    ctrlmodel = Str(l_dicRow, "CTRLTYPE"),
+                    provider = Str(l_dicRow, "PROVIDER"),
+                    joberror = Str(l_dicRow, "JOBERROR") ?? ""
+                });
+            }
+            return l_lstJobs;
+        }
+
+        /// <summary>
+        /// Puts a job created before the service start back to status 0 so that the worker takes
+        /// it again. A job created after the start is still being handled and is left alone.
+        /// </summary>
+        public void RelaunchPayJob(string p_strIdJob, string p_strIdFic, DateTime p_dtServiceStarted)
+        {
+            var l_lstRows = Query("SELECT JOBSTATUS, DATECREA FROM DTSPAYJOB WHERE IDJOB = ?", p_strIdJob);
+            if (l_lstRows.Count == 0) throw new Exception("IDJOB IS UNKNOWN.");
+            object l_oDate = l_lstRows[0]["DATECREA"];
+            if (l_oDate is DateTime && (DateTime)l_oDate >= p_dtServiceStarted && Num(l_lstRows[0], "JOBSTATUS") != 3 && Num(l_lstRows[0], "JOBSTATUS") != 13)
+                return;
+            Query("UPDATE DTSPAYJOB SET JOBSTATUS = 0, JOBERROR = NULL WHERE IDJOB = ?", p_strIdJob);
+        }
+    }
+    #endregion
+
+    #region Manage files
+    public class ImplMANAGEFILE : EngineObject
+    {
+        public System.Collections.Hashtable HashSendFileCmd { get; set; }
+        public string TransportWorkgroup { get; set; }
+        public string TransportUser { get; set; }
+        public string TransportToken { get; set; }
+
+        public void ParentList<TFile>(ref int p_iTotalRecords, ref List<TFile> p_lstParent, object p_oParamsIn) where TFile : new()
+        {
+            dynamic p_oParams = p_oParamsIn;
+            dynamic l_oFlt = p_oParams.filter;
+            StringBuilder l_sbWhere = new StringBuilder(" FROM DTSAFBANKFILE WHERE DTSAFBANKFILE.FILE_ID_CHILDOF IS NULL");
+            List<object> l_lstValues = new List<object>();
+            if (l_oFlt != null)
+            {
+                if (!string.IsNullOrEmpty(l_oFlt.searchdescription)) { l_sbWhere.Append(" AND DTSAFBANKFILE.FILEORINAME LIKE ?"); l_lstValues.Add("%" + l_oFlt.searchdescription + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchstatus)) { l_sbWhere.Append(" AND DTSAFBANKFILE.STATUS = ?"); l_lstValues.Add(int.Parse(l_oFlt.searchstatus)); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchpayor)) { l_sbWhere.Append(" AND EXISTS (SELECT 1 FROM DTSAFBANKFILECP WHERE DTSAFBANKFILECP.FILE_ID = DTSAFBANKFILE.FILE_ID AND DTSAFBANKFILECP.DEBTOR_NAME LIKE ?)"); l_lstValues.Add("%" + l_oFlt.searchpayor + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchpayoraccount)) { l_sbWhere.Append(" AND EXISTS (SELECT 1 FROM DTSAFBANKFILECP WHERE DTSAFBANKFILECP.FILE_ID = DTSAFBANKFILE.FILE_ID AND DTSAFBANKFILECP.CTL_CPTDEBIT LIKE ?)"); l_lstValues.Add("%" + l_oFlt.searchpayoraccount + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchpaye)) { l_sbWhere.Append(" AND EXISTS (SELECT 1 FROM DTSAFBANKFILECP WHERE DTSAFBANKFILECP.FILE_ID = DTSAFBANKFILE.FILE_ID AND DTSAFBANKFILECP.CREDITOR_NAME LIKE ?)"); l_lstValues.Add("%" + l_oFlt.searchpaye + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchpayeaccount)) { l_sbWhere.Append(" AND EXISTS (SELECT 1 FROM DTSAFBANKFILECP WHERE DTSAFBANKFILECP.FILE_ID = DTSAFBANKFILE.FILE_ID AND DTSAFBANKFILECP.CTL_CPTCREDIT LIKE ?)"); l_lstValues.Add("%" + l_oFlt.searchpayeaccount + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.where)) l_sbWhere.Append(l_oFlt.where);
+                if (!string.IsNullOrEmpty(l_oFlt.whereCP)) l_sbWhere.Append(" AND EXISTS (SELECT 1 FROM DTSAFBANKFILECP WHERE DTSAFBANKFILECP.FILE_ID = DTSAFBANKFILE.FILE_ID" + l_oFlt.whereCP + ")");
+            }
+            p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
+            string l_strSort = p_oParams.sortedColumn == "ID" ? "FILE_ID" : p_oParams.sortedColumn == "DATEGEN" ? "DATECREA" : p_oParams.sortedColumn == "LABEL" ? "FILEORINAME" : p_oParams.sortedColumn;
+            foreach (var l_dicRow in Query("SELECT DTSAFBANKFILE.FILE_ID, DTSAFBANKFILE.DATECREA, DTSAFBANKFILE.STATUS, DTSAFBANKFILE.ERROR, DTSAFBANKFILE.FILEORINAME, DTSAFBANKFILE.FMTFORMAT, DTSAFBANKFILE.ORIPOST, DTSAFBANKFILE.EXTREFPOST,"
+                + " (SELECT COUNT(*) FROM DTSAFBANKFILECP C WHERE C.FILE_ID = DTSAFBANKFILE.FILE_ID) AS NBRTRN,"
+                + " (SELECT COUNT(*) FROM DTSAFBANKFILECP C WHERE C.FILE_ID = DTSAFBANKFILE.FILE_ID AND C.AFANOID <> 0) AS NBRANO"
+                + l_sbWhere + OrderAndPage(l_strSort, new[] { "FILE_ID", "DATECREA", "STATUS", "NBRTRN", "FILEORINAME" }, "STATUS", p_oParams.sortOrder, p_oParams.pageSize, p_oParams.currentPage), l_lstValues.ToArray()))
+            {
+                dynamic l_oFile = new TFile();
+                Fill(l_oFile, new Dictionary<string, object>
+                {
+                    ["fileid"] = Str(l_dicRow, "FILE_ID"),
+                    ["datecrea"] = Str(l_dicRow, "DATECREA"),
+                    ["status"] = (int)Num(l_dicRow, "STATUS"),
+                    ["status_cause"] = Str(l_dicRow, "ERROR"),
+                    ["label"] = Str(l_dicRow, "FILEORINAME"),
+                    ["nbrano"] = Num(l_dicRow, "NBRANO"),
+                    ["nbrtrn"] = Num(l_dicRow, "NBRTRN"),
+                    ["format"] = Str(l_dicRow, "FMTFORMAT"),
+                    ["oriext"] = Str(l_dicRow, "ORIPOST"),
+                    ["refext"] = Str(l_dicRow, "EXTREFPOST"),
+                    ["payorlst"] = new List<string>(), ["cptepayorlst"] = new List<string>(), ["payelst"] = new List<string>(), ["cptepayelst"] = new List<string>(), ["execdatelst"] = new List<string>(), ["amountlst"] = new List<string>()
+                });
+                foreach (var l_dicCp in Query("SELECT DEBTOR_NAME, CTL_CPTDEBIT, CREDITOR_NAME, CTL_CPTCREDIT, CTL_EXEC_DATE, CTL_MONTANT, CTL_DEVISE FROM DTSAFBANKFILECP WHERE FILE_ID = ?", l_oFile.fileid))
+                {
+                    AddOnce(l_oFile.payorlst, Str(l_dicCp, "DEBTOR_NAME"));
+                    AddOnce(l_oFile.cptepayorlst, Str(l_dicCp, "CTL_CPTDEBIT"));
+                    AddOnce(l_oFile.payelst, Str(l_dicCp, "CREDITOR_NAME"));
+                    AddOnce(l_oFile.cptepayelst, Str(l_dicCp, "CTL_CPTCREDIT"));
+                    AddOnce(l_oFile.execdatelst, Str(l_dicCp, "CTL_EXEC_DATE"));
+                    AddOnce(l_oFile.amountlst, Str(l_dicCp, "CTL_DEVISE") + " " + Str(l_dicCp, "CTL_MONTANT"));
+                }
+                l_oFile.payorcount = l_oFile.payorlst.Count; l_oFile.cptepayorcount = l_oFile.cptepayorlst.Count;
+                l_oFile.payecount = l_oFile.payelst.Count; l_oFile.cptepayecount = l_oFile.cptepayelst.Count;
+                p_lstParent.Add(l_oFile);
+            }
+        }
+
+        /// <summary>Sets the named public fields of a caller's object.</summary>
+        private static T Fill<T>(T p_oTarget, Dictionary<string, object> p_dicValues)
+        {
+            foreach (var l_oPair in p_dicValues)
+                p_oTarget.GetType().GetField(l_oPair.Key).SetValue(p_oTarget, l_oPair.Value);
+            return p_oTarget;
+        }
+
+        private static void AddOnce(List<string> p_lst, string p_strValue)
+        {
+            if (p_strValue != null && !p_lst.Contains(p_strValue)) p_lst.Add(p_strValue);
+        }
+
+        public void ParentDataList<TData>(ref int p_iTotalRecords, ref List<TData> p_lstData, object p_oParamsIn) where TData : new()
+        {
+            dynamic p_oParams = p_oParamsIn;
+            dynamic l_oFlt = p_oParams.filter;
+            StringBuilder l_sbWhere = new StringBuilder(" FROM DTSAFBANKFILECP WHERE DTSAFBANKFILECP.FILE_ID = ?");
+            List<object> l_lstValues = new List<object> { p_oParams.fileid };
+            if (l_oFlt != null)
+            {
+                if (!string.IsNullOrEmpty(l_oFlt.searchtrn)) { l_sbWhere.Append(" AND DTSAFBANKFILECP.CTL_REF_TRANS LIKE ?"); l_lstValues.Add("%" + l_oFlt.searchtrn + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchpayor)) { l_sbWhere.Append(" AND DTSAFBANKFILECP.DEBTOR_NAME LIKE ?"); l_lstValues.Add("%" + l_oFlt.searchpayor + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchaccount)) { l_sbWhere.Append(" AND DTSAFBANKFILECP.CTL_CPTDEBIT LIKE ?"); l_lstValues.Add("%" + l_oFlt.searchaccount + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchpaye)) { l_sbWhere.Append(" AND DTSAFBANKFILECP.CREDITOR_NAME LIKE ?"); l_lstValues.Add("%" + l_oFlt.searchpaye + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.searchpayeaccount)) { l_sbWhere.Append(" AND DTSAFBANKFILECP.CTL_CPTCREDIT LIKE ?"); l_lstValues.Add("%" + l_oFlt.searchpayeaccount + "%"); }
+                if (!string.IsNullOrEmpty(l_oFlt.where)) l_sbWhere.Append(l_oFlt.where);
+            }
+            p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
+            string l_strSort = p_oParams.sortedColumn == "REFERENCE" ? "CTL_REF_TRANS" : p_oParams.sortedColumn == "AMOUNT" ? "CTL_MONTANT" : p_oParams.sortedColumn == "DATEEXEC" ? "CTL_EXEC_DATE" : p_oParams.sortedColumn == "PAYOR" ? "DEBTOR_NAME" : p_oParams.sortedColumn == "PAYE" ? "CREDITOR_NAME" : p_oParams.sortedColumn;
+            foreach (var l_dicRow in Query("SELECT *" + l_sbWhere + OrderAndPage(l_strSort, new[] { "CTL_REF_TRANS", "POSITION", "CTL_MONTANT", "CTL_EXEC_DATE", "DEBTOR_NAME", "CREDITOR_NAME" }, "CTL_REF_TRANS", p_oParams.sortOrder, p_oParams.pageSize, p_oParams.currentPage), l_lstValues.ToArray()))
+            {
+                p_lstData.Add(Fill(new TData(), new Dictionary<string, object>
+                {
+                    ["fileid"] = Str(l_dicRow, "FILE_ID"),
+                    ["position"] = (int)Num(l_dicRow, "POSITION"),
+                    ["hpnum"] = Str(l_dicRow, "HPNUM"),
+                    ["afanoid"] = (int)Num(l_dicRow, "AFANOID"),
+                    ["ctlreftrans"] = Str(l_dicRow, "CTL_REF_TRANS"),
+                    ["debtorname"] = Str(l_dicRow, "DEBTOR_NAME"),
+                    ["ctlcptdebit"] = Str(l_dicRow, "CTL_CPTDEBIT"),
+                    ["creditorname"] = Str(l_dicRow, "CREDITOR_NAME"),
+                    ["ctlcptcredit"] = Str(l_dicRow, "CTL_CPTCREDIT"),
+                    ["creditorcountry"] = Str(l_dicRow, "CREDITOR_COUNTRY"),
+                    ["creditorbankcountry"] = Str(l_dicRow, "CREDITOR_BANK_COUNTRY"),
+                    ["ctlexecdate"] = Str(l_dicRow, "CTL_EXEC_DATE"),
+                    ["ctlmontant"] = Str(l_dicRow, "CTL_MONTANT"),
+                    ["ctldevise"] = Str(l_dicRow, "CTL_DEVISE"),
+                    ["ctlurgent"] = (int)Num(l_dicRow, "CTL_URGENT"),
+                    ["creditormotif"] = Str(l_dicRow, "CREDITOR_MOTIF")
+                }));
+            }
+        }
+
+        public void ChildList<TChild>(ref int p_iTotalRecords, ref List<TChild> p_lstChild, object p_oParamsIn, string p_strFileId) where TChild : new()
+        {
+            dynamic p_oParams = p_oParamsIn;
+            StringBuilder l_sbWhere = new StringBuilder(" FROM DTSAFBANKFILE WHERE DTSAFBANKFILE.FILE_ID_CHILDOF = ?");
+            List<object> l_lstValues = new List<object> { p_strFileId };
+            if (p_oParams.filter != null && !string.IsNullOrEmpty(p_oParams.filter.where)) l_sbWhere.Append(p_oParams.filter.where);
+            p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
+            string l_strSort = p_oParams.sortedColumn == "ID" ? "FILE_ID" : p_oParams.sortedColumn == "DATEGEN" ? "DATECREA" : p_oParams.sortedColumn;
+            foreach (var l_dicRow in Query("SELECT DTSAFBANKFILE.FILE_ID, DTSAFBANKFILE.DATECREA, DTSAFBANKFILE.STATUS, DTSAFBANKFILE.FMTFORMAT, (SELECT COUNT(*) FROM DTSAFBANKFILEREJ R WHERE R.REJ_FILE_ID = DTSAFBANKFILE.FILE_ID) AS NBRTRN"
+                + l_sbWhere + OrderAndPage(l_strSort, new[] { "FILE_ID", "DATECREA", "STATUS", "NBRTRN" }, "DATECREA", p_oParams.sortOrder, p_oParams.pageSize, p_oParams.currentPage), l_lstValues.ToArray()))
+            {
+                p_lstChild.Add(Fill(new TChild(), new Dictionary<string, object>
+                {
+                    ["fileid"] = Str(l_dicRow, "FILE_ID"),
+                    ["datecrea"] = Str(l_dicRow, "DATECREA"),
+                    ["status"] = (int)Num(l_dicRow, "STATUS"),
+                    ["nbrtrn"] = Num(l_dicRow, "NBRTRN"),
+                    ["format"] = Str(l_dicRow, "FMTFORMAT"),
+                    ["payorlst"] = new List<string>(), ["cptelst"] = new List<string>(), ["execdatelst"] = new List<string>(), ["amountlst"] = new List<string>()
+                }));
+            }
+        }
+
+        /// <summary>Drops the file out of its workflow: status 24 with the cause.</summary>
+        public void DropOut(string p_strFileId, string p_strCause)
+        {
+            if (Query("SELECT STATUS FROM DTSAFBANKFILE WHERE FILE_ID = ?", p_strFileId).Count == 0) throw new Exception("File [" + p_strFileId + "] not found.");
+            Query("UPDATE DTSAFBANKFILE SET STATUS = 24, ERROR = ?, STATUS_DATE = ?, STATUS_USER_CODE = ? WHERE FILE_ID = ?", p_strCause ?? "", DateTime.Now, UserName ?? "", p_strFileId);
+        }
+
+        /// <summary>Deletes a linked (child) file and the links of its transactions.</summary>
+        public void DelLinkFile(string p_strFileId)
+        {
+            if (Query("SELECT 1 AS X FROM DTSAFBANKFILE WHERE FILE_ID = ? AND FILE_ID_CHILDOF IS NOT NULL", p_strFileId).Count == 0) throw new Exception("Linked file [" + p_strFileId + "] not found.");
+            Query("DELETE FROM DTSAFBANKFILEREJ WHERE REJ_FILE_ID = ?", p_strFileId);
+            Query("DELETE FROM DTSAFBANKFILE WHERE FILE_ID = ?", p_strFileId);
+        }
+
+        /// <summary>Creates a linked (child) file holding the given transactions of one parent file.</summary>
+        public string GenLinkFile<TTrnId>(List<TTrnId> p_lstTrn)
+        {
+            if (p_lstTrn == null || p_lstTrn.Count == 0) throw new Exception("No transaction to link.");
+            string l_strParent = ((dynamic)p_lstTrn[0]).fileid;
+            var l_lstParent = Query("SELECT VPNAME, FMTFAMTYPE, FMTFORMAT, IDWF FROM DTSAFBANKFILE WHERE FILE_ID = ?", l_strParent);
+            if (l_lstParent.Count == 0) throw new Exception("File [" + l_strParent + "] not found.");
+            string l_strLinkId = Guid.NewGuid().ToString().ToUpper();
+            Query("INSERT INTO DTSAFBANKFILE (FILE_ID, STATUS, DATECREA, VPNAME, FMTFAMTYPE, FMTFORMAT, IDWF, FILE_ID_CHILDOF) VALUES (?, 0, ?, ?, ?, ?, ?, ?)",
+                l_strLinkId, DateTime.Now, Str(l_lstParent[0], "VPNAME"), Str(l_lstParent[0], "FMTFAMTYPE"), Str(l_lstParent[0], "FMTFORMAT"), l_lstParent[0]["IDWF"], l_strParent);
+            foreach (dynamic l_oTrn in p_lstTrn)
+            {
+                if ((string)l_oTrn.fileid != l_strParent) throw new Exception("Transactions of several files cannot be linked together.");
+                Query("INSERT INTO DTSAFBANKFILEREJ (REJ_FILE_ID, FILE_ID, POSITION, HPNUM) VALUES (?, ?, ?, ?)", l_strLinkId, (string)l_oTrn.fileid, (int)l_oTrn.position, (string)l_oTrn.hpnum);
+            }
+            return l_strLinkId;
+        }
+
+        public string Edition(string p_strFileId, string p_strWorkgroup) { throw NotHere("the file edition (report rendering)"); }
+        public void EndWorkFlow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("ending a file workflow (bank file generation and sending)"); }
+        public void CleanAndEndWorkflow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("cleaning and ending a file workflow"); }
+        public void EndWorkFlowLinkFile(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("ending a linked file workflow"); }
+        public void ModifData(string p_strFileId, string p_strPos, string p_strHpNum, string p_strUrgent, string p_strFees, string p_strDateExec, string p_strEcoMotif) { throw NotHere("changing transaction data in the bank file"); }
+        public void ReinitData(string p_strFileId, string p_strPos, string p_strHpNum) { throw NotHere("restoring transaction data in the bank file"); }
+    }
+
+    public class MANAGEFILE : ImplMANAGEFILE
+    {
+        public MANAGEFILE() { }
+
+        public MANAGEFILE(System.Xml.XPath.XPathNavigator p_oNavWidget, string p_strProfile, string p_strInitCatalog, string p_strUser)
+        {
+            UserName = p_strUser;
+        }
+    }
+    #endregion
+
+    #region Import, batches, payment files
+    public class REQUESTDATA : Dictionary<string, object> { }
+
+    public class APRUN : EngineObject
+    {
+        public void RunJsonToXml(string p_strIdJob, string p_strFile, ref string p_strPath, ref string p_strFileName) { throw NotHere("the JSON to XML conversion of a payment flow"); }
+        public string SplitXmlFile(string p_strPath, string p_strFileName, string p_strIdJob, string p_strMask, string p_strOption) { throw NotHere("splitting a payment flow by payment type"); }
+    }
+
+    public class IMP : EngineObject
+    {
+        public string TypeImp { get; set; }
+        public string ImpConfigFile { get; set; }
+        public string ModeConfigFile { get; set; }
+        public string IdJob { get; set; }
+        public string FileOriFormat { get; set; }
+        public string PayFlowMode { get; set; }
+        public string PaySendFilePostGeneration { get; set; }
+
+        public void RecordFromXmlFile(string p_strImpType, string p_strLevel, string p_strFile, ref int p_iNbInsert) { throw NotHere("the import of transactions"); }
+        public void Enrichment(string p_strImpType, long p_lIdBatch, string p_str1, string p_str2, string p_str3, string p_str4, ref string p_strOut) { throw NotHere("the enrichment of transactions"); }
+        public void Check(string p_strImpType, long p_lIdBatch, object p_o1, object p_o2, string p_strLevel, object p_o3) { throw NotHere("the check of transactions"); }
+    }
+
+    public class CONSTITUTE : EngineObject
+    {
+        public void CreateRemise(string p_strImpType, long p_lIdBatch, object p_oOptions, ref int p_iOutput) { throw NotHere("the constitution of batches"); }
+        public void AvailableRmForGen(string p_strImpType, long p_lIdBatch, object p_oOptions, ref object p_oData) { throw NotHere("making batches available for generation"); }
+        public void GeneratePayFile(string p_strImpType, bool p_bAuto, string p_strIdJob) { throw NotHere("the generation of payment files"); }
+    }
+
+    public class RULES : EngineObject
+    {
+        /// <summary>Looks the transaction reference up among the imported transactions; JSON as TrnRefData.</summary>
+        public string CheckTrnRef<TConnection>(string p_strReference, ref TConnection p_oConnection)
+        {
+            dynamic l_oConn = p_oConnection;
+            dynamic l_oCmd = Activator.CreateInstance(Type.GetType("ADODB.Command, ADODB", true));
+            l_oCmd.ActiveConnection = l_oConn;
+            l_oCmd.CommandText = "SELECT DTSPAYVIR.IDTRSVIR, DTSPAYVIR.STATUS, DTSPAYORIFILE.IDJOB FROM DTSPAYVIR, DTSPAYBATCH, DTSPAYORIFILE WHERE DTSPAYVIR.IDBATCH = DTSPAYBATCH.IDBATCH AND DTSPAYBATCH.IDFILE = DTSPAYORIFILE.IDFILE AND DTSPAYVIR.REFERENCE = ? AND DTSPAYVIR.VPNAME = ?";
+            dynamic l_oParam = l_oCmd.CreateParameter(); l_oParam.Value = p_strReference ?? ""; l_oCmd.Parameters.Append(l_oParam);
+            l_oParam = l_oCmd.CreateParameter(); l_oParam.Value = EntityName ?? ""; l_oCmd.Parameters.Append(l_oParam);
+            object l_oAffected;
+            dynamic l_oRst = l_oCmd.Execute(out l_oAffected);
+            List<string> l_lstFound = new List<string>();
+            while (!l_oRst.EOF)
+            {
+                l_lstFound.Add("{\"IdJob\":\"" + ((object)l_oRst["IDJOB"]).ToString().Trim() + "\",\"IdTransaction\":\"" + ((object)l_oRst["IDTRSVIR"]).ToString().Trim() + "\",\"Status\":\"" + ((object)l_oRst["STATUS"]).ToString().Trim() + "\"}");
+                l_oRst.MoveNext();
+            }
+            l_oRst.Close();
+            return "{\"TransactionReference\":" + new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(p_strReference ?? "") + ",\"TransactionFound\":" + (l_lstFound.Count > 0 ? "true" : "false") + ",\"TransactionList\":[" + string.Join(",", l_lstFound) + "]}";
+        }
+    }
+    #endregion
+
+    #region Controls, bank APIs, beneficiaries
+    public class CTRLPAY : EngineObject
+    {
+        public void CtrlTrn(string p_strFileId, string p_strRule, ref bool p_bCanceling) { throw NotHere("the control of transactions"); }
+        public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the Trustpair control"); }
+        public bool FollowCtrlPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a Trustpair control"); }
+        public void PostValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFile, string p_strIdJob) { throw NotHere("posting a validation to Trustpair"); }
+        public void FollowValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strCid, string p_strIdJob) { throw NotHere("following a Trustpair validation"); }
+        public void CtrlTrnBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the SisId control"); }
+        public string ResponseFlowByTrustpair(string p_strIdJob) { throw NotHere("the Trustpair response flow"); }
+
+        /// <summary>Deletes the control jobs of a quoted list ('id1','id2').</summary>
+        public void DeleteAfJob(string p_strQuotedIds)
+        {
+            string l_strList = (p_strQuotedIds ?? "").Trim();
+            if (l_strList.Length < 2) return;
+            string[] l_arrIds = l_strList.Substring(1, l_strList.Length - 2).Split(new[] { "','" }, StringSplitOptions.None);
+            for (int i = 0; i < l_arrIds.Length; i++) l_arrIds[i] = l_arrIds[i].Replace("''", "'");
+            Query("DELETE FROM DTSAFJOB WHERE IDJOB IN (" + string.Join(",", Array.ConvertAll(l_arrIds, x => "?")) + ")", Array.ConvertAll(l_arrIds, x => (object)x));
+        }
+
+        public bool FollowCtrlPayBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a SisId control"); }
+    }
+
+    public class BANKAPI : EngineObject
+    {
+        public string GetListBank() { throw NotHere("the list of bank APIs"); }
+        public string InitBankApiToken(string p_strBank) { throw NotHere("a bank API token"); }
+        public void GetOtpInfo(string p_strBank, string p_strData, ref string p_strOtpUrl, ref object p_oAuthentication, string p_strSaveUrl) { throw NotHere("a bank API one-time password"); }
+        public string SendPayInitRequest(string p_strBank, string p_strCode, object p_oTrn, string p_strRedirectUrlAddon) { throw NotHere("an instant payment request"); }
+        public string SendPayValidRequest(string p_strBank, string p_strAuth, object p_oTrn) { throw NotHere("an instant payment validation"); }
+    }
+
+    public class BENEFICIARY : EngineObject
+    {
+        public string LstBenef(string p_strCurrentPage, string p_strPageSize, string p_strWhere, string p_strOrder) { throw NotHere("the beneficiary list"); }
+        public string AllInfoBenef(string p_strCode) { throw NotHere("the beneficiary details"); }
+        public void CreateBenef(string p_strXml, ref int p_iWithoutErr, ref int p_iNbOfCrea, ref int p_iNbOfMod, bool p_bFourEyes) { throw NotHere("creating beneficiaries"); }
+        public void UpdateBenef(string p_strXml, ref int p_iWithoutErr, ref int p_iNbOfCrea, ref int p_iNbOfMod, bool p_bFourEyes) { throw NotHere("updating beneficiaries"); }
+        public void MoveListBenef(string p_strXml, string p_strList, bool p_bFourEyes) { throw NotHere("moving beneficiaries between lists"); }
+        public void DeleteBenef(string p_strXml, bool p_bFourEyes) { throw NotHere("deleting beneficiaries"); }
+    }
+    #endregion
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Collections;
+using System.IO;
+using DTSBANKSTATEMENT;
+using Microsoft.Win32;
+using UMAPILib;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    // 004 statements: the engine's JSON statement file imported by IMPSTMT into MariaDB
+    // (db/parts/004_DTSBANKSTATEMENT.sql), balances read back by ACCTSTMT.
+    [Collection("InstallPath")]
+    public class BankStatementTests
+    {
+        const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";
+
+        static string StatementJson(string account, decimal closing)
+        {
+            return "{\"Statement\":[{\"StatementId\":1,\"IBANAccountId\":\"FR76" + account + "\",\"StatementLocalAccountId\":\"" + account + "\"," +
+                "\"StatementAccountOwner\":\"ACME\",\"StatementBICAccount\":\"BNPAFRPP\",\"AccountCurrency\":\"EUR\"," +
+                "\"OpeningBalanceAmount\":1000.00,\"OpeningBalanceCreditIndicator\":true,\"OpeningBalanceDateTime\":\"2024-03-04T00:00:00\"," +
+                "\"ClosingBalanceAmount\":" + closing.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",\"ClosingBalanceCreditIndicator\":true,\"ClosingBalanceDateTime\":\"2024-03-05T00:00:00\"," +
+                "\"ClosingAvailableBalanceAmount\":1150.50,\"ClosingAvailableBalanceCreditIndicator\":true,\"ClosingAvailableBalanceDateTime\":\"2024-03-05T00:00:00\"," +
+                "\"CreationDateTime\":\"2024-03-05T08:00:00\",\"Entry\":[" +
+                "{\"StatementEntryId\":1,\"Amount\":200.50,\"Currency\":\"EUR\",\"CreditIndicator\":true,\"Reference\":\"R1\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"ValueDateTime\":\"2024-03-05T00:00:00\"," +
+                "\"EntryDetails\":[{\"EndToEndId\":\"E2E-1\",\"DebtorName\":\"O'Brien\"}]}," +
+                "{\"StatementEntryId\":2,\"Amount\":50.00,\"Currency\":\"EUR\",\"CreditIndicator\":false,\"Reference\":\"R2\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"ValueDateTime\":\"2024-03-05T00:00:00\"}]}]}";
+        }
+
+        // Runs IMPSTMT.RunJsonToDatabase as the statement worker does and returns the report file.
+        static string Import(string account, decimal closing, int mode, string product)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bkstmt-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "stmt.json"), StatementJson(account, closing));
+            IMPSTMT imp = new IMPSTMT();
+            imp.DsnFiType = 1;
+            imp.DsnFi = Dsn;
+            imp.Product = product;
+            Hashtable job = new Hashtable { { "IDJOB", "T" + account }, { "STMTTYPE", 1 }, { "STMTMODE", mode }, { "STMTFORMAT", "MT940" },
+                { "STMTOUTFILE", Path.Combine(dir, "stmt.json") }, { "STMTCONTINUITY", 0 }, { "STMTINTEGRITY", 1 }, { "STMTANTILAUNDERING", 0 }, { "STMTMANDATE", 0 } };
+            imp.RunJsonToDatabase(job, Path.Combine(dir, "stmt.rpt"));
+            return File.ReadAllText(Path.Combine(dir, "stmt.rpt"));
+        }
+
+        static string NewAccount()
+        {
+            return "3000" + Math.Abs(Guid.NewGuid().GetHashCode()).ToString("D10") + Math.Abs(Guid.NewGuid().GetHashCode() % 1000000).ToString("D6");
+        }
+
+        static ACCTSTMT.AccountBalance Balance(string account, ref int count)
+        {
+            // The currency list the balance formatting reads sits under the install path.
+            string inst = Path.Combine(Path.GetTempPath(), "bkstmt-inst");
+            Directory.CreateDirectory(inst);
+            File.WriteAllText(Path.Combine(inst, "dtspay_isocodes.xml"),
+                "<parameters><isocurrencylist><currency code=\"EUR\" decimal=\"2\"><label lcid=\"1033\">Euro</label></currency></isocurrencylist></parameters>");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\RALDEVIO\Common"))
+                key.SetValue("INSTALLPATH", inst);
+
+            UMAPIUser user = new UMAPIUser { Workgroup = "WKGRP", Code = "ADMIN", Lang = "09" };
+            ACCTSTMT acct = new ACCTSTMT(null, "SELFWORKING", "backend", user);
+            ACCTSTMT.sqlparamsbal query = new ACCTSTMT.sqlparamsbal { sortedColumn = "ACCOUNT", sortOrder = "ASC", pageSize = 10, currentPage = 1, bGetCount = true,
+                filter = new ACCTSTMT.sqlfilterbal { account = account, bMatchExactAccount = true, searchdateto = "2024-03-05" } };
+            var list = acct.AccountBalancesList(user, query, ref count, false, false);
+            return list.Count == 1 ? list[0] : null;
+        }
+
+        [Fact]
+        public void ImportedStatementGivesTheAccountBalance()
+        {
+            string account = NewAccount();
+            string report = Import(account, 1150.50m, 1, "PRODUCT1");
+            Assert.Contains("\"status\":\"created\"", report);
+            Assert.Contains("\"nbrstmtcreated\": \"1\"", report);
+
+            int count = 0;
+            ACCTSTMT.AccountBalance balance = Balance(account, ref count);
+            Assert.Equal(1, count);
+            Assert.NotNull(balance);
+            Assert.Equal("ACME", balance.entity);
+            Assert.Equal("BNPAFRPP", balance.bank);
+            Assert.Equal("1,000.00", balance.calcclosingamount);
+            Assert.Equal("1,150.50", balance.nextcalcclosingamount);
+            Assert.Equal("200.50", balance.nexttotalcredit);
+            Assert.Equal("50.00", balance.nexttotaldebit);
+        }
+
+        [Fact]
+        public void StatementFailingIntegrityIsRejectedAndNothingIsKept()
+        {
+            string account = NewAccount();
+            // 1000 + 200.50 - 50 is not 1200.
+            string report = Import(account, 1200m, 1, "PRODUCT1");
+            Assert.Contains("\"status\":\"rejected\"", report);
+            Assert.Contains("Integrity Error", report);
+            int count = 0;
+            Assert.Null(Balance(account, ref count));
+            Assert.Equal(0, count);
+        }
+
+        [Fact]
+        public void ErrorModeRejectsASecondStatementOfTheSameDay()
+        {
+            string account = NewAccount();
+            Assert.Contains("\"nbrstmtcreated\": \"1\"", Import(account, 1150.50m, 2, "PRODUCT2"));
+            string again = Import(account, 1150.50m, 2, "PRODUCT2");
+            Assert.Contains("\"nbrstmtrejected\": \"1\"", again);
+            Assert.Contains("IMPORT_ERROR_1", again);
+        }
+    }
+}
