@@ -19,7 +19,7 @@ using System.Threading;
 using System.Xml.XPath;
 using Microsoft.Win32;
 using Sage.SCDTSCommonLib;
-using DTS;
+using static TorsaTo.DTS;
 
 namespace TorsaTo
 {

@@ -194,7 +194,7 @@ namespace TorsaTo
                 {
                     if (Debug) Console.WriteLine("m_AddWatcher error : HResult = [" + ex.HResult.ToString() + "] ,Message = [" + ex.Message
                         + "], StackTrace = [" + ex.StackTrace + "]");
-                    RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError("m_AddWatcher Error [" + ex.Message + "]");
+                    XRTSolutionServicesEventLogger.AfLog.WriteLogError("m_AddWatcher Error [" + ex.Message + "]");
                 }
 
             }
@@ -256,7 +256,7 @@ namespace TorsaTo
                     Console.WriteLine("m_OnPostBankfileToDemat error : HResult = [" + ex.HResult.ToString() + "] ,Message = [" + ex.Message
                         + "], StackTrace = [" + ex.StackTrace + "]");
 
-                RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError("m_OnPostBankfileToDemat Error [" + ex.Message + "]");
+                XRTSolutionServicesEventLogger.AfLog.WriteLogError("m_OnPostBankfileToDemat Error [" + ex.Message + "]");
 
             }
 
@@ -275,7 +275,7 @@ namespace TorsaTo
 
                 if (Debug) Console.WriteLine("Start GetListOfWorkGroup For Antifraude.");
 
-                remoteclient.IXDLOCOM oIXRT = ((remoteclient.CDComXDLO)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("68E7EE28-1376-45C0-B21C-F445D71ED685")))).GetRemoteXDLO();
+                remoteclient.IXDLOCOM oIXRT = new remoteclient.CDComXDLO().GetRemoteXDLO();
                 remoteclient.IDataLinksGroups l_DataLinksGroups = oIXRT.GetDLGroups();
 
                 int upperBound = l_DataLinksGroups.Count;
@@ -751,7 +751,7 @@ namespace TorsaTo
 
                 if (Debug) Console.WriteLine(strMsg);
 
-                RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
+                XRTSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
 
             }
             finally
@@ -1067,7 +1067,7 @@ namespace TorsaTo
                 }
                 catch (Exception exMutex)
                 {
-                    RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + "[Thread:" + Thread.CurrentThread.ManagedThreadId.ToString() + "] ExecAutomate(3) error for workgroup {" + p_strWorkGroup + "}: HResult = ["
+                    XRTSolutionServicesEventLogger.AfLog.WriteLogError(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + "[Thread:" + Thread.CurrentThread.ManagedThreadId.ToString() + "] ExecAutomate(3) error for workgroup {" + p_strWorkGroup + "}: HResult = ["
                                 + exMutex.HResult.ToString() + "] ,Message = [" + exMutex.Message + "], StackTrace = [" + exMutex.StackTrace + "]");
                 }
 
@@ -1077,7 +1077,7 @@ namespace TorsaTo
 
                 if (Debug) Console.WriteLine(strMsg);
 
-                RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
+                XRTSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
             }
             finally
             {
@@ -1268,7 +1268,7 @@ namespace TorsaTo
                 {
                     // This message carries the ExecAutomate(3) label even though it is raised
                     // here.
-                    RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + "[Thread:" + Thread.CurrentThread.ManagedThreadId.ToString() + "] ExecAutomate(3) error for workgroup {" + p_strWorkGroup + "}: HResult = ["
+                    XRTSolutionServicesEventLogger.AfLog.WriteLogError(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + "[Thread:" + Thread.CurrentThread.ManagedThreadId.ToString() + "] ExecAutomate(3) error for workgroup {" + p_strWorkGroup + "}: HResult = ["
                                 + exMutex.HResult.ToString() + "] ,Message = [" + exMutex.Message + "], StackTrace = [" + exMutex.StackTrace + "]");
                 }
 
@@ -1278,7 +1278,7 @@ namespace TorsaTo
 
                 if (Debug) Console.WriteLine(strMsg);
 
-                RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
+                XRTSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
             }
             finally
             {
@@ -1468,7 +1468,7 @@ namespace TorsaTo
 
                 if (Debug) Console.WriteLine(strMsg);
 
-                RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
+                XRTSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
 
                 // The file is marked as failed (status 3) only if it had been read. If
                 // m_LogBankFile itself throws here, the exception leaves the method.
@@ -1571,7 +1571,7 @@ namespace TorsaTo
 
                 if (Debug) Console.WriteLine(strMsg);
 
-                RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
+                XRTSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
             }
             finally
             {
@@ -1685,7 +1685,7 @@ namespace TorsaTo
                     }
                 }
 
-                RALDEVIOSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
+                XRTSolutionServicesEventLogger.AfLog.WriteLogError(strMsg);
             }
             finally
             {

@@ -226,7 +226,7 @@ namespace TorsaTo
             /// hold at most 1000 items. The description ties the list to allaccounts "0".
             /// </summary>
             [DataMember]
-            [DTS.EnsureElementRegularExpression(@"[A-Z0-9]{0,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
+            [EnsureElementRegularExpression(@"[A-Z0-9]{0,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
             [SwaggerWcfProperty(Pattern = "[A-Z0-9]{0,50}", Example = new string[] { "111112222200000000001", "111112222200000000002" }, Required = true, Description = "Local account numbers to control/receive (if allaccounts is 0)")]
             public string[] accounts { get; set; }
 
@@ -444,7 +444,7 @@ namespace TorsaTo
             /// </summary>
             [DataMember]
             [Required]
-            [DTS.EnsureElementRegularExpression(@"[\d]{1,16}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
+            [EnsureElementRegularExpression(@"[\d]{1,16}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
             [SwaggerWcfProperty(Pattern = "[\\d]{1,16}", Example = new string[] { "1", "2" }, Required = true, Description = "Element id list")]
             public string[] deleteslist { get; set; }
         }
@@ -472,7 +472,7 @@ namespace TorsaTo
             /// </summary>
             [DataMember]
             [Required]
-            [DTS.EnsureElementRegularExpression(@"[\d]{1,16}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
+            [EnsureElementRegularExpression(@"[\d]{1,16}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
             [SwaggerWcfProperty(Pattern = "[\\d]{1,16}", Example = new string[] { "1", "2" }, Required = true, Description = "Element id list")]
             public string[] deleteslist { get; set; }
         }
@@ -498,7 +498,7 @@ namespace TorsaTo
             /// </summary>
             [DataMember]
             [Required]
-            [DTS.EnsureElementRegularExpression(@"[\d]{1,16}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
+            [EnsureElementRegularExpression(@"[\d]{1,16}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
             [SwaggerWcfProperty(Pattern = "[\\d]{1,16}", Example = new string[] { "1", "2" }, Required = true, Description = "Element id list")]
             public string[] deleteslist { get; set; }
         }

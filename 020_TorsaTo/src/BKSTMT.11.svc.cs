@@ -1,10 +1,7 @@
 /// \file
 /// API DTS BKSTMT (WCF)
-using Sage.DTSCbiDesc;
-using Sage.DTSCbiTranslate;
 using Newtonsoft.Json;
 using Belmemex.client;
-using Sage.MultilingueSetting;
 using Sage.SCDTSCommonLib;
 using GardeDor;
 using Swagger = global::SwaggerWcf.Attributes;

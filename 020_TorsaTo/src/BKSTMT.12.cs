@@ -100,7 +100,7 @@ namespace TorsaTo
             [DataMember]
             [Required]
             //InArray validation
-            [DTS.EnsureElementRegularExpressionAttribute("[A-Za-z0-9\\-]{1,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
+            [EnsureElementRegularExpressionAttribute("[A-Za-z0-9\\-]{1,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
             public string[] idjoblist { set; get; }
         }
 
@@ -115,7 +115,7 @@ namespace TorsaTo
             [DataMember]
             [Required]
             //InArray validation
-            [DTS.EnsureElementRegularExpressionAttribute("[A-Za-z0-9\\-]{1,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
+            [EnsureElementRegularExpressionAttribute("[A-Za-z0-9\\-]{1,50}", 1000, ErrorMessage = "Value is not allowed or number of items greater than the maximum size for attribute '{0}'.")]
             public string[] idjoblist { set; get; }
         }
 
@@ -142,6 +142,8 @@ namespace TorsaTo
         /// Checks an array of strings element by element against one pattern and caps how many
         /// elements it may hold.
         /// </summary>
+        // Left out of the build: the one copy of this attribute is Sage.SCDTSCommonLib.EnsureElementRegularExpressionAttribute (019).
+#if false
         public class EnsureElementRegularExpressionAttribute : ValidationAttribute
         {
             private readonly Regex m_oRegExp;
@@ -185,5 +187,6 @@ namespace TorsaTo
                 return true;
             }
         }
+#endif
     }
 }

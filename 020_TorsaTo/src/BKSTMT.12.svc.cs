@@ -5,17 +5,14 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.ServiceModel.Activation;
-using DTS;
-using DTS.API;
+using static TorsaTo.DTS;
 using SwaggerWcf.Attributes;
-using SWSC;
 using DTSBANKSTATEMENT;
 using DevTrends.WCFDataAnnotations;
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
 using Sage.SCDTSCommonLib;
 using static DTSBANKSTATEMENT.REPORTSTMT;
-using static DTSBANKSTATEMENT.REPORTING;
 
 namespace TorsaTo
 {

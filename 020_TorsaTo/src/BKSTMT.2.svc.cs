@@ -90,9 +90,9 @@ namespace TorsaTo
 				oSqlParamsBal.bGetCount = p_oReq.bGetCount;
 
 				// The balance-type flag and the intraday option come straight from the request
-				// filter. totalRecords is filled through the out parameter, and bGetCount decides
+				// filter. totalRecords is filled through the ref parameter, and bGetCount decides
 				// whether a count is asked for.
-				oResult.accountbalancelist = oAccount.AccountBalancesList(m_oLoggedUser, oSqlParamsBal, out oResult.totalRecords, p_oReq.filter.balancetype == "0", p_oReq.filter.useintradays);
+				oResult.accountbalancelist = oAccount.AccountBalancesList(m_oLoggedUser, oSqlParamsBal, ref oResult.totalRecords, p_oReq.filter.balancetype == "0", p_oReq.filter.useintradays);
 
 				XPathNavigator objNavXmlWidgetAccountProfile = m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKACCOUNT']/model[@m = '" + strAccountProfile + "']");
 				if (p_oReq.bGetFiltersList)
@@ -192,7 +192,7 @@ namespace TorsaTo
 					oSqlParamsBal.filter.searchclosbalfrom = p_oReq.filter.searchclosbalfrom;
 				}
 				oSqlParamsBal.bGetCount = p_oReq.bGetCount;
-				oResult.accountbalancelist = oAccount.AccountBalancesHisto(m_oLoggedUser, oSqlParamsBal, out oResult.totalRecords, p_oReq.filter.balancetype == "0", p_oReq.filter.useintradays);
+				oResult.accountbalancelist = oAccount.AccountBalancesHisto(m_oLoggedUser, oSqlParamsBal, ref oResult.totalRecords, p_oReq.filter.balancetype == "0", p_oReq.filter.useintradays);
 
 				m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKACCOUNT']/model[@m = '" + strProfile + "']");
 
@@ -286,7 +286,7 @@ namespace TorsaTo
 				oAccountTest.Debug = Debug;
 				// Intraday balances are excluded from the ownership check regardless of the
 				// request.
-				List<DTSBANKSTATEMENT.ACCTSTMT.AccountBalance> oAccountBalance = oAccountTest.AccountBalancesList(m_oLoggedUser, oSqlParamsBal, out totalRecords, p_oReq.balancetype == "0", false);
+				List<DTSBANKSTATEMENT.ACCTSTMT.AccountBalance> oAccountBalance = oAccountTest.AccountBalancesList(m_oLoggedUser, oSqlParamsBal, ref totalRecords, p_oReq.balancetype == "0", false);
 				// Exactly one row must come back. An empty or null result means the account is not
 				// visible to this user, and the correction is refused.
 				DTSBANKSTATEMENT.ACCTSTMT.AccountBalance oBalanceTest = oAccountBalance != null && oAccountBalance.Count == 1 ? oAccountBalance[0] : null;
@@ -417,8 +417,8 @@ namespace TorsaTo
 				}
 				oSqlParamsTrn.bGetCount = p_oReq.bGetCount;
 				// Intraday use comes from the request filter, and totalRecords is filled through
-				// the out parameter.
-				oResult.accounttransactionlist = oAccount.AccountTransactionList(m_oLoggedUser, oSqlParamsTrn, out oResult.totalRecords, p_oReq.filter.useintradays);
+				// the ref parameter.
+				oResult.accounttransactionlist = oAccount.AccountTransactionList(m_oLoggedUser, oSqlParamsTrn, ref oResult.totalRecords, p_oReq.filter.useintradays);
 
 				XPathNavigator objNavXmlWidgetAccountProfile = m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKACCOUNT']/model[@m = '" + strAccountProfile + "']");
 				if (p_oReq.bGetFiltersList)
@@ -553,9 +553,9 @@ namespace TorsaTo
 					oSqlParamsDet.filter.searchcontramountcurr = p_oReq.filter.searchcontramountcurr;
 				}
 				oSqlParamsDet.bGetCount = p_oReq.bGetCount;
-				// totalRecords is filled through the out parameter, and bGetCount decides whether
+				// totalRecords is filled through the ref parameter, and bGetCount decides whether
 				// a count is asked for.
-				oResult.accountdetaillist = oAccount.AccountDetailList(m_oLoggedUser, oSqlParamsDet, out oResult.totalRecords);
+				oResult.accountdetaillist = oAccount.AccountDetailList(m_oLoggedUser, oSqlParamsDet, ref oResult.totalRecords);
 
 			}
 			catch (Exception ex)
@@ -597,9 +597,9 @@ namespace TorsaTo
 				string strProfile = (String)m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["BKACCOUNT"].Profile;
 				DTSBANKSTATEMENT.ACCTSTMT oAccount = new DTSBANKSTATEMENT.ACCTSTMT(m_objNavXmlWidget, strProfile, m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["BKACCOUNT"].InitCatalog, m_oLoggedUser);
 				oAccount.Debug = Debug;
-				// The stored options are returned through the out parameter straight into the
+				// The stored options are returned through the ref parameter straight into the
 				// response.
-				oAccount.AccountOptionsGet(m_oLoggedUser, out oResult.options);
+				oAccount.AccountOptionsGet(m_oLoggedUser, ref oResult.options);
 
 				if (strProfile == "SELFWORKING")
 				{

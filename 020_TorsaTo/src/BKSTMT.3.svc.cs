@@ -71,7 +71,7 @@ namespace TorsaTo
 
 				// totalRecords is filled through the out argument. Whether it is computed depends
 				// on bGetCount.
-				p_oRes.accountbalancelist = oIntraStmt.IntradayConsolidatedBalancesList(m_oLoggedUser, oSqlParam, out p_oRes.totalRecords);
+				p_oRes.accountbalancelist = oIntraStmt.IntradayConsolidatedBalancesList(m_oLoggedUser, oSqlParam, ref p_oRes.totalRecords);
 
 				XPathNavigator oNode = m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKINTRADAY']/model[@m = '" + m_strWidgetModel + "']");
 
@@ -178,7 +178,7 @@ namespace TorsaTo
 				}
 				oSqlParam.bGetCount = p_oReq.bGetCount;
 
-				p_oRes.accountbalancelist = oIntraStmt.IntradayBankBalancesList(m_oLoggedUser, oSqlParam, out p_oRes.totalRecords);
+				p_oRes.accountbalancelist = oIntraStmt.IntradayBankBalancesList(m_oLoggedUser, oSqlParam, ref p_oRes.totalRecords);
 
 				XPathNavigator oNode = m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKINTRADAY']/model[@m = '" + m_strWidgetModel + "']");
 
@@ -273,7 +273,7 @@ namespace TorsaTo
 				}
 				oSqlParam.bGetCount = p_oReq.bGetCount;
 
-				p_oRes.accountbalancelist = oIntraStmt.IntradayBalancesList(m_oLoggedUser, oSqlParam, out p_oRes.totalRecords);
+				p_oRes.accountbalancelist = oIntraStmt.IntradayBalancesList(m_oLoggedUser, oSqlParam, ref p_oRes.totalRecords);
 
 				XPathNavigator oNode = m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKINTRADAY']/model[@m = '" + m_strWidgetModel + "']");
 
@@ -479,7 +479,7 @@ namespace TorsaTo
 				}
 				oSqlParam.bGetCount = p_oReq.bGetCount;
 
-				p_oRes.accounttransactionlist = oIntraStmt.IntradayTransactionList(m_oLoggedUser, oSqlParam, out p_oRes.totalRecords);
+				p_oRes.accounttransactionlist = oIntraStmt.IntradayTransactionList(m_oLoggedUser, oSqlParam, ref p_oRes.totalRecords);
 
 				XPathNavigator oNode = m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKINTRADAY']/model[@m = '" + m_strWidgetModel + "']");
 
@@ -618,7 +618,7 @@ namespace TorsaTo
 				}
 				oSqlParam.bGetCount = p_oReq.bGetCount;
 
-				p_oRes.accountdetaillist = oIntraStmt.IntradayDetailList(m_oLoggedUser, oSqlParam, out p_oRes.totalRecords);
+				p_oRes.accountdetaillist = oIntraStmt.IntradayDetailList(m_oLoggedUser, oSqlParam, ref p_oRes.totalRecords);
 			}
 			catch (Exception e)
 			{
@@ -654,7 +654,7 @@ namespace TorsaTo
 				DTSBANKSTATEMENT.INTRASTMT oIntraStmt = new DTSBANKSTATEMENT.INTRASTMT(m_objNavXmlWidget, m_strWidgetModel, m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["BKINTRADAY"].InitCatalog, m_oLoggedUser);
 				oIntraStmt.Debug = Debug;
 
-				oIntraStmt.IntradayOptionsGet(m_oLoggedUser, out p_oRes.options);
+				oIntraStmt.IntradayOptionsGet(m_oLoggedUser, ref p_oRes.options);
 
 				if (m_strWidgetModel == "SELFWORKING")
 				{

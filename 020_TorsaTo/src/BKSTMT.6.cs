@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 using Sage.SCDTSCommonLib;
 using CYVOVO;
 using DTSBANKSTATEMENT;
-using DTSBANKSTATEMENT.OPESTMT;
+using static DTSBANKSTATEMENT.OPESTMT;
 using System.IO.Compression;
 using SwaggerWcf.Attributes;
 using System.ComponentModel;

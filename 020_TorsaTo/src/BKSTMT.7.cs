@@ -12,7 +12,7 @@ namespace TorsaTo
 {
     public partial class BKSTMT : IBKSTMT
     {
-        public class OperationDetailsListFilter
+        public partial class OperationDetailsListFilter
         {
             [DataMember]
             [EnsureElementInList(new[] { "=", "<", "<=", ">", ">=" }, ErrorMessage = "Value for {0} is incorrect.")]
@@ -109,8 +109,6 @@ namespace TorsaTo
             [StringLength(3, ErrorMessage = "The attribute '{0}' must be at max {1} characters long.")]
             [SwaggerWcfProperty(Example = "USD", Required = false, Description = "CounterValue Amount Currency")]
             public string searchcontramountcurr { get; set; }
-
-            public string type { get; set; }
         }
 
         public class OperationDetailsListReq

@@ -17,7 +17,6 @@ using System.Web;
 using Newtonsoft.Json;
 using SwaggerWcf.Attributes;
 using DTSBANKSTATEMENT;
-using Sage.SCDTSCommonLib.Attributes;
 
 namespace TorsaTo
 {

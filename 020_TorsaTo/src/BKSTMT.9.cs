@@ -1,6 +1,6 @@
 namespace TorsaTo
 {
-    using DTS;
+    using static TorsaTo.DTS;
     using System;
     using System.Data.SqlClient;
     using System.Web;

@@ -5,7 +5,6 @@ using System.ServiceModel.Web;
 using DevTrends.WCFDataAnnotations;
 using SwaggerWcf.Attributes;
 using Sage.SCDTSCommonLib;
-using Sage.SCDTSCommonLib.Globalization;
 
 using DORTAREN.SERVEROBRLib;
 

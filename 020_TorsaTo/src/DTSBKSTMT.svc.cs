@@ -1,15 +1,9 @@
 using DevTrends.WCFDataAnnotations;
 using CYVOVO;
 using DTSBANKSTATEMENT;
-using DTSBANKSTATEMENT.XRTBANKSTATEMENTS;
 using DTSPAYMENT;
-using DTSPAYMENT.XRTPayment;
-using MasterPayment;
 using Newtonsoft.Json.Linq;
 using Sage.SCDTSCommonLib;
-using BELMEMEX.MasterData;
-using BELMEMEX.ReceivablesPayablesBase;
-using BELMEMEX.SupplierInvoice;
 using SwaggerWcf.Attributes;
 using System;
 using System.Collections.Generic;
@@ -20,8 +14,6 @@ using System.ServiceModel.Web;
 
 namespace TorsaTo
 {
-    [ValidateDataAnnotationsBehavior]
-    [SwaggerWcf("/DTSBKSTMT")]
 
     public partial class BKSTMT : IBKSTMT
     {

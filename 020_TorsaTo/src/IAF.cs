@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Web;
-using AF;
+using static TorsaTo.AF;
 
 namespace TorsaTo
 {

@@ -18,7 +18,6 @@ using Sage.SCDTSCommonLib;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 using System.Reflection;
-using DTSPAYMENT.SERVEROBRLib;
 using DTSPAYMENT;
 using static TorsaTo.REF;
 

@@ -8,7 +8,7 @@ using System.Threading;
 using System.Web.Script.Serialization;
 using System.Xml.XPath;
 using UMAPILib;
-using RALDEVIOSolutionServicesEventLogger;
+using static TorsaTo.XRTSolutionServicesEventLogger;
 
 namespace TorsaTo
 {

@@ -138,7 +138,7 @@ namespace TorsaTo
                 string defaultprofile = "";
                 string res = "SELFWORKING";
 
-                remoteclient.IXDLOCOM xdloObj = ((remoteclient.CDComXDLO)(Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("68E7EE28-1376-45C0-B21C-F445D71ED685"))))).GetRemoteXDLO();
+                remoteclient.IXDLOCOM xdloObj = new remoteclient.CDComXDLO().GetRemoteXDLO();
                 var listDataLinks = xdloObj.GetDLGroups().Find(m_strWebWorkgroup).GetDataLinks();
 
                 // With exactly two data links the product is picked from the links themselves. Any
@@ -336,9 +336,9 @@ namespace TorsaTo
         static public void m_CheckOrigin(UMAPIUser p_oLoggedUser, string p_sWidgetprofile, string p_origin)
         {
             // object variables
-            ADODB.Connection l_objADOCn = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00aa006d2ea4")));
-            ADODB.Command l_objADOCmd = (ADODB.Command)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00aa006d2ea4")));
-            ADODB.Recordset l_objADORst = (ADODB.Recordset)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000535-0000-0010-8000-00aa006d2ea4")));
+            ADODB.Connection l_objADOCn = new ADODB.Connection();
+            ADODB.Command l_objADOCmd = new ADODB.Command();
+            ADODB.Recordset l_objADORst = new ADODB.Recordset();
 
             try
             {
@@ -394,9 +394,9 @@ namespace TorsaTo
         {
             List<string> l_OriginsList = new List<string>();
             // object variables
-            ADODB.Connection l_objADOCn = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00aa006d2ea4")));
-            ADODB.Command l_objADOCmd = (ADODB.Command)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00aa006d2ea4")));
-            ADODB.Recordset l_objADORst = (ADODB.Recordset)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000535-0000-0010-8000-00aa006d2ea4")));
+            ADODB.Connection l_objADOCn = new ADODB.Connection();
+            ADODB.Command l_objADOCmd = new ADODB.Command();
+            ADODB.Recordset l_objADORst = new ADODB.Recordset();
 
             try
             {

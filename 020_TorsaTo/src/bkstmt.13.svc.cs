@@ -1,4 +1,4 @@
-using DTS;
+using static TorsaTo.DTS;
 using DTSBANKSTATEMENT;
 using Sage.SCDTSCommonLib;
 using SwaggerWcf.Attributes;

@@ -117,7 +117,9 @@ namespace ADODB
                 string l_strCatalog = m_oCnx != null && m_oCnx.State == System.Data.ConnectionState.Open ? m_oCnx.Database : l_oBuilder.Database;
                 if (m_oCnx != null && m_oCnx.State == System.Data.ConnectionState.Open)
                 {
-                    l_oProps.Add("DBMS Name", m_oCnx.ServerVersion.IndexOf("MariaDB", StringComparison.OrdinalIgnoreCase) >= 0 ? "MariaDB" : "MySQL");
+                    // MariaDB stands in for SQL Server: the name is the one SQLOLEDB gives, so callers take
+                    // their SQL Server dialect (TSqlDialect writes it for MariaDB).
+                    l_oProps.Add("DBMS Name", "Microsoft SQL Server");
                     l_oProps.Add("DBMS Version", m_oCnx.ServerVersion);
                 }
                 l_oProps.Add("Initial Catalog", l_strCatalog);

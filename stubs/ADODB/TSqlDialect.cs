@@ -5,6 +5,7 @@
 // - DECLARE @t table (...)                                -> a session temporary table named `@t`
 // - a batch wrapped in BEGIN ... END;                     -> the statements it holds
 // - CAST(x AS NVARCHAR(n))                                -> CAST(x AS VARCHAR(n))
+// - table hint WITH (NOLOCK)                              -> dropped (MariaDB has no table hints of that form)
 // - STUFF((SELECT sep + a + b FROM ... FOR XML PATH('')), 1, n, '') -> GROUP_CONCAT(CONCAT(a, b) SEPARATOR sep)
 // Quoted literals are never touched. Everything else is passed as written.
 using System;
@@ -22,13 +23,14 @@ namespace ADODB
         private static readonly Regex s_rgxOutput = new Regex(@"\bOUTPUT\s+INSERTED\.(\w+)(?:\s+INTO\s+@(\w+))?\s*", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxNoLock = new Regex(@"\bWITH\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxStuff = new Regex(@"\bSTUFF\s*\(\s*\(\s*SELECT\s", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxForXml = new Regex(@"\s+FOR\s+XML\s+PATH\s*\(\s*N?\u0001\d+\u0001\s*\)\s*$", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
         {
             if (string.IsNullOrEmpty(p_strSql) || (p_strSql.IndexOf('@') < 0 && p_strSql.IndexOf("OUTPUT", StringComparison.OrdinalIgnoreCase) < 0
-                && p_strSql.IndexOf("NVARCHAR", StringComparison.OrdinalIgnoreCase) < 0 && p_strSql.IndexOf("FOR XML", StringComparison.OrdinalIgnoreCase) < 0))
+                && p_strSql.IndexOf("NVARCHAR", StringComparison.OrdinalIgnoreCase) < 0 && p_strSql.IndexOf("FOR XML", StringComparison.OrdinalIgnoreCase) < 0 && p_strSql.IndexOf("NOLOCK", StringComparison.OrdinalIgnoreCase) < 0))
                 return p_strSql;
 
             List<string> l_lstLiterals = new List<string>();
@@ -56,6 +58,7 @@ namespace ADODB
             }
             l_str = s_rgxTableVar.Replace(l_str, "$1 `@$2`");
             l_str = s_rgxCastNVarChar.Replace(l_str, "AS VARCHAR(");
+            l_str = s_rgxNoLock.Replace(l_str, "");
             l_str = ReplaceStuff(l_str);
 
             return Regex.Replace(l_str, "\u0001(\\d+)\u0001", m => l_lstLiterals[int.Parse(m.Groups[1].Value)]);
@@ -68,9 +71,10 @@ namespace ADODB
             int l_iFrom = 0;
             while ((l_oMatch = s_rgxStuff.Match(p_str, l_iFrom)).Success)
             {
-                int l_iSubquery = p_str.IndexOf('(', l_oMatch.Index + 5);
+                int l_iStuff = p_str.IndexOf('(', l_oMatch.Index);
+                int l_iSubquery = p_str.IndexOf('(', l_iStuff + 1);
                 int l_iSubqueryEnd = Closing(p_str, l_iSubquery);
-                int l_iStuffEnd = Closing(p_str, p_str.IndexOf('(', l_oMatch.Index));
+                int l_iStuffEnd = Closing(p_str, l_iStuff);
                 if (l_iSubqueryEnd < 0 || l_iStuffEnd < 0) break;
                 string l_strQuery = p_str.Substring(l_iSubquery + 1, l_iSubqueryEnd - l_iSubquery - 1).Trim();
                 string l_strBody = l_strQuery.Substring(6);

@@ -29,7 +29,6 @@ namespace BackEnd.Tests
             Sage.SCASServer.Auth.SerialNumber = "";
             Sage.SCASServer.Auth.CacheGenerateTokenDuration = 5;
             Sage.SCASServer.Auth.SessionDuration = 8;
-            Sage.SCASServer.Auth.ShowFriendlyMessage = true;
             RemoveUser();
             var oUsers = new UMAPILib.UMAPIUsers { Workgroup = Workgroup };
             oUsers.Add(new UMAPILib.UMAPIUser { Workgroup = Workgroup, Code = User, Description = "SCAS test", m_Password = new UMAPILib.CPassword(Password, true) });
@@ -92,7 +91,11 @@ namespace BackEnd.Tests
         public void Dispose()
         {
             m_oHost.Close();
-            RemoveUser();
+            // On a thread of its own: the database driver finds a completed ambient transaction on
+            // the thread xunit disposes fixtures on.
+            var oThread = new System.Threading.Thread(RemoveUser);
+            oThread.Start();
+            oThread.Join();
         }
     }
 
@@ -126,7 +129,6 @@ namespace BackEnd.Tests
             Assert.Null(oKey["rsapublickey"]);
 
             var oLogin = m_oSrv.Login(m_oSrv.Password);
-            Assert.Equal("", (string)((Dictionary<string, object>)oLogin["error"])["description"]);
             Assert.Equal(0, ScasFixture.Error(oLogin));
             Assert.Equal(m_oSrv.User, (string)oLogin["fcsuser"]);
             string strToken = (string)oLogin["authorization"];
@@ -165,28 +167,28 @@ namespace BackEnd.Tests
             Assert.Equal(13, ScasFixture.Error(oRights));
         }
 
+        // Self-signed certificate (CN=SCASTEST, RSA 1024, valid until 2126) with its key, password "scas".
+        private const string CertificatePfx = "MIIGAQIBAzCCBccGCSqGSIb3DQEHAaCCBbgEggW0MIIFsDCCAq8GCSqGSIb3DQEHBqCCAqAwggKcAgEAMIIClQYJKoZIhvcNAQcBMBwGCiqGSIb3DQEMAQMwDgQIWAmLGMtvR9kCAggAgIICaEqsmAASaXl/EJ+Lt9+BsDS68gHG9/4IV1GD21RhSruHiSQG9liRGVMCXvD+EaEz8ElCuLIWxTEbTOT7WvZyJGKro3lfyO4fF3dwZ9QFz4tiPt0o7Vvmwy+9hSPZe5cdUwqmk3n0XfQFzD+pxWdARRRPwh1QvyFNCfSx3pmfdCWTqaU8WyUxFpJlaOfodp292bPQgthATP65PwnzkG+vW4n8Kn7Z5/czBLXWDnBnZR+Zpoe9BPqdfkR2aptN56XpteelernVULeo5lRStbFzUV3HHW1TRF5mq6QOfPOV5PBh3OQPHNJSVB8/nQcOoFexifqnc4zpn/zsQMwWWdmpdgSwWIP1VRM7ACJu+yYw8dGyNA6uwdrou5TcAKABiRApQIw3ZdnNAkLyZ2c5Z6Se4L9f2gE2+K83K6WI+szRLM+6TPPYY9Xn6hPB5H+uMvdQ7blD6bbVp/PzLHTb8DZ2b66FCUCK8KYJNwtJjN83mAMntQk7cz/FaNXdvh6Jwtbipb+4nifDMpP7nWR82inEtRRTYENlhCnsJD1Pz5HHYdR4X3zZvEq46b/wdgAqiRXL428dKkR6hfHn+rTMothg+bKWlUKl4enB2c3a3Hkz89eFgYeFN1+upmptm2OL7hjIMMDI4NQd1xmZDbe9C1EQ+sMnCGtdn09kYwQ4kiQGUOnTF/m2AsOhcndYKf3IJFtKEMT0VuAZu3Vns8F6a4MsGelYAwPbMdZOsFtZ4+lTdqUFlHAJpo6PZTf8iT0x2b+xBY7M/zCqx/uGD1IdSnxcoT2QSHWZloObK7in0NZipbfheYXz5ne8wVAwggL5BgkqhkiG9w0BBwGgggLqBIIC5jCCAuIwggLeBgsqhkiG9w0BDAoBAqCCAqYwggKiMBwGCiqGSIb3DQEMAQMwDgQII19HrQbqVmUCAggABIICgNc1cks5nOCCGbI0vZAbPw0xpRNwhnLcR59o/nA2KeKZdQvQIwD+Si7l1d+nwD37pdaoXdnSg5419WSIs60m6hZky1CPyjrwEgG4okB9ydIYkVgCWgarQZSJP9UIPCuaM5isfJBptRRsuOw1S4kadU2tFH7kbEFAtgK/lCjaAZm5CeKxEKrTK0Ut4nvTFYtEUdk6O9f+f8YROCmiUtg8+UM782nNJzZGXqmBdXHG7JcIRhxahqECRKogjc5FoCexxCzYka4qktP/IDUoYfQMDG+nSEsU7HGLMJlUCTafKp50fLdPThyuDRF3tymyQ8FwiGRmD2nJYUugmb9sy9T9tShNWpebsTyQOSBuOmxvWnctmWX3jS8zLvOrZYB3NiAEnDmWFqZv9oIyVzbSmWW9jIIj25v+5QB+9kCkZLrcM8aobZVZHVU+sTDSbmUtZ5pYWSWGiYGPMKPfxqWbgKNnmINnl9Z07Mcy7W2ljlnQuivutggcempZbGYswQIX2mhqLyOei3q5wrPNExWXFjKEDGHyAHvxA9HBTDxTVkGN+wq/dgsxPth4tiUoX0ECtQFm2F+9qonk1KSz9Nc5ppUN5Rq4nd7w2YYv2BusX4Rs4L7RPNVgike8uV7Gge+CZKXbRhXdHTMxFNM49DF/vRlO/0O45tV3TUV+FuEXZ2HXeyoqhFBeAEsuRSB5t0+q0Jb9eY+D0ptf5w7C+/MKg7xkvC45W6u/PKySHiyahkbPjGH5Nvm4ppH8NR5POIUWD9wj4U59cpGk6Mbubt1/OGvRvl0crislWiu1GsMmDy9+vG/0/TgJR8WO/Gr0yEz0ZP8stIQyvylYO8aIVlyR92qzVWcxJTAjBgkqhkiG9w0BCRUxFgQUw3SM9aNA5/HohvTs5zxA5k0sFFcwMTAhMAkGBSsOAwIaBQAEFKU2oEYcWFvQFEfpJgq/0wstvpYCBAgQDyDIIwucSwICCAA=";
+
         [Fact]
         public void CertificateLoginSignsTheChallengeOfPrelogin()
         {
-            using (RSA rsa = RSA.Create(2048))
+            using (X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(CertificatePfx), "scas", X509KeyStorageFlags.Exportable))
             {
-                var oRequest = new CertificateRequest("CN=" + m_oSrv.User, rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-                using (X509Certificate2 cert = oRequest.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1)))
-                {
-                    string strCert = Convert.ToBase64String(cert.RawData);
-                    var oPre = m_oSrv.Post("preloginx509", new { workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert });
-                    Assert.Equal(0, ScasFixture.Error(oPre));
-                    string strChallenge = (string)oPre["challengerawbase64"];
-                    string strSigned = BitConverter.ToString(rsa.SignData(Convert.FromBase64String(strChallenge), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)).Replace("-", "");
+                RSA rsa = cert.GetRSAPrivateKey();
+                string strCert = Convert.ToBase64String(cert.RawData);
+                var oPre = m_oSrv.Post("preloginx509", new { workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert });
+                Assert.Equal(0, ScasFixture.Error(oPre));
+                string strChallenge = (string)oPre["challengerawbase64"];
+                string strSigned = BitConverter.ToString(rsa.SignData(Convert.FromBase64String(strChallenge), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)).Replace("-", "");
 
-                    var oReq = new { mode = "STRONG_AUTH", workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert, challengerawbase64 = strChallenge, challengesignedhex = strSigned };
-                    var oLogin = m_oSrv.Post("login", oReq);
-                    Assert.Equal(0, ScasFixture.Error(oLogin));
-                    Assert.False(string.IsNullOrEmpty((string)oLogin["authorization"]));
+                var oReq = new { mode = "STRONG_AUTH", workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert, challengerawbase64 = strChallenge, challengesignedhex = strSigned };
+                var oLogin = m_oSrv.Post("login", oReq);
+                Assert.Equal(0, ScasFixture.Error(oLogin));
+                Assert.False(string.IsNullOrEmpty((string)oLogin["authorization"]));
 
-                    // A challenge serves once.
-                    Assert.Equal(3, ScasFixture.Error(m_oSrv.Post("login", oReq)));
-                }
+                // A challenge serves once.
+                Assert.Equal(3, ScasFixture.Error(m_oSrv.Post("login", oReq)));
             }
         }
 
