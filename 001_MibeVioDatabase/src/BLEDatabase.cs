@@ -16,7 +16,6 @@ using System.IO;
 using MibeVio.Types;
 using Microsoft.Win32;
 using remoteclient;
-using Util;
 using log4net;
 
 #endregion

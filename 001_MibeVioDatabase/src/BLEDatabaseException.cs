@@ -30,7 +30,7 @@ namespace MibeVio.Database
         ///
         ///	<param name="messageId">	Identifier for the message. </param>
         ///	<param name="args">			The arguments of the message. </param>
-        public BLEDatabaseException(string messageId, object[] args)
+        public BLEDatabaseException(string messageId, params object[] args)
             : this(messageId, args, null)
         {
             // The chained constructor has already logged the formatted message, so this logs the

@@ -1,5 +1,4 @@
 using System;
-using MibeVio.Transco;
 using MibeVio.Types;
 using log4net;
 using remoteclient;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using MibeVio;
 using MibeVio.Types;
-using Util;
 using remoteclient;
 
 namespace MibeVio.Database
@@ -179,7 +178,7 @@ namespace MibeVio.Database
 			// remotely.
 			CheckIsCollectionInitialized();
 
-			if(database.Contains(BLEItem.GetKey(dataLinksGroup, product.Name)))
+			if(database.Contains(BLEItem.GetKey(this, product.Name)))
 			{
 				throw new BLEDatabaseException(BLEDatabaseExceptions.DataLinkAlreadyExists);
 			}

@@ -6,7 +6,6 @@ using System.Data.Common;
 
 using MibeVio;
 using MibeVio.Types;
-using Util;
 using remoteclient;
 
 using UMAPILib;

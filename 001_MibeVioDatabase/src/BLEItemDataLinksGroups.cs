@@ -1,7 +1,6 @@
 using System;
 using MibeVio;
 using MibeVio.Types;
-using Util;
 using remoteclient;
 
 namespace MibeVio.Database

@@ -18,7 +18,6 @@ using System.Xml.Xsl;
 using log4net;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
-using Util;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Text;
 using UMAPILib;
-using Util;
 
 namespace MibeVio.Database
 {

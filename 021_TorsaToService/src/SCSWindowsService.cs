@@ -1708,6 +1708,9 @@ namespace TorsaTo.Service
 
                 CheckXrtAvailableFile();
 
+                // Mono's file registry loses values when keys are closed on several threads at
+                // once: the workers read their install path here, before their threads start.
+                new PayTasks(); new StmtTasks(); new AfTasks();
                 
 
                 // Order matters. Payment workers start first, and AfTasks receives

@@ -29,16 +29,18 @@ namespace CFFMTMODLib
         public string Name { get; set; } = "";
         public string Comment { get; set; } = "";
         public string Description { get; set; } = "";
-        public string Licence { get; set; } = "";
+        public int Licence { get; set; }
         public int OriginID { get; set; }
     }
+
+    public class FamilyClass : Family { }
 
     public class FormatDescr
     {
         public int ID { get; set; }
         public string Name { get; set; } = "";
         public string Description { get; set; } = "";
-        public string Licence { get; set; } = "";
+        public int Licence { get; set; }
     }
 
     public class FormatDescrClass : FormatDescr { }
@@ -63,7 +65,7 @@ namespace CFFMTMODLib
         public int FormatID { get; set; }
         public int OriginID { get; set; }
         public int Type { get; set; }
-        public string Licence { get; set; } = "";
+        public int Licence { get; set; }
     }
 
     public class ProjectDescrClass : ProjectDescr { }
