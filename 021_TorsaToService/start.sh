@@ -20,9 +20,11 @@ done
 
 # The code builds its paths with backslashes.
 export MONO_IOMAP=all
-# CommonApplicationData\XRT (xrtnotif.xml, xrtavailablefile.xml are written there at start);
-# CommonApplicationData is /usr/share under Mono.
-mkdir -p /usr/share/XRT
+# CommonApplicationData\XRT and \RALDEVIO (notification, available-file and intraday settings,
+# last-run marks); CommonApplicationData is /usr/share under Mono.
+mkdir -p /usr/share/XRT /usr/share/RALDEVIO
+[ -f /usr/share/RALDEVIO/xrtintraday.xml ] || cp "$bin/install/xrtintraday.xml" /usr/share/RALDEVIO/
 
 cd "$here/.."
-exec mono-service -l:torsato.lock --debug 021_TorsaToService/bin/Debug/TorsaToService.exe
+# Arguments go to the service start, e.g. "SCDTS /debug" for its console trace.
+exec mono-service -l:torsato.lock --debug 021_TorsaToService/bin/Debug/TorsaToService.exe "$@"

@@ -83,7 +83,7 @@ namespace MibeVio.FMTAPI
                     BLEItemFMTAPIProduct Product = objBLEFMTAPI.Products.GetProduct(objProjectDescr.ProductID);
 
                     // Only projects whose Licence equals 1 are listed.
-                    if ("1" == objProjectDescr.Licence)
+                    if (1 == objProjectDescr.Licence)
                     {
                         AddItem(BLEItemFMTAPIProject.GetInstance(objProjectDescr));
                     }

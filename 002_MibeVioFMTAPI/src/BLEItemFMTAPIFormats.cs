@@ -68,7 +68,7 @@ namespace MibeVio.FMTAPI
                     // The entry named like the admin origin is left out of the list.
                     if (BLEFMTAPI.cszADMIN != objFormatDescr.Name)
                     {
-                        AddItem(BLEItemFMTAPIFormat.GetInstance(objFormatDescr.ID, objFormatDescr.Name, objFormatDescr.Description, int.TryParse(objFormatDescr.Licence, out int licence) ? licence : 0));
+                        AddItem(BLEItemFMTAPIFormat.GetInstance(objFormatDescr.ID, objFormatDescr.Name, objFormatDescr.Description, objFormatDescr.Licence));
                     }
                 }
                 while (1 == objFMTMod.FMTListGetNext(nListFilter, objFormatDescr));

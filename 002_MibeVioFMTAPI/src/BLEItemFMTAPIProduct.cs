@@ -85,7 +85,7 @@ namespace MibeVio.FMTAPI
                 {
                     // Only projects whose Licence equals 1 are added, and only these can later be
                     // found by the format work scan.
-                    if ("1" == objProjectDescr.Licence)
+                    if (1 == objProjectDescr.Licence)
                     {
                         AddItem(BLEItemFMTAPIProject.GetInstance(objProjectDescr));
                     }

@@ -9,7 +9,14 @@ namespace ADODB
 {
     public class Command : _Command
     {
-        public Connection ActiveConnection { get; set; }
+        private Connection m_oConnection;
+
+        /// <summary>The connection the command runs on; callers of the interop may hand it as object.</summary>
+        public dynamic ActiveConnection
+        {
+            get { return m_oConnection; }
+            set { m_oConnection = (Connection)value; }
+        }
         public string CommandText { get; set; } = "";
         public int CommandTimeout { get; set; } = 30;
         public Parameters Parameters { get; } = new Parameters();
@@ -43,14 +50,14 @@ namespace ADODB
         /// </summary>
         public Recordset Execute(out object RecordsAffected, object Parameters = null, int Options = -1)
         {
-            if (ActiveConnection == null)
+            if (m_oConnection == null)
                 throw new InvalidOperationException("The connection cannot be used to perform this operation. It is either closed or invalid in this context.");
-            ActiveConnection.CheckOpen();
-            using (MySqlCommand l_oCmd = ActiveConnection.DbConnection.CreateCommand())
+            m_oConnection.CheckOpen();
+            using (MySqlCommand l_oCmd = m_oConnection.DbConnection.CreateCommand())
             {
                 l_oCmd.CommandText = SqlText.Translate(TSqlDialect.ToMariaDb(CommandText));
                 l_oCmd.CommandTimeout = CommandTimeout;
-                l_oCmd.Transaction = ActiveConnection.DbTransaction;
+                l_oCmd.Transaction = m_oConnection.DbTransaction;
                 object[] l_arrValues = Parameters as object[];
                 if (l_arrValues != null)
                 {

@@ -57,6 +57,9 @@ namespace ADODB
             if (!string.IsNullOrEmpty(p_strUser)) l_oBuilder.UserID = p_strUser;
             if (!string.IsNullOrEmpty(p_strPassword)) l_oBuilder.Password = p_strPassword;
             l_oBuilder.AllowUserVariables = true;
+            // An ADO connection does not enlist in an ambient System.Transactions transaction (Mono
+            // leaves one on the thread that opens a WCF ServiceHost): its statements commit on their own.
+            l_oBuilder.AutoEnlist = false;
             l_oBuilder.ConvertZeroDateTime = true;
             l_oBuilder.GuidFormat = MySqlGuidFormat.None;
             return l_oBuilder.ConnectionString;

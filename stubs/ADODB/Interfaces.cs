@@ -28,7 +28,7 @@ namespace ADODB
 
     public interface _Command : Command25
     {
-        Connection ActiveConnection { get; set; }
+        dynamic ActiveConnection { get; set; }
         string CommandText { get; set; }
         Recordset Execute();
         Recordset Execute(out object RecordsAffected, ref object Parameters, int Options = -1);

@@ -33,8 +33,14 @@ namespace ADODB
             while (p_oReader.FieldCount == 0 && p_oReader.NextResult()) { }
             if (p_oReader.FieldCount == 0)
                 return l_oRs;
+            // A computed BIGINT column (COUNT, integer arithmetic) is an int on SQL Server: it comes back as
+            // adInteger, as SQLOLEDB gives it, wherever its value fits.
+            System.Data.DataTable l_oSchema = p_oReader.GetSchemaTable();
             for (int l_i = 0; l_i < p_oReader.FieldCount; l_i++)
-                l_oRs.Fields.Columns.Add(new Field(l_oRs, l_i, p_oReader.GetName(l_i), TypeOf(p_oReader.GetFieldType(l_i), p_oReader.GetDataTypeName(l_i))));
+            {
+                bool l_bComputed = p_oReader.GetFieldType(l_i) == typeof(long) && string.IsNullOrEmpty(l_oSchema.Rows[l_i]["BaseTableName"] as string);
+                l_oRs.Fields.Columns.Add(new Field(l_oRs, l_i, p_oReader.GetName(l_i), l_bComputed ? DataTypeEnum.adInteger : TypeOf(p_oReader.GetFieldType(l_i), p_oReader.GetDataTypeName(l_i))));
+            }
             while (p_oReader.Read())
             {
                 object[] l_arrRow = new object[p_oReader.FieldCount];
@@ -43,6 +49,8 @@ namespace ADODB
                 {
                     if (l_arrRow[l_i] is ulong && l_oRs.Fields.Columns[l_i].Type == DataTypeEnum.adBoolean)
                         l_arrRow[l_i] = (ulong)l_arrRow[l_i] != 0;
+                    else if (l_arrRow[l_i] is long && l_oRs.Fields.Columns[l_i].Type == DataTypeEnum.adInteger && (long)l_arrRow[l_i] >= int.MinValue && (long)l_arrRow[l_i] <= int.MaxValue)
+                        l_arrRow[l_i] = (int)(long)l_arrRow[l_i];
                 }
                 l_oRs.Rows.Add(l_arrRow);
             }

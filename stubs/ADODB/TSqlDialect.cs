@@ -4,9 +4,16 @@
 // - INSERT ... OUTPUT INSERTED.c INTO @t VALUES (...)    -> the insert, then the new identity into @t
 // - DECLARE @t table (...)                                -> a session temporary table named `@t`
 // - a batch wrapped in BEGIN ... END;                     -> the statements it holds
-// - CAST(x AS NVARCHAR(n))                                -> CAST(x AS VARCHAR(n))
+// - CAST(x AS NVARCHAR(n)), CAST(x AS NVARCHAR)          -> CAST(x AS VARCHAR(n)), CAST(x AS CHAR(30))
 // - table hint WITH (NOLOCK)                              -> dropped (MariaDB has no table hints of that form)
 // - STUFF((SELECT sep + a + b FROM ... FOR XML PATH('')), 1, n, '') -> GROUP_CONCAT(CONCAT(a, b) SEPARATOR sep)
+// - [name]                                                -> `name`
+// - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
+// - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
+//                                                            or of the subquery's parentheses)
+// - GETDATE(), LEN(x), ISNULL(a, b)                       -> NOW(), CHAR_LENGTH(x), IFNULL(a, b)
+// - CONVERT(VARCHAR(n), d, 20|120)                        -> LEFT(DATE_FORMAT(d, '%Y-%m-%d %H:%i:%s'), n)
+// - CONVERT(DATETIME|DATE, x[, 20|102|120|121])           -> CAST(x AS DATETIME|DATE)
 // Quoted literals are never touched. Everything else is passed as written.
 using System;
 using System.Collections.Generic;
@@ -23,14 +30,24 @@ namespace ADODB
         private static readonly Regex s_rgxOutput = new Regex(@"\bOUTPUT\s+INSERTED\.(\w+)(?:\s+INTO\s+@(\w+))?\s*", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
+        private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxTop = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+(?!PERCENT\b|WITH\s+TIES\b)", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxGetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxLen = new Regex(@"\bLEN\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxFunction = new Regex(@"\b(ISNULL|CONVERT)\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxConvertString = new Regex(@"^\s*N?VARCHAR\s*\(\s*(\d+)\s*\)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxConvertDate = new Regex(@"^\s*(DATETIME|DATE)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxIsoStyle = new Regex(@"^\s*(20|102|120|121)\s*$");
         private static readonly Regex s_rgxNoLock = new Regex(@"\bWITH\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxStuff = new Regex(@"\bSTUFF\s*\(\s*\(\s*SELECT\s", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxForXml = new Regex(@"\s+FOR\s+XML\s+PATH\s*\(\s*N?\u0001\d+\u0001\s*\)\s*$", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
         {
-            if (string.IsNullOrEmpty(p_strSql) || (p_strSql.IndexOf('@') < 0 && p_strSql.IndexOf("OUTPUT", StringComparison.OrdinalIgnoreCase) < 0
-                && p_strSql.IndexOf("NVARCHAR", StringComparison.OrdinalIgnoreCase) < 0 && p_strSql.IndexOf("FOR XML", StringComparison.OrdinalIgnoreCase) < 0 && p_strSql.IndexOf("NOLOCK", StringComparison.OrdinalIgnoreCase) < 0))
+            if (string.IsNullOrEmpty(p_strSql) || !s_rgxAny.IsMatch(p_strSql))
                 return p_strSql;
 
             List<string> l_lstLiterals = new List<string>();
@@ -58,8 +75,15 @@ namespace ADODB
             }
             l_str = s_rgxTableVar.Replace(l_str, "$1 `@$2`");
             l_str = s_rgxCastNVarChar.Replace(l_str, "AS VARCHAR(");
+            l_str = s_rgxCastNVarCharNoLength.Replace(l_str, "AS CHAR(30)");
             l_str = s_rgxNoLock.Replace(l_str, "");
             l_str = ReplaceStuff(l_str);
+            l_str = s_rgxBracket.Replace(l_str, "`$1`");
+            l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
+            l_str = ReplaceTop(l_str);
+            l_str = s_rgxGetDate.Replace(l_str, "NOW()");
+            l_str = s_rgxLen.Replace(l_str, "CHAR_LENGTH(");
+            l_str = ReplaceFunctions(l_str);
 
             return Regex.Replace(l_str, "\u0001(\\d+)\u0001", m => l_lstLiterals[int.Parse(m.Groups[1].Value)]);
         }
@@ -88,6 +112,64 @@ namespace ADODB
                     + l_strBody.Substring(l_iFromKw, l_oXml.Index - l_iFromKw) + ")";
                 p_str = p_str.Substring(0, l_oMatch.Index) + l_strJoined + p_str.Substring(l_iStuffEnd + 1);
                 l_iFrom = l_oMatch.Index + l_strJoined.Length;
+            }
+            return p_str;
+        }
+
+        /// <summary>SELECT TOP n limits the statement it opens, or the subquery when it stands in parentheses.</summary>
+        private static string ReplaceTop(string p_str)
+        {
+            MatchCollection l_oMatches = s_rgxTop.Matches(p_str);
+            for (int l_iMatch = l_oMatches.Count - 1; l_iMatch >= 0; l_iMatch--)
+            {
+                Match l_oMatch = l_oMatches[l_iMatch];
+                string l_strCount = l_oMatch.Groups[2].Success ? l_oMatch.Groups[2].Value : l_oMatch.Groups[3].Value;
+                int l_iOpen = l_oMatch.Index - 1;
+                while (l_iOpen >= 0 && char.IsWhiteSpace(p_str[l_iOpen])) l_iOpen--;
+                int l_iEnd = l_iOpen >= 0 && p_str[l_iOpen] == '(' ? Closing(p_str, l_iOpen) : -1;
+                if (l_iEnd < 0)
+                {
+                    int l_iDepth = 0;
+                    for (l_iEnd = l_oMatch.Index; l_iEnd < p_str.Length; l_iEnd++)
+                    {
+                        if (p_str[l_iEnd] == '(') l_iDepth++;
+                        else if (p_str[l_iEnd] == ')') l_iDepth--;
+                        else if (p_str[l_iEnd] == ';' && l_iDepth == 0) break;
+                    }
+                }
+                while (l_iEnd > l_oMatch.Index && char.IsWhiteSpace(p_str[l_iEnd - 1])) l_iEnd--;
+                p_str = p_str.Insert(l_iEnd, " LIMIT " + l_strCount);
+                p_str = p_str.Remove(l_oMatch.Index, l_oMatch.Length).Insert(l_oMatch.Index, "SELECT" + l_oMatch.Groups[1].Value + " ");
+            }
+            return p_str;
+        }
+
+        /// <summary>ISNULL(a, b) and the CONVERT forms that have a MariaDB equivalent (see the head of the file).</summary>
+        private static string ReplaceFunctions(string p_str)
+        {
+            MatchCollection l_oMatches = s_rgxFunction.Matches(p_str);
+            for (int l_iMatch = l_oMatches.Count - 1; l_iMatch >= 0; l_iMatch--)
+            {
+                Match l_oMatch = l_oMatches[l_iMatch];
+                int l_iOpen = l_oMatch.Index + l_oMatch.Length - 1;
+                int l_iClose = Closing(p_str, l_iOpen);
+                if (l_iClose < 0) continue;
+                List<string> l_lstArgs = SplitTopLevel(p_str.Substring(l_iOpen + 1, l_iClose - l_iOpen - 1), ',');
+                string l_strNew = null;
+                if (l_oMatch.Groups[1].Value.Equals("ISNULL", StringComparison.OrdinalIgnoreCase))
+                {
+                    if (l_lstArgs.Count == 2) l_strNew = "IFNULL(" + l_lstArgs[0] + "," + l_lstArgs[1] + ")";
+                }
+                else if (l_lstArgs.Count >= 2 && (l_lstArgs.Count == 2 || s_rgxIsoStyle.IsMatch(l_lstArgs[2])))
+                {
+                    Match l_oType = s_rgxConvertString.Match(l_lstArgs[0]);
+                    if (l_oType.Success && l_lstArgs.Count == 3 && l_lstArgs[2].Trim().EndsWith("20"))
+                        l_strNew = "LEFT(DATE_FORMAT(" + l_lstArgs[1].Trim() + ", '%Y-%m-%d %H:%i:%s'), " + l_oType.Groups[1].Value + ")";
+                    else if ((l_oType = s_rgxConvertDate.Match(l_lstArgs[0])).Success)
+                        l_strNew = "CAST(" + l_lstArgs[1].Trim() + " AS " + l_oType.Groups[1].Value.ToUpperInvariant() + ")";
+                }
+                if (l_strNew != null)
+                    p_str = p_str.Substring(0, l_oMatch.Index) + l_strNew + p_str.Substring(l_iClose + 1);
             }
             return p_str;
         }

@@ -33,6 +33,11 @@ namespace remoteclient
         {
             return XdloStore.Read(d => XdloStore.GetEx(d, bstrNTAccount, bstrProduct, (Srv.enRetValueType)(int)Type));
         }
+
+        // The cache reads the store on each call and holds nothing to release.
+        public void Close()
+        {
+        }
     }
 
     public class CCSCacheClass : CCSCache

@@ -9,6 +9,15 @@ using Xunit;
 namespace BackEnd.Tests
 {
     /// <summary>
+    /// The XDLO store is chosen by the process-wide XDLO_STORE variable: tests of this collection
+    /// run alone.
+    /// </summary>
+    [CollectionDefinition("XdloStore", DisableParallelization = true)]
+    public class XdloStoreCollection
+    {
+    }
+
+    /// <summary>
     /// The MibeVio console plug-ins: data links per workgroup through the XDLO server (001) and the
     /// FORMATS licence check of the format catalogue (002). The XDLO store is a file of this class.
     /// </summary>

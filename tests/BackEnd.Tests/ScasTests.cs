@@ -20,6 +20,7 @@ namespace BackEnd.Tests
         public readonly string Password = "Scas-test-1";
         public readonly string Workgroup = "WKGRP";
         private readonly System.ServiceModel.ServiceHost m_oHost;
+        public readonly IdentityProvider.IdentityProviderServer Idp = new IdentityProvider.IdentityProviderServer("http://localhost:" + TestHost.FreePort() + "/idp/");
 
         public ScasFixture()
         {
@@ -31,7 +32,10 @@ namespace BackEnd.Tests
             Sage.SCASServer.Auth.SessionDuration = 8;
             RemoveUser();
             var oUsers = new UMAPILib.UMAPIUsers { Workgroup = Workgroup };
-            oUsers.Add(new UMAPILib.UMAPIUser { Workgroup = Workgroup, Code = User, Description = "SCAS test", m_Password = new UMAPILib.CPassword(Password, true) });
+            oUsers.Add(new UMAPILib.UMAPIUser { Workgroup = Workgroup, Code = User, Description = "SCAS test", EMail = "scastest@localhost", m_Password = new UMAPILib.CPassword(Password, true) });
+            // As OnStart reads urlsamltoken: the identity providers of the workgroup
+            Sage.SCASServer.Auth.UrlSamlToken[Workgroup + "SCPS"] = Idp.Prefix + "saml";
+            Sage.SCASServer.Auth.UrlSamlToken[Workgroup + "SAGEID"] = Idp.Prefix + "sageid/token";
 
             Url = "http://localhost:" + TestHost.FreePort() + "/SCASServer/Auth";
             m_oHost = new CorsEnabledService.CorsEnabledServiceHost(typeof(Sage.SCASServer.Auth), new Uri(Url));
@@ -91,6 +95,7 @@ namespace BackEnd.Tests
         public void Dispose()
         {
             m_oHost.Close();
+            Idp.Dispose();
             // On a thread of its own: the database driver finds a completed ambient transaction on
             // the thread xunit disposes fixtures on.
             var oThread = new System.Threading.Thread(RemoveUser);
@@ -218,6 +223,65 @@ namespace BackEnd.Tests
                 var oUsers = new UMAPILib.UMAPIUsers { Workgroup = m_oSrv.Workgroup };
                 oUsers.ReinitTwofactorauth(m_oSrv.User);
             }
+        }
+    
+        [Fact]
+        public void SamlLoginGoesThroughTheIdentityProvider()
+        {
+            var oLogin = m_oSrv.Post("login", new { mode = "SAMLV2_AUTH", workgroup = m_oSrv.Workgroup, origin = "SCPS" });
+            Assert.Equal(0, ScasFixture.Error(oLogin));
+            string strIdpUrl = (string)oLogin["idpurl"];
+            Assert.StartsWith(m_oSrv.Idp.Prefix + "saml?SAMLRequest=", strIdpUrl);
+
+            // The provider's page posts the signed response to the assertion consumer.
+            string strPage;
+            using (var oClient = new WebClient())
+                strPage = oClient.DownloadString(strIdpUrl + "&user=" + m_oSrv.User);
+            string strAction = WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(strPage, "action=\"([^\"]*)\"").Groups[1].Value);
+            string strSaml = System.Text.RegularExpressions.Regex.Match(strPage, "name=\"SAMLResponse\" value=\"([^\"]*)\"").Groups[1].Value;
+            Assert.StartsWith(m_oSrv.Url + "/spsamlsso/", strAction);
+            using (var oClient = new WebClient())
+            {
+                oClient.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                // The operation answers in XML (no response format is set).
+                var oSso = System.Xml.Linq.XDocument.Parse(oClient.UploadString(strAction, "SAMLResponse=" + Uri.EscapeDataString(strSaml)));
+                Assert.Equal("0", oSso.Descendants().First(e => e.Name.LocalName == "number").Value);
+                Assert.Equal(m_oSrv.User, oSso.Descendants().First(e => e.Name.LocalName == "fcsuser").Value);
+
+                // A response altered after signing is refused.
+                string strForged = Convert.ToBase64String(Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(Convert.FromBase64String(strSaml)).Replace(">" + m_oSrv.User + "<", ">ADMIN<")));
+                oClient.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                oSso = System.Xml.Linq.XDocument.Parse(oClient.UploadString(strAction, "SAMLResponse=" + Uri.EscapeDataString(strForged)));
+                Assert.Equal("3", oSso.Descendants().First(e => e.Name.LocalName == "number").Value);
+            }
+        }
+
+        [Fact]
+        public void SageIdCallbackLogsInTheUserOfTheEmail()
+        {
+            string strState = System.Web.HttpServerUtility.UrlTokenEncode(Encoding.UTF8.GetBytes("{\"workgroup\":\"" + m_oSrv.Workgroup + "\",\"url\":\"http://localhost/app\"}"));
+            var oRequest = (HttpWebRequest)WebRequest.Create(m_oSrv.Idp.Prefix + "sageid/authorize?email=scastest@localhost&redirect_uri=" + Uri.EscapeDataString(m_oSrv.Url + "/cloudid") + "&state=" + strState);
+            // The browser follows the provider's redirect to cloudid, which sends it on to the url with the session.
+            oRequest.AllowAutoRedirect = false;
+            string strCallback;
+            using (var oResponse = (HttpWebResponse)oRequest.GetResponse())
+                strCallback = oResponse.Headers["Location"];
+            oRequest = (HttpWebRequest)WebRequest.Create(strCallback);
+            oRequest.AllowAutoRedirect = false;
+            using (var oResponse = (HttpWebResponse)oRequest.GetResponse())
+            {
+                Assert.Equal(HttpStatusCode.Found, oResponse.StatusCode);
+                Assert.Equal("http://localhost/app", oResponse.Headers["Location"]);
+                Assert.Equal(m_oSrv.User, oResponse.Headers["SageUser"]);
+                string strBody;
+                Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("verifywebsession", null, oResponse.Headers["SageAuth"], out strBody));
+            }
+
+            // The code served once: the same callback is refused.
+            oRequest = (HttpWebRequest)WebRequest.Create(strCallback);
+            oRequest.AllowAutoRedirect = false;
+            var oEx = Assert.Throws<WebException>(() => oRequest.GetResponse());
+            Assert.Equal(HttpStatusCode.Forbidden, ((HttpWebResponse)oEx.Response).StatusCode);
         }
     }
 }

@@ -5,6 +5,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
     // The XDLO data-link server stand-in, used the way the services use it.
+    [Collection("XdloStore")]
     public class XdloTests : IDisposable
     {
         private readonly string m_store = Path.Combine(Path.GetTempPath(), "xdlo" + Guid.NewGuid().ToString("N") + ".xml");

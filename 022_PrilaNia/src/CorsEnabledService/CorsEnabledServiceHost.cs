@@ -32,8 +32,11 @@ namespace CorsEnabledService
         {
         }
 
+        private System.Transactions.Transaction m_oAmbientTransaction;
+
         protected override void OnOpening()
         {
+            m_oAmbientTransaction = System.Transactions.Transaction.Current;
             // One service instance per request, as sessionless web endpoints get on .NET (Mono
             // otherwise keeps the first instance, and with it the first caller's headers).
             Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
@@ -53,6 +56,14 @@ namespace CorsEnabledService
                 }
             }
             base.OnOpening();
+        }
+
+        protected override void OnOpened()
+        {
+            base.OnOpened();
+            // Mono's Open leaves a transaction of its own as the opening thread's ambient one: the
+            // database work that thread does next would enlist in it and never be committed.
+            System.Transactions.Transaction.Current = m_oAmbientTransaction;
         }
     }
 

@@ -223,7 +223,7 @@ namespace PrilaNia
                 {
                     if (Debug)
                     {
-                        Console.WriteLine("Session Error");Console.WriteLine("TMPDBG [" + m_strWebUser + "][" + m_strWebWorkgroup + "][" + m_strWebsession + "]");
+                        Console.WriteLine("Session Error");
                         Console.WriteLine("HResult : " + ex.HResult.ToString());
                         Console.WriteLine("Message :" + ex.Message);
                         Console.WriteLine("Stack Trace :" + ex.StackTrace);

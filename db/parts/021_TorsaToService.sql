@@ -1,0 +1,5 @@
+-- Job table of the API format workers (ApiFmtTasks.FillWorkAsync / ExecuteWorkAsync of the main
+-- service program): DTS apifmt post-work requests queue here (WKSTATUS 0 waiting, 1 taken,
+-- 2 done with RESPONSE, 3 failed with ERROR).
+DROP TABLE IF EXISTS DTS_JOB;
+CREATE TABLE DTS_JOB (IDJOB VARCHAR(50) NOT NULL PRIMARY KEY, WKSTATUS INT NOT NULL DEFAULT 0, DATECREA DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, REQUEST LONGTEXT, DATERESP DATETIME NULL, RESPONSE LONGTEXT, TRACE LONGTEXT, ERROR LONGTEXT);
