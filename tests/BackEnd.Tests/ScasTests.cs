@@ -198,6 +198,49 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void GeneratedTokenComesEncryptedForTheSignedUser()
+        {
+            string strToken = (string)m_oSrv.Login(m_oSrv.Password)["authorization"];
+            var oStore = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            oStore.Open(OpenFlags.ReadWrite);
+            using (X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(CertificatePfx), "scas", X509KeyStorageFlags.Exportable))
+            {
+                oStore.Add(new X509Certificate2(cert.RawData));
+                try
+                {
+                    // The caller proves with its certificate that it asks for this user (as the client library does).
+                    byte[] arrSigned = cert.GetRSAPrivateKey().SignHash(new SHA256Managed().ComputeHash(Encoding.ASCII.GetBytes(m_oSrv.User)), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                    var oReq = new { username = m_oSrv.User, signedusername = Convert.ToBase64String(arrSigned), hashalgo = "SHA256", serialnumber = cert.SerialNumber };
+
+                    // Only a super administrator (a service) gets tokens for others.
+                    Assert.Equal(8, ScasFixture.Error(m_oSrv.Post("generatetoken", oReq, strToken)));
+
+                    SetSecurityLevel(UMAPILib.UmapiEnums.UmapiSecurityLevelEnum.USER_SUPER_ADMINISTRATOR);
+                    var oRep = m_oSrv.Post("generatetoken", oReq, strToken);
+                    Assert.Equal(0, ScasFixture.Error(oRep));
+                    string strNewToken = Encoding.UTF8.GetString(cert.GetRSAPrivateKey().Decrypt(Convert.FromBase64String((string)oRep["cryptednewtoken"]), RSAEncryptionPadding.Pkcs1));
+                    string strBody;
+                    Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("verifywebsession", null, strNewToken, out strBody));
+                }
+                finally
+                {
+                    SetSecurityLevel(UMAPILib.UmapiEnums.UmapiSecurityLevelEnum.umapiSecurityLevelUser);
+                    oStore.Remove(new X509Certificate2(cert.RawData));
+                    oStore.Close();
+                }
+            }
+        }
+
+        private void SetSecurityLevel(UMAPILib.UmapiEnums.UmapiSecurityLevelEnum p_eLevel)
+        {
+            var oUsers = new UMAPILib.UMAPIUsers();
+            oUsers.OpenSingleUser(null, new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup }, m_oSrv.User);
+            var oUser = (UMAPILib.UMAPIUser)oUsers[0];
+            oUser.SecurityLevel = p_eLevel;
+            oUser.Update();
+        }
+
+        [Fact]
         public void TwoFactorSecretCodeIsCheckedAsTotp()
         {
             string strToken = (string)m_oSrv.Login(m_oSrv.Password)["authorization"];

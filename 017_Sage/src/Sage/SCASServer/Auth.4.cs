@@ -217,7 +217,8 @@ namespace Sage.SCASServer
             GenerateTokenRep resultRequest = new GenerateTokenRep();
             resultRequest.error = new Erreur();
 
-            UMAPIUser user = m_VerifySession();
+            UMAPIUser sessionUser = m_VerifySession();
+            UMAPIUser user = sessionUser;
             X509Certificate2 cert = null;
 
             try
@@ -262,7 +263,7 @@ namespace Sage.SCASServer
                     }
                     if (l_newtoken == null)
                     {
-                        l_newtoken = user.GenerateToken(l_oReq.username.ToUpperInvariant());
+                        l_newtoken = sessionUser.GenerateToken(l_oReq.username.ToUpperInvariant());
                         lock (m_GenerateTokenCache)
                         {
                             m_GenerateTokenCache[sKey] = (l_newtoken, DateTime.Now.AddMinutes(CacheGenerateTokenDuration));

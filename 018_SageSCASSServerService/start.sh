@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Starts the SCAS authentication service (SCASServerService.exe: Auth on
+# http://localhost:8091/SCASServer/Auth, AuthNT on .../SCASServer/AuthNT) under mono-service, from
+# the repository root; stop it with: kill $(cat scas.lock)
+# Needs MariaDB running (bash db/start.sh) and the build (dotnet build 018_SageSCASSServerService).
+set -euo pipefail
+here=$(cd "$(dirname "$0")" && pwd)
+[ -f "$here/bin/Debug/SCASServerService.exe" ] || { echo "build first: dotnet build 018_SageSCASSServerService" >&2; exit 1; }
+# The code builds its paths with backslashes.
+export MONO_IOMAP=all
+cd "$here/.."
+# Arguments go to the service start, e.g. "noservice /debug" for its console trace.
+exec mono-service -l:scas.lock --debug 018_SageSCASSServerService/bin/Debug/SCASServerService.exe "$@"
