@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the SCAS authentication service (SCASServerService.exe: Auth on
-# http://localhost:8091/SCASServer/Auth, AuthNT on .../SCASServer/AuthNT) under mono-service, from
+# http://localhost:8050/Auth, AuthNT on http://localhost:8050/AuthNT) under mono-service, from
 # the repository root; stop it with: kill $(cat scas.lock)
 # Needs MariaDB running (bash db/start.sh) and the build (dotnet build 018_SageSCASSServerService).
 set -euo pipefail
