@@ -616,6 +616,7 @@ namespace DTSPAYMENT
         public void UpdateBenef(string p_strXml, ref int p_iWithoutErr, ref int p_iNbOfCrea, ref int p_iNbOfMod, bool p_bFourEyes) { throw NotHere("updating beneficiaries"); }
         public void MoveListBenef(string p_strXml, string p_strList, bool p_bFourEyes) { throw NotHere("moving beneficiaries between lists"); }
         public void DeleteBenef(string p_strXml, bool p_bFourEyes) { throw NotHere("deleting beneficiaries"); }
+        public void ImportBenef(ref int p_iNbOfCrea, ref int p_iNbOfMod, ref int p_iWithoutErr, string p_strFile, bool p_bFourEyes) { throw NotHere("importing beneficiaries"); }
     }
     #endregion
 }

@@ -1,5 +1,9 @@
 using System.Net;
 using System.Net.Sockets;
+using Xunit;
+
+// The tests share process-wide settings (registry INSTALLPATH, XDLO_STORE, the client library's config): one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BackEnd.Tests
 {
