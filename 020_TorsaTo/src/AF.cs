@@ -1403,7 +1403,7 @@ namespace TorsaTo
 
                 SELLATOR.Common.m_CheckOrigin(m_oLoggedUser, m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["AFRISKTRANS"].Profile, oConnection, p_oReq.product);
 
-                String strRandom = oRandom.Next(oRandom.GetHashCode()).ToString();
+                String strRandom = oRandom.Next(oRandom.GetHashCode() & int.MaxValue).ToString();
                 DateTime dtRecDate = DateTime.Now;
 
                 // Création de la transaction à risque
@@ -1595,7 +1595,7 @@ namespace TorsaTo
 
                 DateTime dtRecDate = DateTime.Now;
                 oCommand.Parameters.Append(oCommand.CreateParameter("RECDATE", ADODB.DataTypeEnum.adDBTimeStamp, ADODB.ParameterDirectionEnum.adParamInput, 50, dtRecDate));
-                String strRandom = oRandom.Next(oRandom.GetHashCode()).ToString();
+                String strRandom = oRandom.Next(oRandom.GetHashCode() & int.MaxValue).ToString();
 
                 // Recréation des éléments et de leurs données
                 for (int i = 0; i < p_oReq.elements.Count; i++)

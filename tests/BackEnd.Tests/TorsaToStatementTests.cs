@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.ServiceModel;
 using System.Text;
@@ -136,27 +137,59 @@ namespace BackEnd.Tests
             m_oSrv = p_oFixture;
         }
 
-        // Imports one statement of a new account the way the statement worker does (004 IMPSTMT).
-        private static string ImportStatement()
+        private static List<string> s_lstWorkgroups = new List<string>();
+
+        // Posts one statement of a new account (JSON format, gzip + base64) to bspostimport and runs
+        // the statement worker's import task for the workgroup until no job is left.
+        private string ImportStatement(out string p_strIdJob)
         {
             string strAccount = "3100" + Math.Abs(Guid.NewGuid().GetHashCode()).ToString("D10") + Math.Abs(Guid.NewGuid().GetHashCode() % 1000000).ToString("D6");
-            string strDir = Path.Combine(Path.GetTempPath(), "torsato-stmt-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(strDir);
-            File.WriteAllText(Path.Combine(strDir, "stmt.json"),
-                "{\"Statement\":[{\"StatementId\":1,\"IBANAccountId\":\"FR76" + strAccount + "\",\"StatementLocalAccountId\":\"" + strAccount + "\"," +
+            string strJson = "{\"Statement\":[{\"StatementId\":1,\"IBANAccountId\":\"FR76" + strAccount + "\",\"StatementLocalAccountId\":\"" + strAccount + "\"," +
                 "\"StatementAccountOwner\":\"ACME\",\"StatementBICAccount\":\"BNPAFRPP\",\"AccountCurrency\":\"EUR\"," +
                 "\"OpeningBalanceAmount\":1000.00,\"OpeningBalanceCreditIndicator\":true,\"OpeningBalanceDateTime\":\"2024-03-04T00:00:00\"," +
                 "\"ClosingBalanceAmount\":1150.50,\"ClosingBalanceCreditIndicator\":true,\"ClosingBalanceDateTime\":\"2024-03-05T00:00:00\"," +
                 "\"ClosingAvailableBalanceAmount\":1150.50,\"ClosingAvailableBalanceCreditIndicator\":true,\"ClosingAvailableBalanceDateTime\":\"2024-03-05T00:00:00\"," +
                 "\"CreationDateTime\":\"2024-03-05T08:00:00\",\"Entry\":[" +
                 "{\"StatementEntryId\":1,\"Amount\":200.50,\"Currency\":\"EUR\",\"CreditIndicator\":true,\"Reference\":\"R1\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"ValueDateTime\":\"2024-03-05T00:00:00\"}," +
-                "{\"StatementEntryId\":2,\"Amount\":50.00,\"Currency\":\"EUR\",\"CreditIndicator\":false,\"Reference\":\"R2\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"ValueDateTime\":\"2024-03-05T00:00:00\"}]}]}");
-            var oImp = new DTSBANKSTATEMENT.IMPSTMT { DsnFiType = 1, DsnFi = TorsaToStatementFixture.Dsn, Product = "STMTTEST" };
-            var oJob = new Hashtable { { "IDJOB", "S" + strAccount }, { "STMTTYPE", 1 }, { "STMTMODE", 1 }, { "STMTFORMAT", "MT940" },
-                { "STMTOUTFILE", Path.Combine(strDir, "stmt.json") }, { "STMTCONTINUITY", 0 }, { "STMTINTEGRITY", 1 }, { "STMTANTILAUNDERING", 0 }, { "STMTMANDATE", 0 } };
-            oImp.RunJsonToDatabase(oJob, Path.Combine(strDir, "stmt.rpt"));
-            Directory.Delete(strDir, true);
+                "{\"StatementEntryId\":2,\"Amount\":50.00,\"Currency\":\"EUR\",\"CreditIndicator\":false,\"Reference\":\"R2\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"ValueDateTime\":\"2024-03-05T00:00:00\"}]}]}";
+            var oZipped = new MemoryStream();
+            using (var oGzip = new GZipStream(oZipped, CompressionMode.Compress))
+            {
+                byte[] arrJson = Encoding.UTF8.GetBytes(strJson);
+                oGzip.Write(arrJson, 0, arrJson.Length);
+            }
+            m_oSrv.Grant(6441, true);
+            var oRep = m_oSrv.Post("DTSBKSTMT/bspostimport", new { file = Convert.ToBase64String(oZipped.ToArray()), origin = "STMTSTORE", mode = "1", format = "JSON", type = "1", ctrlconti = "0", ctrlinte = "1" });
+            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            p_strIdJob = (string)oRep["idjob"];
+
+            lock (s_lstWorkgroups)
+            {
+                // The worker's workgroups (and their task mutexes) are listed once per process.
+                if (s_lstWorkgroups.Count == 0)
+                    TorsaTo.StmtTasks.GetListOfWorkGroup(ref s_lstWorkgroups, "");
+            }
+            var oTasks = new TorsaTo.StmtTasks();
+            bool bContinue = true;
+            while (bContinue)
+                oTasks.ImportStmt(m_oSrv.Workgroup, ref bContinue);
             return strAccount;
+        }
+
+        [Fact]
+        public void PostedStatementIsImportedByTheWorkerAndFollowed()
+        {
+            string strIdJob;
+            ImportStatement(out strIdJob);
+
+            m_oSrv.Grant(6442, true);
+            var oRep = m_oSrv.Post("DTSBKSTMT/bsfollowimport", new { idjob = strIdJob, origin = "STMTSTORE" });
+            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            string strReport;
+            using (var oGzip = new GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["file"])), CompressionMode.Decompress))
+            using (var oReader = new StreamReader(oGzip))
+                strReport = oReader.ReadToEnd();
+            Assert.Contains("\"nbrstmtcreated\": \"1\"", strReport);
         }
 
         private static object BalancesReq(string p_strAccount, string p_strBalanceType)
@@ -168,7 +201,8 @@ namespace BackEnd.Tests
         public void BalancesListGivesTheImportedStatementBalance()
         {
             m_oSrv.Grant(6451, true);
-            string strAccount = ImportStatement();
+            string strIdJob;
+            string strAccount = ImportStatement(out strIdJob);
 
             var oRep = m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq(strAccount, "1"));
             Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
@@ -203,6 +237,28 @@ namespace BackEnd.Tests
             var oIdentity = (Dictionary<string, object>)((ArrayList)oRep["identities"])[0];
             Assert.Equal("920001", oIdentity["id"]);
             Assert.Equal("DPRK", oIdentity["program"]);
+        }
+
+        [Fact]
+        public void AfRiskRuleIsCreatedForAStoreAndDeletedOnce()
+        {
+            m_oSrv.Grant(6352, true);
+            m_oSrv.Grant(6355, true);
+            var oRep = m_oSrv.Post("DTSAF/risktranscreate", new { product = "STMTSTORE", description = "Statement rule", type = "1", typdef = "0", elements = new object[0] });
+            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            string strId = (string)oRep["elmntid"];
+
+            oRep = m_oSrv.Post("DTSAF/risktransdelete", new { risktranslist = new[] { strId } });
+            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(strId, ((ArrayList)oRep["risktransdeletedlist"])[0]);
+            // Gone: a second delete finds no rule of the user's stores.
+            oRep = m_oSrv.Post("DTSAF/risktransdelete", new { risktranslist = new[] { strId } });
+            Assert.Equal("Data permission error", TorsaToStatementFixture.ErrorText(oRep));
+            Assert.Equal(strId, oRep["risktransinerror"]);
+
+            // A rule is only kept for a store (party of type 1000).
+            oRep = m_oSrv.Post("DTSAF/risktranscreate", new { product = "NOSUCHSTORE", description = "Statement rule", type = "1", elements = new object[0] });
+            Assert.NotEqual(0, TorsaToStatementFixture.Error(oRep));
         }
 
         [Fact]
