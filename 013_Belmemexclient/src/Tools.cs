@@ -528,7 +528,7 @@ namespace Belmemex.client
 
                 case "U2Com":
 
-                    return LoginProductID.U2Sign;
+                    return LoginProductID.U2Com;
 
                 default:
 

@@ -16,7 +16,7 @@ namespace BackEnd.Tests
     [CollectionDefinition("BelmemexClientConfig", DisableParallelization = true)]
     public class BelmemexClientConfigCollection { }
 
-    // A local listener standing in for the SCAS server: answers each path with a canned reply and keeps what it received.
+    // A local listener standing in for the servers (the library's config, or the given one, points at it): answers each path with a canned reply and keeps what it received.
     sealed class FakeScas : IDisposable
     {
         readonly HttpListener m_listener = new HttpListener();
@@ -25,10 +25,10 @@ namespace BackEnd.Tests
         readonly string m_savedConfig;
         public readonly List<KeyValuePair<HttpListenerRequest, string>> Received = new List<KeyValuePair<HttpListenerRequest, string>>();
 
-        public FakeScas(Func<string, string, string> reply)
+        public FakeScas(Func<string, string, string> reply, string configFile = null)
         {
             int port = TestHost.FreePort();
-            m_config = typeof(BelmeMexClient).Assembly.Location + ".config";
+            m_config = configFile ?? typeof(BelmeMexClient).Assembly.Location + ".config";
             m_savedConfig = File.ReadAllText(m_config);
             // The shipped config, pointed at this listener.
             var config = XDocument.Parse(m_savedConfig);
