@@ -608,6 +608,17 @@ namespace DTSPAYMENT
         public string SendPayValidRequest(string p_strBank, string p_strAuth, object p_oTrn) { throw NotHere("an instant payment validation"); }
     }
 
+    // Workflows (DTSPAYWORKFLOW) and control procedures (DTSPAYPROC): STATUS 1 is active.
+    public class WORKFLOW : EngineObject
+    {
+        public int CountInactive() { return Convert.ToInt32(Query("SELECT COUNT(*) AS NB FROM DTSPAYWORKFLOW WHERE STATUS = ?", 0)[0]["NB"]); }
+    }
+
+    public class CTRLPROC : EngineObject
+    {
+        public int CountInactive() { return Convert.ToInt32(Query("SELECT COUNT(*) AS NB FROM DTSPAYPROC WHERE STATUS = ?", 0)[0]["NB"]); }
+    }
+
     public class BENEFICIARY : EngineObject
     {
         public string LstBenef(string p_strCurrentPage, string p_strPageSize, string p_strWhere, string p_strOrder) { throw NotHere("the beneficiary list"); }

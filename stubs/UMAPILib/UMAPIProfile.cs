@@ -13,7 +13,7 @@ namespace UMAPILib
         public string Description { get; set; } = "";
         public UmapiEnums.UmapiUserProfileTypeEnum ProfileType { get; set; }
         public string Active { get; set; } = "1";
-        public string DefaultLang { get; set; } = "";
+        public string DefaultLang { get; set; } = "09";
         public UmapiEnums.UmapiSecurityLevelEnum DefaultSecurityLevel { get; set; } = UmapiEnums.UmapiSecurityLevelEnum.umapiSecurityLevelUser;
         public string FederationServer { get; set; } = "";
         public string FederationTenant { get; set; } = "";

@@ -216,6 +216,16 @@ namespace XDLO_COM_SERVER
             }
         }
 
+        // Ends every open session and releases its handles.
+        public void Close()
+        {
+            lock (m_sync)
+            {
+                m_sessions.Clear();
+                m_handles.Clear();
+            }
+        }
+
         private Session GetSession(string dlgroupsguid)
         {
             lock (m_sync)

@@ -150,9 +150,15 @@ namespace CorsEnabledService
             if (OperationContext.Current != null)
                 OperationContext.Current.OutgoingMessageProperties.TryGetValue(HttpResponseMessageProperty.Name, out oProperty);
             HttpResponseMessageProperty oResponse = oProperty as HttpResponseMessageProperty ?? new HttpResponseMessageProperty();
-            // A status set through WebOperationContext (e.g. Forbidden before a constructor throws)
-            // is only copied to the reply by the web formatter, which a fault never reaches.
-            System.Net.HttpStatusCode eSet = WebOperationContext.Current != null ? WebOperationContext.Current.OutgoingResponse.StatusCode : 0;
+            // The status and headers set through WebOperationContext (e.g. Forbidden before a
+            // constructor throws) are only copied to the reply by the web formatter, which a fault
+            // never reaches.
+            System.Net.HttpStatusCode eSet = 0;
+            if (WebOperationContext.Current != null)
+            {
+                eSet = WebOperationContext.Current.OutgoingResponse.StatusCode;
+                oResponse.Headers.Add(WebOperationContext.Current.OutgoingResponse.Headers);
+            }
             if (eSet != 0 && eSet != System.Net.HttpStatusCode.OK)
                 oResponse.StatusCode = eSet;
             if (oResponse.StatusCode == 0 || oResponse.StatusCode == System.Net.HttpStatusCode.OK)
