@@ -3,6 +3,10 @@ using System.Net;
 using System.Web.Script.Serialization;
 using System.Net.Cache;
 
+// The reply classes are the /XDLO service's own, nested in PrilaNia.XDLO (read with their error field, handed on without it).
+using Public = PrilaNia.XDLO;
+using Internal = PrilaNia.XDLO;
+
 namespace Belmemex.client
 {
     /// <summary>
@@ -73,7 +77,10 @@ namespace Belmemex.client
 
                 ///////////////////////////////////////////////////////////////////////////////////////
                 // Response
-                return oRequest.UploadString(p_strUrl, "POST", p_strJsonData);
+                // The service's routes are the operation names in lower case (e.g. "xdlogetsession"),
+                // matched case-sensitively under Mono.
+                int iOperation = p_strUrl.LastIndexOf('/') + 1;
+                return oRequest.UploadString(p_strUrl.Substring(0, iOperation) + p_strUrl.Substring(iOperation).ToLowerInvariant(), "POST", p_strJsonData);
             }
             catch (Exception Ex)
             {

@@ -998,7 +998,7 @@ namespace Belmemex.client
             req.dlinkguid = dlinkguid;
             req.dbaccountsguid = dbaccountsguid;
             req.dbaccountguid = dbaccountguid;
-            return m_oBelmeMexClientRequestBuilder.DBAccountGetAuthorizationType(token, m_oTools.getSCPSServer_URL(), req).type;
+            return (int)m_oBelmeMexClientRequestBuilder.DBAccountGetAuthorizationType(token, m_oTools.getSCPSServer_URL(), req).type;
         }
 
         public void DBAccountPutAuthorizationType(string token, string dlgroupsguid, string dlgroupguid, string dlinksguid, string dlinkguid, string dbaccountsguid, string dbaccountguid, int type)
