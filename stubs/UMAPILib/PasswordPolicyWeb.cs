@@ -67,12 +67,12 @@ namespace UMAPILib
             return l_i;
         }
 
-        /// <summary>A period is stored in minutes; none stored is TimeSpan.MinValue.</summary>
+        /// <summary>A period is stored in minutes; none stored is TimeSpan.MinValue, TimeSpan.MaxValue (no end) reads back as itself.</summary>
         private TimeSpan GetSpan(string p_strName)
         {
             double l_d;
             return double.TryParse(UmDb.GetParam(ActiveConnection, p_strName), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out l_d)
-                ? TimeSpan.FromMinutes(l_d) : TimeSpan.MinValue;
+                ? (l_d >= (long)TimeSpan.MaxValue.TotalMinutes ? TimeSpan.MaxValue : TimeSpan.FromMinutes(l_d)) : TimeSpan.MinValue;
         }
 
         private void SetSpan(string p_strName, TimeSpan p_tsValue)

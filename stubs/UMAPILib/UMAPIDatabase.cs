@@ -4,7 +4,7 @@ namespace UMAPILib
 {
     public class UMAPIDatabase : BaseObject
     {
-        /// <summary>Raised by every change of users, profiles or rights.</summary>
+        /// <summary>Raised by every change of users, profiles, sites or rights.</summary>
         public int UMAPIDataVersion
         {
             get

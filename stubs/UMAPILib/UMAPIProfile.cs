@@ -323,6 +323,7 @@ namespace UMAPILib
                 throw new UMAPIException(string.Format("The site '{0}' already exists.", Code));
             UmDb.Exec(ActiveConnection, "INSERT INTO UM_SITES (SITE_CODE, DESCRIPTION, PROFILE_TYPE, ACTIVE, LAST_ACTION_USER, GRANT_STATUS) VALUES (?, ?, ?, ?, ?, ?)",
                 Code, Description ?? "", (int)ProfileType, Active ?? "1", string.IsNullOrEmpty(LastActionUser) ? ActingUserCode : LastActionUser, (int)GrantStatusC);
+            UmDb.BumpDataVersion(ActiveConnection);
         }
 
         /// <summary>Writes the site's properties to UM_SITES.</summary>
@@ -330,6 +331,7 @@ namespace UMAPILib
         {
             UmDb.Exec(ActiveConnection, "UPDATE UM_SITES SET DESCRIPTION = ?, PROFILE_TYPE = ?, ACTIVE = ?, LAST_ACTION_USER = ?, GRANT_STATUS = ? WHERE SITE_CODE = ?",
                 Description ?? "", (int)ProfileType, Active ?? "1", LastActionUser ?? "", (int)GrantStatusC, Code);
+            UmDb.BumpDataVersion(ActiveConnection);
         }
     }
 
@@ -393,6 +395,7 @@ namespace UMAPILib
                 UmDb.Exec(ActiveConnection, "DELETE FROM UM_USER_SITES WHERE SITE_CODE = ? AND USER_CODE = ?", l_strCode, m_oOwner.Code);
             }
             m_lstItems.RemoveAt(l_iIndex);
+            UmDb.BumpDataVersion(ActiveConnection);
         }
 
         public int CountInactive(UMAPIUser p_oUser)

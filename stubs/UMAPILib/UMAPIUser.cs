@@ -309,7 +309,7 @@ namespace UMAPILib
                 if (l_iMax > 0 && l_iAttempts >= l_iMax)
                 {
                     TimeSpan l_tsLock = l_oPolicy.AccountsLockoutPeriod;
-                    LockedTillDate = l_tsLock == TimeSpan.MinValue ? DateTime.MaxValue : DateTime.Now.Add(l_tsLock);
+                    LockedTillDate = l_tsLock == TimeSpan.MinValue || l_tsLock == TimeSpan.MaxValue ? DateTime.MaxValue : DateTime.Now.Add(l_tsLock);
                     UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET FAILED_ATTEMPTS = 0, LOCKED_TILL_DATE = ? WHERE USER_CODE = ?", LockedTillDate, Code);
                 }
                 else

@@ -105,7 +105,10 @@ namespace UMAPILib
             }
         }
 
-        /// <summary>Creates the user in the workgroup, or makes it a member of the profile or site of this list.</summary>
+        /// <summary>
+        /// Creates the user in the workgroup, or makes it a member of the profile or site of this list
+        /// (a virtual user, a member of an NT or LDAP group, is created with its first membership).
+        /// </summary>
         public void Add(UMAPIUser p_oUser)
         {
             if (m_strLinkTable == null)
@@ -116,7 +119,11 @@ namespace UMAPILib
             else
             {
                 if (Convert.ToInt32(UmDb.Scalar(ActiveConnection, "SELECT COUNT(*) FROM UM_USERS WHERE USER_CODE = ?", p_oUser.Code)) == 0)
-                    throw new UMAPIException(string.Format("The user '{0}' does not exist.", p_oUser.Code));
+                {
+                    if (!p_oUser.Virtual)
+                        throw new UMAPIException(string.Format("The user '{0}' does not exist.", p_oUser.Code));
+                    p_oUser.Insert();
+                }
                 if (Convert.ToInt32(UmDb.Scalar(ActiveConnection, "SELECT COUNT(*) FROM " + m_strLinkTable + " WHERE USER_CODE = ? AND " + m_strLinkColumn + " = ?", p_oUser.Code, m_strLinkCode)) == 0)
                     UmDb.Exec(ActiveConnection, "INSERT INTO " + m_strLinkTable + " (USER_CODE, " + m_strLinkColumn + ") VALUES (?, ?)", p_oUser.Code, m_strLinkCode);
                 UmDb.BumpDataVersion(ActiveConnection);

@@ -129,7 +129,7 @@ namespace UMAPILib
                 Exec(p_strCnx, "INSERT INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES (?, ?)", p_strName, p_strValue);
         }
 
-        /// <summary>Raises the data version read by the rights caches after a change of users, profiles or rights.</summary>
+        /// <summary>Raises the data version read by the rights caches after a change of users, profiles, sites or rights.</summary>
         internal static void BumpDataVersion(string p_strCnx)
         {
             int l_i;

@@ -19,9 +19,13 @@ namespace BackEnd.Tests
         public readonly string Workgroup = "WKGRP";
         public readonly string Token;
         private readonly List<ServiceHost> m_lstHosts = new List<ServiceHost>();
+        // The data links of the run: a fresh store (workgroup WKGRP, link CS), not the machine's.
+        private readonly string m_strStore = Path.Combine(Path.GetTempPath(), "prilania" + Guid.NewGuid().ToString("N") + ".xml");
+        private readonly string m_strPreviousStore = Environment.GetEnvironmentVariable("XDLO_STORE");
 
         public PrilaNiaFixture()
         {
+            Environment.SetEnvironmentVariable("XDLO_STORE", m_strStore);
             Url = "http://localhost:" + TestHost.FreePort();
             PrilaNia.XDLO.m_oComServer = new XDLO_COM_SERVER.CXDLOCOMSERVER();
             PrilaNia.XDLO.m_oComServer.Open();
@@ -59,7 +63,9 @@ namespace BackEnd.Tests
 
         public Dictionary<string, object> PostJson(string p_strRoute, object p_oBody, string p_strToken = null)
         {
-            return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Post(p_strRoute, p_oBody, p_strToken == null, p_strToken));
+            // Dates come as WCF writes them, \/Date(ms+hhmm)\/: the offset is dropped for this reader.
+            string strJson = System.Text.RegularExpressions.Regex.Replace(Post(p_strRoute, p_oBody, p_strToken == null, p_strToken), @"(\\/Date\(-?\d+)[+-]\d{4}\)", "$1)");
+            return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(strJson);
         }
 
         public static int Error(Dictionary<string, object> p_oRep)
@@ -67,15 +73,20 @@ namespace BackEnd.Tests
             return (int)((Dictionary<string, object>)p_oRep["error"])["number"];
         }
 
-        public static List<string> Column(string p_strSql)
+        public static List<string> Column(string p_strSql, params object[] p_arrArgs)
+        {
+            return Column("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend", p_strSql, p_arrArgs);
+        }
+
+        public static List<string> Column(string p_strConnection, string p_strSql, object[] p_arrArgs)
         {
             var lst = new List<string>();
             var oConnection = new ADODB.Connection();
-            oConnection.Open("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend", "", "", -1);
+            oConnection.Open(p_strConnection, "", "", -1);
             var oCommand = new ADODB.Command { ActiveConnection = oConnection, CommandText = p_strSql };
             object oAffected;
-            var oRs = oCommand.Execute(out oAffected, Type.Missing, -1);
-            for (; !oRs.EOF; oRs.MoveNext())
+            var oRs = oCommand.Execute(out oAffected, p_arrArgs.Length == 0 ? Type.Missing : p_arrArgs, -1);
+            for (; oRs != null && oRs.State != 0 && !oRs.EOF; oRs.MoveNext())
                 lst.Add(Convert.ToString(oRs.Fields[0].Value));
             oConnection.Close();
             return lst;
@@ -85,6 +96,8 @@ namespace BackEnd.Tests
         {
             foreach (var oHost in m_lstHosts)
                 oHost.Close();
+            Environment.SetEnvironmentVariable("XDLO_STORE", m_strPreviousStore);
+            File.Delete(m_strStore);
         }
     }
 
@@ -169,6 +182,193 @@ namespace BackEnd.Tests
             Assert.Equal(0, PrilaNiaFixture.Error(oFound));
             var oName = m_oSrv.PostJson("XDLO/dlgroupgetname", new { dlgroupsguid = strGroups, dlgroupguid = oFound["dlgroupguid"] }, strToken);
             Assert.Equal(strName, oName["name"]);
+        }
+
+        private static string NewCode(string p_strPrefix)
+        {
+            return p_strPrefix + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+        }
+
+        [Fact]
+        public void SiteAndUserAreCreatedAndUpdatedThroughRights()
+        {
+            string strSite = NewCode("S"), strUser = NewCode("U");
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/createsite", new { code = strSite, desc = "Test site", type = "0", users = new[] { new { name = "ADMIN" } } })));
+            var oSites = m_oSrv.PostJson("Rights/sitelist", null);
+            Assert.Contains(strSite, ((System.Collections.ArrayList)oSites["sites"]).Cast<Dictionary<string, object>>().Select(o => (string)o["name"]));
+            Assert.Equal(new[] { "ADMIN" }, PrilaNiaFixture.Column("SELECT USER_CODE FROM UM_USER_SITES WHERE SITE_CODE = ?", strSite));
+
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/usercreate", new { user_name = strUser, user_description = "Created", user_securitylevel = 0, user_lang = "09", user_email = "",
+                user_authenticationtype = 0, user_validtilldate = "", user_isdefaultpassword = false, user_password = "Secret12", user_twofactorauthlevel = "0", user_sites = new[] { new { name = strSite } } })));
+            Assert.Equal(new[] { "ADMIN", strUser }, PrilaNiaFixture.Column("SELECT USER_CODE FROM UM_USER_SITES WHERE SITE_CODE = ? ORDER BY USER_CODE", strSite));
+
+            // The update writes the new values and drops the site the request no longer names.
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/userupdate", new { user_name = strUser, user_description = "Updated", user_securitylevel = 10, user_issecurityleveldefined = true,
+                user_lang = "0C", user_islanguagedefined = true, user_password = "", user_sites = new object[0] })));
+            Assert.Equal(new[] { "Updated|0C" }, PrilaNiaFixture.Column("SELECT CONCAT(DESCRIPTION, '|', LANG) FROM UM_USERS WHERE USER_CODE = ?", strUser));
+            Assert.Equal(new[] { "ADMIN" }, PrilaNiaFixture.Column("SELECT USER_CODE FROM UM_USER_SITES WHERE SITE_CODE = ?", strSite));
+
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/userdelete", new { userslist = new[] { strUser } })));
+            Assert.Contains(strSite, AdminSites());
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/deletesite", new { siteslist = new[] { strSite } })));
+            Assert.Empty(PrilaNiaFixture.Column("SELECT SITE_CODE FROM UM_SITES WHERE SITE_CODE = ?", strSite));
+            // The user list (kept while the data version stays) no longer gives the deleted site.
+            Assert.DoesNotContain(strSite, AdminSites());
+        }
+
+        private IEnumerable<string> AdminSites()
+        {
+            var oUsers = m_oSrv.PostJson("Rights/userlist", new { bGetProfileList = false, bGetSiteList = false });
+            var oAdmin = ((System.Collections.ArrayList)oUsers["users"]).Cast<Dictionary<string, object>>().Single(u => (string)u["name"] == "ADMIN");
+            return ((System.Collections.ArrayList)oAdmin["sites"]).Cast<Dictionary<string, object>>().Select(o => (string)o["name"]);
+        }
+
+        private static object PasswordPolicy(int p_iMinLength, int p_iLockoutCount, int p_iLockoutType, int p_iLockoutPeriod)
+        {
+            return new { bTrustedConnection = -1, iAccountsMinDigitsInPassword = -1, iAccountsMinCapLettersInPassword = -1, iAccountsMinPasswordLength = p_iMinLength,
+                iAccountsCheckPasswordsHistoryLength = -1, bAccountsCheckPasswordsDifferFromUserName = -1, iAccountsDefaultPasswordValidityPeriodType = -1,
+                iAccountsDefaultPasswordValidityPeriodCount = -1, iAccountsPasswordValidityPeriodType = -1, iAccountsPasswordValidityPeriodCount = -1,
+                iAccountsLockoutAfterAttemtsCount = p_iLockoutCount, iAccountsLockoutPeriodType = p_iLockoutType, iAccountsLockoutPeriodCount = p_iLockoutPeriod };
+        }
+
+        [Fact]
+        public void PasswordPolicyIsStoredReadBackAndApplied()
+        {
+            var oBefore = (Dictionary<string, object>)m_oSrv.PostJson("Rights/paramsinfos", null)["pwd"];
+            try
+            {
+                Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/paramsupdatepassword", PasswordPolicy(10, 3, 5, 90))));
+                var oInfos = m_oSrv.PostJson("Rights/paramsinfos", null);
+                Assert.Equal(0, PrilaNiaFixture.Error(oInfos));
+                var oPwd = (Dictionary<string, object>)oInfos["pwd"];
+                Assert.Equal(new object[] { 10, 3, 5, 90 }, new[] { oPwd["iAccountsMinPasswordLength"], oPwd["iAccountsLockoutAfterAttemtsCount"], oPwd["iAccountsLockoutPeriodType"], oPwd["iAccountsLockoutPeriodCount"] });
+                Assert.Equal("ADMIN", oInfos["lastactionuser_pwd"]);
+
+                // Applied: a password shorter than asked is refused (2); one wrong password locks for good (type 1000).
+                Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/paramsupdatepassword", PasswordPolicy(10, 1, 1000, 0))));
+                Assert.Equal(1000, ((Dictionary<string, object>)m_oSrv.PostJson("Rights/paramsinfos", null)["pwd"])["iAccountsLockoutPeriodType"]);
+                string strUser = NewCode("U");
+                Func<string, object> fUser = p => new { user_name = strUser, user_securitylevel = 0, user_lang = "09", user_authenticationtype = 0, user_isdefaultpassword = false, user_password = p, user_twofactorauthlevel = "0" };
+                Assert.Equal(2, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/usercreate", fUser("Short1"))));
+                Assert.Empty(PrilaNiaFixture.Column("SELECT USER_CODE FROM UM_USERS WHERE USER_CODE = ?", strUser));
+                Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/usercreate", fUser("LongEnough1"))));
+                Assert.Throws<UMAPILib.UMAPIException>(() => new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup }.LoginWeb(strUser, "Wrong", true, "CS", "FCS Web"));
+                Assert.Equal(new[] { "9999" }, PrilaNiaFixture.Column("SELECT YEAR(LOCKED_TILL_DATE) FROM UM_USERS WHERE USER_CODE = ?", strUser));
+                Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/userdelete", new { userslist = new[] { strUser } })));
+            }
+            finally
+            {
+                m_oSrv.PostJson("Rights/paramsupdatepassword", PasswordPolicy((int)oBefore["iAccountsMinPasswordLength"], (int)oBefore["iAccountsLockoutAfterAttemtsCount"], -1, -1));
+            }
+        }
+
+        [Fact]
+        public void DataVersionAndCryptKeyAreTheWorkgroupOnes()
+        {
+            var oVersion = m_oSrv.PostJson("Environment/umdataversion", null);
+            Assert.Equal(0, PrilaNiaFixture.Error(oVersion));
+            Assert.Equal(PrilaNiaFixture.Column("SELECT PARAM_VALUE FROM UM_PARAMS WHERE PARAM_NAME = 'DATAVERSION'").Single(), oVersion["dataversion"].ToString());
+
+            List<string> lstBefore = PrilaNiaFixture.Column("SELECT PARAM_VALUE FROM UM_PARAMS WHERE PARAM_NAME = 'DATACRYPTKEY'");
+            string strKey = "K" + Guid.NewGuid().ToString("N");
+            try
+            {
+                Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Environment/umdatacryptkeyset", new { cryptkey = strKey })));
+                var oKey = m_oSrv.PostJson("Environment/umdatacryptkeyget", null);
+                Assert.Equal(0, PrilaNiaFixture.Error(oKey));
+                Assert.Equal(strKey, oKey["cryptkey"]);
+            }
+            finally
+            {
+                PrilaNiaFixture.Column("DELETE FROM UM_PARAMS WHERE PARAM_NAME = 'DATACRYPTKEY'");
+                foreach (string strValue in lstBefore)
+                    PrilaNiaFixture.Column("INSERT INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES ('DATACRYPTKEY', ?)", strValue);
+            }
+        }
+
+        [Fact]
+        public void AuditWrittenIsListedDetailedExportedAndPurged()
+        {
+            string strMessage = NewCode("Audit ");
+            m_oSrv.Post("Traces/auditwrite", new { product = "XBE", component = "Tests", message = strMessage });
+            var lstFilter = new[] { new { name = "DESCRIPTION", value = strMessage } };
+
+            var oList = m_oSrv.PostJson("Traces/auditlist", new { iAuditType = 5, sSortedColumn = "DATETIME", sSortOrder = "DESC", iCurrentPage = 1, iPageSize = 10, filters = lstFilter });
+            Assert.Equal(0, PrilaNiaFixture.Error(oList));
+            Assert.Equal(1, oList["iCount"]);
+            var lstColumns = ((System.Collections.ArrayList)oList["columns"]).Cast<string>().ToList();
+            var oRow = (System.Collections.ArrayList)((System.Collections.ArrayList)oList["audits"])[0];
+            Assert.Equal(new object[] { "XBE", "Tests", "ADMIN" }, new[] { oRow[lstColumns.IndexOf("SOURCE")], oRow[lstColumns.IndexOf("COMPONENT")], oRow[lstColumns.IndexOf("UMAPI_USER")] });
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Traces/auditdetails", new { iAuditId = Convert.ToInt64(oRow[lstColumns.IndexOf("ID")]) })));
+
+            // Export and purge take the date as their first filter.
+            var lstDated = new[] { new { name = "DATETO", value = DateTime.Now.ToString("yyyy-MM-dd") }, lstFilter[0] };
+            string strCsv = m_oSrv.Post("Traces/auditexport", new { iAuditType = 5, filters = lstDated });
+            Assert.Contains("\"" + strMessage + "\"", strCsv);
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Traces/auditdelete", new { iAuditType = 5, filters = lstDated })));
+            Assert.Equal(0, m_oSrv.PostJson("Traces/auditcount", new { iAuditType = 5, filters = lstFilter })["iCount"]);
+        }
+
+        [Fact]
+        public void ConnectionStringComesEncryptedWithTheCallersKey()
+        {
+            using (var oRsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048))
+            {
+                var oRep = m_oSrv.PostJson("Security/getconnectionstring", new { product = "CS", type = "DBO", pubkey = oRsa.ToXmlString(false) });
+                Assert.Equal(0, PrilaNiaFixture.Error(oRep));
+                string strConnection = Encoding.UTF8.GetString(oRsa.Decrypt(Convert.FromBase64String((string)oRep["sConnectionString"]), false));
+                // The string handed out opens the workgroup's database.
+                Assert.Contains("ADMIN", PrilaNiaFixture.Column(strConnection, "SELECT USER_CODE FROM UM_USERS", new object[0]));
+
+                // A product the workgroup has no data link for gives an error, no string.
+                var oNone = m_oSrv.PostJson("Security/getconnectionstring", new { product = "P5", type = "DBO", pubkey = oRsa.ToXmlString(false) });
+                Assert.NotEqual(0, PrilaNiaFixture.Error(oNone));
+                Assert.Null(oNone["sConnectionString"]);
+            }
+        }
+
+        [Fact]
+        public void WorkersSyncSitesAndProfilesPurgeAuditsAndExpireXdloSessions()
+        {
+            // Profile/site sync: an NT group site follows its group's members; an NT profile whose group is empty goes.
+            string strGroup = NewCode("G"), strProfile = NewCode("P"), strOld = NewCode("DOM\\O"), strNew = NewCode("DOM\\N");
+            PrilaNiaFixture.Column("INSERT INTO UM_DIRECTORY (DIRECTORY, OBJECT_NAME, OBJECT_CLASS, GROUP_NAME) VALUES ('NT', ?, 'user', ?)", strOld, strGroup);
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/createsite", new { code = strGroup, desc = "NT site", type = "1" })));
+            Assert.Equal(new[] { strOld }, PrilaNiaFixture.Column("SELECT USER_CODE FROM UM_USER_SITES WHERE SITE_CODE = ?", strGroup));
+            PrilaNiaFixture.Column("UPDATE UM_DIRECTORY SET OBJECT_NAME = ? WHERE GROUP_NAME = ?", strNew, strGroup);
+            PrilaNiaFixture.Column("INSERT INTO UM_PROFILES (PROFILE_CODE, DESCRIPTION, PROFILE_TYPE, ACTIVE, DEFAULT_LANG, DEFAULT_SECURITY_LEVEL, LAST_ACTION_USER, GRANT_STATUS) VALUES (?, 'NT profile', 1, '1', '09', 1, 'ADMIN', 1)", strProfile);
+            PrilaNia.Tasks.SyncProfileSiteUser = "ADMIN";
+            new PrilaNia.Tasks().SyncProfileAndSite();
+            Assert.Equal(new[] { strNew }, PrilaNiaFixture.Column("SELECT USER_CODE FROM UM_USER_SITES WHERE SITE_CODE = ?", strGroup));
+            Assert.Empty(PrilaNiaFixture.Column("SELECT USER_CODE FROM UM_USERS WHERE USER_CODE = ?", strOld));
+            Assert.Empty(PrilaNiaFixture.Column("SELECT PROFILE_CODE FROM UM_PROFILES WHERE PROFILE_CODE = ?", strProfile));
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/deletesite", new { siteslist = new[] { strGroup } })));
+            PrilaNiaFixture.Column("DELETE FROM UM_DIRECTORY WHERE GROUP_NAME = ?", strGroup);
+
+            // Audit purge: rows older than the days kept go, the others stay.
+            string strAudit = NewCode("Purge ");
+            PrilaNiaFixture.Column("INSERT INTO UM_AUDIT (DATETIME, AUDIT_TYPE, DESCRIPTION) VALUES (?, 0, ?), (?, 0, ?)", DateTime.Now.AddDays(-40), strAudit + " old", DateTime.Now, strAudit + " new");
+            new PrilaNia.Tasks().UmAuditDelete(30);
+            Assert.Equal(new[] { strAudit + " new" }, PrilaNiaFixture.Column("SELECT DESCRIPTION FROM UM_AUDIT WHERE DESCRIPTION LIKE ?", strAudit + "%"));
+            PrilaNiaFixture.Column("DELETE FROM UM_AUDIT WHERE DESCRIPTION LIKE ?", strAudit + "%");
+
+            // XDLO session expiry: a session idle longer than the timeout is refused afterwards.
+            string strGuid = (string)m_oSrv.PostJson("XDLO/xdlogetsession", null, "")["xdloguid"];
+            string strToken = strGuid + ";" + Environment.UserName + ";" + Environment.MachineName + ";" + Environment.UserDomainName;
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("XDLO/xdlogetdlgroups", new { xdloguid = strGuid, user = Environment.UserName }, strToken)));
+            int iTimeout = PrilaNia.XDLO.ClientSessionTimeout;
+            try
+            {
+                PrilaNia.XDLO.ClientSessionTimeout = 1;
+                System.Threading.Thread.Sleep(1500);
+                PrilaNia.XDLO.RemoveClientSession();
+            }
+            finally
+            {
+                PrilaNia.XDLO.ClientSessionTimeout = iTimeout;
+            }
+            var oEx = Assert.Throws<WebException>(() => m_oSrv.PostJson("XDLO/xdlogetdlgroups", new { xdloguid = strGuid, user = Environment.UserName }, strToken));
+            Assert.Equal(HttpStatusCode.Forbidden, ((HttpWebResponse)oEx.Response).StatusCode);
         }
     }
 }
