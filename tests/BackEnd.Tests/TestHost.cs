@@ -1,15 +1,51 @@
+using System;
+using System.Configuration;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xunit;
 
 // The tests share process-wide settings (registry INSTALLPATH, XDLO_STORE, the client library's config): one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace System.Runtime.CompilerServices
+{
+    // Known to the compiler by its name; .NET Framework 4.8 does not define it.
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
+}
 
 namespace BackEnd.Tests
 {
     // Helpers shared by the tests.
     static class TestHost
     {
+        // Runs before any test code. The machine-wide stores the code reads (Mono's registry, the
+        // XDLO data-link store, the format engine's catalogue) are ones of this run, so no test
+        // finds what an earlier run or another machine setup left there: each sets up what it needs.
+        [ModuleInitializer]
+        internal static void Init()
+        {
+            string strRun = Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strRun);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(strRun, "registry"));
+            Environment.SetEnvironmentVariable("XDLO_STORE", Path.Combine(strRun, "xdlo.xml"));
+            Environment.SetEnvironmentVariable("FMTAPI_STORE", Path.Combine(strRun, "catalog.xml"));
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => { try { Directory.Delete(strRun, true); } catch (IOException) { } };
+
+            // Mono's System.Web, the first time it encodes or parses a query string (services,
+            // stand-ins and tests do), puts its web configuration system in place of the
+            // application's, and that one does not read BackEnd.Tests.dll.config in a test domain
+            // (the services' ApplicationSettings come back null). It does so once: done here, and
+            // the application's configuration system put back.
+            FieldInfo oField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            object oSystem = oField?.GetValue(null);
+            System.Web.HttpUtility.UrlEncode(" ");
+            oField?.SetValue(null, oSystem);
+        }
+
         public static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);

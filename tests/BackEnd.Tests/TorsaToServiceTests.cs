@@ -96,6 +96,8 @@ namespace BackEnd.Tests
                 RedirectStandardError = true
             };
             oStart.EnvironmentVariables["XDLO_STORE"] = Path.Combine(strTmp, "xdlo.xml");
+            // start.sh keeps the registry beside the copy when none is given.
+            oStart.EnvironmentVariables.Remove("MONO_REGISTRY_PATH");
             var oOutput = new StringBuilder();
             Process oService = Process.Start(oStart);
             oService.OutputDataReceived += (s, e) => { lock (oOutput) oOutput.AppendLine(e.Data); };
