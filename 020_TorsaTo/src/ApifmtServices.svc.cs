@@ -446,7 +446,7 @@ namespace TorsaTo
             public string sageid { get; set; }
 
             [DataMember]
-            [StringLength(10, ErrorMessage = "The attribute '{0}' must be at max {1} characters long.")]
+            [StringLength(30, ErrorMessage = "The attribute '{0}' must be at max {1} characters long.")]
             public string name { get; set; }
 
             [DataMember]

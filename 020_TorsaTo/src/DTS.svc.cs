@@ -576,7 +576,7 @@ namespace TorsaTo
                     {
                         // This removes every "<idMsg>_file.*" in the input file's folder. idMsg is
                         // a fresh uppercase GUID for each call, so only this call's files match.
-                        string[] files = System.IO.Directory.GetFiles(inputFile.Substring(0, inputFile.LastIndexOf('\\')), idMsg + "_file.*", System.IO.SearchOption.TopDirectoryOnly);
+                        string[] files = System.IO.Directory.GetFiles(inputFile.Substring(0, inputFile.LastIndexOf(Path.DirectorySeparatorChar)), idMsg + "_file.*", System.IO.SearchOption.TopDirectoryOnly);
                         for (int fileNumber = 0; fileNumber < files.Length; fileNumber++)
                         {
                             if (System.IO.File.Exists(files[fileNumber]))

@@ -59,7 +59,7 @@ namespace TorsaTo
 
                 m_CheckOrigin(m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["PAYCTRLPROC"].Profile, objConnection, p_oReq.product);
 
-                string strRandom = clRandom.Next(clRandom.GetHashCode()).ToString();
+                string strRandom = clRandom.Next().ToString();
                 DateTime Now = DateTime.Now;
 
                 objCommand.CommandText = string.Format(@"INSERT INTO DTSPAYPROC (STATUS, LABEL, VPNAME, CONTINUEAFTERTKERR, RANDOM, RECDATE)
@@ -183,7 +183,7 @@ namespace TorsaTo
 
                 if (p_oReq.ctrlpoints != null)
                 {
-                    string strRandom = clRandom.Next(clRandom.GetHashCode()).ToString();
+                    string strRandom = clRandom.Next().ToString();
                     DateTime Now = DateTime.Now;
 
                     for (int i = 0; i < p_oReq.ctrlpoints.Count; i++)

@@ -142,7 +142,7 @@ namespace BackEnd.Tests
         public void LicenceIsRefusedAndNotStored()
         {
             // The licence engine refuses every key: nothing reaches UM_LICENCE.
-            var oRep = m_oSrv.PostJson("Environment/licensecreate", new { product = "sxss", customer = "C", key = "K" });
+            var oRep = m_oSrv.PostJson("Environment/licensecreate", new { product = "sxss", customer = "C", key = "0123456789-ABCDEFGHIJ-0123456789-ABCDE" });
             Assert.Equal(6, PrilaNiaFixture.Error(oRep));
             Assert.Empty(PrilaNiaFixture.Column("SELECT PRODUCT FROM UM_LICENCE WHERE PRODUCT = 'SXSS'"));
         }

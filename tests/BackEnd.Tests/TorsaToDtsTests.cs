@@ -1,5 +1,13 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.IO;
+using System.IO.Compression;
 using System.Net;
+using System.Text;
+using System.Threading;
+using System.Web.Script.Serialization;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -15,6 +23,18 @@ namespace BackEnd.Tests
             Host(typeof(TorsaTo.GED), "DTSGED");
             Host(typeof(TorsaTo.REF), "DTSREF");
             Host(typeof(TorsaTo.APIBANK), "CYVOVO");
+            m_oGetHost = new CorsEnabledService.CorsEnabledServiceHost(typeof(TorsaTo.DTS), new Uri(GetBase + "DTS"));
+            m_oGetHost.Open();
+        }
+
+        // DTS hosted once more at a base of this fixture, for the GET operations.
+        public readonly string GetBase = "http://localhost:" + TestHost.FreePort() + "/";
+        private readonly System.ServiceModel.ServiceHost m_oGetHost;
+
+        public override void Dispose()
+        {
+            m_oGetHost.Close();
+            base.Dispose();
         }
     }
 
@@ -94,6 +114,199 @@ namespace BackEnd.Tests
             Assert.Equal(6701, TorsaToFixture.Error(m_oSrv.Post("CYVOVO/afterbank/getconfig")));
             m_oSrv.Grant(6701, true);
             Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("CYVOVO/afterbank/getconfig")));
+        }
+
+        // GET of a DTS route with the session headers (the bank statement / general ledger lists
+        // are GET operations): the reply as JSON.
+        private Dictionary<string, object> Get(string p_strRoute)
+        {
+            using (var oClient = new WebClient())
+            {
+                oClient.Encoding = Encoding.UTF8;
+                oClient.Headers["SageUser"] = m_oSrv.User;
+                oClient.Headers["SageWkGrp"] = m_oSrv.Workgroup;
+                oClient.Headers["SageAuth"] = m_oSrv.Token;
+                return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(oClient.DownloadString(m_oSrv.GetBase + p_strRoute));
+            }
+        }
+
+        private static string Gzip64(string p_strText)
+        {
+            using (var oOut = new MemoryStream())
+            {
+                using (var oZip = new GZipStream(oOut, CompressionMode.Compress))
+                {
+                    byte[] aText = Encoding.UTF8.GetBytes(p_strText);
+                    oZip.Write(aText, 0, aText.Length);
+                }
+                return Convert.ToBase64String(oOut.ToArray());
+            }
+        }
+
+        private static string Gunzip64(string p_strBase64)
+        {
+            using (var oZip = new GZipStream(new MemoryStream(Convert.FromBase64String(p_strBase64)), CompressionMode.Decompress))
+            using (var oReader = new StreamReader(oZip, Encoding.UTF8))
+                return oReader.ReadToEnd();
+        }
+
+        // A product, project and work of the format engine's catalogue, made through the
+        // administration operations.
+        private void Catalogue(string p_strProduct, string p_strProject, string p_strWork)
+        {
+            foreach (int iRight in new[] { 6104, 6109, 6114, 6115 })
+                m_oSrv.Grant(iRight, true);
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtproductadd", new { code = p_strProduct, name = "Product" })));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtprojectadd", new { product = p_strProduct, project = new { code = p_strProject, name = "Project", type = 1, familyid = 0, formatid = 0 } })));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtworkadd", new { product = p_strProduct, project = p_strProject, work = new { code = p_strWork, name = "Work", version = "1.0.0", worktype = 0, tasks = new[] { new { param = "convert.cli" } } } })));
+        }
+
+        // One round of the service program's API format workers for the workgroup (the fill
+        // worker queues the waiting jobs, the execute worker runs them), then the job followed
+        // until it has ended.
+        private Dictionary<string, object> WorkerRound(string p_strIdReq)
+        {
+            string strPrevious = TorsaTo.ApiFmtTasks.ApifmtAsyncUser;
+            TorsaTo.ApiFmtTasks.ApifmtAsyncUser = m_oSrv.User;
+            try
+            {
+                var oTasks = new TorsaTo.ApiFmtTasks();
+                bool bWaiting = false;
+                oTasks.FillWorkAsync(m_oSrv.Workgroup, ref bWaiting);
+                Assert.True(bWaiting);
+                oTasks.ExecuteWorkAsync(m_oSrv.Workgroup);
+                Dictionary<string, object> oRep = null;
+                for (int i = 0; i < 150; i++)
+                {
+                    oRep = m_oSrv.Post("DTS/apifmtfollowwork", new { idreq = p_strIdReq });
+                    if (Convert.ToInt32(oRep["status"]) != 0)
+                        break;
+                    Thread.Sleep(200);
+                }
+                return oRep;
+            }
+            finally
+            {
+                TorsaTo.ApiFmtTasks.ApifmtAsyncUser = strPrevious;
+            }
+        }
+
+        [Fact]
+        public void ApifmtPostedWorkIsRunByTheWorkersAndEndsInTheEngineError()
+        {
+            Catalogue("J3PROD", "J3PROJ", "J3WORK");
+            m_oSrv.Grant(6113, true);
+            var oList = m_oSrv.Post("DTS/apifmtworklist", new { product = "J3PROD", project = "J3PROJ" });
+            Assert.Equal("J3WORK", ((Dictionary<string, object>)((ArrayList)oList["works"])[0])["code"]);
+            var oData = m_oSrv.Post("DTS/apifmtworkdata", new { product = "J3PROD", project = "J3PROJ", work = "J3WORK" });
+            Assert.Equal("convert.cli", ((Dictionary<string, object>)((ArrayList)((Dictionary<string, object>)oData["work"])["tasks"])[0])["param"]);
+
+            m_oSrv.Grant(6119, false);
+            Assert.Equal(6119, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtpostwork", new { product = "J3PROD", project = "J3PROJ", work = "J3WORK" })));
+            m_oSrv.Grant(6119, true);
+            m_oSrv.Grant(6120, true);
+            var oPost = m_oSrv.Post("DTS/apifmtpostwork", new { product = "J3PROD", project = "J3PROJ", work = "J3WORK", file = Gzip64("line 1") });
+            Assert.Equal(0, TorsaToFixture.Error(oPost));
+            string strIdReq = (string)oPost["idreq"];
+
+            var oWaiting = m_oSrv.Post("DTS/apifmtfollowwork", new { idreq = strIdReq });
+            Assert.Equal(0, Convert.ToInt32(oWaiting["status"]));
+            Assert.Equal("In progress", oWaiting["message"]);
+
+            // The conversion runtime is not installed here: the engine refuses to run the work and
+            // the worker stores the job as ended in error (WKSTATUS 3) with the engine's message.
+            var oEnded = WorkerRound(strIdReq);
+            Assert.Equal(3, Convert.ToInt32(oEnded["status"]));
+            Assert.Equal("Terminated with error", oEnded["message"]);
+            Assert.Equal(3, TorsaToFixture.Error(oEnded));
+            Assert.Contains("was not run", TorsaToFixture.Description(oEnded));
+            Assert.Contains("J3WORK", (string)oEnded["trace"]);
+        }
+
+        [Fact]
+        public void ApifmtPostWorkSyncAnswersTheEngineRefusalWithItsTrace()
+        {
+            Catalogue("J3SYNC", "J3PROJ", "J3WORK");
+            m_oSrv.Grant(6118, true);
+            var oRep = m_oSrv.Post("DTS/apifmtpostworksync", new { product = "J3SYNC", project = "J3PROJ", work = "J3WORK", file = Gzip64("line 1") });
+            Assert.Contains("was not run", TorsaToFixture.Description(oRep));
+            Assert.Contains("J3WORK", (string)oRep["trace"]);
+            Assert.Null(oRep["file"]);
+        }
+
+        [Fact]
+        public void ApifmtFollowWorkOfAnUnknownRequestAnswersError1()
+        {
+            m_oSrv.Grant(6120, true);
+            var oRep = m_oSrv.Post("DTS/apifmtfollowwork", new { idreq = "UNKNOWN-REQUEST" });
+            Assert.Equal(1, TorsaToFixture.Error(oRep));
+            Assert.Equal("The id request [UNKNOWN-REQUEST] is unknown.", TorsaToFixture.Description(oRep));
+        }
+
+        [Fact]
+        public void SourceFormatListsTheConversionsTheImportRuns()
+        {
+            var oRep = Get("DTS/sourceformat");
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
+            var oList = new JavaScriptSerializer().Deserialize<Dictionary<string, List<Dictionary<string, string>>>>(Gunzip64((string)oRep["formats"]));
+            Assert.Equal(new[] { "DTS_BS_CONVERT_AFB120", "DTS_BS_CONVERT_AEB43", "DTS_BS_CONVERT_MT940", "DTS_BS_CONVERT_CAMT053", "DTS_BS_CONVERT_XRTCERG", "DTS_GL_CONVERT" },
+                oList["formatlist"].ConvertAll(f => f["Name"]));
+        }
+
+        [Fact]
+        public void ImportRequestAcceptsEveryNameSourceFormatLists()
+        {
+            var oList = new JavaScriptSerializer().Deserialize<Dictionary<string, List<Dictionary<string, string>>>>(Gunzip64((string)Get("DTS/sourceformat")["formats"]));
+            foreach (var oFormat in oList["formatlist"])
+            {
+                var oReq = new TorsaTo.DTS.DataImport { sageid = "", name = oFormat["Name"], file = Gzip64("x") };
+                var lstResults = new List<ValidationResult>();
+                Assert.True(Validator.TryValidateObject(oReq, new ValidationContext(oReq, null, null), lstResults, true), oFormat["Name"] + ": " + string.Join(" ", lstResults.ConvertAll(r => r.ErrorMessage)));
+            }
+        }
+
+        [Fact]
+        public void EntryFieldsWithoutTheirFileAnswerFileNotFound()
+        {
+            var oRep = Get("DTS/entryfields/gl");
+            Assert.Equal(2, TorsaToFixture.Error(oRep));
+            Assert.Equal("Entry fields file not found", TorsaToFixture.Description(oRep));
+        }
+
+        [Fact]
+        public void ImportOfAListedFormatReportsTheMissingConverter()
+        {
+            // The converter (clint4.exe, found through the Clint settings key) is not installed
+            // here: the import answers the Import error and hands back no file.
+            var oRep = m_oSrv.Post("DTS/import", new { sageid = "", name = "DTS_BS_CONVERT_MT940", file = Gzip64(":20:STATEMENT") });
+            Assert.Equal(3, TorsaToFixture.Error(oRep));
+            Assert.EndsWith("GetValue: CLINT4_PATH ]", TorsaToFixture.Description(oRep));
+            Assert.Null(oRep["file"]);
+        }
+
+        [Fact]
+        public void ImportOfAFileThatIsNotGzipAnswersTheParseError()
+        {
+            var oRep = m_oSrv.Post("DTS/import", new { sageid = "", name = "DTS_GL_CONVERT", file = Convert.ToBase64String(Encoding.UTF8.GetBytes("plain text")) });
+            Assert.Equal(1, TorsaToFixture.Error(oRep));
+        }
+
+        [Fact]
+        public void SgMarketsApiCredentialsAreStoredAndTheKeyPasswordIsNotSentBack()
+        {
+            var oConfig = new { clientid = "client-j10", clientsecret = "SECRETJ10", certfile = "cert.pfx", privatekeypwd = "KEYPWD", kid = "generic", listacct = "FR7630003015400001234567823", baseurl = "https://api.sgmarkets.example/sandbox", baseurlauth = "https://sso.sgmarkets.example/oauth2/access_token", origin = "SXA" };
+            m_oSrv.Grant(6702, false);
+            Assert.Equal(6702, TorsaToFixture.Error(m_oSrv.Post("CYVOVO/sgmarkets/setconfig", oConfig)));
+
+            m_oSrv.Grant(6702, true);
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("CYVOVO/sgmarkets/setconfig", oConfig)));
+            var oGet = m_oSrv.Post("CYVOVO/sgmarkets/getconfig");
+            Assert.Equal(0, TorsaToFixture.Error(oGet));
+            Assert.Equal("client-j10", oGet["clientid"]);
+            Assert.Equal("SECRETJ10", oGet["clientsecret"]);
+            Assert.Equal("https://sso.sgmarkets.example/oauth2/access_token", oGet["baseurlauth"]);
+            Assert.Equal("SXA", oGet["origin"]);
+            Assert.Equal("", oGet["privatekeypwd"]);
         }
     }
 }

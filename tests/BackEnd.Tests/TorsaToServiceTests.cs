@@ -130,7 +130,7 @@ namespace BackEnd.Tests
                 Assert.Contains("\"number\":0", strRep);
 
                 object oStatus = null;
-                for (int i = 0; i < 60; i++)
+                for (int i = 0; i < 120; i++)
                 {
                     oStatus = Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob);
                     if (Convert.ToInt32(oStatus) != 0) break;

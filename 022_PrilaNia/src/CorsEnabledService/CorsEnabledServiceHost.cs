@@ -40,6 +40,11 @@ namespace CorsEnabledService
             // One service instance per request, as sessionless web endpoints get on .NET (Mono
             // otherwise keeps the first instance, and with it the first caller's headers).
             Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
+            // Mono applies no service-behaviour attribute of the service class but ServiceBehavior
+            // (e.g. ValidateDataAnnotationsBehavior): add the others, as .NET does.
+            foreach (IServiceBehavior behavior in Description.ServiceType.GetCustomAttributes(true).OfType<IServiceBehavior>())
+                if (!Description.Behaviors.Contains(behavior.GetType()))
+                    Description.Behaviors.Add(behavior);
             foreach (Type contract in Description.ServiceType.GetInterfaces().Where(i => i.IsDefined(typeof(ServiceContractAttribute), false)))
             {
                 foreach (Uri baseAddress in BaseAddresses)
