@@ -28,8 +28,8 @@ namespace DTSBANKSTATEMENT
         /// </summary>
         public void DematImpReportStmt(string p_strRespFile, string p_strIdJob, string p_strWourkGroup, int p_iStmtIntegrity, int p_iStmtConyinuity)
         {
-            ADODB.Connection oConn = (ADODB.Connection)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4")));
-            ADODB.Command oCmd = (ADODB.Command)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00AA006D2EA4")));
+            ADODB.Connection oConn = new ADODB.Connection();
+            ADODB.Command oCmd = new ADODB.Command();
 
             ImpStatement oStmt = new ImpStatement();
             ImpReport oReport = new ImpReport();

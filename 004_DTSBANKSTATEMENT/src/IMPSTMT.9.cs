@@ -23,14 +23,9 @@ namespace DTSBANKSTATEMENT
         /// <param name="p_strReportFile"></param>
         private void m_RunJsonToDatabaseNtf(Hashtable p_hashParams, string p_strReportFile)
         {
-            // The connection and command are created from their COM class ids instead of with new,
-            // so the ADODB Connection and Command classes are reached through the registered COM
-            // components.
-            Type connectionType = Type.GetTypeFromCLSID(new Guid("00000514-0000-0010-8000-00AA006D2EA4"));
-            Connection connection = (Connection)Activator.CreateInstance(connectionType);
+            Connection connection = new Connection();
 
-            Type commandType = Type.GetTypeFromCLSID(new Guid("00000507-0000-0010-8000-00AA006D2EA4"));
-            Command command = (Command)Activator.CreateInstance(commandType);
+            Command command = new Command();
 
             ADODB.Recordset rstFi = null;
             StreamWriter swrtRpt = null;

@@ -7,6 +7,9 @@
 // - CAST(x AS NVARCHAR(n)), CAST(x AS NVARCHAR)          -> CAST(x AS VARCHAR(n)), CAST(x AS CHAR(30))
 // - table hint WITH (NOLOCK)                              -> dropped (MariaDB has no table hints of that form)
 // - STUFF((SELECT sep + a + b FROM ... FOR XML PATH('')), 1, n, '') -> GROUP_CONCAT(CONCAT(a, b) SEPARATOR sep)
+//   (also with FOR XML PATH(''), TYPE).value('.', 'varchar(max)'))
+// - (SELECT COUNT(*) FROM (SELECT c FROM ... GROUP BY c) t) -> (SELECT COUNT(DISTINCT c) + (COUNT(*) > COUNT(c)) FROM ...)
+//   (MariaDB does not see the outer query's columns inside a derived table)
 // - [name]                                                -> `name`
 // - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
 // - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
@@ -31,7 +34,7 @@ namespace ADODB
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
         private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTop = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+(?!PERCENT\b|WITH\s+TIES\b)", RegexOptions.IgnoreCase);
@@ -43,7 +46,8 @@ namespace ADODB
         private static readonly Regex s_rgxIsoStyle = new Regex(@"^\s*(20|102|120|121)\s*$");
         private static readonly Regex s_rgxNoLock = new Regex(@"\bWITH\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxStuff = new Regex(@"\bSTUFF\s*\(\s*\(\s*SELECT\s", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxForXml = new Regex(@"\s+FOR\s+XML\s+PATH\s*\(\s*N?\u0001\d+\u0001\s*\)\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxForXml = new Regex(@"\s+FOR\s+XML\s+PATH\s*\(\s*N?\u0001\d+\u0001\s*\)(\s*,\s*TYPE)?\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\([^()]*\))*?)\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
         {
@@ -78,6 +82,7 @@ namespace ADODB
             l_str = s_rgxCastNVarCharNoLength.Replace(l_str, "AS CHAR(30)");
             l_str = s_rgxNoLock.Replace(l_str, "");
             l_str = ReplaceStuff(l_str);
+            l_str = s_rgxCountGroups.Replace(l_str, "(SELECT COUNT(DISTINCT $1) + (COUNT(*) > COUNT($1)) FROM $2)");
             l_str = s_rgxBracket.Replace(l_str, "`$1`");
             l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
             l_str = ReplaceTop(l_str);

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.ServiceModel;
 using System.Text;
@@ -139,6 +140,17 @@ namespace BackEnd.Tests
 
         private static List<string> s_lstWorkgroups = new List<string>();
 
+        private static TorsaTo.StmtTasks Worker()
+        {
+            lock (s_lstWorkgroups)
+            {
+                // The worker's workgroups (and their task mutexes) are listed once per process.
+                if (s_lstWorkgroups.Count == 0)
+                    TorsaTo.StmtTasks.GetListOfWorkGroup(ref s_lstWorkgroups, "");
+            }
+            return new TorsaTo.StmtTasks();
+        }
+
         // Posts one statement of a new account (JSON format, gzip + base64) to bspostimport and runs
         // the statement worker's import task for the workgroup until no job is left.
         private string ImportStatement(out string p_strIdJob)
@@ -163,13 +175,7 @@ namespace BackEnd.Tests
             Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
             p_strIdJob = (string)oRep["idjob"];
 
-            lock (s_lstWorkgroups)
-            {
-                // The worker's workgroups (and their task mutexes) are listed once per process.
-                if (s_lstWorkgroups.Count == 0)
-                    TorsaTo.StmtTasks.GetListOfWorkGroup(ref s_lstWorkgroups, "");
-            }
-            var oTasks = new TorsaTo.StmtTasks();
+            var oTasks = Worker();
             bool bContinue = true;
             while (bContinue)
                 oTasks.ImportStmt(m_oSrv.Workgroup, ref bContinue);
@@ -246,7 +252,7 @@ namespace BackEnd.Tests
             m_oSrv.Grant(6355, true);
             var oRep = m_oSrv.Post("DTSAF/risktranscreate", new { product = "STMTSTORE", description = "Statement rule", type = "1", typdef = "0", elements = new object[0] });
             Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
-            string strId = (string)oRep["elmntid"];
+            string strId = Convert.ToString(oRep["elmntid"]);
 
             oRep = m_oSrv.Post("DTSAF/risktransdelete", new { risktranslist = new[] { strId } });
             Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
@@ -270,6 +276,187 @@ namespace BackEnd.Tests
             // STMTSTORE is a store (party of type 1000): the check lets the request through to the payment engine.
             oRep = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "STMTSTORE", code = "T1" });
             Assert.NotEqual("Data permission error", TorsaToStatementFixture.ErrorText(oRep));
+        }
+
+        private static void Ok(Dictionary<string, object> p_oRep)
+        {
+            Assert.True(TorsaToStatementFixture.Error(p_oRep) == 0, TorsaToStatementFixture.ErrorText(p_oRep));
+        }
+
+        // Runs one statement on the workgroup's database with ? parameters; the first value of a query.
+        private static object Sql(string p_strSql, params object[] p_arrParams)
+        {
+            var oCnx = new ADODB.Connection();
+            oCnx.Open(TorsaToStatementFixture.Dsn, "", "", -1);
+            try
+            {
+                object oAffected;
+                ADODB.Recordset oRs = new ADODB.Command { ActiveConnection = oCnx, CommandText = p_strSql }.Execute(out oAffected, p_arrParams);
+                return oRs == null || oRs.State == 0 || oRs.EOF ? null : (object)oRs.Fields[0].Value;
+            }
+            finally { oCnx.Close(); }
+        }
+
+        private static object ExportReq(string p_strName)
+        {
+            return new
+            {
+                origin = "STMTSTORE", foruser = "STMTTEST", language = "1033", type = "101", subtype = "1", name = p_strName, title = "Statements of the day", format = "12",
+                imppertyp = "0", curimpperval = "1", onlynotexported = "0", exppubpriv = "0", allaccounts = "1", fields = new[] { "ACCOUNT", "AMOUNT" },
+                execdatefrom = "2024-01-01", execdateto = "0", exectime = "08:00", periodtype = "1", periodday = "1"
+            };
+        }
+
+        [Fact]
+        public void ExportSetupIsCreatedListedAndRunByTheReportWorker()
+        {
+            foreach (int iRight in new[] { 6472, 6473, 6474, 6466, 6467 })
+                m_oSrv.Grant(iRight, true);
+            string strName = "EXP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", ExportReq(strName));
+            Ok(oRep);
+            string strId = Convert.ToString(oRep["elmntid"]);
+
+            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportlist", new { getlist = "1" });
+            Ok(oRep);
+            var oExport = ((ArrayList)oRep["exports"]).Cast<Dictionary<string, object>>().Single(e => Convert.ToString(e["elmntid"]) == strId);
+            Assert.Equal(strName, oExport["name"]);
+            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportdata", new { elmntid = strId });
+            Ok(oRep);
+            Assert.Equal(new[] { "ACCOUNT", "AMOUNT" }, ((ArrayList)((Dictionary<string, object>)oRep["data"])["fields"]).Cast<string>());
+
+            // A job of the export, queued as the scheduler queues it, is run by the worker's round.
+            string strIdJob = Guid.NewGuid().ToString().ToUpper();
+            Sql("INSERT INTO DTSSTMTRPTJOB (IDJOB, RPTID, JOBSTATUS, DATECREA, WORKGROUP, VPNAME) VALUES (?, ?, 0, {fn now()}, ?, 'STMTSTORE')", strIdJob, int.Parse(strId), m_oSrv.Workgroup);
+            var oTasks = Worker();
+            bool bContinue = true;
+            while (bContinue)
+                oTasks.ExecRptJobStmt(m_oSrv.Workgroup, ref bContinue);
+            Assert.Equal(3, Convert.ToInt32(Sql("SELECT JOBSTATUS FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strIdJob)));
+            oRep = m_oSrv.Post("DTSBKSTMT/expgenlist", new { bGetCount = true, filter = new { } });
+            Ok(oRep);
+            // The format engine stand-in runs no work: the job ends in error with the engine's message.
+            var oJob = ((ArrayList)oRep["expgenlist"]).Cast<Dictionary<string, object>>().Single(j => (string)j["expidjob"] == strIdJob);
+            Assert.Equal("3", oJob["expstatus"]);
+            Assert.Contains("DBDTSACCTSTMT_TO_CSV", (string)oJob["expjoberror"]);
+
+            Ok(m_oSrv.Post("DTSBKSTMT/expgendelete", new { listexpjob = new[] { strIdJob } }));
+            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strIdJob));
+            m_oSrv.Grant(6476, true);
+            Ok(m_oSrv.Post("DTSBKSTMT/exportingexportdelete", new { exportslist = new[] { strId } }));
+            Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTID = ?", int.Parse(strId)));
+        }
+
+        [Fact]
+        public void ExportSetupNeedsASubtypeOfItsType()
+        {
+            m_oSrv.Grant(6473, true);
+            var oReq = new Dictionary<string, object>(new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(new JavaScriptSerializer().Serialize(ExportReq("EXPBAD"))));
+            oReq["type"] = "102";
+            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oReq);
+            Assert.Equal(1, TorsaToStatementFixture.Error(oRep));
+            Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTNAME = 'EXPBAD'"));
+        }
+
+        [Fact]
+        public void ReportAndDeletionRuleSetupsAreCreatedListedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6482, 6483, 6486, 6531, 6533, 6535 })
+                m_oSrv.Grant(iRight, true);
+            var oRep = m_oSrv.Post("DTSBKSTMT/reportingreportcreate", new
+            {
+                origin = "STMTSTORE", foruser = "STMTTEST", language = "1033", type = "1", subtype = "5", name = "RPTSTMT", title = "General statement", format = "1",
+                imppertyp = "0", curimpperval = "1", group = "0", subgroup = "0", sort1 = "0", sort2 = "0", sort3 = "0",
+                execdatefrom = "2024-01-01", execdateto = "0", exectime = "08:00", periodtype = "1", periodday = "1"
+            });
+            Ok(oRep);
+            string strReport = Convert.ToString(oRep["elmntid"]);
+            oRep = m_oSrv.Post("DTSBKSTMT/deletecreate", new
+            {
+                origin = "STMTSTORE", foruser = "STMTTEST", type = "201", name = "DELSTMT", title = "Old statements", imppertyp = "0", curimpperval = "7",
+                execdatefrom = "2024-01-01", execdateto = "0", exectime = "08:00", periodtype = "1", periodday = "1"
+            });
+            Ok(oRep);
+            string strDelete = Convert.ToString(oRep["elmntid"]);
+
+            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportlist", new { });
+            Ok(oRep);
+            Assert.Equal("RPTSTMT", ((ArrayList)oRep["reports"]).Cast<Dictionary<string, object>>().Single(r => Convert.ToString(r["elmntid"]) == strReport)["name"]);
+            // Reports and deletion rules share the setup table; each list shows its own kind only.
+            Assert.DoesNotContain(((ArrayList)oRep["reports"]).Cast<Dictionary<string, object>>(), r => Convert.ToString(r["elmntid"]) == strDelete);
+            oRep = m_oSrv.Post("DTSBKSTMT/deletelist", new { });
+            Ok(oRep);
+            Assert.Equal("201", ((ArrayList)oRep["deletes"]).Cast<Dictionary<string, object>>().Single(r => Convert.ToString(r["elmntid"]) == strDelete)["type"]);
+
+            Ok(m_oSrv.Post("DTSBKSTMT/reportingreportdelete", new { reportslist = new[] { strReport } }));
+            Ok(m_oSrv.Post("DTSBKSTMT/deletedel", new { deleteslist = new[] { strDelete } }));
+            Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTID IN (?, ?)", int.Parse(strReport), int.Parse(strDelete)));
+        }
+
+        [Fact]
+        public void AccountGroupIsCreatedReadAndDeleted()
+        {
+            foreach (int iRight in new[] { 6501, 6502, 6503, 6505 })
+                m_oSrv.Grant(iRight, true);
+            string strGroup = "GRP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Ok(m_oSrv.Post("DTSBKSTMT/groupcreate", new { grpname = strGroup, grptype = "0", grpsubtype = "2", grpdesc = "Main accounts", grppublic = "0", listgroupdata = new[] { new { typedata = "VARCHAR", valdata = "31000001" } } }));
+
+            var oRep = m_oSrv.Post("DTSBKSTMT/grouplist", new { bGetCount = true, filter = new { } });
+            Ok(oRep);
+            var oGroup = ((ArrayList)oRep["grouplist"]).Cast<Dictionary<string, object>>().Single(g => (string)g["grpname"] == strGroup);
+            Assert.Equal("1", oGroup["grpnbrelmnt"]);
+            oRep = m_oSrv.Post("DTSBKSTMT/groupgetdata", new { grpname = strGroup });
+            Ok(oRep);
+            Assert.Equal("31000001", ((Dictionary<string, object>)((ArrayList)oRep["listgroupdata"])[0])["cpte_key"]);
+
+            Ok(m_oSrv.Post("DTSBKSTMT/groupdelete", new { listgrpname = new[] { strGroup } }));
+            Assert.Null(Sql("SELECT GRPNAME FROM DTSGROUP WHERE GRPNAME = ?", strGroup));
+        }
+
+        [Fact]
+        public void MonitorListsTheImportJobWithItsAccountOnceTheWorkerReadItsReport()
+        {
+            m_oSrv.Grant(6000, true);
+            string strIdJob;
+            string strAccount = ImportStatement(out strIdJob);
+            // The worker's task that files each finished job's report (what the monitor counts).
+            var oTasks = Worker();
+            bool bContinue = true;
+            while (bContinue)
+                oTasks.DematImpReportStmt(m_oSrv.Workgroup, ref bContinue);
+
+            var oRep = m_oSrv.Post("DTSBKSTMT/monitorjoblist", new { bGetCount = true, filter = new { idjob = strIdJob } });
+            Ok(oRep);
+            var oJob = (Dictionary<string, object>)((ArrayList)oRep["list"])[0];
+            Assert.Equal("BNPAFRPPXXX", oJob["bank"]);
+            Assert.Equal(1, oJob["nbacc"]);
+            Assert.Equal(1, oJob["nbstmt"]);
+
+            Ok(m_oSrv.Post("DTSBKSTMT/monitorjobpurge", new { idjoblist = new[] { strIdJob } }));
+            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTJOB WHERE IDJOB = ?", strIdJob));
+        }
+
+        [Fact]
+        public void AfRiskRuleListGivesTheDataOfItsElements()
+        {
+            m_oSrv.Grant(6351, true);
+            m_oSrv.Grant(6352, true);
+            m_oSrv.Grant(6355, true);
+            var oRep = m_oSrv.Post("DTSAF/risktranscreate", new { product = "STMTSTORE", description = "Listed rule", type = "1", elements = new object[0] });
+            Ok(oRep);
+            string strId = (string)oRep["elmntid"];
+            try
+            {
+                oRep = m_oSrv.Post("DTSAF/risktranslist", new { });
+                Ok(oRep);
+                var oRule = ((ArrayList)oRep["risktranslist"]).Cast<Dictionary<string, object>>().Single(r => (string)r["elmntid"] == strId);
+                Assert.Equal("Listed rule", oRule["description"]);
+                Assert.NotEmpty((ArrayList)oRule["eltdatalist"]);
+            }
+            finally
+            {
+                m_oSrv.Post("DTSAF/risktransdelete", new { risktranslist = new[] { strId } });
+            }
         }
     }
 }
