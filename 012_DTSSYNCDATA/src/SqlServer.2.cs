@@ -225,7 +225,7 @@ namespace DTSSYNCDATA
                         Random random = new Random();
                         // The random number gives the nested cursor a name that is distinct from
                         // curTi plus the table name.
-                        nombreCursor = random.Next(random.GetHashCode()).ToString();
+                        nombreCursor = random.Next(random.GetHashCode() & int.MaxValue).ToString();
 
                         for (int i = 0; i < strArrListaCampos.Length; i++)
                         {

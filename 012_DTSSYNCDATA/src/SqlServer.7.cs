@@ -291,7 +291,7 @@ namespace DTSSYNCDATA
                         Random oRandom = new Random();
                         // The number gives the inner cursor a name of its own, separate from curTi
                         // plus the table name used by the outer cursor.
-                        iRandom = (oRandom.Next(oRandom.GetHashCode())).ToString();
+                        iRandom = (oRandom.Next(oRandom.GetHashCode() & int.MaxValue)).ToString();
                         for (int i1 = 0; i1 < aFMTST.Length; i1++)
                         {
                             p_oStreamWriter.WriteLine("DECLARE @" + aFMTST[i1].Replace(".", "_"));

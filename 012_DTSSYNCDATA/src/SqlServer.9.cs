@@ -234,7 +234,7 @@ namespace DTSSYNCDATA
                         Random rd = new Random();
                         // The random suffix gives the inner cursor a name distinct from the outer
                         // curTi plus table name.
-                        strRBT = rd.Next(rd.GetHashCode()) + "";
+                        strRBT = rd.Next(rd.GetHashCode() & int.MaxValue) + "";
 
 
                         for (Int32 c = 0; c < arrFields.Length; c++)
