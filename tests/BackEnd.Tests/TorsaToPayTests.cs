@@ -1,16 +1,21 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
 using Xunit;
 
 namespace BackEnd.Tests
 {
     // Payment service (PAY, route DTSPAY) hosted in-process, called with a session of its own
-    // user; the job data is in db/parts/020_PAY.sql.
+    // user; the job, workflow and bank file data is in db/parts/020_PAY.sql.
     public class TorsaToPayFixture : TorsaToFixture
     {
         public TorsaToPayFixture() : base("PAYTEST")
         {
+            File.WriteAllText(Path.Combine(InstallPath, "dtspay_isocodes.xml"),
+                "<parameters><isocurrencylist><currency code=\"EUR\" decimal=\"2\"><label lcid=\"1033\">Euro</label></currency></isocurrencylist></parameters>");
             Host(typeof(TorsaTo.PAY), "DTSPAY");
         }
     }
@@ -58,6 +63,373 @@ namespace BackEnd.Tests
             var oTrn = (Dictionary<string, object>)((ArrayList)oRep["paytrnlist"])[0];
             Assert.Equal("TRN-0001", oTrn["reference"]);
             Assert.Equal("EUR", oTrn["currency"]);
+        }
+        // J5: a posted payment flow becomes a waiting job with its notification event; the
+        // worker's import round takes it, the payment engine stand-in refuses the conversion and
+        // the job ends in error (3), which both follow operations report.
+        [Fact]
+        public void PayPostTrnThenTheWorkerRoundEndsTheJobInErrorThatFollowReports()
+        {
+            m_oSrv.Grant(6206, true);
+            m_oSrv.Grant(6205, true);
+            var oRep = m_oSrv.Post("DTSPAY/payposttrn", new { file = Gzip(Flow("TREA")), origin = "PAYPOST", nbroftrn = "1" });
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
+            string strIdJob = (string)oRep["idjob"];
+            try
+            {
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ? AND WORKGROUP = ? AND PAYMODE = 'APPLICANT'", strIdJob, m_oSrv.Workgroup)));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPUSHEVT WHERE REQUESTEVT LIKE ? AND STATUSEVT = 0", strIdJob + "$%")));
+
+                var lstWorkgroups = new List<string>();
+                TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
+                bool bContinue = true;
+                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
+                    new TorsaTo.PayTasks().CreatePayBatch(m_oSrv.Workgroup, ref bContinue);
+                Assert.Equal(3, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)));
+                Assert.Contains("not done by its stand-in", (string)Scalar("SELECT JOBERROR FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob));
+
+                var oFollow = m_oSrv.Post("DTSPAY/followtrninxrtsolutions", new { idjob = strIdJob, origin = "PAYPOST", transactions = new[] { new { reftrn = "EQUILIBRAGE 01/06/18", cptetrn = "FR7611111222223333333333344", typetrn = "PAYMENT", amounttrn = "50000.00" } } });
+                Assert.Equal(0, TorsaToFixture.Error(oFollow));
+                var oStatus = (Dictionary<string, object>)((Dictionary<string, object>)((ArrayList)oFollow["transactions"])[0])["statustrn"];
+                Assert.Equal("TKERROR", oStatus["id"]);
+
+                var oBatch = m_oSrv.Post("DTSPAY/followbatch", new { idjob = strIdJob, origin = "PAYPOST" });
+                Assert.Equal(14, TorsaToFixture.Error(oBatch));
+                Assert.Contains("not done by its stand-in", TorsaToFixture.Description(oBatch));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSPUSHEVT WHERE REQUESTEVT LIKE ?", strIdJob + "$%");
+                Sql("DELETE FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob);
+            }
+        }
+
+        // J7: a workflow is created (inactive while activation is a right of its own), listed,
+        // changed, activated, deactivated and deleted.
+        [Fact]
+        public void WorkflowIsCreatedListedUpdatedActivatedDeactivatedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6231, 6232, 6234, 6235, 6236, 6237 })
+                m_oSrv.Grant(iRight, true);
+            string strPolicy = (string)Scalar("SELECT PARAM_VALUE FROM UM_PARAMS WHERE PARAM_NAME = 'ActivateWorkflow'");
+            Sql("REPLACE INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES ('ActivateWorkflow', '1')");
+            string strId = null;
+            try
+            {
+                var oRep = m_oSrv.Post("DTSPAY/workflowcreate", Workflow("PAYWF-CREATE"));
+                Assert.Equal(0, TorsaToFixture.Error(oRep));
+                strId = (string)oRep["elmntid"];
+                Assert.False(string.IsNullOrEmpty(strId));
+
+                var oWf = FindWorkflow(strId);
+                Assert.Equal("PAYWF-CREATE", oWf["description"]);
+                Assert.Equal(@"\PAY\IN", oWf["folder"]);
+                Assert.False((bool)oWf["active"]);
+
+                Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSPAY/workflowupdate", new { elmntid = strId, description = "PAYWF-UPDATED", folder = "OUT" })));
+                oWf = FindWorkflow(strId);
+                Assert.Equal("PAYWF-UPDATED", oWf["description"]);
+                Assert.Equal(@"\OUT", oWf["folder"]);
+
+                oRep = m_oSrv.Post("DTSPAY/workflowactivate", new { workflowslist = new[] { strId } });
+                Assert.Equal(0, TorsaToFixture.Error(oRep));
+                Assert.True((bool)FindWorkflow(strId)["active"]);
+                oRep = m_oSrv.Post("DTSPAY/workflowdeactivate", new { workflowslist = new[] { strId } });
+                Assert.Equal(0, TorsaToFixture.Error(oRep));
+                Assert.False((bool)FindWorkflow(strId)["active"]);
+
+                oRep = m_oSrv.Post("DTSPAY/workflowdelete", new { workflowslist = new[] { strId } });
+                Assert.Equal(0, TorsaToFixture.Error(oRep));
+                Assert.Equal(strId, ((ArrayList)oRep["workflowdeletedlist"])[0]);
+                Assert.Null(FindWorkflow(strId));
+                strId = null;
+            }
+            finally
+            {
+                if (strId != null)
+                    Sql("DELETE FROM DTSPAYWORKFLOW WHERE IDWF = ?", int.Parse(strId));
+                Sql("DELETE FROM UM_PARAMS WHERE PARAM_NAME = 'ActivateWorkflow'");
+                if (strPolicy != null)
+                    Sql("INSERT INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES ('ActivateWorkflow', ?)", strPolicy);
+            }
+        }
+
+        // J5: following a job that ended well gives its transactions with their remittance and
+        // state in the zipped JSON file of the reply.
+        [Fact]
+        public void FollowBatchOfAnEndedJobGivesItsTransactions()
+        {
+            m_oSrv.Grant(6205, true);
+            var oRep = m_oSrv.Post("DTSPAY/followbatch", new { idjob = JobId, origin = "SXA" });
+            Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+            Assert.Equal("", oRep["message"]);
+            string strJson;
+            using (var oZip = new GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["file"])), CompressionMode.Decompress))
+            using (var oReader = new StreamReader(oZip, Encoding.UTF8))
+                strJson = oReader.ReadToEnd();
+            var oFile = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Dictionary<string, object>>(strJson);
+            var oTrn = (Dictionary<string, object>)((ArrayList)oFile["trn_list"])[0];
+            Assert.Equal("TRN-0001", oTrn["reftrn"]);
+            Assert.Equal("1", oTrn["idrm"]);
+            Assert.Equal("TrnRemitted", oTrn["statustrn"]);
+        }
+
+        // A flow whose transaction type is not one of the known ones is refused before any job
+        // is written.
+        [Fact]
+        public void PayPostTrnRefusesAFlowOfAnUnknownTransactionTypeWithoutWritingAJob()
+        {
+            m_oSrv.Grant(6206, true);
+            int iJobs = Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPAYJOB"));
+            var oRep = m_oSrv.Post("DTSPAY/payposttrn", new { file = Gzip(Flow("WIRE")), origin = "PAYPOST", nbroftrn = "1" });
+            Assert.Equal(11, TorsaToFixture.Error(oRep));
+            Assert.Equal("One not validated JSON file was supplied.", TorsaToFixture.Description(oRep));
+            Assert.Equal("", oRep["idjob"]);
+            Assert.Equal(iJobs, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPAYJOB")));
+        }
+
+        // Origins tied to one of the user's profiles are out of reach of the SELFWORKING widget:
+        // no workflow is created for them (the transaction is rolled back) nor changed; and
+        // without the activation policy no workflow is activated.
+        [Fact]
+        public void WorkflowOfAnOriginOutOfReachOrWithoutActivationPolicyIsRefused()
+        {
+            foreach (int iRight in new[] { 6232, 6234, 6236 })
+                m_oSrv.Grant(iRight, true);
+            string strPolicy = (string)Scalar("SELECT PARAM_VALUE FROM UM_PARAMS WHERE PARAM_NAME = 'ActivateWorkflow'");
+            Sql("DELETE FROM UM_PARAMS WHERE PARAM_NAME = 'ActivateWorkflow'");
+            Sql("INSERT INTO UM_PROFILES_ORIGIN (PROFILE_CODE, VPNAME) VALUES (?, 'PAYWF')", m_oSrv.Profile);
+            try
+            {
+                var oRep = m_oSrv.Post("DTSPAY/workflowcreate", Workflow("PAYWF-REFUSED"));
+                Assert.Equal(33, TorsaToFixture.Error(oRep));
+                Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPAYWORKFLOW WHERE LABEL = 'PAYWF-REFUSED'")));
+
+                oRep = m_oSrv.Post("DTSPAY/workflowupdate", new { elmntid = "9001", description = "PAYWF-CHANGED", folder = "PAYMF" });
+                Assert.Equal(34, TorsaToFixture.Error(oRep));
+                Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
+                Assert.Equal("PAYMF-WF", Scalar("SELECT LABEL FROM DTSPAYWORKFLOW WHERE IDWF = 9001"));
+
+                Sql("DELETE FROM UM_PROFILES_ORIGIN WHERE PROFILE_CODE = ?", m_oSrv.Profile);
+                Sql("UPDATE DTSPAYWORKFLOW SET STATUS = 0 WHERE IDWF = 9001");
+                oRep = m_oSrv.Post("DTSPAY/workflowactivate", new { workflowslist = new[] { "9001" } });
+                Assert.Equal(36, TorsaToFixture.Error(oRep));
+                Assert.Equal("Activation is disabled", TorsaToFixture.Description(oRep));
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT STATUS FROM DTSPAYWORKFLOW WHERE IDWF = 9001")));
+            }
+            finally
+            {
+                Sql("DELETE FROM UM_PROFILES_ORIGIN WHERE PROFILE_CODE = ?", m_oSrv.Profile);
+                Sql("UPDATE DTSPAYWORKFLOW SET STATUS = 1 WHERE IDWF = 9001");
+                Sql("DELETE FROM DTSPAYWORKFLOW WHERE LABEL = 'PAYWF-REFUSED'");
+                if (strPolicy != null)
+                    Sql("INSERT INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES ('ActivateWorkflow', ?)", strPolicy);
+            }
+        }
+
+        // J7: a control procedure on a workflow is created with its control points, listed,
+        // changed, activated, deactivated and deleted.
+        [Fact]
+        public void CtrlprocIsCreatedListedUpdatedActivatedDeactivatedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6231, 6241, 6242, 6244, 6245, 6246, 6247 })
+                m_oSrv.Grant(iRight, true);
+            string strPolicy = (string)Scalar("SELECT PARAM_VALUE FROM UM_PARAMS WHERE PARAM_NAME = 'ActivateCtrlproc'");
+            Sql("REPLACE INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES ('ActivateCtrlproc', '1')");
+            Sql("INSERT INTO DTSPAYWORKFLOW (STATUS, FMTFAMTYPE, FMTFORMAT, LABEL, VPNAME, WORKGROUP, BASEFOLDER, CTRLAF, CANCELFILEAFTERAF, CLEANFILEAFTERAF, MODDATAFILE, SENDFILEAFTERAF, POSTCTRL) VALUES (1, 0, 'VIR_160', 'PAYWF-PROC', 'PAYWF', ?, '\\PROC', 1, 0, 0, 0, 0, 2)", m_oSrv.Workgroup);
+            string strWf = Convert.ToString(Scalar("SELECT MAX(IDWF) FROM DTSPAYWORKFLOW WHERE LABEL = 'PAYWF-PROC'"));
+            string strId = null;
+            try
+            {
+                var oRep = m_oSrv.Post("DTSPAY/ctrlproccreate", new
+                {
+                    product = "PAYWF", description = "PAYPROC-CREATE", continueafter = "1", workflow = strWf,
+                    ctrlpoints = new[] { new { type = "1", data = new[] { new { name = "RULE", value = "R1" }, new { name = "LEVEL", value = "2" } } } }
+                });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                strId = (string)oRep["elmntid"];
+
+                int iId = int.Parse(strId);
+                Assert.Equal("PAYPROC-CREATE/1/" + strWf, Convert.ToString(Scalar("SELECT CONCAT(P.LABEL, '/', P.CONTINUEAFTERTKERR, '/', W.IDWF) FROM DTSPAYPROC P, DTSPAYWORKFLOWPROC W WHERE W.IDPROC = P.IDPROC AND P.IDPROC = ?", iId)));
+                Assert.Equal("1:LEVEL=2,RULE=R1", Points(iId));
+
+                oRep = m_oSrv.Post("DTSPAY/ctrlprocupdate", new
+                {
+                    elmntid = strId,
+                    ctrlpoints = new[] { new { type = "2", data = new[] { new { name = "RULE", value = "R2" } } }, new { type = "3", data = new[] { new { name = "RULE", value = "R3" } } } }
+                });
+                Assert.Equal(0, TorsaToFixture.Error(oRep));
+                Assert.Equal("2:RULE=R2 3:RULE=R3", Points(iId));
+
+                Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSPAY/ctrlprocactivate", new { ctrlprocslist = new[] { strId } })));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT STATUS FROM DTSPAYPROC WHERE IDPROC = ?", iId)));
+                Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSPAY/ctrlprocdeactivate", new { ctrlprocslist = new[] { strId } })));
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT STATUS FROM DTSPAYPROC WHERE IDPROC = ?", iId)));
+
+                // The workflow counts the procedure until it is deleted, its tasks going with it.
+                Assert.Equal("1", FindWorkflow(strWf)["nbprocs"]);
+                oRep = m_oSrv.Post("DTSPAY/ctrlprocdelete", new { ctrlprocslist = new[] { strId } });
+                Assert.Equal(0, TorsaToFixture.Error(oRep));
+                Assert.Null(Scalar("SELECT IDPROC FROM DTSPAYPROC WHERE IDPROC = ?", iId));
+                strId = null;
+                Assert.Equal("0", FindWorkflow(strWf)["nbprocs"]);
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPAYPROC_TASK WHERE IDPROC = ?", iId)));
+            }
+            finally
+            {
+                if (strId != null)
+                    Sql("DELETE FROM DTSPAYPROC WHERE IDPROC = ?", int.Parse(strId));
+                Sql("DELETE FROM DTSPAYWORKFLOW WHERE IDWF = ?", int.Parse(strWf));
+                Sql("DELETE FROM UM_PARAMS WHERE PARAM_NAME = 'ActivateCtrlproc'");
+                if (strPolicy != null)
+                    Sql("INSERT INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES ('ActivateCtrlproc', ?)", strPolicy);
+            }
+        }
+
+        // J8: the bank file is listed, one of its two transactions is set apart in a linked file
+        // (listed as its child), the link is deleted and the file is dropped out of its workflow.
+        [Fact]
+        public void ManagedFileIsListedLinkedCheckedUnlinkedAndDroppedOut()
+        {
+            foreach (int iRight in new[] { 6252, 6256, 6258 })
+                m_oSrv.Grant(iRight, true);
+            ResetManagedFile();
+            try
+            {
+                var oRep = m_oSrv.Post("DTSPAY/paymanagefileparentlist", new { filter = new { searchdescription = "PAYMF-FILE" } });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                Assert.Equal(1, Convert.ToInt32(oRep["totalRecords"]));
+                var oFile = (Dictionary<string, object>)((ArrayList)oRep["parentlist"])[0];
+                Assert.Equal(ManagedFile, oFile["fileid"]);
+                Assert.Equal(2, Convert.ToInt32(oFile["nbrtrn"]));
+                Assert.Equal(1, Convert.ToInt32(oFile["nbrano"]));
+
+                oRep = m_oSrv.Post("DTSPAY/paymanagegenlinkfile", new { trnlist = new[] { new { fileid = ManagedFile, pos = "2", hpnum = "1" } } });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                string strLink = (string)oRep["linkfileid"];
+                oRep = m_oSrv.Post("DTSPAY/paymanagefilechildlist/" + ManagedFile, new { });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                var oChild = (Dictionary<string, object>)((ArrayList)oRep["childlist"])[0];
+                Assert.Equal(strLink, oChild["fileid"]);
+                Assert.Equal(1, Convert.ToInt32(oChild["nbrtrn"]));
+
+                Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSPAY/paymanagefiledellinkfile", new { fileid = strLink })));
+                Assert.Equal(0, Convert.ToInt32(m_oSrv.Post("DTSPAY/paymanagefilechildlist/" + ManagedFile, new { })["totalRecords"]));
+
+                Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSPAY/paymanagefiledropout", new { fileid = ManagedFile, cause = "Suspected fraud" })));
+                Assert.Equal("24/Suspected fraud/" + m_oSrv.User, Convert.ToString(Scalar("SELECT CONCAT(STATUS, '/', ERROR, '/', STATUS_USER_CODE) FROM DTSAFBANKFILE WHERE FILE_ID = ?", ManagedFile)));
+            }
+            finally
+            {
+                ResetManagedFile();
+            }
+        }
+
+        // J8: a file is added to a workflow only once the workflow has an active control
+        // procedure; it is then recorded for the workflow and archived under the bank file root.
+        [Fact]
+        public void FileIsAddedToAWorkflowOnlyWithAnActiveControlProcedure()
+        {
+            m_oSrv.Grant(6259, true);
+            string strRoot = TorsaTo.PAY.AfBkfileRoot;
+            TorsaTo.PAY.AfBkfileRoot = Path.Combine(m_oSrv.InstallPath, "bkfiles");
+            var oReq = new { file = Gzip("PAYMF BANK FILE"), idworkflow = "9001", oriext = "FOLDER", refext = "REF 1" };
+            string strFileId = null;
+            try
+            {
+                var oRep = m_oSrv.Post("DTSPAY/paymanagefileaddfile", oReq);
+                Assert.Equal(1, TorsaToFixture.Error(oRep));
+
+                Sql("INSERT INTO DTSPAYPROC (IDPROC, STATUS, LABEL, VPNAME, CONTINUEAFTERTKERR) VALUES (9001, 1, 'PAYMF-PROC', 'PAYWF', 0)");
+                Sql("INSERT INTO DTSPAYWORKFLOWPROC (IDPROC, IDWF) VALUES (9001, 9001)");
+                oRep = m_oSrv.Post("DTSPAY/paymanagefileaddfile", oReq);
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                strFileId = (string)oRep["fileid"];
+                Assert.Equal("0/9001/PAYWF/VIR_160/" + m_oSrv.User + "/FOLDER/REF 1", Convert.ToString(Scalar("SELECT CONCAT(STATUS, '/', IDWF, '/', VPNAME, '/', FMTFORMAT, '/', JOBCREATOR, '/', ORIPOST, '/', EXTREFPOST) FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId)));
+                string strArchive = Path.Combine(TorsaTo.PAY.AfBkfileRoot, m_oSrv.Workgroup, "PAYMF", "VIR_160", "ARCHIVE", DateTime.Now.ToString("yyyy-MM-dd"));
+                Assert.Single(Directory.GetFiles(strArchive, "[" + strFileId + "]*"));
+            }
+            finally
+            {
+                TorsaTo.PAY.AfBkfileRoot = strRoot;
+                Sql("DELETE FROM DTSPAYWORKFLOWPROC WHERE IDPROC = 9001");
+                Sql("DELETE FROM DTSPAYPROC WHERE IDPROC = 9001");
+                if (strFileId != null)
+                    Sql("DELETE FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId);
+            }
+        }
+
+        private const string ManagedFile = "PAYMF-0001";
+
+        private static void ResetManagedFile()
+        {
+            Sql("DELETE FROM DTSAFBANKFILEREJ WHERE FILE_ID = ?", ManagedFile);
+            Sql("DELETE FROM DTSAFBANKFILE WHERE FILE_ID_CHILDOF = ?", ManagedFile);
+            Sql("UPDATE DTSAFBANKFILE SET STATUS = 10, ERROR = NULL, STATUS_DATE = NULL, STATUS_USER_CODE = NULL WHERE FILE_ID = ?", ManagedFile);
+        }
+
+        private static object Workflow(string p_strLabel)
+        {
+            return new
+            {
+                product = "PAYWF", description = p_strLabel, sens = "0", format = "VIR_160", folder = @" PAY\IN\\ ",
+                ctrlaf = "1", cancelfileafteraf = "0", cleanfileafteraf = "0", donmod = "0", sendfileafteraf = "0", suite = "2"
+            };
+        }
+
+        private Dictionary<string, object> FindWorkflow(string p_strId)
+        {
+            var oRep = m_oSrv.Post("DTSPAY/workflowlist", new { });
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
+            foreach (Dictionary<string, object> oWf in (ArrayList)oRep["workflows"])
+                if ((string)oWf["elmntid"] == p_strId)
+                    return oWf;
+            return null;
+        }
+
+        // The control points of a procedure as "type:name=value,..." in task order.
+        private static string Points(int p_iProc)
+        {
+            return Convert.ToString(Scalar("SELECT GROUP_CONCAT(P ORDER BY TASKPOS SEPARATOR ' ') FROM (SELECT T.TASKPOS, CONCAT(T.TASKTYPE, ':', GROUP_CONCAT(CONCAT(D.DATANAME, '=', D.TVARCHAR) ORDER BY D.DATANAME)) AS P "
+                + "FROM DTSPAYPROC_TASK T, DTSPAYPROC_TASK_DATA D WHERE D.IDTASK = T.IDTASK AND T.IDPROC = ? GROUP BY T.IDTASK, T.TASKPOS, T.TASKTYPE) X", p_iProc));
+        }
+
+        private static string Flow(string p_strType)
+        {
+            return "{ \"Transaction\": [ { \"TransactionType\": \"" + p_strType + "\", \"DebtorAcctId\": \"FR7611111222223333333333344\", \"DebtorAcctType\": \"1\", "
+                + "\"CreditorAcctId\": \"ES8455552222776666666666\", \"CreditorAcctType\": \"1\", \"TransactionAmount\": \"50000.00\", \"TransactionReference\": \"EQUILIBRAGE 01/06/18\" } ] }";
+        }
+
+        private static string Gzip(string p_strText)
+        {
+            using (var oOut = new MemoryStream())
+            {
+                using (var oZip = new GZipStream(oOut, CompressionMode.Compress))
+                {
+                    byte[] aBytes = Encoding.UTF8.GetBytes(p_strText);
+                    oZip.Write(aBytes, 0, aBytes.Length);
+                }
+                return Convert.ToBase64String(oOut.ToArray());
+            }
+        }
+
+        private static object Scalar(string p_strSql, params object[] p_arrParams)
+        {
+            var oCnx = new ADODB.Connection();
+            oCnx.Open("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend", "", "", -1);
+            try
+            {
+                object oAffected;
+                ADODB.Recordset oRs = new ADODB.Command { ActiveConnection = oCnx, CommandText = p_strSql }.Execute(out oAffected, p_arrParams);
+                return oRs == null || oRs.State == 0 || oRs.EOF ? null : (object)oRs.Fields[0].Value;
+            }
+            finally { oCnx.Close(); }
+        }
+
+        private static void Sql(string p_strSql, params object[] p_arrParams)
+        {
+            Scalar(p_strSql, p_arrParams);
         }
     }
 }
