@@ -6,9 +6,12 @@
 // - a batch wrapped in BEGIN ... END;                     -> the statements it holds
 // - CAST(x AS NVARCHAR(n)), CAST(x AS NVARCHAR)          -> CAST(x AS VARCHAR(n)), CAST(x AS CHAR(30))
 // - table hint WITH (NOLOCK)                              -> dropped (MariaDB has no table hints of that form)
-// - STUFF((SELECT sep + a + b FROM ... FOR XML PATH('')), 1, n, '') -> GROUP_CONCAT(CONCAT(a, b) SEPARATOR sep)
-//   (also with FOR XML PATH(''), TYPE).value('.', 'varchar(max)'))
+// - STUFF((SELECT sep + a + b FROM ... [ORDER BY o] FOR XML PATH('')), 1, n, '')
+//                                                         -> GROUP_CONCAT(CONCAT(a, b) [ORDER BY o] SEPARATOR sep)
+//   (also with FOR XML PATH(''), TYPE).value('.', 'varchar(max)')); nested ones innermost first)
 // - (SELECT COUNT(*) FROM (SELECT c FROM ... GROUP BY c) t) -> (SELECT COUNT(DISTINCT c) + (COUNT(*) > COUNT(c)) FROM ...)
+// - (SELECT COUNT(*) FROM (SELECT t1.a, t2.b FROM ... [WHERE w]) t [WHERE v]) -> (SELECT COUNT(*) FROM ... WHERE (w) AND (v))
+//   with t.a, t.b in v read as t1.a, t2.b (plain column lists only)
 //   (MariaDB does not see the outer query's columns inside a derived table)
 // - [name]                                                -> `name`
 // - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
@@ -47,6 +50,9 @@ namespace ADODB
         private static readonly Regex s_rgxNoLock = new Regex(@"\bWITH\s*\(\s*NOLOCK\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxStuff = new Regex(@"\bSTUFF\s*\(\s*\(\s*SELECT\s", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxForXml = new Regex(@"\s+FOR\s+XML\s+PATH\s*\(\s*N?\u0001\d+\u0001\s*\)(\s*,\s*TYPE)?\s*$", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxCountDerived = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxPlainDerived = new Regex(@"^SELECT\s+((?:[\w.]+\s*,\s*)*[\w.]+)\s+(FROM\s(?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b)[^()])*?)(?:\s+WHERE\s+((?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b).)*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex s_rgxDerivedRest = new Regex(@"^\s*(?:AS\s+)?(\w+)\s*(?:WHERE\s+((?:(?!\b(?:GROUP|HAVING)\b).)*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\([^()]*\))*?)\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
@@ -83,6 +89,7 @@ namespace ADODB
             l_str = s_rgxNoLock.Replace(l_str, "");
             l_str = ReplaceStuff(l_str);
             l_str = s_rgxCountGroups.Replace(l_str, "(SELECT COUNT(DISTINCT $1) + (COUNT(*) > COUNT($1)) FROM $2)");
+            l_str = ReplaceCountDerived(l_str);
             l_str = s_rgxBracket.Replace(l_str, "`$1`");
             l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
             l_str = ReplaceTop(l_str);
@@ -96,27 +103,65 @@ namespace ADODB
         /// <summary>STUFF((SELECT sep + a + ... FROM ... FOR XML PATH('')), 1, n, '') joins the rows with sep.</summary>
         private static string ReplaceStuff(string p_str)
         {
-            Match l_oMatch;
-            int l_iFrom = 0;
-            while ((l_oMatch = s_rgxStuff.Match(p_str, l_iFrom)).Success)
+            MatchCollection l_oMatches = s_rgxStuff.Matches(p_str);
+            for (int l_iMatch = l_oMatches.Count - 1; l_iMatch >= 0; l_iMatch--)
             {
+                Match l_oMatch = l_oMatches[l_iMatch];
                 int l_iStuff = p_str.IndexOf('(', l_oMatch.Index);
                 int l_iSubquery = p_str.IndexOf('(', l_iStuff + 1);
                 int l_iSubqueryEnd = Closing(p_str, l_iSubquery);
                 int l_iStuffEnd = Closing(p_str, l_iStuff);
-                if (l_iSubqueryEnd < 0 || l_iStuffEnd < 0) break;
+                if (l_iSubqueryEnd < 0 || l_iStuffEnd < 0) continue;
                 string l_strQuery = p_str.Substring(l_iSubquery + 1, l_iSubqueryEnd - l_iSubquery - 1).Trim();
                 string l_strBody = l_strQuery.Substring(6);
                 int l_iFromKw = TopLevel(l_strBody, " FROM ");
                 Match l_oXml = s_rgxForXml.Match(l_strBody);
-                if (l_iFromKw < 0 || !l_oXml.Success) { l_iFrom = l_oMatch.Index + 5; continue; }
+                if (l_iFromKw < 0 || !l_oXml.Success) continue;
                 List<string> l_lstTerms = SplitTopLevel(l_strBody.Substring(0, l_iFromKw), '+');
                 string l_strSeparator = l_lstTerms[0].Trim().TrimStart('N', 'n');
                 l_lstTerms.RemoveAt(0);
-                string l_strJoined = "(SELECT GROUP_CONCAT(CONCAT(" + string.Join(",", l_lstTerms) + ") SEPARATOR " + l_strSeparator + ")"
-                    + l_strBody.Substring(l_iFromKw, l_oXml.Index - l_iFromKw) + ")";
+                string l_strFrom = l_strBody.Substring(l_iFromKw, l_oXml.Index - l_iFromKw);
+                int l_iOrderBy = TopLevel(l_strFrom, " ORDER BY ");
+                string l_strOrderBy = l_iOrderBy < 0 ? "" : l_strFrom.Substring(l_iOrderBy);
+                if (l_iOrderBy >= 0) l_strFrom = l_strFrom.Substring(0, l_iOrderBy);
+                string l_strJoined = "(SELECT GROUP_CONCAT(CONCAT(" + string.Join(",", l_lstTerms) + ")" + l_strOrderBy + " SEPARATOR " + l_strSeparator + ")"
+                    + l_strFrom + ")";
                 p_str = p_str.Substring(0, l_oMatch.Index) + l_strJoined + p_str.Substring(l_iStuffEnd + 1);
-                l_iFrom = l_oMatch.Index + l_strJoined.Length;
+            }
+            return p_str;
+        }
+
+        /// <summary>COUNT(*) over a derived table of plain columns counts the rows of its FROM and both WHEREs.</summary>
+        private static string ReplaceCountDerived(string p_str)
+        {
+            MatchCollection l_oMatches = s_rgxCountDerived.Matches(p_str);
+            for (int l_iMatch = l_oMatches.Count - 1; l_iMatch >= 0; l_iMatch--)
+            {
+                Match l_oMatch = l_oMatches[l_iMatch];
+                int l_iEnd = Closing(p_str, l_oMatch.Index);
+                int l_iDerived = p_str.LastIndexOf('(', l_oMatch.Index + l_oMatch.Length - 1);
+                int l_iDerivedEnd = Closing(p_str, l_iDerived);
+                if (l_iEnd < 0 || l_iDerivedEnd < 0) continue;
+                Match l_oInner = s_rgxPlainDerived.Match(p_str.Substring(l_iDerived + 1, l_iDerivedEnd - l_iDerived - 1).Trim());
+                Match l_oRest = s_rgxDerivedRest.Match(p_str.Substring(l_iDerivedEnd + 1, l_iEnd - l_iDerivedEnd - 1));
+                if (!l_oInner.Success || !l_oRest.Success) continue;
+                Dictionary<string, string> l_dicColumns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (string l_strColumn in l_oInner.Groups[1].Value.Split(','))
+                    l_dicColumns[l_strColumn.Trim().Substring(l_strColumn.Trim().LastIndexOf('.') + 1)] = l_strColumn.Trim();
+                bool l_bKnown = true;
+                string l_strOuter = Regex.Replace(l_oRest.Groups[2].Value, @"\b" + l_oRest.Groups[1].Value + @"\.(\w+)", m =>
+                {
+                    string l_strSource;
+                    if (l_dicColumns.TryGetValue(m.Groups[1].Value, out l_strSource)) return l_strSource;
+                    l_bKnown = false;
+                    return m.Value;
+                }, RegexOptions.IgnoreCase);
+                if (!l_bKnown) continue;
+                List<string> l_lstWhere = new List<string>();
+                if (l_oInner.Groups[3].Success) l_lstWhere.Add("(" + l_oInner.Groups[3].Value.Trim() + ")");
+                if (l_oRest.Groups[2].Success) l_lstWhere.Add("(" + l_strOuter.Trim() + ")");
+                string l_strCount = "(SELECT COUNT(*) " + l_oInner.Groups[2].Value.Trim() + (l_lstWhere.Count > 0 ? " WHERE " + string.Join(" AND ", l_lstWhere) : "") + ")";
+                p_str = p_str.Substring(0, l_oMatch.Index) + l_strCount + p_str.Substring(l_iEnd + 1);
             }
             return p_str;
         }

@@ -360,6 +360,59 @@ namespace BackEnd.Tests
             }
         }
 
+        // J7: the procedure list gives each procedure's control points in task order, with their data.
+        [Fact]
+        public void CtrlprocListGivesTheControlPointsInTaskOrder()
+        {
+            m_oSrv.Grant(6241, true);
+            Sql("INSERT INTO DTSPAYPROC (IDPROC, STATUS, LABEL, VPNAME, CONTINUEAFTERTKERR) VALUES (9002, 1, 'PAYPROC-LIST', 'PAYWF', 0)");
+            try
+            {
+                Sql("INSERT INTO DTSPAYWORKFLOWPROC (IDPROC, IDWF) VALUES (9002, 9001)");
+                Sql("INSERT INTO DTSPAYPROC_TASK (IDTASK, IDPROC, TASKPOS, TASKTYPE) VALUES (9003, 9002, 2, 2), (9004, 9002, 1, 1)");
+                Sql("INSERT INTO DTSPAYPROC_TASK_DATA (IDTASK, DATANAME, TVARCHAR) VALUES (9004, 'RULE', 'R1')");
+                var oRep = m_oSrv.Post("DTSPAY/ctrlproclist", new { });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                Dictionary<string, object> oProc = null;
+                foreach (Dictionary<string, object> oItem in (ArrayList)oRep["ctrlprocs"])
+                    if ((string)oItem["elmntid"] == "9002")
+                        oProc = oItem;
+                Assert.Equal("PAYPROC-LIST/9001", oProc["description"] + "/" + oProc["workflow"]);
+                var lstPoints = (ArrayList)oProc["ctrlpoints"];
+                Assert.Equal(2, lstPoints.Count);
+                var oFirst = (Dictionary<string, object>)lstPoints[0];
+                var oData = (Dictionary<string, object>)((ArrayList)oFirst["data"])[0];
+                Assert.Equal("1/9004/RULE=R1", oFirst["type"] + "/" + oFirst["idtask"] + "/" + oData["name"] + "=" + oData["value"]);
+                var oSecond = (Dictionary<string, object>)lstPoints[1];
+                Assert.Equal("2/9003/0", oSecond["type"] + "/" + oSecond["idtask"] + "/" + ((ArrayList)oSecond["data"]).Count);
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSPAYPROC WHERE IDPROC = 9002");
+            }
+        }
+
+        // J8: the anti-fraud check of the bank file counts only anomalies of its rejected
+        // transactions.
+        [Fact]
+        public void ManageFileCheckAfCountsTheAnomaliesOfRejectedTransactions()
+        {
+            m_oSrv.Grant(6252, true);
+            ResetManagedFile();
+            try
+            {
+                var oRep = m_oSrv.Post("DTSPAY/paymanagefilecheckaf", new { fileid = ManagedFile });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                Assert.Equal("NO_ANTIFRAUD_ANOMALY_DETECTED", oRep["afresult"]);
+                Sql("INSERT INTO DTSAFBANKFILEREJ (REJ_FILE_ID, FILE_ID, POSITION, HPNUM) VALUES ('PAYMF-0001-REJ', ?, 2, '1')", ManagedFile);
+                Assert.Equal("ANTIFRAUD_ANOMALY_DETECTED", m_oSrv.Post("DTSPAY/paymanagefilecheckaf", new { fileid = ManagedFile })["afresult"]);
+            }
+            finally
+            {
+                ResetManagedFile();
+            }
+        }
+
         private const string ManagedFile = "PAYMF-0001";
 
         private static void ResetManagedFile()
