@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net;
-using System.ServiceModel;
 using System.Text;
 using System.Web.Script.Serialization;
 using Xunit;
@@ -15,116 +13,19 @@ namespace BackEnd.Tests
     // Statement (BKSTMT), anti-fraud (AF) and third-party (THDPART) services of the main service
     // program, hosted in-process on a free port, called with a session of a user of their own in
     // the workgroup the database ships; data from db/parts/020_BKSTMT.sql.
-    public class TorsaToStatementFixture : IDisposable
+    public class TorsaToStatementFixture : TorsaToFixture
     {
         public const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";
-        public readonly string Workgroup = "WKGRP";
-        public readonly string User = "STMTTEST";
-        public readonly string Profile = "STMTTEST";
-        public readonly string Token;
-        public readonly string InstallPath;
-        private readonly string m_strBase;
-        private readonly List<ServiceHost> m_lstHosts = new List<ServiceHost>();
 
-        public TorsaToStatementFixture()
+        public TorsaToStatementFixture() : base("STMTTEST")
         {
-            // The install path the services read their widget profiles and currency list from.
-            InstallPath = Path.Combine(Path.GetTempPath(), "torsato-stmt-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(InstallPath);
-            File.WriteAllText(Path.Combine(InstallPath, "dts_profilswidget.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><widgets/>");
+            // The currency list the services read from the install path.
             File.WriteAllText(Path.Combine(InstallPath, "dtspay_isocodes.xml"),
                 "<parameters><isocurrencylist><currency code=\"EUR\" decimal=\"2\"><label lcid=\"1033\">Euro</label></currency></isocurrencylist>" +
                 "<isocountrylist><country code=\"FR\"><label lcid=\"1033\">France</label></country></isocountrylist></parameters>");
-            SetInstallPath();
-
-            RemoveUser();
-            var oUsers = new UMAPILib.UMAPIUsers { Workgroup = Workgroup };
-            var oUser = new UMAPILib.UMAPIUser { Workgroup = Workgroup, Code = User, Description = "Statement test", m_Password = new UMAPILib.CPassword("Stmt-test-1", true) };
-            oUsers.Add(oUser);
-            var oProfiles = new UMAPILib.UMAPIProfiles { Workgroup = Workgroup };
-            var oProfile = new UMAPILib.UMAPIProfile { Workgroup = Workgroup, Code = Profile, Description = "Statement test" };
-            oProfiles.Add(oProfile);
-            oUser.Profiles.Add(oProfile);
-
-            var oLogin = new UMAPILib.UMAPIUser { Workgroup = Workgroup };
-            oLogin.LoginWeb(User, "Stmt-test-1", true, "CS", "FCS Web");
-            Token = oLogin.m_WebSession;
-
-            m_strBase = "http://localhost:" + TestHost.FreePort() + "/";
             Host(typeof(TorsaTo.BKSTMT), "DTSBKSTMT");
             Host(typeof(TorsaTo.AF), "DTSAF");
             Host(typeof(TorsaTo.THDPART), "DTSTHDPART");
-        }
-
-        public void SetInstallPath()
-        {
-            foreach (string strKey in new[] { @"SOFTWARE\RALDEVIO\Common", @"SOFTWARE\XRT\Common" })
-                using (var oKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(strKey))
-                    oKey.SetValue("INSTALLPATH", InstallPath);
-        }
-
-        private void Host(Type p_oType, string p_strPath)
-        {
-            var oHost = new CorsEnabledService.CorsEnabledServiceHost(p_oType, new Uri(m_strBase + p_strPath));
-            oHost.Open();
-            m_lstHosts.Add(oHost);
-        }
-
-        public void Grant(int p_iFunction, bool p_bGranted)
-        {
-            var oProfile = new UMAPILib.UMAPIProfile { Workgroup = Workgroup, Code = Profile };
-            oProfile.Grant(p_iFunction, p_bGranted ? UMAPILib.UmapiEnums.UmapiPermissionStatusEnum.umapiPermissionGranted : UMAPILib.UmapiEnums.UmapiPermissionStatusEnum.umapiPermissionDenied);
-        }
-
-        public Dictionary<string, object> Post(string p_strRoute, object p_oBody)
-        {
-            SetInstallPath();
-            using (var oClient = new WebClient())
-            {
-                oClient.Encoding = Encoding.UTF8;
-                oClient.Headers[HttpRequestHeader.ContentType] = "application/json";
-                oClient.Headers["SageUser"] = User;
-                oClient.Headers["SageWkGrp"] = Workgroup;
-                oClient.Headers["SageAuth"] = Token;
-                string strBody = oClient.UploadString(m_strBase + p_strRoute, new JavaScriptSerializer().Serialize(p_oBody));
-                return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(strBody);
-            }
-        }
-
-        public static int Error(Dictionary<string, object> p_oRep)
-        {
-            return Convert.ToInt32(((Dictionary<string, object>)p_oRep["error"])["number"]);
-        }
-
-        public static string ErrorText(Dictionary<string, object> p_oRep)
-        {
-            return (string)((Dictionary<string, object>)p_oRep["error"])["description"];
-        }
-
-        private void RemoveUser()
-        {
-            var oUsers = new UMAPILib.UMAPIUsers();
-            oUsers.OpenSingleUser(null, new UMAPILib.UMAPIUser { Workgroup = Workgroup }, User);
-            if (oUsers.Count > 0)
-                oUsers.Remove(User);
-            var oProfiles = new UMAPILib.UMAPIProfiles();
-            oProfiles.Open(null, new UMAPILib.UMAPIUser { Workgroup = Workgroup });
-            foreach (UMAPILib.UMAPIProfile oProfile in oProfiles)
-            {
-                if (oProfile.Code == Profile)
-                {
-                    oProfiles.Remove(Profile);
-                    break;
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            foreach (var oHost in m_lstHosts)
-                oHost.Close();
-            RemoveUser();
-            try { Directory.Delete(InstallPath, true); } catch (IOException) { }
         }
     }
 
@@ -172,7 +73,7 @@ namespace BackEnd.Tests
             }
             m_oSrv.Grant(6441, true);
             var oRep = m_oSrv.Post("DTSBKSTMT/bspostimport", new { file = Convert.ToBase64String(oZipped.ToArray()), origin = "STMTSTORE", mode = "1", format = "JSON", type = "1", ctrlconti = "0", ctrlinte = "1" });
-            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
             p_strIdJob = (string)oRep["idjob"];
 
             var oTasks = Worker();
@@ -190,7 +91,7 @@ namespace BackEnd.Tests
 
             m_oSrv.Grant(6442, true);
             var oRep = m_oSrv.Post("DTSBKSTMT/bsfollowimport", new { idjob = strIdJob, origin = "STMTSTORE" });
-            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
             string strReport;
             using (var oGzip = new GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["file"])), CompressionMode.Decompress))
             using (var oReader = new StreamReader(oGzip))
@@ -211,7 +112,7 @@ namespace BackEnd.Tests
             string strAccount = ImportStatement(out strIdJob);
 
             var oRep = m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq(strAccount, "1"));
-            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
             Assert.Equal(1, Convert.ToInt32(oRep["totalRecords"]));
             var oBalance = (Dictionary<string, object>)((ArrayList)oRep["accountbalancelist"])[0];
             Assert.Equal("ACME", oBalance["entity"]);
@@ -225,12 +126,12 @@ namespace BackEnd.Tests
             // Transaction-date balances (type 0) and value-date balances (any other type) are two rights.
             m_oSrv.Grant(6450, false);
             m_oSrv.Grant(6451, true);
-            Assert.Equal(0, TorsaToStatementFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "1"))));
-            Assert.Equal(6450, TorsaToStatementFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "0"))));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "1"))));
+            Assert.Equal(6450, TorsaToFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "0"))));
 
             m_oSrv.Grant(6450, true);
             m_oSrv.Grant(6451, false);
-            Assert.Equal(6451, TorsaToStatementFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "1"))));
+            Assert.Equal(6451, TorsaToFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "1"))));
         }
 
         [Fact]
@@ -238,7 +139,7 @@ namespace BackEnd.Tests
         {
             m_oSrv.Grant(6376, true);
             var oRep = m_oSrv.Post("DTSAF/officialexcludeunlist", new { bGetCount = true, filter = new { searchid = -1, searchname = "STMTAF" } });
-            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
             Assert.Equal(1, Convert.ToInt32(oRep["totalRecords"]));
             var oIdentity = (Dictionary<string, object>)((ArrayList)oRep["identities"])[0];
             Assert.Equal("920001", oIdentity["id"]);
@@ -251,20 +152,20 @@ namespace BackEnd.Tests
             m_oSrv.Grant(6352, true);
             m_oSrv.Grant(6355, true);
             var oRep = m_oSrv.Post("DTSAF/risktranscreate", new { product = "STMTSTORE", description = "Statement rule", type = "1", typdef = "0", elements = new object[0] });
-            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
             string strId = Convert.ToString(oRep["elmntid"]);
 
             oRep = m_oSrv.Post("DTSAF/risktransdelete", new { risktranslist = new[] { strId } });
-            Assert.Equal(0, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
             Assert.Equal(strId, ((ArrayList)oRep["risktransdeletedlist"])[0]);
             // Gone: a second delete finds no rule of the user's stores.
             oRep = m_oSrv.Post("DTSAF/risktransdelete", new { risktranslist = new[] { strId } });
-            Assert.Equal("Data permission error", TorsaToStatementFixture.ErrorText(oRep));
+            Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
             Assert.Equal(strId, oRep["risktransinerror"]);
 
             // A rule is only kept for a store (party of type 1000).
             oRep = m_oSrv.Post("DTSAF/risktranscreate", new { product = "NOSUCHSTORE", description = "Statement rule", type = "1", elements = new object[0] });
-            Assert.NotEqual(0, TorsaToStatementFixture.Error(oRep));
+            Assert.NotEqual(0, TorsaToFixture.Error(oRep));
         }
 
         [Fact]
@@ -272,15 +173,15 @@ namespace BackEnd.Tests
         {
             m_oSrv.Grant(6385, true);
             var oRep = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "NOSUCHSTORE", code = "T1" });
-            Assert.Equal("Data permission error", TorsaToStatementFixture.ErrorText(oRep));
+            Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
             // STMTSTORE is a store (party of type 1000): the check lets the request through to the payment engine.
             oRep = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "STMTSTORE", code = "T1" });
-            Assert.NotEqual("Data permission error", TorsaToStatementFixture.ErrorText(oRep));
+            Assert.NotEqual("Data permission error", TorsaToFixture.Description(oRep));
         }
 
         private static void Ok(Dictionary<string, object> p_oRep)
         {
-            Assert.True(TorsaToStatementFixture.Error(p_oRep) == 0, TorsaToStatementFixture.ErrorText(p_oRep));
+            Assert.True(TorsaToFixture.Error(p_oRep) == 0, TorsaToFixture.Description(p_oRep));
         }
 
         // Runs one statement on the workgroup's database with ? parameters; the first value of a query.
@@ -354,7 +255,7 @@ namespace BackEnd.Tests
             var oReq = new Dictionary<string, object>(new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(new JavaScriptSerializer().Serialize(ExportReq("EXPBAD"))));
             oReq["type"] = "102";
             var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oReq);
-            Assert.Equal(1, TorsaToStatementFixture.Error(oRep));
+            Assert.Equal(1, TorsaToFixture.Error(oRep));
             Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTNAME = 'EXPBAD'"));
         }
 
