@@ -20,6 +20,7 @@ namespace BackEnd.Tests
         public readonly string Password = "Scas-test-1";
         public readonly string Workgroup = "WKGRP";
         private readonly System.ServiceModel.ServiceHost m_oHost;
+        private readonly System.ServiceModel.ServiceHost m_oHostNT;
         public readonly IdentityProvider.IdentityProviderServer Idp = new IdentityProvider.IdentityProviderServer("http://localhost:" + TestHost.FreePort() + "/idp/");
 
         public ScasFixture()
@@ -40,6 +41,9 @@ namespace BackEnd.Tests
             Url = "http://localhost:" + TestHost.FreePort() + "/SCASServer/Auth";
             m_oHost = new CorsEnabledService.CorsEnabledServiceHost(typeof(Sage.SCASServer.Auth), new Uri(Url));
             m_oHost.Open();
+            // The Windows login is hosted where the service program puts it: "Auth" replaced by "AuthNT".
+            m_oHostNT = new CorsEnabledService.CorsEnabledServiceHost(typeof(Sage.SCASServer.AuthNT), new Uri(Url.Replace("Auth", "AuthNT")));
+            m_oHostNT.Open();
         }
 
         public HttpStatusCode Status(string p_strRoute, object p_oBody, string p_strToken, out string p_strBody)
@@ -95,6 +99,7 @@ namespace BackEnd.Tests
         public void Dispose()
         {
             m_oHost.Close();
+            m_oHostNT.Close();
             Idp.Dispose();
             // On a thread of its own: the database driver finds a completed ambient transaction on
             // the thread xunit disposes fixtures on.
@@ -142,6 +147,25 @@ namespace BackEnd.Tests
             Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("verifywebsession", null, strToken, out strBody));
             Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("disconnect", null, strToken, out strBody));
             Assert.Equal(HttpStatusCode.Forbidden, m_oSrv.Status("verifywebsession", null, strToken, out strBody));
+        }
+
+        [Fact]
+        public void WindowsLoginOpensNoSessionWithoutTheCallersWindowsIdentity()
+        {
+            // J39: the NT login trusts only the Windows identity the request was authenticated with;
+            // a request that carries none (or a name without its domain) gets error 3 and no token.
+            foreach (string strUser in new[] { "DOMAIN\\" + m_oSrv.User, m_oSrv.User })
+            {
+                using (var oClient = new WebClient())
+                {
+                    oClient.Headers[HttpRequestHeader.ContentType] = "application/json";
+                    string strBody = oClient.UploadString(m_oSrv.Url.Replace("Auth", "AuthNT") + "/login",
+                        new JavaScriptSerializer().Serialize(new { workgroup = m_oSrv.Workgroup, user = strUser }));
+                    var oRep = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(strBody);
+                    Assert.Equal(3, ScasFixture.Error(oRep));
+                    Assert.True(string.IsNullOrEmpty((string)oRep["authorization"]));
+                }
+            }
         }
 
         [Fact]
