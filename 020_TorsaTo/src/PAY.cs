@@ -349,11 +349,12 @@ namespace TorsaTo
                 objCDComXDLO = new remoteclient.CDComXDLO();
                 objXDLO = objCDComXDLO.GetRemoteXDLO();
 
-                objXDLDataLinks = objXDLO.GetDLGroups().Find(m_strWebWorkgroup).GetDataLinks();
+                // No data-link group is named "" (the workgroup of a GET): its entry keeps the defaults.
+                objXDLDataLinks = objXDLO.GetDLGroups().Find(m_strWebWorkgroup)?.GetDataLinks();
 
                 #region DSNPAY
 
-                if (objXDLDataLinks.Count > 2 || objXDLDataLinks.Count == 1)
+                if (objXDLDataLinks?.Count > 2 || objXDLDataLinks?.Count == 1)
                 {
                     //Recherche dans le fichier dtsrunmode si le profil est renseigné pour cette workgroup
                     if (!string.IsNullOrWhiteSpace(DefaultWidgetModel))
@@ -370,7 +371,7 @@ namespace TorsaTo
                         }
                     }
                 }
-                else if (objXDLDataLinks.Count == 2)
+                else if (objXDLDataLinks?.Count == 2)
                 {
                     bool UseNotModifiedDefaultWidgetModel = true;
 

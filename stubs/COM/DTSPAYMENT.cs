@@ -1,11 +1,16 @@
 // Stand-in for DTSPAYMENT, the outside payment engine (COM library) the payment service and its
 // worker drive: job and transaction history, the manage-file lists, the import / batch /
 // payment-file chain, payment controls by third-party providers, bank APIs and beneficiaries.
-// Lists and simple state changes are done on the MariaDB tables the service code names
-// (DTSPAYJOB, DTSAFJOB, DTSPAYORIFILE, DTSPAYBATCH, DTSPAYVIR, DTSAFBANKFILE, DTSAFBANKFILECP);
-// the work of the real engine (format conversion, import, batch constitution, bank file
-// generation and sending, editions, provider and bank API calls, beneficiaries) is not done
-// here: those members throw NotSupportedException saying so.
+// It works on the MariaDB tables the service code names (DTSPAYJOB, DTSAFJOB, DTSPAYORIFILE,
+// DTSPAYBATCH, DTSPAYVIR, DTSPAYREMISE, DTSPAYSTATUS_REMISE, DTSPAYGENFILE, DTSPAYCORRID,
+// DTSAFBANKFILE, DTSAFBANKFILECP) and does the plain minimum the code reads back: a posted flow
+// becomes a plain XML file, split by payment type, imported as one batch per type, passed by
+// enrichment and check, made one remittance per batch and written as a plain text payment file;
+// ending a managed file's workflow deposits the file where its workflow says. No bank format is
+// produced. The bank API members reach the banks' servers named in dtspay_bankapi.xml. What the
+// real engine does beyond that (provider controls, linked-file workflows, data changes in a bank
+// file, instant payments, beneficiaries) is not done here: those members throw
+// NotSupportedException saying so.
 // Like a COM engine, it reaches the database late-bound through ADODB (created by name).
 using System;
 using System.Collections.Generic;
@@ -500,8 +505,62 @@ namespace DTSPAYMENT
             return l_strLinkId;
         }
 
-        public string Edition(string p_strFileId, string p_strWorkgroup) { throw NotHere("the file edition (report rendering)"); }
-        public void EndWorkFlow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("ending a file workflow (bank file generation and sending)"); }
+        /// <summary>The file's transactions as a plain text report in a temporary file; returns its path.</summary>
+        public string Edition(string p_strFileId, string p_strWorkgroup)
+        {
+            var l_lstFile = Query("SELECT FILE_ID, FILEORINAME, FMTFORMAT, STATUS FROM DTSAFBANKFILE WHERE FILE_ID = ?", p_strFileId);
+            if (l_lstFile.Count == 0) throw new Exception("File [" + p_strFileId + "] not found.");
+            StringBuilder l_sbReport = new StringBuilder("FILE " + p_strFileId + " " + Str(l_lstFile[0], "FILEORINAME") + " " + Str(l_lstFile[0], "FMTFORMAT") + " STATUS " + Str(l_lstFile[0], "STATUS") + "\r\n");
+            foreach (var l_dicCp in Query("SELECT POSITION, HPNUM, CTL_REF_TRANS, DEBTOR_NAME, CTL_CPTDEBIT, CREDITOR_NAME, CTL_CPTCREDIT, CTL_EXEC_DATE, CTL_MONTANT, CTL_DEVISE, AFANOID FROM DTSAFBANKFILECP WHERE FILE_ID = ? ORDER BY POSITION, HPNUM", p_strFileId))
+                l_sbReport.Append(string.Join(";", Str(l_dicCp, "POSITION"), Str(l_dicCp, "HPNUM"), Str(l_dicCp, "CTL_REF_TRANS"), Str(l_dicCp, "DEBTOR_NAME"), Str(l_dicCp, "CTL_CPTDEBIT"), Str(l_dicCp, "CREDITOR_NAME"),
+                    Str(l_dicCp, "CTL_CPTCREDIT"), Str(l_dicCp, "CTL_EXEC_DATE"), Str(l_dicCp, "CTL_MONTANT"), Str(l_dicCp, "CTL_DEVISE"), Str(l_dicCp, "AFANOID")) + "\r\n");
+            string l_strPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), p_strFileId + "_edition.txt");
+            System.IO.File.WriteAllText(l_strPath, l_sbReport.ToString());
+            return l_strPath;
+        }
+
+        /// <summary>
+        /// Ends the file's workflow as its post-control treatment (POSTCTRL) says: 1 deposits the
+        /// bank file (FILECONTENT, LZMA as stored) in the workflow's DISPOFOLDER (a relative folder
+        /// under &lt;root&gt;\&lt;workgroup&gt;), 2 leaves it available in the database. The file ends
+        /// deposited (15). Signature (0) and communication (3) servers are outside this stand-in.
+        /// </summary>
+        public void EndWorkFlow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot)
+        {
+            var l_lstFile = Query("SELECT DTSAFBANKFILE.FILECONTENT, DTSAFBANKFILE.FILEORINAME, DTSPAYWORKFLOW.POSTCTRL, DTSPAYWORKFLOW.DISPOFOLDER FROM DTSAFBANKFILE, DTSPAYWORKFLOW WHERE DTSPAYWORKFLOW.IDWF = DTSAFBANKFILE.IDWF AND DTSAFBANKFILE.FILE_ID = ?", p_strFileId);
+            if (l_lstFile.Count == 0) throw new Exception("File [" + p_strFileId + "] of a workflow not found.");
+            long l_lPostCtrl = Num(l_lstFile[0], "POSTCTRL");
+            if (l_lPostCtrl == 1)
+            {
+                string l_strDispo = (Str(l_lstFile[0], "DISPOFOLDER") ?? "").Replace('\\', '/');
+                string l_strFolder = System.IO.Path.IsPathRooted(l_strDispo) ? l_strDispo : System.IO.Path.Combine(p_strBkFileRoot ?? "", p_strWorkgroup ?? "", l_strDispo.Trim('/', ' '));
+                System.IO.Directory.CreateDirectory(l_strFolder);
+                string l_strName = System.IO.Path.GetFileName((Str(l_lstFile[0], "FILEORINAME") ?? "").Replace('\\', '/'));
+                string l_strTarget = System.IO.Path.Combine(l_strFolder, "[" + p_strFileId + "]" + l_strName);
+                if (System.IO.File.Exists(l_strTarget)) System.IO.File.Delete(l_strTarget);
+                Decompress((byte[])l_lstFile[0]["FILECONTENT"], l_strTarget);
+            }
+            else if (l_lPostCtrl != 2)
+                throw NotHere("handing the file to the signature or communication server");
+            Query("UPDATE DTSAFBANKFILE SET STATUS = 15, STATUS_DATE = ?, STATUS_USER_CODE = ? WHERE FILE_ID = ?", DateTime.Now, UserName ?? "", p_strFileId);
+        }
+
+        /// <summary>The stored bank file is LZMA: 5 property bytes, the length on 8 bytes, then the data (decoder created by name).</summary>
+        private static void Decompress(byte[] p_arrData, string p_strTarget)
+        {
+            dynamic l_oDecoder = Activator.CreateInstance(Type.GetType("SevenZip.Compression.LZMA.Decoder, LZMA", true));
+            using (var l_oIn = new System.IO.MemoryStream(p_arrData))
+            using (var l_oOut = System.IO.File.Create(p_strTarget))
+            {
+                byte[] l_arrProps = new byte[5];
+                l_oIn.Read(l_arrProps, 0, 5);
+                byte[] l_arrLength = new byte[8];
+                l_oIn.Read(l_arrLength, 0, 8);
+                l_oDecoder.SetDecoderProperties(l_arrProps);
+                l_oDecoder.Code(l_oIn, l_oOut, l_oIn.Length, BitConverter.ToInt64(l_arrLength, 0), null);
+            }
+        }
+
         public void CleanAndEndWorkflow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("cleaning and ending a file workflow"); }
         public void EndWorkFlowLinkFile(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("ending a linked file workflow"); }
         public void ModifData(string p_strFileId, string p_strPos, string p_strHpNum, string p_strUrgent, string p_strFees, string p_strDateExec, string p_strEcoMotif) { throw NotHere("changing transaction data in the bank file"); }
@@ -522,10 +581,62 @@ namespace DTSPAYMENT
     #region Import, batches, payment files
     public class REQUESTDATA : Dictionary<string, object> { }
 
+    /// <summary>
+    /// The posted flow as a plain XML file: &lt;Transactions&gt;&lt;Transaction&gt; with one element per field of
+    /// the flow's Transaction objects (TransactionType, TransactionReference, TransactionAmount,
+    /// DebtorAcctId, CreditorAcctId, ...). An XML flow is posted in the same form.
+    /// </summary>
     public class APRUN : EngineObject
     {
-        public void RunJsonToXml(string p_strIdJob, string p_strFile, ref string p_strPath, ref string p_strFileName) { throw NotHere("the JSON to XML conversion of a payment flow"); }
-        public string SplitXmlFile(string p_strPath, string p_strFileName, string p_strIdJob, string p_strMask, string p_strOption) { throw NotHere("splitting a payment flow by payment type"); }
+        public void RunJsonToXml(string p_strIdJob, string p_strFile, ref string p_strPath, ref string p_strFileName)
+        {
+            Dictionary<string, object> l_dicFlow = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = int.MaxValue }.Deserialize<Dictionary<string, object>>(System.IO.File.ReadAllText(p_strFile));
+            object l_oTrns;
+            if (l_dicFlow == null || !l_dicFlow.TryGetValue("Transaction", out l_oTrns) || !(l_oTrns is System.Collections.ArrayList))
+                throw new Exception("The payment flow holds no Transaction list.");
+            p_strPath = System.IO.Path.GetTempPath();
+            p_strFileName = p_strPath + p_strIdJob + "_file.xml";
+            System.Xml.Linq.XElement l_xRoot = new System.Xml.Linq.XElement("Transactions");
+            foreach (Dictionary<string, object> l_dicTrn in (System.Collections.ArrayList)l_oTrns)
+            {
+                System.Xml.Linq.XElement l_xTrn = new System.Xml.Linq.XElement("Transaction");
+                foreach (var l_oField in l_dicTrn)
+                    l_xTrn.Add(new System.Xml.Linq.XElement(l_oField.Key, Convert.ToString(l_oField.Value, System.Globalization.CultureInfo.InvariantCulture)));
+                l_xRoot.Add(l_xTrn);
+            }
+            new System.Xml.Linq.XDocument(l_xRoot).Save(p_strFileName);
+        }
+
+        /// <summary>
+        /// One file per payment type, named ..._[CODE]_...: TREA (treasury) FT, SUPP (supplier) CO,
+        /// DD (direct debit) PR; any other type keeps its own name, which the caller refuses.
+        /// The files are joined by '?'.
+        /// </summary>
+        public string SplitXmlFile(string p_strPath, string p_strFileName, string p_strIdJob, string p_strMask, string p_strOption)
+        {
+            System.Xml.Linq.XDocument l_xFlow = System.Xml.Linq.XDocument.Load(p_strFileName);
+            Dictionary<string, System.Xml.Linq.XElement> l_dicByType = new Dictionary<string, System.Xml.Linq.XElement>();
+            List<string> l_lstFiles = new List<string>();
+            foreach (System.Xml.Linq.XElement l_xTrn in l_xFlow.Root.Elements("Transaction"))
+            {
+                string l_strType = ((string)l_xTrn.Element("TransactionType") ?? "").Trim();
+                string l_strCode = l_strType == "TREA" ? "FT" : l_strType == "SUPP" ? "CO" : l_strType == "DD" ? "PR" : l_strType;
+                if (!l_dicByType.ContainsKey(l_strCode))
+                {
+                    l_dicByType[l_strCode] = new System.Xml.Linq.XElement("Transactions");
+                    l_lstFiles.Add(l_strCode);
+                }
+                l_dicByType[l_strCode].Add(new System.Xml.Linq.XElement(l_xTrn));
+            }
+            if (l_lstFiles.Count == 0) throw new Exception("The payment flow holds no transaction.");
+            for (int i = 0; i < l_lstFiles.Count; i++)
+            {
+                string l_strCode = l_lstFiles[i];
+                l_lstFiles[i] = System.IO.Path.Combine(p_strPath, p_strIdJob + "_[" + l_strCode + "]_file.xml");
+                new System.Xml.Linq.XDocument(l_dicByType[l_strCode]).Save(l_lstFiles[i]);
+            }
+            return string.Join("?", l_lstFiles);
+        }
     }
 
     public class IMP : EngineObject
@@ -538,16 +649,94 @@ namespace DTSPAYMENT
         public string PayFlowMode { get; set; }
         public string PaySendFilePostGeneration { get; set; }
 
-        public void RecordFromXmlFile(string p_strImpType, string p_strLevel, string p_strFile, ref int p_iNbInsert) { throw NotHere("the import of transactions"); }
-        public void Enrichment(string p_strImpType, long p_lIdBatch, string p_str1, string p_str2, string p_str3, string p_str4, ref string p_strOut) { throw NotHere("the enrichment of transactions"); }
-        public void Check(string p_strImpType, long p_lIdBatch, object p_o1, object p_o2, string p_strLevel, object p_o3) { throw NotHere("the check of transactions"); }
+        /// <summary>
+        /// Records the transactions of one split file as a new batch of the job's original file
+        /// (DTSPAYORIFILE, DTSPAYBATCH, DTSPAYVIR at status 0). Direct debits are VIR_TYPE 6.
+        /// </summary>
+        public void RecordFromXmlFile(string p_strImpType, string p_strLevel, string p_strFile, ref int p_iNbInsert)
+        {
+            System.Xml.Linq.XDocument l_xFlow = System.Xml.Linq.XDocument.Load(p_strFile);
+            if (Query("SELECT IDFILE FROM DTSPAYORIFILE WHERE IDJOB = ?", IdJob).Count == 0)
+                Query("INSERT INTO DTSPAYORIFILE (IDJOB, RECDATE) VALUES (?, ?)", IdJob, DateTime.Now);
+            long l_lIdFile = Num(Query("SELECT MIN(IDFILE) AS IDFILE FROM DTSPAYORIFILE WHERE IDJOB = ?", IdJob)[0], "IDFILE");
+            long l_lIdBatch = Num(Query("SELECT COALESCE(MAX(IDBATCH), 0) + 1 AS IDBATCH FROM DTSPAYBATCH")[0], "IDBATCH");
+            Query("INSERT INTO DTSPAYBATCH (IDBATCH, IDFILE, IMPTYPE) VALUES (?, ?, ?)", l_lIdBatch, l_lIdFile, p_strImpType);
+            p_iNbInsert = 0;
+            foreach (System.Xml.Linq.XElement l_xTrn in l_xFlow.Root.Elements("Transaction"))
+            {
+                Query("INSERT INTO DTSPAYVIR (IDBATCH, VPNAME, REFERENCE, AMOUNT, ACCT_FROM, ACCT_TO, VIR_TYPE, STATUS, STATUS_DATE) VALUES (?, ?, ?, ?, ?, ?, ?, 0, ?)",
+                    l_lIdBatch, EntityName ?? "", (string)l_xTrn.Element("TransactionReference"),
+                    decimal.Parse((string)l_xTrn.Element("TransactionAmount") ?? "0", System.Globalization.CultureInfo.InvariantCulture),
+                    (string)l_xTrn.Element("DebtorAcctId"), (string)l_xTrn.Element("CreditorAcctId"), p_strImpType == "prelev" ? 6 : 1, DateTime.Now);
+                p_iNbInsert++;
+            }
+        }
+
+        /// <summary>Nothing to add to the posted transactions here.</summary>
+        public void Enrichment(string p_strImpType, long p_lIdBatch, string p_str1, string p_str2, string p_str3, string p_str4, ref string p_strOut)
+        {
+            p_strOut = "";
+        }
+
+        /// <summary>The batch must exist; its transactions pass as they are.</summary>
+        public void Check(string p_strImpType, long p_lIdBatch, object p_o1, object p_o2, string p_strLevel, object p_o3)
+        {
+            if (Query("SELECT IDBATCH FROM DTSPAYBATCH WHERE IDBATCH = ? AND IMPTYPE = ?", p_lIdBatch, p_strImpType).Count == 0)
+                throw new Exception("Batch [" + p_lIdBatch + "] of type [" + p_strImpType + "] not found.");
+        }
     }
 
+    /// <summary>
+    /// One remittance (DTSPAYREMISE) per batch, so per payment type: created at status 1 with its
+    /// transactions at 6, made available at 2, generated at 5 with its transactions at 8. The
+    /// payment file (DTSPAYGENFILE.FILEDATA) is a plain text file, one line per transaction.
+    /// </summary>
     public class CONSTITUTE : EngineObject
     {
-        public void CreateRemise(string p_strImpType, long p_lIdBatch, object p_oOptions, ref int p_iOutput) { throw NotHere("the constitution of batches"); }
-        public void AvailableRmForGen(string p_strImpType, long p_lIdBatch, object p_oOptions, ref object p_oData) { throw NotHere("making batches available for generation"); }
-        public void GeneratePayFile(string p_strImpType, bool p_bAuto, string p_strIdJob) { throw NotHere("the generation of payment files"); }
+        public void CreateRemise(string p_strImpType, long p_lIdBatch, object p_oOptions, ref int p_iOutput)
+        {
+            p_iOutput = 0;
+            if (Query("SELECT IDTRSVIR FROM DTSPAYVIR WHERE IDBATCH = ? AND IDREMISE IS NULL", p_lIdBatch).Count == 0) return;
+            long l_lIdRemise = Num(Query("SELECT COALESCE(MAX(IDREMISE), 0) + 1 AS IDREMISE FROM DTSPAYREMISE")[0], "IDREMISE");
+            Query("INSERT INTO DTSPAYREMISE (IDREMISE, LIB_REMISE, STATUS) VALUES (?, ?, 1)", l_lIdRemise, p_strImpType.ToUpperInvariant() + " " + p_lIdBatch);
+            Query("INSERT INTO DTSPAYSTATUS_REMISE (IDREMISE, STATUS, STATUS_DATE) VALUES (?, 1, ?)", l_lIdRemise, DateTime.Now);
+            Query("UPDATE DTSPAYVIR SET IDREMISE = ?, STATUS = 6, STATUS_DATE = ? WHERE IDBATCH = ? AND IDREMISE IS NULL", l_lIdRemise, DateTime.Now, p_lIdBatch);
+            p_iOutput = 1;
+        }
+
+        public void AvailableRmForGen(string p_strImpType, long p_lIdBatch, object p_oOptions, ref object p_oData)
+        {
+            foreach (var l_dicRow in Query("SELECT IDREMISE FROM DTSPAYREMISE WHERE STATUS = 1 AND IDREMISE IN (SELECT IDREMISE FROM DTSPAYVIR WHERE IDBATCH = ?)", p_lIdBatch))
+            {
+                Query("UPDATE DTSPAYREMISE SET STATUS = 2 WHERE IDREMISE = ?", l_dicRow["IDREMISE"]);
+                Query("INSERT INTO DTSPAYSTATUS_REMISE (IDREMISE, STATUS, STATUS_DATE) VALUES (?, 2, ?)", l_dicRow["IDREMISE"], DateTime.Now);
+            }
+        }
+
+        public void GeneratePayFile(string p_strImpType, bool p_bAuto, string p_strIdJob)
+        {
+            var l_lstTrn = Query("SELECT DTSPAYVIR.IDTRSVIR, DTSPAYVIR.IDREMISE, DTSPAYVIR.REFERENCE, DTSPAYVIR.AMOUNT, DTSPAYVIR.CURRENCY, DTSPAYVIR.ACCT_FROM, DTSPAYVIR.ACCT_TO, DTSPAYREMISE.LIB_REMISE"
+                + " FROM DTSPAYVIR, DTSPAYREMISE, DTSPAYBATCH, DTSPAYORIFILE WHERE DTSPAYREMISE.IDREMISE = DTSPAYVIR.IDREMISE AND DTSPAYREMISE.STATUS = 2 AND DTSPAYVIR.IDBATCH = DTSPAYBATCH.IDBATCH"
+                + " AND DTSPAYBATCH.IMPTYPE = ? AND DTSPAYBATCH.IDFILE = DTSPAYORIFILE.IDFILE AND DTSPAYORIFILE.IDJOB = ? ORDER BY DTSPAYVIR.IDREMISE, DTSPAYVIR.IDTRSVIR", p_strImpType, p_strIdJob);
+            if (l_lstTrn.Count == 0) return;
+            StringBuilder l_sbFile = new StringBuilder("REMITTANCE;REFERENCE;AMOUNT;CURRENCY;DEBTOR_ACCOUNT;CREDITOR_ACCOUNT\r\n");
+            foreach (var l_dicTrn in l_lstTrn)
+                l_sbFile.Append(string.Join(";", Str(l_dicTrn, "LIB_REMISE"), Str(l_dicTrn, "REFERENCE"), Str(l_dicTrn, "AMOUNT"), Str(l_dicTrn, "CURRENCY"), Str(l_dicTrn, "ACCT_FROM"), Str(l_dicTrn, "ACCT_TO")) + "\r\n");
+            long l_lIdFic = Num(Query("SELECT COALESCE(MAX(IDFIC), 0) + 1 AS IDFIC FROM DTSPAYGENFILE")[0], "IDFIC");
+            Query("INSERT INTO DTSPAYGENFILE (IDFIC, IDJOB, RECDATE, FILESTATUS, FILEDATA) VALUES (?, ?, ?, 0, ?)", l_lIdFic, p_strIdJob, DateTime.Now, Encoding.UTF8.GetBytes(l_sbFile.ToString()));
+            List<object> l_lstRemises = new List<object>();
+            foreach (var l_dicTrn in l_lstTrn)
+            {
+                Query("INSERT INTO DTSPAYCORRID (IDFIC, IDREMISE, IDTRSVIR, REFERENCE) VALUES (?, ?, ?, ?)", l_lIdFic, l_dicTrn["IDREMISE"], l_dicTrn["IDTRSVIR"], Str(l_dicTrn, "REFERENCE"));
+                Query("UPDATE DTSPAYVIR SET STATUS = 8, STATUS_DATE = ? WHERE IDTRSVIR = ?", DateTime.Now, l_dicTrn["IDTRSVIR"]);
+                if (!l_lstRemises.Contains(l_dicTrn["IDREMISE"])) l_lstRemises.Add(l_dicTrn["IDREMISE"]);
+            }
+            foreach (object l_oRemise in l_lstRemises)
+            {
+                Query("UPDATE DTSPAYREMISE SET STATUS = 5 WHERE IDREMISE = ?", l_oRemise);
+                Query("INSERT INTO DTSPAYSTATUS_REMISE (IDREMISE, STATUS, STATUS_DATE) VALUES (?, 5, ?)", l_oRemise, DateTime.Now);
+            }
+        }
     }
 
     public class RULES : EngineObject
@@ -599,11 +788,63 @@ namespace DTSPAYMENT
         public bool FollowCtrlPayBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a SisId control"); }
     }
 
+    /// <summary>
+    /// Bank APIs: the banks are those of dtspay_bankapi.xml in the install path (registry
+    /// HKLM\SOFTWARE\XRT\Common INSTALLPATH), each &lt;bankapi code desc secu url clientid&gt;; url is the
+    /// bank's API server (stubs/BankApiServer plays it): POST url+"token" gives the access token,
+    /// POST url+"otp" exchanges the data the bank sent back for the one-time-password page and its
+    /// authorization. Instant payment requests are not sent by this stand-in.
+    /// </summary>
     public class BANKAPI : EngineObject
     {
-        public string GetListBank() { throw NotHere("the list of bank APIs"); }
-        public string InitBankApiToken(string p_strBank) { throw NotHere("a bank API token"); }
-        public void GetOtpInfo(string p_strBank, string p_strData, ref string p_strOtpUrl, ref object p_oAuthentication, string p_strSaveUrl) { throw NotHere("a bank API one-time password"); }
+        private static System.Xml.Linq.XElement[] Banks()
+        {
+            string l_strInstallPath = "";
+            using (Microsoft.Win32.RegistryKey l_oKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\XRT\Common"))
+                if (l_oKey != null) l_strInstallPath = (string)l_oKey.GetValue("INSTALLPATH") ?? "";
+            return System.Linq.Enumerable.ToArray(System.Xml.Linq.XDocument.Load(System.IO.Path.Combine(l_strInstallPath, "dtspay_bankapi.xml")).Root.Elements("bankapi"));
+        }
+
+        private static System.Xml.Linq.XElement Bank(string p_strBank)
+        {
+            foreach (System.Xml.Linq.XElement l_xBank in Banks())
+                if (string.Equals((string)l_xBank.Attribute("code"), p_strBank, StringComparison.OrdinalIgnoreCase)) return l_xBank;
+            throw new Exception("Bank API [" + p_strBank + "] is not configured.");
+        }
+
+        /// <summary>Posts the form to the bank's API server, returns its JSON answer.</summary>
+        private static Dictionary<string, object> Post(System.Xml.Linq.XElement p_xBank, string p_strPath, System.Collections.Specialized.NameValueCollection p_oForm)
+        {
+            string l_strUrl = (string)p_xBank.Attribute("url");
+            using (System.Net.WebClient l_oClient = new System.Net.WebClient())
+            {
+                byte[] l_arrRep = l_oClient.UploadValues(l_strUrl + (l_strUrl.EndsWith("/") ? "" : "/") + p_strPath, "POST", p_oForm);
+                return new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Encoding.UTF8.GetString(l_arrRep));
+            }
+        }
+
+        public string GetListBank()
+        {
+            List<Dictionary<string, string>> l_lstBanks = new List<Dictionary<string, string>>();
+            foreach (System.Xml.Linq.XElement l_xBank in Banks())
+                l_lstBanks.Add(new Dictionary<string, string> { ["code"] = (string)l_xBank.Attribute("code"), ["desc"] = (string)l_xBank.Attribute("desc"), ["secu"] = (string)l_xBank.Attribute("secu") });
+            return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(l_lstBanks);
+        }
+
+        public string InitBankApiToken(string p_strBank)
+        {
+            System.Xml.Linq.XElement l_xBank = Bank(p_strBank);
+            return (string)Post(l_xBank, "token", new System.Collections.Specialized.NameValueCollection { { "grant_type", "client_credentials" }, { "client_id", (string)l_xBank.Attribute("clientid") } })["access_token"];
+        }
+
+        public void GetOtpInfo(string p_strBank, string p_strData, ref string p_strOtpUrl, ref object p_oAuthentication, string p_strSaveUrl)
+        {
+            System.Xml.Linq.XElement l_xBank = Bank(p_strBank);
+            Dictionary<string, object> l_dicRep = Post(l_xBank, "otp", new System.Collections.Specialized.NameValueCollection { { "data", p_strData }, { "client_id", (string)l_xBank.Attribute("clientid") }, { "redirecturladdon", p_strSaveUrl ?? "" } });
+            p_strOtpUrl = (string)l_dicRep["otpurl"];
+            ((REQUESTDATA)p_oAuthentication)["Authorization"] = (string)l_dicRep["authorization"];
+        }
+
         public string SendPayInitRequest(string p_strBank, string p_strCode, object p_oTrn, string p_strRedirectUrlAddon) { throw NotHere("an instant payment request"); }
         public string SendPayValidRequest(string p_strBank, string p_strAuth, object p_oTrn) { throw NotHere("an instant payment validation"); }
     }
