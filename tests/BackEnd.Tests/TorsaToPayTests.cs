@@ -64,15 +64,18 @@ namespace BackEnd.Tests
             Assert.Equal("TRN-0001", oTrn["reference"]);
             Assert.Equal("EUR", oTrn["currency"]);
         }
-        // J5: a posted payment flow becomes a waiting job with its notification event; the
-        // worker's import round takes it, the payment engine stand-in refuses the conversion and
-        // the job ends in error (3), which both follow operations report.
+        // J5: a posted flow of two payments becomes a waiting job with its notification event;
+        // the worker's import round records one batch per payment type, its execution round
+        // checks them, makes a remittance of each and generates its payment file, and the job
+        // ends well (20); following the job lists the remittances and the file is downloaded.
         [Fact]
-        public void PayPostTrnThenTheWorkerRoundEndsTheJobInErrorThatFollowReports()
+        public void PayPostTrnThenTheWorkerRoundsEndTheJobWithItsRemittancesAndFiles()
         {
-            m_oSrv.Grant(6206, true);
-            m_oSrv.Grant(6205, true);
-            var oRep = m_oSrv.Post("DTSPAY/payposttrn", new { file = Gzip(Flow("TREA")), origin = "PAYPOST", nbroftrn = "1" });
+            foreach (int iRight in new[] { 6205, 6206, 6217 })
+                m_oSrv.Grant(iRight, true);
+            TorsaTo.PayTasks.HashSendFileCmd["PAYPOST_DEFAULT"] = "NO ACTION";
+            string strFlow = "{ \"Transaction\": [ " + Trn("TREA", "PAYPOST-T1", "100.50") + ", " + Trn("SUPP", "PAYPOST-S1", "20.00") + " ] }";
+            var oRep = m_oSrv.Post("DTSPAY/payposttrn", new { file = Gzip(strFlow), origin = "PAYPOST", nbroftrn = "2" });
             Assert.Equal(0, TorsaToFixture.Error(oRep));
             string strIdJob = (string)oRep["idjob"];
             try
@@ -85,20 +88,34 @@ namespace BackEnd.Tests
                 bool bContinue = true;
                 for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
                     new TorsaTo.PayTasks().CreatePayBatch(m_oSrv.Workgroup, ref bContinue);
-                Assert.Equal(3, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)));
-                Assert.Contains("not done by its stand-in", (string)Scalar("SELECT JOBERROR FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob));
-
-                var oFollow = m_oSrv.Post("DTSPAY/followtrninxrtsolutions", new { idjob = strIdJob, origin = "PAYPOST", transactions = new[] { new { reftrn = "EQUILIBRAGE 01/06/18", cptetrn = "FR7611111222223333333333344", typetrn = "PAYMENT", amounttrn = "50000.00" } } });
-                Assert.Equal(0, TorsaToFixture.Error(oFollow));
-                var oStatus = (Dictionary<string, object>)((Dictionary<string, object>)((ArrayList)oFollow["transactions"])[0])["statustrn"];
-                Assert.Equal("TKERROR", oStatus["id"]);
+                Assert.Equal(10, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)));
+                bContinue = true;
+                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)) == 10; i++)
+                    new TorsaTo.PayTasks().ExecutePayBatch(m_oSrv.Workgroup, ref bContinue);
+                Assert.True(20 == Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)), Convert.ToString(Scalar("SELECT JOBERROR FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)));
 
                 var oBatch = m_oSrv.Post("DTSPAY/followbatch", new { idjob = strIdJob, origin = "PAYPOST" });
-                Assert.Equal(14, TorsaToFixture.Error(oBatch));
-                Assert.Contains("not done by its stand-in", TorsaToFixture.Description(oBatch));
+                Assert.True(TorsaToFixture.Error(oBatch) == 0, TorsaToFixture.Description(oBatch));
+                var oFile = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Gunzip((string)oBatch["file"]));
+                var lstRemittances = (ArrayList)oFile["remittance_list"];
+                Assert.Equal(2, lstRemittances.Count);
+                var oRemittance = (Dictionary<string, object>)lstRemittances[0];
+                Assert.Equal("RmGenerated", oRemittance["statusrm"]);
+
+                var oGen = m_oSrv.Post("DTSPAY/payfilegen", new { payidfile = (string)oRemittance["idfic"] });
+                Assert.True(TorsaToFixture.Error(oGen) == 0, TorsaToFixture.Description(oGen));
+                string strPayFile = Encoding.UTF8.GetString(Convert.FromBase64String((string)oGen["paygenfile"]));
+                Assert.Contains(oRemittance["refrm"] + ";", strPayFile);
+                Assert.Contains(";FR7611111222223333333333344;ES8455552222776666666666", strPayFile);
             }
             finally
             {
+                Sql("DELETE FROM DTSPAYCORRID WHERE IDFIC IN (SELECT IDFIC FROM DTSPAYGENFILE WHERE IDJOB = ?)", strIdJob);
+                Sql("DELETE FROM DTSPAYGENFILE WHERE IDJOB = ?", strIdJob);
+                Sql("DELETE FROM DTSPAYREMISE WHERE IDREMISE IN (SELECT IDREMISE FROM DTSPAYVIR WHERE VPNAME = 'PAYPOST')");
+                Sql("DELETE FROM DTSPAYVIR WHERE VPNAME = 'PAYPOST'");
+                Sql("DELETE FROM DTSPAYBATCH WHERE IDFILE IN (SELECT IDFILE FROM DTSPAYORIFILE WHERE IDJOB = ?)", strIdJob);
+                Sql("DELETE FROM DTSPAYORIFILE WHERE IDJOB = ?", strIdJob);
                 Sql("DELETE FROM DTSPUSHEVT WHERE REQUESTEVT LIKE ?", strIdJob + "$%");
                 Sql("DELETE FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob);
             }
@@ -152,26 +169,6 @@ namespace BackEnd.Tests
                 if (strPolicy != null)
                     Sql("INSERT INTO UM_PARAMS (PARAM_NAME, PARAM_VALUE) VALUES ('ActivateWorkflow', ?)", strPolicy);
             }
-        }
-
-        // J5: following a job that ended well gives its transactions with their remittance and
-        // state in the zipped JSON file of the reply.
-        [Fact]
-        public void FollowBatchOfAnEndedJobGivesItsTransactions()
-        {
-            m_oSrv.Grant(6205, true);
-            var oRep = m_oSrv.Post("DTSPAY/followbatch", new { idjob = JobId, origin = "SXA" });
-            Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
-            Assert.Equal("", oRep["message"]);
-            string strJson;
-            using (var oZip = new GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["file"])), CompressionMode.Decompress))
-            using (var oReader = new StreamReader(oZip, Encoding.UTF8))
-                strJson = oReader.ReadToEnd();
-            var oFile = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Dictionary<string, object>>(strJson);
-            var oTrn = (Dictionary<string, object>)((ArrayList)oFile["trn_list"])[0];
-            Assert.Equal("TRN-0001", oTrn["reftrn"]);
-            Assert.Equal("1", oTrn["idrm"]);
-            Assert.Equal("TrnRemitted", oTrn["statustrn"]);
         }
 
         // A flow whose transaction type is not one of the known ones is refused before any job
@@ -450,8 +447,20 @@ namespace BackEnd.Tests
 
         private static string Flow(string p_strType)
         {
-            return "{ \"Transaction\": [ { \"TransactionType\": \"" + p_strType + "\", \"DebtorAcctId\": \"FR7611111222223333333333344\", \"DebtorAcctType\": \"1\", "
-                + "\"CreditorAcctId\": \"ES8455552222776666666666\", \"CreditorAcctType\": \"1\", \"TransactionAmount\": \"50000.00\", \"TransactionReference\": \"EQUILIBRAGE 01/06/18\" } ] }";
+            return "{ \"Transaction\": [ " + Trn(p_strType, "EQUILIBRAGE 01/06/18", "50000.00") + " ] }";
+        }
+
+        private static string Trn(string p_strType, string p_strReference, string p_strAmount)
+        {
+            return "{ \"TransactionType\": \"" + p_strType + "\", \"DebtorAcctId\": \"FR7611111222223333333333344\", \"DebtorAcctType\": \"1\", "
+                + "\"CreditorAcctId\": \"ES8455552222776666666666\", \"CreditorAcctType\": \"1\", \"TransactionAmount\": \"" + p_strAmount + "\", \"TransactionReference\": \"" + p_strReference + "\" }";
+        }
+
+        private static string Gunzip(string p_strBase64)
+        {
+            using (var oZip = new GZipStream(new MemoryStream(Convert.FromBase64String(p_strBase64)), CompressionMode.Decompress))
+            using (var oReader = new StreamReader(oZip, Encoding.UTF8))
+                return oReader.ReadToEnd();
         }
 
         private static string Gzip(string p_strText)
