@@ -116,6 +116,12 @@ namespace BackEnd.Tests
             return Convert.ToInt32(((Dictionary<string, object>)p_oRep["error"])["number"]);
         }
 
+        // Address of a route of the hosted services, for calls other than the JSON POSTs.
+        public string Url(string p_strRoute)
+        {
+            return m_strBase + p_strRoute;
+        }
+
         public static string Description(Dictionary<string, object> p_oRep)
         {
             return (string)((Dictionary<string, object>)p_oRep["error"])["description"];

@@ -112,6 +112,7 @@ namespace BackEnd.Tests
             {
                 Sql("DELETE FROM DTSPAYCORRID WHERE IDFIC IN (SELECT IDFIC FROM DTSPAYGENFILE WHERE IDJOB = ?)", strIdJob);
                 Sql("DELETE FROM DTSPAYGENFILE WHERE IDJOB = ?", strIdJob);
+                Sql("DELETE FROM DTSPAYSTATUS_REMISE WHERE IDREMISE IN (SELECT IDREMISE FROM DTSPAYVIR WHERE VPNAME = 'PAYPOST')");
                 Sql("DELETE FROM DTSPAYREMISE WHERE IDREMISE IN (SELECT IDREMISE FROM DTSPAYVIR WHERE VPNAME = 'PAYPOST')");
                 Sql("DELETE FROM DTSPAYVIR WHERE VPNAME = 'PAYPOST'");
                 Sql("DELETE FROM DTSPAYBATCH WHERE IDFILE IN (SELECT IDFILE FROM DTSPAYORIFILE WHERE IDJOB = ?)", strIdJob);
@@ -324,11 +325,13 @@ namespace BackEnd.Tests
         }
 
         // J8: a file is added to a workflow only once the workflow has an active control
-        // procedure; it is then recorded for the workflow and archived under the bank file root.
+        // procedure; it is then recorded for the workflow and archived under the bank file root,
+        // and the end of its workflow deposits it in the workflow's folder.
         [Fact]
-        public void FileIsAddedToAWorkflowOnlyWithAnActiveControlProcedure()
+        public void FileIsAddedToAWorkflowOnlyWithAnActiveControlProcedureAndDepositedAtItsEnd()
         {
             m_oSrv.Grant(6259, true);
+            m_oSrv.Grant(6255, true);
             string strRoot = TorsaTo.PAY.AfBkfileRoot;
             TorsaTo.PAY.AfBkfileRoot = Path.Combine(m_oSrv.InstallPath, "bkfiles");
             var oReq = new { file = Gzip("PAYMF BANK FILE"), idworkflow = "9001", oriext = "FOLDER", refext = "REF 1" };
@@ -346,6 +349,12 @@ namespace BackEnd.Tests
                 Assert.Equal("0/9001/PAYWF/VIR_160/" + m_oSrv.User + "/FOLDER/REF 1", Convert.ToString(Scalar("SELECT CONCAT(STATUS, '/', IDWF, '/', VPNAME, '/', FMTFORMAT, '/', JOBCREATOR, '/', ORIPOST, '/', EXTREFPOST) FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId)));
                 string strArchive = Path.Combine(TorsaTo.PAY.AfBkfileRoot, m_oSrv.Workgroup, "PAYMF", "VIR_160", "ARCHIVE", DateTime.Now.ToString("yyyy-MM-dd"));
                 Assert.Single(Directory.GetFiles(strArchive, "[" + strFileId + "]*"));
+
+                oRep = m_oSrv.Post("DTSPAY/paymanagefileendworkflow", new { fileid = strFileId });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                Assert.Equal(15, Convert.ToInt32(Scalar("SELECT STATUS FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId)));
+                string strDeposit = Path.Combine(TorsaTo.PAY.AfBkfileRoot, m_oSrv.Workgroup, "PAYMF", "OUT");
+                Assert.Equal("PAYMF BANK FILE", File.ReadAllText(Directory.GetFiles(strDeposit, "[" + strFileId + "]*")[0]));
             }
             finally
             {
@@ -407,6 +416,38 @@ namespace BackEnd.Tests
             finally
             {
                 ResetManagedFile();
+            }
+        }
+
+        // J10: the bank's redirect back (a GET without session headers) initialises a bank API
+        // token; for a bank with a one-time password, the data the bank sends back is exchanged
+        // for its password page, whose end brings the user back to the payment widget.
+        [Fact]
+        public void BankApiTokenIsInitialisedAndTheOneTimePasswordStepRuns()
+        {
+            using (var oBank = new BankApiServer.BankApiServer("http://localhost:" + TestHost.FreePort() + "/"))
+            {
+                File.WriteAllText(Path.Combine(m_oSrv.InstallPath, "dtspay_bankapi.xml"), "<bankapis><bankapi code=\"NATIXIS\" secu=\"OAUTH2\" url=\"" + oBank.Prefix
+                    + "\" clientid=\"TEST\" /><bankapi code=\"BBVAES\" secu=\"OTP\" url=\"" + oBank.Prefix + "\" clientid=\"TEST\" /></bankapis>");
+                Assert.Matches("/WIDGETS/PAYINSTANT/#/.*&code=[^&]+&bank=NATIXIS$", Redirect(m_oSrv.Url("DTSPAY/initbankapitoken/natixis"))["Location"]);
+
+                string strBack = Redirect(oBank.Prefix + "authorize?client_id=TEST&redirect_uri=" + Uri.EscapeDataString(m_oSrv.Url("DTSPAY/managebankapiotp/bbvaes")))["Location"];
+                var oOtp = Redirect(strBack);
+                Assert.StartsWith("jwt ", oOtp["Authorization"]);
+                Assert.StartsWith(oBank.Prefix + "otp?session=", oOtp["Location"]);
+                strBack = Redirect(oOtp["Location"])["Location"];
+                Assert.EndsWith("result=OK&bank=BBVAES", Redirect(strBack)["Location"]);
+            }
+        }
+
+        private static System.Net.WebHeaderCollection Redirect(string p_strUrl)
+        {
+            var oReq = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(p_strUrl);
+            oReq.AllowAutoRedirect = false;
+            using (var oRep = (System.Net.HttpWebResponse)oReq.GetResponse())
+            {
+                Assert.Equal(System.Net.HttpStatusCode.Found, oRep.StatusCode);
+                return oRep.Headers;
             }
         }
 
