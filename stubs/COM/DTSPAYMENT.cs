@@ -8,8 +8,8 @@
 // enrichment and check, made one remittance per batch and written as a plain text payment file;
 // ending a managed file's workflow deposits the file where its workflow says. No bank format is
 // produced. The bank API members reach the banks' servers named in dtspay_bankapi.xml. What the
-// real engine does beyond that (provider controls, linked-file workflows, data changes in a bank
-// file, instant payments, beneficiaries) is not done here: those members throw
+// real engine does beyond that (provider controls, linked-file workflows, changes to the bank file
+// itself, instant payments, beneficiaries) is not done here: those members throw
 // NotSupportedException saying so.
 // Like a COM engine, it reaches the database late-bound through ADODB (created by name).
 using System;
@@ -563,7 +563,21 @@ namespace DTSPAYMENT
 
         public void CleanAndEndWorkflow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("cleaning and ending a file workflow"); }
         public void EndWorkFlowLinkFile(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("ending a linked file workflow"); }
-        public void ModifData(string p_strFileId, string p_strPos, string p_strHpNum, string p_strUrgent, string p_strFees, string p_strDateExec, string p_strEcoMotif) { throw NotHere("changing transaction data in the bank file"); }
+        /// <summary>
+        /// Changes the urgency and execution date of one transaction of the file as recorded
+        /// (DTSAFBANKFILECP). The bank file itself, its fees and economic motive, and the
+        /// restoring of the first values are not done here.
+        /// </summary>
+        public void ModifData(string p_strFileId, string p_strPos, string p_strHpNum, string p_strUrgent, string p_strFees, string p_strDateExec, string p_strEcoMotif)
+        {
+            if (!string.IsNullOrEmpty(p_strFees) || !string.IsNullOrEmpty(p_strEcoMotif)) throw NotHere("changing the fees or the economic motive of a transaction in the bank file");
+            if (Query("SELECT 1 AS X FROM DTSAFBANKFILECP WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", p_strFileId, int.Parse(p_strPos), p_strHpNum).Count == 0)
+                throw new Exception("Transaction [" + p_strPos + "/" + p_strHpNum + "] of file [" + p_strFileId + "] not found.");
+            if (!string.IsNullOrEmpty(p_strUrgent))
+                Query("UPDATE DTSAFBANKFILECP SET CTL_URGENT = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", int.Parse(p_strUrgent), p_strFileId, int.Parse(p_strPos), p_strHpNum);
+            if (!string.IsNullOrEmpty(p_strDateExec))
+                Query("UPDATE DTSAFBANKFILECP SET CTL_EXEC_DATE = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", DateTime.Parse(p_strDateExec, System.Globalization.CultureInfo.InvariantCulture), p_strFileId, int.Parse(p_strPos), p_strHpNum);
+        }
         public void ReinitData(string p_strFileId, string p_strPos, string p_strHpNum) { throw NotHere("restoring transaction data in the bank file"); }
     }
 
