@@ -673,7 +673,7 @@ namespace DTSPAYMENT
             if (Query("SELECT IDFILE FROM DTSPAYORIFILE WHERE IDJOB = ?", IdJob).Count == 0)
                 Query("INSERT INTO DTSPAYORIFILE (IDJOB, RECDATE) VALUES (?, ?)", IdJob, DateTime.Now);
             long l_lIdFile = Num(Query("SELECT MIN(IDFILE) AS IDFILE FROM DTSPAYORIFILE WHERE IDJOB = ?", IdJob)[0], "IDFILE");
-            long l_lIdBatch = Num(Query("SELECT COALESCE(MAX(IDBATCH), 0) + 1 AS IDBATCH FROM DTSPAYBATCH")[0], "IDBATCH");
+            long l_lIdBatch = Num(Query("SELECT COALESCE(MAX(ID), 0) + 1 AS IDBATCH FROM (SELECT IDBATCH AS ID FROM DTSPAYBATCH UNION ALL SELECT IDBATCH FROM DTSPAYVIR) T")[0], "IDBATCH");
             Query("INSERT INTO DTSPAYBATCH (IDBATCH, IDFILE, IMPTYPE) VALUES (?, ?, ?)", l_lIdBatch, l_lIdFile, p_strImpType);
             p_iNbInsert = 0;
             foreach (System.Xml.Linq.XElement l_xTrn in l_xFlow.Root.Elements("Transaction"))
@@ -701,6 +701,8 @@ namespace DTSPAYMENT
     }
 
     /// <summary>
+    /// New batch, remittance and file numbers follow every number still in use, also in the rows
+    /// the worker's purge leaves (DTSPAYVIR, DTSPAYSTATUS_REMISE, DTSPAYCORRID).
     /// One remittance (DTSPAYREMISE) per batch, so per payment type: created at status 1 with its
     /// transactions at 6, made available at 2, generated at 5 with its transactions at 8. The
     /// payment file (DTSPAYGENFILE.FILEDATA) is a plain text file, one line per transaction.
@@ -711,7 +713,7 @@ namespace DTSPAYMENT
         {
             p_iOutput = 0;
             if (Query("SELECT IDTRSVIR FROM DTSPAYVIR WHERE IDBATCH = ? AND IDREMISE IS NULL", p_lIdBatch).Count == 0) return;
-            long l_lIdRemise = Num(Query("SELECT COALESCE(MAX(IDREMISE), 0) + 1 AS IDREMISE FROM DTSPAYREMISE")[0], "IDREMISE");
+            long l_lIdRemise = Num(Query("SELECT COALESCE(MAX(ID), 0) + 1 AS IDREMISE FROM (SELECT IDREMISE AS ID FROM DTSPAYREMISE UNION ALL SELECT IDREMISE FROM DTSPAYSTATUS_REMISE UNION ALL SELECT IDREMISE FROM DTSPAYCORRID) T")[0], "IDREMISE");
             Query("INSERT INTO DTSPAYREMISE (IDREMISE, LIB_REMISE, STATUS) VALUES (?, ?, 1)", l_lIdRemise, p_strImpType.ToUpperInvariant() + " " + p_lIdBatch);
             Query("INSERT INTO DTSPAYSTATUS_REMISE (IDREMISE, STATUS, STATUS_DATE) VALUES (?, 1, ?)", l_lIdRemise, DateTime.Now);
             Query("UPDATE DTSPAYVIR SET IDREMISE = ?, STATUS = 6, STATUS_DATE = ? WHERE IDBATCH = ? AND IDREMISE IS NULL", l_lIdRemise, DateTime.Now, p_lIdBatch);
@@ -736,7 +738,7 @@ namespace DTSPAYMENT
             StringBuilder l_sbFile = new StringBuilder("REMITTANCE;REFERENCE;AMOUNT;CURRENCY;DEBTOR_ACCOUNT;CREDITOR_ACCOUNT\r\n");
             foreach (var l_dicTrn in l_lstTrn)
                 l_sbFile.Append(string.Join(";", Str(l_dicTrn, "LIB_REMISE"), Str(l_dicTrn, "REFERENCE"), Str(l_dicTrn, "AMOUNT"), Str(l_dicTrn, "CURRENCY"), Str(l_dicTrn, "ACCT_FROM"), Str(l_dicTrn, "ACCT_TO")) + "\r\n");
-            long l_lIdFic = Num(Query("SELECT COALESCE(MAX(IDFIC), 0) + 1 AS IDFIC FROM DTSPAYGENFILE")[0], "IDFIC");
+            long l_lIdFic = Num(Query("SELECT COALESCE(MAX(ID), 0) + 1 AS IDFIC FROM (SELECT IDFIC AS ID FROM DTSPAYGENFILE UNION ALL SELECT IDFIC FROM DTSPAYCORRID) T")[0], "IDFIC");
             Query("INSERT INTO DTSPAYGENFILE (IDFIC, IDJOB, RECDATE, FILESTATUS, FILEDATA) VALUES (?, ?, ?, 0, ?)", l_lIdFic, p_strIdJob, DateTime.Now, Encoding.UTF8.GetBytes(l_sbFile.ToString()));
             List<object> l_lstRemises = new List<object>();
             foreach (var l_dicTrn in l_lstTrn)
