@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Runtime.InteropServices;
+using Newtonsoft.Json;
 
 namespace Belmemex.client
 {
@@ -11,27 +14,33 @@ namespace Belmemex.client
 	[ProgId("FCSAPI.JSONREADER")]
 	public class FcsJsonReader: IDalroTorReader
 	{
+		private JsonTextReader m_oReader;
+
 		public void JsonFile(String p_strFilePath)
 		{
+			JsonClose();
+			m_oReader = new JsonTextReader(new StreamReader(p_strFilePath));
 		}
 
 		public Boolean JsonRead()
 		{
-			return false;
+			return m_oReader != null && m_oReader.Read();
 		}
 
 		public String JsonTokenType()
 		{
-			return null;
+			return m_oReader?.TokenType.ToString();
 		}
 
 		public String JsonValue()
 		{
-			return null;
+			return Convert.ToString(m_oReader?.Value, CultureInfo.InvariantCulture);
 		}
 
 		public void JsonClose()
 		{
+			m_oReader?.Close();
+			m_oReader = null;
 		}
 	}
 }

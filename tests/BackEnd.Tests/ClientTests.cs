@@ -136,6 +136,22 @@ namespace BackEnd.Tests
             }
         }
 
+        // The library's forward-only JSON reader (IDalroTorReader, ProgId FCSAPI.JSONREADER).
+        [Fact]
+        public void JsonReaderGivesAFilesTokensInOrder()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "{\"ref\":\"P1\",\"amounts\":[12.5,3]}");
+            IDalroTorReader reader = new FcsJsonReader();
+            reader.JsonFile(file);
+            var tokens = new List<string>();
+            while (reader.JsonRead())
+                tokens.Add(reader.JsonTokenType() + ":" + reader.JsonValue());
+            reader.JsonClose();
+            File.Delete(file);
+            Assert.Equal(new[] { "StartObject:", "PropertyName:ref", "String:P1", "PropertyName:amounts", "StartArray:", "Float:12.5", "Integer:3", "EndArray:", "EndObject:" }, tokens);
+        }
+
         [Fact]
         public void ACallBeforeLoginIsRefusedWithoutReachingTheServer()
         {
