@@ -9,5 +9,10 @@ here=$(cd "$(dirname "$0")" && pwd)
 # The code builds its paths with backslashes.
 export MONO_IOMAP=all
 cd "$here/.."
+# mono-service does not start while its lock file exists: one left by a run that is no longer
+# alive (killed, crashed) goes.
+if [ -f scas.lock ] && ! grep -qs SCASServerService.exe "/proc/$(cat scas.lock)/cmdline"; then
+  rm -f scas.lock
+fi
 # Arguments go to the service start, e.g. "noservice /debug" for its console trace.
 exec mono-service -l:scas.lock --debug 018_SageSCASSServerService/bin/Debug/SCASServerService.exe "$@"

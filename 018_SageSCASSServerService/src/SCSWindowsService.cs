@@ -104,6 +104,9 @@ namespace Sage.SCASSServer.Service
         // The main entry point for the process
         public static void Main(string[] args)
         {
+            // Before anything reads the settings: Mono's System.Web must not replace the program's
+            // configuration system later (see KeepConfigurationSystem).
+            CorsEnabledService.CorsEnabledServiceHost.KeepConfigurationSystem();
             SCSWindowsService service = new SCSWindowsService();
 
             //Debug mode for VS by using argument  

@@ -145,7 +145,7 @@ namespace TorsaTo
         private void m_SendEmail(string p_strTo, string p_strSubject, string p_strBody,
                          string p_strFrom, string p_strPathFile, string p_strFileName)
         {
-            System.Xml.XPath.XPathDocument l_objCpm = new System.Xml.XPath.XPathDocument(Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\XRT\xrtnotif.xml");
+            System.Xml.XPath.XPathDocument l_objCpm = new System.Xml.XPath.XPathDocument(Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + @"\RALDEVIO\xrtnotif.xml");
             System.Xml.XPath.XPathNavigator l_objNav = l_objCpm.CreateNavigator();
             bool blnIsHtmlMessage = false;
             System.Xml.XPath.XPathNavigator l_objNavIsBodyHtml = l_objNav.SelectSingleNode("/xrtnotif/config/message/isbodyhtml");

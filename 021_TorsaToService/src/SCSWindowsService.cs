@@ -218,6 +218,9 @@ namespace TorsaTo.Service
         /// <param name="args">args[0] : noservice ; args[1] : /debug </param>
         public static void Main(string[] args)
         {
+            // Before anything reads the settings: Mono's System.Web must not replace the program's
+            // configuration system later (see KeepConfigurationSystem).
+            CorsEnabledService.CorsEnabledServiceHost.KeepConfigurationSystem();
             // Entry point for both console and service modes. "noservice" as the first argument
             // runs the service in the console, but only when a desktop session is interactive.
             // Without that session, the process always goes through ServiceBase.Run, whatever the
@@ -260,14 +263,15 @@ namespace TorsaTo.Service
         }
 
         /// <summary>
-        /// Writes a template xrtavailablefile.xml under CommonApplicationData\XRT only if the file
+        /// Writes a template xrtavailablefile.xml under CommonApplicationData\RALDEVIO (where the
+        /// statement worker reads it) only if the file
         /// does not exist yet. An existing file, even an edited one, is never overwritten.
-        /// CreateText does not create the XRT folder, so a missing folder throws here, and the
+        /// CreateText does not create the RALDEVIO folder, so a missing folder throws here, and the
         /// error lands in OnStart's general catch before any worker is started.
         /// </summary>
         private void CheckXrtAvailableFile()
         {
-            var commonFilePath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\XRT\";
+            var commonFilePath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\RALDEVIO\";
             var availableFile = commonFilePath + "xrtavailablefile.xml";
             if (!File.Exists(availableFile))
             {
@@ -302,7 +306,7 @@ namespace TorsaTo.Service
         private void CheckXrtMailFile()
         {
            
-            var commonFilePath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\XRT\";
+            var commonFilePath = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\RALDEVIO\";
             var xrtFileMail = commonFilePath + "xrtnotif.xml";
             if (!File.Exists(xrtFileMail))
             {

@@ -130,6 +130,9 @@ namespace PrilaNia.Service
         /// <param name="args">引数</param>
         public static void Main(string[] args)
         {
+            // Before anything reads the settings: Mono's System.Web must not replace the program's
+            // configuration system later (see KeepConfigurationSystem).
+            CorsEnabledService.CorsEnabledServiceHost.KeepConfigurationSystem();
             SCSWindowsService SCSService = new SCSWindowsService();
             string strNoService = "";
 

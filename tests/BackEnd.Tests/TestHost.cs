@@ -1,9 +1,7 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using Xunit;
 
@@ -35,15 +33,9 @@ namespace BackEnd.Tests
             Environment.SetEnvironmentVariable("FMTAPI_STORE", Path.Combine(strRun, "catalog.xml"));
             AppDomain.CurrentDomain.DomainUnload += (s, e) => { try { Directory.Delete(strRun, true); } catch (IOException) { } };
 
-            // Mono's System.Web, the first time it encodes or parses a query string (services,
-            // stand-ins and tests do), puts its web configuration system in place of the
-            // application's, and that one does not read BackEnd.Tests.dll.config in a test domain
-            // (the services' ApplicationSettings come back null). It does so once: done here, and
-            // the application's configuration system put back.
-            FieldInfo oField = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            object oSystem = oField?.GetValue(null);
-            System.Web.HttpUtility.UrlEncode(" ");
-            oField?.SetValue(null, oSystem);
+            // As the service programs do first in Main: Mono's System.Web does not replace the
+            // configuration system later (the services' ApplicationSettings would come back null).
+            CorsEnabledService.CorsEnabledServiceHost.KeepConfigurationSystem();
         }
 
         public static int FreePort()

@@ -32,6 +32,21 @@ namespace CorsEnabledService
         {
         }
 
+        /// <summary>
+        /// Mono's System.Web, the first time it is used (a query string encoded or parsed,
+        /// HostingEnvironment read), puts its web configuration system in place of the program's,
+        /// and that one does not read the program's .exe.config: the ApplicationSettings section
+        /// comes back null from then on. It does so once: the service programs have it done here
+        /// first thing in Main, and put the program's configuration system back.
+        /// </summary>
+        public static void KeepConfigurationSystem()
+        {
+            System.Reflection.FieldInfo oField = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            object oSystem = oField?.GetValue(null);
+            System.Web.HttpUtility.UrlEncode(" ");
+            oField?.SetValue(null, oSystem);
+        }
+
         private System.Transactions.Transaction m_oAmbientTransaction;
 
         protected override void OnOpening()
