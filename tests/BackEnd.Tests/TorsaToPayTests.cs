@@ -82,6 +82,10 @@ namespace BackEnd.Tests
 
                 var lstWorkgroups = new List<string>();
                 TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
+                // The push worker takes the event (it leaves status 0, with its start and end dates).
+                bool bPush = false;
+                new TorsaTo.PayTasks().PushPayEventStatus(m_oSrv.Workgroup, ref bPush);
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPUSHEVT WHERE REQUESTEVT LIKE ? AND STATUSEVT <> 0 AND STARTDATEEVT IS NOT NULL AND ENDDATEEVT IS NOT NULL", strIdJob + "$%")));
                 bool bContinue = true;
                 for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSPAYJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
                     new TorsaTo.PayTasks().CreatePayBatch(m_oSrv.Workgroup, ref bContinue);
@@ -357,6 +361,29 @@ namespace BackEnd.Tests
                 Sql("DELETE FROM DTSPAYPROC WHERE IDPROC = 9001");
                 if (strFileId != null)
                     Sql("DELETE FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId);
+            }
+        }
+
+        // J6: a payment file's tracking gives its status, then its earlier statuses, newest first.
+        [Fact]
+        public void PayFileTrackingGivesTheStatusThenItsHistory()
+        {
+            m_oSrv.Grant(6271, true);
+            Sql("INSERT INTO DTSAFBANKFILE (FILE_ID, STATUS, STATUS_DATE, STATUS_USER_CODE, VPNAME) VALUES ('PAYTRK-0001', 22, '2024-02-01 10:00:00', 'U3', 'PAYWF')");
+            Sql("INSERT INTO DTSAFBANKFILE_STATUS (FILE_ID, STATUS, STATUS_DATE, STATUS_USER_CODE) VALUES ('PAYTRK-0001', 0, '2024-02-01 08:00:00', 'U1'), ('PAYTRK-0001', 15, '2024-02-01 09:00:00', 'U2')");
+            try
+            {
+                var oRep = m_oSrv.Post("DTSPAY/payfiletracking", new { fileid = "PAYTRK-0001", origin = "PAYWF" });
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                var lstStatus = new List<string>();
+                foreach (Dictionary<string, object> oStatus in (ArrayList)oRep["statuslist"])
+                    lstStatus.Add(oStatus["status"] + "/" + oStatus["statususer"]);
+                Assert.Equal(new[] { "22/U3", "15/U2", "0/U1" }, lstStatus);
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFBANKFILE_STATUS WHERE FILE_ID = 'PAYTRK-0001'");
+                Sql("DELETE FROM DTSAFBANKFILE WHERE FILE_ID = 'PAYTRK-0001'");
             }
         }
 
