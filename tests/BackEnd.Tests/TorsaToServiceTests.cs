@@ -31,8 +31,8 @@ namespace BackEnd.Tests
             Bin = Path.Combine(Dir, "021_TorsaToService", "bin", "Debug");
             CopyDir(Path.Combine(strRoot, "021_TorsaToService", "bin", "Debug"), Bin);
             File.Copy(Path.Combine(strRoot, "021_TorsaToService", "start.sh"), Path.Combine(Dir, "021_TorsaToService", "start.sh"));
-            string strConfig = Path.Combine(Bin, "TorsaToService.exe.config");
-            File.WriteAllText(strConfig, File.ReadAllText(strConfig).Replace("http://localhost:8070", Base));
+            // The shipped settings (the bin copy may have been changed by hand or by a start).
+            File.WriteAllText(Path.Combine(Bin, "TorsaToService.exe.config"), File.ReadAllText(Path.Combine(strRoot, "021_TorsaToService", "App.config")).Replace("http://localhost:8070", Base));
 
             Scalar("INSERT INTO DTSPAYJOB (IDJOB, JOBSTATUS, DATECREA, REQUEST, WORKGROUP, NBRTRN, VPNAME) VALUES (?, 0, {fn now()}, '{}', 'WKGRP', 1, 'SXA')", JobId);
             Start();
