@@ -371,4 +371,51 @@ namespace BackEnd.Tests
             Assert.Equal(HttpStatusCode.Forbidden, ((HttpWebResponse)oEx.Response).StatusCode);
         }
     }
+
+    // The service program (023) started as README says (023_PrilaNiaService/start.sh) from a copy of
+    // its output whose settings name a free port: its product versions are those of its folder.
+    public class PrilaNiaServiceTests
+    {
+        [Fact]
+        public void StartedFromItsScriptItAnswersTheVersionsOfItsFolder()
+        {
+            string strRoot = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(strRoot, "023_PrilaNiaService")))
+                strRoot = Path.GetDirectoryName(strRoot.TrimEnd(Path.DirectorySeparatorChar));
+            string strDir = Path.Combine(Path.GetTempPath(), "prilaniasvc-" + Guid.NewGuid().ToString("N"));
+            string strBin = Path.Combine(strDir, "023_PrilaNiaService", "bin", "Debug");
+            Directory.CreateDirectory(strBin);
+            foreach (string strFile in Directory.GetFiles(Path.Combine(strRoot, "023_PrilaNiaService", "bin", "Debug")))
+                File.Copy(strFile, Path.Combine(strBin, Path.GetFileName(strFile)));
+            File.Copy(Path.Combine(strRoot, "023_PrilaNiaService", "start.sh"), Path.Combine(strDir, "023_PrilaNiaService", "start.sh"));
+            string strBase = "http://localhost:" + TestHost.FreePort();
+            File.WriteAllText(Path.Combine(strBin, "PrilaNiaService.exe.config"), File.ReadAllText(Path.Combine(strRoot, "023_PrilaNiaService", "App.config")).Replace("http://localhost:8060", strBase));
+
+            var oStart = new System.Diagnostics.ProcessStartInfo("bash", "023_PrilaNiaService/start.sh") { WorkingDirectory = strDir, UseShellExecute = false, RedirectStandardInput = true };
+            oStart.EnvironmentVariables["XDLO_STORE"] = Path.Combine(strDir, "xdlo.xml");
+            oStart.EnvironmentVariables.Remove("MONO_REGISTRY_PATH");
+            var oService = System.Diagnostics.Process.Start(oStart);
+            oService.StandardInput.Close();
+            try
+            {
+                string strRep = null;
+                for (int i = 0; i < 120 && strRep == null; i++)
+                {
+                    try { using (var oClient = new WebClient()) strRep = oClient.UploadString(strBase + "/SCPSHome/productversions", ""); }
+                    catch (WebException) { System.Threading.Thread.Sleep(500); }
+                }
+                var oVersions = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(strRep);
+                Assert.Equal(System.Diagnostics.FileVersionInfo.GetVersionInfo(Path.Combine(strBin, "PrilaNia.dll")).FileVersion, oVersions["xcs"]);
+            }
+            finally
+            {
+                string strLock = Path.Combine(strDir, "prilania.lock");
+                if (File.Exists(strLock))
+                    System.Diagnostics.Process.Start("kill", File.ReadAllText(strLock).Trim()).WaitForExit();
+                if (!oService.WaitForExit(20000))
+                    oService.Kill();
+                try { Directory.Delete(strDir, true); } catch (IOException) { }
+            }
+        }
+    }
 }
