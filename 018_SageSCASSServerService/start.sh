@@ -6,6 +6,19 @@
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 [ -f "$here/bin/Debug/SCASServerService.exe" ] || { echo "build first: dotnet build 018_SageSCASSServerService" >&2; exit 1; }
+# Certificates the settings name, made once on this machine (as 015's build makes its signing
+# certificate), with their keys, in the current user's Mono store: serial 22505022
+# (serialnumberforpwdcrypt: the key passwords are encrypted with) and serial 22515122 (the
+# certificate a caller of loginsrvc / generatetoken signs with and names in its request).
+scas_cert() {
+  certmgr -list -c My 2>/dev/null | grep "CN=$2\$" >/dev/null && return 0
+  local dir; dir=$(mktemp -d)
+  ( cd "$dir" && makecert -r -n "CN=$2" -# "$1" -sv key.pvk -p12 cert.pfx scas cert.cer >/dev/null \
+    && certmgr -add -c -p scas My cert.pfx >/dev/null && certmgr -importKey -c -p scas My cert.pfx >/dev/null )
+  rm -rf "$dir"
+}
+scas_cert 575688738 "SCAS password encryption"
+scas_cert 575754530 "SCAS service login"
 # The code builds its paths with backslashes.
 export MONO_IOMAP=all
 cd "$here/.."

@@ -2,7 +2,10 @@
 // provider (Web SSO: AuthnRequest by HTTP-Redirect, signed Response by HTTP-POST) and the Sage ID
 // authorization server (authorize gives a code, token exchanges it for the identity). It does not
 // check who the user is: the sign-in page of a real provider is replaced by the user (SAML) or the
-// e-mail (Sage ID) given in the query.
+// e-mail (Sage ID) given in the query. The SAML responses are signed with the provider's certificate,
+// made once (makecert, from mono-complete) as idp.pfx beside the program; SCAS checks them against the
+// certificate set for the workgroup's SAML service (PrilaNia /Rights/paramsupdatesaml, sCertificate).
+//   GET  {prefix}saml/certificate                        -> the provider's certificate, Base64 (DER)
 //   GET  {prefix}saml?SAMLRequest=...&user=CODE          -> page posting the signed SAMLResponse to the consumer
 //   GET  {prefix}sageid/authorize?email=..&redirect_uri=..&state=..  -> 302 redirect_uri?code=..&state=..
 //   POST {prefix}sageid/token (code=...)                 -> {"email":"..."} (a code serves once)
@@ -11,7 +14,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
+using System.Diagnostics;
 using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Web;
@@ -22,7 +27,7 @@ namespace IdentityProvider
     public class IdentityProviderServer : IDisposable
     {
         private readonly HttpListener m_oListener = new HttpListener();
-        private readonly RSA m_oKey = RSA.Create();
+        private readonly X509Certificate2 m_oCertificate = LoadCertificate();
         private readonly Dictionary<string, string> m_dicCodes = new Dictionary<string, string>();
         public readonly string Prefix;
 
@@ -43,6 +48,35 @@ namespace IdentityProvider
             m_oListener.BeginGetContext(OnRequest, null);
         }
 
+        /// <summary>The provider's certificate, Base64 (DER), as an administrator sets it in SCAS's SAML settings.</summary>
+        public string CertificateBase64
+        {
+            get { return Convert.ToBase64String(m_oCertificate.RawData); }
+        }
+
+        /// <summary>idp.pfx beside the program, made on first use.</summary>
+        private static X509Certificate2 LoadCertificate()
+        {
+            string strPfx = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "idp.pfx");
+            if (!File.Exists(strPfx))
+            {
+                string strDir = Path.Combine(Path.GetTempPath(), "idp-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(strDir);
+                ProcessStartInfo oStart = new ProcessStartInfo("makecert", "-r -n \"CN=Identity provider stand-in\" -sv idp.pvk -p12 idp.pfx idp idp.cer");
+                oStart.WorkingDirectory = strDir;
+                oStart.UseShellExecute = false;
+                oStart.RedirectStandardOutput = true;
+                using (Process oProcess = Process.Start(oStart))
+                {
+                    oProcess.StandardOutput.ReadToEnd();
+                    oProcess.WaitForExit();
+                }
+                File.Copy(Path.Combine(strDir, "idp.pfx"), strPfx, true);
+                Directory.Delete(strDir, true);
+            }
+            return new X509Certificate2(strPfx, "idp", X509KeyStorageFlags.Exportable);
+        }
+
         private void OnRequest(IAsyncResult p_oResult)
         {
             HttpListenerContext oCtx;
@@ -52,7 +86,9 @@ namespace IdentityProvider
             try
             {
                 string strPath = oCtx.Request.Url.AbsolutePath.TrimEnd('/');
-                if (strPath.EndsWith("/saml"))
+                if (strPath.EndsWith("/saml/certificate"))
+                    Write(oCtx, "text/plain", CertificateBase64);
+                else if (strPath.EndsWith("/saml"))
                     Saml(oCtx);
                 else if (strPath.EndsWith("/sageid/authorize"))
                     Authorize(oCtx);
@@ -99,12 +135,12 @@ namespace IdentityProvider
                 + "</saml:Assertion></samlp:Response>");
 
             SignedXml oSigned = new SignedXml(oResponse);
-            oSigned.SigningKey = m_oKey;
+            oSigned.SigningKey = m_oCertificate.GetRSAPrivateKey();
             Reference oReference = new Reference("");
             oReference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
             oSigned.AddReference(oReference);
             oSigned.KeyInfo = new KeyInfo();
-            oSigned.KeyInfo.AddClause(new RSAKeyValue(m_oKey));
+            oSigned.KeyInfo.AddClause(new KeyInfoX509Data(m_oCertificate));
             oSigned.ComputeSignature();
             oResponse.DocumentElement.AppendChild(oResponse.ImportNode(oSigned.GetXml(), true));
 

@@ -10,8 +10,12 @@ namespace UMAPILib
 {
     public class UMAPIException : Exception
     {
-        /// <summary>HResults of the library's errors: FACILITY_ITF errors numbered by UMAPIExceptionResEnum.</summary>
-        private const int HRESULT_BASE = unchecked((int)0x80040200);
+        /// <summary>
+        /// HResults of the library's errors, numbered by UMAPIExceptionResEnum from this base: the two
+        /// password-to-change errors are 0xC004002A and 0xC004002B, the ones the client library's login
+        /// dialog compares to open its change-password dialog.
+        /// </summary>
+        private const int HRESULT_BASE = unchecked((int)0xC0040029);
 
         public static ResourceManager resourceManager = new UMAPIMessages();
 

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -64,7 +65,8 @@ namespace UMAPILib
         public string Description { get; set; } = "";
         public string EMail { get; set; } = "";
         public string Lang { get; set; } = "";
-        public string AuditLanguage { get; set; } = "";
+        /// <summary>Language of the user's audits; set on a stored user, it is written to UM_USERS at once.</summary>
+        public string AuditLanguage { get { return m_strAuditLanguage; } set { m_strAuditLanguage = value; StoreColumn("AUDIT_LANGUAGE", value ?? ""); } }
         public string Active { get; set; } = "1";
         public string LastActionUser { get; set; } = "";
         public string TwoFactorAuth { get; set; } = "0";
@@ -74,7 +76,8 @@ namespace UMAPILib
         public UmapiEnums.UmapiSecurityLevelEnum SecurityLevel { get; set; } = UmapiEnums.UmapiSecurityLevelEnum.umapiSecurityLevelUser;
         public UmapiEnums.UmapiUserAuthenticationType AuthenticationType { get; set; } = UmapiEnums.UmapiUserAuthenticationType.Umapi;
         public bool AuthenticateX509 { get; set; }
-        public bool TrustedConnection { get; set; }
+        /// <summary>Set on a stored user, it is written to UM_USERS at once.</summary>
+        public bool TrustedConnection { get { return m_bTrustedConnection; } set { m_bTrustedConnection = value; StoreColumn("TRUSTED_CONNECTION", value ? 1 : 0); } }
         public bool Virtual { get; set; }
         public bool IsDefaultPassword { get; set; }
         public DateTime ValidTillDate { get; set; } = DateTime.MinValue;
@@ -87,6 +90,8 @@ namespace UMAPILib
         /// <summary>Two-factor level of the user that logged in.</summary>
         public string m_TwoFactorAuth = "";
 
+        private string m_strAuditLanguage = "";
+        private bool m_bTrustedConnection;
         private UMAPIProfiles m_oProfiles;
         private UMAPISites m_oSites;
         internal bool m_bStored;
@@ -207,7 +212,7 @@ namespace UMAPILib
             Description = UmDb.Str(p_oRow, "DESCRIPTION");
             EMail = UmDb.Str(p_oRow, "EMAIL");
             Lang = UmDb.Str(p_oRow, "LANG");
-            AuditLanguage = UmDb.Str(p_oRow, "AUDIT_LANGUAGE");
+            m_strAuditLanguage = UmDb.Str(p_oRow, "AUDIT_LANGUAGE");
             Active = UmDb.Str(p_oRow, "ACTIVE");
             LastActionUser = UmDb.Str(p_oRow, "LAST_ACTION_USER");
             TwoFactorAuth = UmDb.Str(p_oRow, "TWO_FACTOR_AUTH");
@@ -216,7 +221,7 @@ namespace UMAPILib
             SecurityLevel = (UmapiEnums.UmapiSecurityLevelEnum)UmDb.Int(p_oRow, "SECURITY_LEVEL");
             AuthenticationType = (UmapiEnums.UmapiUserAuthenticationType)UmDb.Int(p_oRow, "AUTHENTICATION_TYPE");
             AuthenticateX509 = UmDb.Int(p_oRow, "AUTHENTICATE_X509") != 0;
-            TrustedConnection = UmDb.Int(p_oRow, "TRUSTED_CONNECTION") != 0;
+            m_bTrustedConnection = UmDb.Int(p_oRow, "TRUSTED_CONNECTION") != 0;
             Virtual = UmDb.Int(p_oRow, "VIRTUAL") != 0;
             IsDefaultPassword = UmDb.Int(p_oRow, "IS_DEFAULT_PASSWORD") != 0;
             ValidTillDate = UmDb.Date(p_oRow, "VALID_TILL_DATE");
@@ -224,6 +229,13 @@ namespace UMAPILib
             m_oProfiles = null;
             m_oSites = null;
             m_bStored = true;
+        }
+
+        /// <summary>The library keeps what is set on a user it has read: the column is written at once.</summary>
+        private void StoreColumn(string p_strColumn, object p_oValue)
+        {
+            if (m_bStored)
+                UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET " + p_strColumn + " = ? WHERE USER_CODE = ?", p_oValue, Code);
         }
 
         /// <summary>Reads the user of this workgroup with the given code, or null.</summary>
@@ -263,6 +275,7 @@ namespace UMAPILib
         private void StorePassword()
         {
             if (m_Password == null) return;
+            KeepInHistory(ReadRow(Code));
             UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET PASSWORD_HASH = ?, PASSWORD_DATE = ? WHERE USER_CODE = ?",
                 CPassword.Hash(m_Password.m_strClear), DateTime.Now, Code);
             m_Password = null;
@@ -298,7 +311,10 @@ namespace UMAPILib
         {
             Dictionary<string, object> l_oRow = ReadRow(p_strCode);
             if (l_oRow == null)
+            {
+                UmapiLog.Write("WARN", "Login of [{0}] in [{1}] refused: unknown user", p_strCode, Workgroup);
                 throw new UMAPIException(UmapiEnums.UMAPIExceptionResEnum.UMAPI_Auth_Access_Denied);
+            }
             Load(l_oRow);
             CheckAccountState();
             PasswordPolicyWeb l_oPolicy = new PasswordPolicyWeb(this);
@@ -316,6 +332,7 @@ namespace UMAPILib
                 {
                     UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET FAILED_ATTEMPTS = ? WHERE USER_CODE = ?", l_iAttempts, Code);
                 }
+                UmapiLog.Write("WARN", "Login of [{0}] in [{1}] refused: wrong password", Code, Workgroup);
                 throw new UMAPIException(UmapiEnums.UMAPIExceptionResEnum.UMAPI_Auth_Access_Denied);
             }
             UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET FAILED_ATTEMPTS = 0 WHERE USER_CODE = ?", Code);
@@ -324,11 +341,15 @@ namespace UMAPILib
             DateTime l_dPassword = UmDb.Date(l_oRow, "PASSWORD_DATE");
             bool l_bExpired = l_tsValidity != TimeSpan.MinValue && l_dPassword != DateTime.MinValue && l_dPassword.Add(l_tsValidity) < DateTime.Now;
             if (IsDefaultPassword || l_bExpired)
+            {
+                UmapiLog.Write("WARN", "Login of [{0}] in [{1}] refused: the password must be changed", Code, Workgroup);
                 throw new UMAPIException(UmapiEnums.UMAPIExceptionResEnum.UMAPI_Auth_Invalid_Passwd);
+            }
             if (l_oPolicy.AccountsCheckPasswordsDifferFromUserName && string.Equals(p_strPassword, Code, StringComparison.OrdinalIgnoreCase))
                 throw new UMAPIException(UmapiEnums.UMAPIExceptionResEnum.UMAPI_Auth_Invalid_UserName_Passwd);
 
             OpenSession(p_strApplication);
+            UmapiLog.Write("INFO", "Login of [{0}] in [{1}] ({2})", Code, Workgroup, p_strApplicationName);
         }
 
         /// <summary>Opens a web session for a user whose identity Windows has already checked.</summary>
@@ -340,6 +361,7 @@ namespace UMAPILib
             Load(l_oRow);
             CheckAccountState();
             OpenSession(p_strApplication);
+            UmapiLog.Write("INFO", "Trusted login of [{0}] in [{1}] ({2})", Code, Workgroup, p_strApplicationName);
         }
 
         private void CheckAccountState()
@@ -418,6 +440,7 @@ namespace UMAPILib
         {
             Workgroup = p_strWorkgroup;
             UmDb.Exec(ActiveConnection, "DELETE FROM UM_SESSIONS WHERE USER_CODE = ? AND WORKGROUP = ? AND APPLICATION = ?", p_strCode, p_strWorkgroup, p_strApplication ?? "");
+            UmapiLog.Write("INFO", "Disconnection of [{0}] in [{1}]", p_strCode, p_strWorkgroup);
             if (string.Equals(p_strCode, Code, StringComparison.OrdinalIgnoreCase))
                 m_WebSession = "";
         }
@@ -437,11 +460,35 @@ namespace UMAPILib
             if (l_oRow == null || !CPassword.Check(p_strOldPassword, UmDb.Str(l_oRow, "PASSWORD_HASH")))
                 throw new UMAPIException(UmapiEnums.UMAPIExceptionResEnum.UMAPI_Auth_Access_Denied);
             string l_strError = "";
-            if (!new PasswordPolicyWeb(this).ValidatePassword(p_strNewPassword, Code, ref l_strError))
+            PasswordPolicyWeb l_oPolicy = new PasswordPolicyWeb(this);
+            if (!l_oPolicy.ValidatePassword(p_strNewPassword, Code, ref l_strError))
                 throw new UMAPIException(l_strError);
+            // The history length counts the password in use and the ones before it.
+            int l_iHistory = l_oPolicy.AccountsCheckPasswordsHistoryLength;
+            if (l_iHistory > 0)
+            {
+                List<string> l_lstHashes = new List<string> { UmDb.Str(l_oRow, "PASSWORD_HASH") };
+                foreach (Dictionary<string, object> l_oOld in UmDb.Query(ActiveConnection, "SELECT PASSWORD_HASH FROM UM_PASSWORD_HISTORY WHERE USER_CODE = ? ORDER BY CHANGED DESC, ID DESC", Code))
+                    l_lstHashes.Add(UmDb.Str(l_oOld, "PASSWORD_HASH"));
+                if (l_lstHashes.Take(l_iHistory).Any(h => CPassword.Check(p_strNewPassword, h)))
+                {
+                    UmapiLog.Write("WARN", "Password change of [{0}] in [{1}] refused: the password is one of the last {2}", Code, Workgroup, l_iHistory);
+                    throw new UMAPIException(string.Format("The password must differ from the last {0} passwords.", l_iHistory));
+                }
+            }
+            KeepInHistory(l_oRow);
+            UmapiLog.Write("INFO", "Password of [{0}] in [{1}] changed", Code, Workgroup);
             UmDb.Exec(ActiveConnection, "UPDATE UM_USERS SET PASSWORD_HASH = ?, PASSWORD_DATE = ?, IS_DEFAULT_PASSWORD = 0 WHERE USER_CODE = ?",
                 CPassword.Hash(p_strNewPassword), DateTime.Now, Code);
             IsDefaultPassword = false;
+        }
+
+        /// <summary>The password being replaced goes to the user's password history.</summary>
+        private void KeepInHistory(Dictionary<string, object> p_oRow)
+        {
+            string l_strHash = p_oRow == null ? "" : UmDb.Str(p_oRow, "PASSWORD_HASH");
+            if (!string.IsNullOrEmpty(l_strHash))
+                UmDb.Exec(ActiveConnection, "INSERT INTO UM_PASSWORD_HISTORY (USER_CODE, PASSWORD_HASH, CHANGED) VALUES (?, ?, ?)", Code, l_strHash, DateTime.Now);
         }
 
         #endregion

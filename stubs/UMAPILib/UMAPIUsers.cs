@@ -141,6 +141,7 @@ namespace UMAPILib
                 UmDb.Exec(ActiveConnection, "DELETE FROM UM_USER_PROFILES WHERE USER_CODE = ?", l_strCode);
                 UmDb.Exec(ActiveConnection, "DELETE FROM UM_USER_SITES WHERE USER_CODE = ?", l_strCode);
                 UmDb.Exec(ActiveConnection, "DELETE FROM UM_SESSIONS WHERE USER_CODE = ?", l_strCode);
+                UmDb.Exec(ActiveConnection, "DELETE FROM UM_PASSWORD_HISTORY WHERE USER_CODE = ?", l_strCode);
                 UmDb.Exec(ActiveConnection, "DELETE FROM UM_USERS WHERE USER_CODE = ?", l_strCode);
             }
             else

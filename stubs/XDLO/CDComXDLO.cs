@@ -31,6 +31,7 @@ namespace remoteclient
     {
         public string GetEx(string bstrNTAccount, string bstrProduct, enRetValueType Type = enRetValueType.enGetODBCConnString)
         {
+            XdloLog.Write("Connection string of [{0}] for product [{1}] ({2})", bstrNTAccount, bstrProduct, Type);
             return XdloStore.Read(d => XdloStore.GetEx(d, bstrNTAccount, bstrProduct, (Srv.enRetValueType)(int)Type));
         }
 
@@ -52,6 +53,7 @@ namespace remoteclient
         public XdloSession(string user)
         {
             m_user = user;
+            XdloLog.Write("XDLO session opened for [{0}]", user ?? Environment.UserName);
         }
 
         private void Check()

@@ -179,6 +179,7 @@ namespace XDLO_COM_SERVER
 
         public string GetEx(string user, string ntaccount, string product, enRetValueType type)
         {
+            XdloLog.Write("Connection string of [{0}] for product [{1}] ({2})", ntaccount, product, type);
             return XdloStore.Read(d => XdloStore.GetEx(d, ntaccount, product, type));
         }
 

@@ -370,6 +370,38 @@ namespace Sage.SCASServer
             {
                 throw new Exception("invalid signing.");
             }
+
+            // The user must be allowed X509 sign-in (AUTHENTICATE_X509) and the certificate must be his:
+            // its subject names him (common name = user code or account, or e-mail = his e-mail) and,
+            // when the workgroup's settings ask it, its chain is trusted.
+            UMAPIUser oUser = new UMAPIUser();
+            oUser.Workgroup = p_sWorkgroup;
+            UMAPIUsers oUsers = new UMAPIUsers();
+            oUsers.CopyWorkgroupInfos(oUser);
+            oUsers.OpenSingleUser(oUser.Database, oUser, (p_sUser ?? "").ToUpperInvariant());
+            if (oUsers.Count == 0 || !((UMAPIUser)oUsers[0]).AuthenticateX509)
+            {
+                throw new Exception("X509 sign-in is not allowed for this user.");
+            }
+            oUser = (UMAPIUser)oUsers[0];
+            string sName = p_oCert.GetNameInfo(X509NameType.SimpleName, false) ?? "";
+            string sEmail = p_oCert.GetNameInfo(X509NameType.EmailName, false) ?? "";
+            if (String.Compare(sName, oUser.Code, true) != 0 && String.Compare(sName, oUser.Code.Substring(oUser.Code.LastIndexOf('\\') + 1), true) != 0
+                && (String.IsNullOrEmpty(oUser.EMail) || String.Compare(sEmail, oUser.EMail, true) != 0))
+            {
+                throw new Exception("The certificate is not the user's.");
+            }
+            PasswordPolicyWeb oPolicy = new PasswordPolicyWeb(oUser);
+            if (oPolicy.SecureAuthenticationCheckCertificateSignature)
+            {
+                X509Chain oChain = new X509Chain();
+                oChain.ChainPolicy.RevocationMode = oPolicy.SecureAuthenticationCheckCRLMode;
+                oChain.ChainPolicy.RevocationFlag = oPolicy.SecureAuthenticationCheckCRLFlag;
+                if (!oChain.Build(p_oCert))
+                {
+                    throw new Exception("The certificate is not trusted.");
+                }
+            }
         }
 
         /// <summary>
@@ -429,10 +461,9 @@ namespace Sage.SCASServer
                     throw new Exception("CERTIFICATE NOT DEFINED");
                 }
                 string l_sPwdHex = Encoding.UTF8.GetString(Convert.FromBase64String(p_sPassword));
-                using (RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)m_CertCryptPwd.PrivateKey)
-                {
-                    return Encoding.UTF8.GetString(rsa.Decrypt(m_HexStringToByteArray(l_sPwdHex), false));
-                }
+                // The key belongs to the cached certificate: it is used, not disposed.
+                RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)m_CertCryptPwd.PrivateKey;
+                return Encoding.UTF8.GetString(rsa.Decrypt(m_HexStringToByteArray(l_sPwdHex), false));
             }
             return Encoding.UTF8.GetString(Convert.FromBase64String(p_sPassword));
         }

@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
+using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.ServiceModel.Web;
 using System.Text;
@@ -89,7 +90,14 @@ namespace Sage.SCASServer
                     throw new Exception("The SAML response is not signed.");
                 }
                 signedXml.LoadXml(signature);
-                if (!signedXml.CheckSignature())
+                // Signed by the identity provider: the certificate the workgroup's SAML settings hold
+                // for the product, not a key the response carries.
+                string sIdpCertificate = new SAMLSecurityWeb(new UMAPIUser { Workgroup = oInfos.workgroup }).GetCertificate(oInfos.product);
+                if (String.IsNullOrEmpty(sIdpCertificate))
+                {
+                    throw new Exception("No identity provider certificate for this workgroup.");
+                }
+                if (!signedXml.CheckSignature(new X509Certificate2(Convert.FromBase64String(sIdpCertificate), ""), true))
                 {
                     throw new Exception("invalid signing.");
                 }

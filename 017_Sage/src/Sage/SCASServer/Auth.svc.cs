@@ -484,12 +484,11 @@ namespace Sage.SCASServer
                                 string l_sPwdHex = Encoding.UTF8.GetString(Convert.FromBase64String(p_oDataReq.password));
                                 byte[] l_aPwd = m_HexStringToByteArray(l_sPwdHex);
 
-                                using (RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)m_CertCryptPwd.PrivateKey)
-                                {
-                                    byte[] encryptedPassword = rsa.Decrypt(l_aPwd, false);
-                                    String l_sPwdHexClear = Encoding.UTF8.GetString(encryptedPassword);
-                                    user.LoginWeb(toto.ToUpperInvariant(), l_sPwdHexClear, true, "CS", "FCS Web");
-                                }
+                                // The key belongs to the cached certificate: it is used, not disposed.
+                                RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)m_CertCryptPwd.PrivateKey;
+                                byte[] encryptedPassword = rsa.Decrypt(l_aPwd, false);
+                                String l_sPwdHexClear = Encoding.UTF8.GetString(encryptedPassword);
+                                user.LoginWeb(toto.ToUpperInvariant(), l_sPwdHexClear, true, "CS", "FCS Web");
                             }
                             else
                             {
