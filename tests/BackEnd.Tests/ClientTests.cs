@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
@@ -133,6 +134,53 @@ namespace BackEnd.Tests
                 var login = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(scas.Received[1].Value);
                 Assert.Equal("B64", login["pwdcryptype"]);
                 Assert.Equal("pw", Encoding.UTF8.GetString(Convert.FromBase64String((string)login["password"])));
+            }
+        }
+
+        // J42 with SCAS: a user whose password is to be changed gets, from the login dialog, the warning
+        // and then the change-password dialog (the HResult SCAS answers is the one the dialog compares).
+        [Fact]
+        public void APasswordToChangeOpensTheChangePasswordDialog()
+        {
+            string config = typeof(BelmeMexClient).Assembly.Location + ".config";
+            string saved = File.ReadAllText(config);
+            using (var scas = new ScasFixture("SCASDIALOG"))
+            {
+                try
+                {
+                    var xml = XDocument.Parse(saved);
+                    foreach (var add in xml.Descendants("add"))
+                        if ((string)add.Attribute("key") == "http_servicehost_SCASServer")
+                            add.SetAttributeValue("value", scas.Url);
+                    xml.Save(config);
+                    var users = new UMAPILib.UMAPIUsers();
+                    users.OpenSingleUser(null, new UMAPILib.UMAPIUser { Workgroup = scas.Workgroup }, scas.User);
+                    ((UMAPILib.UMAPIUser)users[0]).IsDefaultPassword = true;
+                    ((UMAPILib.UMAPIUser)users[0]).Update();
+
+                    using (var driver = new DialogDriver(new Dictionary<string, Action<System.Windows.Forms.Form>>
+                    {
+                        ["BelmeMexClientLoginForm"] = f =>
+                        {
+                            ((System.Windows.Forms.ComboBox)DialogDriver.Find(f, "cbWorgroup")).SelectedItem = scas.Workgroup;
+                            DialogDriver.Find(f, "txtUser").Text = scas.User;
+                            DialogDriver.Find(f, "txtPassword").Text = scas.Password;
+                            ((System.Windows.Forms.Button)DialogDriver.Find(f, "buttonOK")).PerformClick();
+                            f.Close();
+                        },
+                        // The warning: go on to the change.
+                        ["MessageBoxForm"] = f => f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick(),
+                        ["BelmeMexClientPasswordForm"] = f => f.Close(),
+                    }))
+                    {
+                        new BelmeMexClient().DoLoginForm(LoginProductID.XCS, "2019", "Tests", LanguageID.English);
+                        Assert.Equal(new[] { "BelmeMexClientLoginForm", "MessageBoxForm", "BelmeMexClientPasswordForm" }, driver.Seen);
+                    }
+                }
+                finally
+                {
+                    File.WriteAllText(config, saved);
+                }
             }
         }
 

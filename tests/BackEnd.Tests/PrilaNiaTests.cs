@@ -262,6 +262,34 @@ namespace BackEnd.Tests
             }
         }
 
+        // J30 settings: the audit language is kept on the user, and with the sign-in library's log on, a login's
+        // events are listed by loglist.
+        [Fact]
+        public void AuditLanguageIsKeptAndTheLoginLogIsListed()
+        {
+            string strLanguage = (string)((Dictionary<string, object>)m_oSrv.PostJson("Traces/paramsinfos", new { audittype = "ALL" })["audits"])["sLang"];
+            Func<string, int, object> fParams = (l, b) => new { audits = new { iDefaultType = -1, sLang = l },
+                logs = new { bUMAPI = b, bXRTLib = -1, bXDLO = -1, bXDLORC = -1, bXRTProt = -1, bApifmt = -1, iDefaultType = -1 } };
+            try
+            {
+                Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Traces/paramsupdate", fParams("0C", 1))));
+                var oInfos = m_oSrv.PostJson("Traces/paramsinfos", new { audittype = "ALL" });
+                Assert.Equal("0C", ((Dictionary<string, object>)oInfos["audits"])["sLang"]);
+                Assert.Equal(1, ((Dictionary<string, object>)oInfos["logs"])["bUMAPI"]);
+
+                string strUser = NewCode("U");
+                Assert.Throws<UMAPILib.UMAPIException>(() => new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup }.LoginWeb(strUser, "x", true, "CS", "FCS Web"));
+                var oLog = System.Xml.Linq.XDocument.Parse(m_oSrv.Post("Traces/loglist", new { iLogType = 1 }));
+                Assert.Equal("events", oLog.Root.Name.LocalName);
+                Assert.Contains(oLog.Root.Elements("event"), e => e.Element("message").Value == "Login of [" + strUser + "] in [" + m_oSrv.Workgroup + "] refused: unknown user");
+            }
+            finally
+            {
+                m_oSrv.PostJson("Traces/paramsupdate", fParams("", 0));
+                PrilaNiaFixture.Column("UPDATE UM_USERS SET AUDIT_LANGUAGE = ? WHERE USER_CODE = ?", strLanguage ?? "", m_oSrv.User);
+            }
+        }
+
         [Fact]
         public void DataVersionAndCryptKeyAreTheWorkgroupOnes()
         {

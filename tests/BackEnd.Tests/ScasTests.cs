@@ -16,15 +16,20 @@ namespace BackEnd.Tests
     public class ScasFixture : IDisposable
     {
         public readonly string Url;
-        public readonly string User = "SCASTEST";
+        public readonly string User;
         public readonly string Password = "Scas-test-1";
         public readonly string Workgroup = "WKGRP";
         private readonly System.ServiceModel.ServiceHost m_oHost;
         private readonly System.ServiceModel.ServiceHost m_oHostNT;
         public readonly IdentityProvider.IdentityProviderServer Idp = new IdentityProvider.IdentityProviderServer("http://localhost:" + TestHost.FreePort() + "/idp/");
 
-        public ScasFixture()
+        public ScasFixture() : this("SCASTEST")
         {
+        }
+
+        internal ScasFixture(string p_strUser)
+        {
+            User = p_strUser;
             // As OnStart sets them from App.config
             Sage.SCASServer.Auth.FriendlySCASServer = new string[] { };
             Sage.SCASServer.Auth.RedirectWhitelistHost = new[] { "localhost" };
@@ -37,6 +42,8 @@ namespace BackEnd.Tests
             // As OnStart reads urlsamltoken: the identity providers of the workgroup
             Sage.SCASServer.Auth.UrlSamlToken[Workgroup + "SCPS"] = Idp.Prefix + "saml";
             Sage.SCASServer.Auth.UrlSamlToken[Workgroup + "SAGEID"] = Idp.Prefix + "sageid/token";
+            // As an administrator sets it (PrilaNia paramsupdatesaml): the provider's certificate for the product.
+            new UMAPILib.SAMLSecurityWeb(new UMAPILib.UMAPIUser { Workgroup = Workgroup }).SetCertificate("SCPS", Idp.CertificateBase64);
 
             Url = "http://localhost:" + TestHost.FreePort() + "/SCASServer/Auth";
             m_oHost = new CorsEnabledService.CorsEnabledServiceHost(typeof(Sage.SCASServer.Auth), new Uri(Url));
@@ -133,11 +140,6 @@ namespace BackEnd.Tests
             oXdlo.CloseSession();
             Assert.Equal(lstExpected, ((System.Collections.ArrayList)oGroups["workgroups"]).Cast<string>().ToList());
 
-            // No certificate is set for password encryption: the client sends it Base64 encoded.
-            var oKey = m_oSrv.Post("getrsapublickeyforpwdcrypt", null);
-            Assert.Equal(0, ScasFixture.Error(oKey));
-            Assert.Null(oKey["rsapublickey"]);
-
             var oLogin = m_oSrv.Login(m_oSrv.Password);
             Assert.Equal(0, ScasFixture.Error(oLogin));
             Assert.Equal(m_oSrv.User, (string)oLogin["fcsuser"]);
@@ -199,69 +201,198 @@ namespace BackEnd.Tests
         // Self-signed certificate (CN=SCASTEST, RSA 1024, valid until 2126) with its key, password "scas".
         private const string CertificatePfx = "MIIGAQIBAzCCBccGCSqGSIb3DQEHAaCCBbgEggW0MIIFsDCCAq8GCSqGSIb3DQEHBqCCAqAwggKcAgEAMIIClQYJKoZIhvcNAQcBMBwGCiqGSIb3DQEMAQMwDgQIWAmLGMtvR9kCAggAgIICaEqsmAASaXl/EJ+Lt9+BsDS68gHG9/4IV1GD21RhSruHiSQG9liRGVMCXvD+EaEz8ElCuLIWxTEbTOT7WvZyJGKro3lfyO4fF3dwZ9QFz4tiPt0o7Vvmwy+9hSPZe5cdUwqmk3n0XfQFzD+pxWdARRRPwh1QvyFNCfSx3pmfdCWTqaU8WyUxFpJlaOfodp292bPQgthATP65PwnzkG+vW4n8Kn7Z5/czBLXWDnBnZR+Zpoe9BPqdfkR2aptN56XpteelernVULeo5lRStbFzUV3HHW1TRF5mq6QOfPOV5PBh3OQPHNJSVB8/nQcOoFexifqnc4zpn/zsQMwWWdmpdgSwWIP1VRM7ACJu+yYw8dGyNA6uwdrou5TcAKABiRApQIw3ZdnNAkLyZ2c5Z6Se4L9f2gE2+K83K6WI+szRLM+6TPPYY9Xn6hPB5H+uMvdQ7blD6bbVp/PzLHTb8DZ2b66FCUCK8KYJNwtJjN83mAMntQk7cz/FaNXdvh6Jwtbipb+4nifDMpP7nWR82inEtRRTYENlhCnsJD1Pz5HHYdR4X3zZvEq46b/wdgAqiRXL428dKkR6hfHn+rTMothg+bKWlUKl4enB2c3a3Hkz89eFgYeFN1+upmptm2OL7hjIMMDI4NQd1xmZDbe9C1EQ+sMnCGtdn09kYwQ4kiQGUOnTF/m2AsOhcndYKf3IJFtKEMT0VuAZu3Vns8F6a4MsGelYAwPbMdZOsFtZ4+lTdqUFlHAJpo6PZTf8iT0x2b+xBY7M/zCqx/uGD1IdSnxcoT2QSHWZloObK7in0NZipbfheYXz5ne8wVAwggL5BgkqhkiG9w0BBwGgggLqBIIC5jCCAuIwggLeBgsqhkiG9w0BDAoBAqCCAqYwggKiMBwGCiqGSIb3DQEMAQMwDgQII19HrQbqVmUCAggABIICgNc1cks5nOCCGbI0vZAbPw0xpRNwhnLcR59o/nA2KeKZdQvQIwD+Si7l1d+nwD37pdaoXdnSg5419WSIs60m6hZky1CPyjrwEgG4okB9ydIYkVgCWgarQZSJP9UIPCuaM5isfJBptRRsuOw1S4kadU2tFH7kbEFAtgK/lCjaAZm5CeKxEKrTK0Ut4nvTFYtEUdk6O9f+f8YROCmiUtg8+UM782nNJzZGXqmBdXHG7JcIRhxahqECRKogjc5FoCexxCzYka4qktP/IDUoYfQMDG+nSEsU7HGLMJlUCTafKp50fLdPThyuDRF3tymyQ8FwiGRmD2nJYUugmb9sy9T9tShNWpebsTyQOSBuOmxvWnctmWX3jS8zLvOrZYB3NiAEnDmWFqZv9oIyVzbSmWW9jIIj25v+5QB+9kCkZLrcM8aobZVZHVU+sTDSbmUtZ5pYWSWGiYGPMKPfxqWbgKNnmINnl9Z07Mcy7W2ljlnQuivutggcempZbGYswQIX2mhqLyOei3q5wrPNExWXFjKEDGHyAHvxA9HBTDxTVkGN+wq/dgsxPth4tiUoX0ECtQFm2F+9qonk1KSz9Nc5ppUN5Rq4nd7w2YYv2BusX4Rs4L7RPNVgike8uV7Gge+CZKXbRhXdHTMxFNM49DF/vRlO/0O45tV3TUV+FuEXZ2HXeyoqhFBeAEsuRSB5t0+q0Jb9eY+D0ptf5w7C+/MKg7xkvC45W6u/PKySHiyahkbPjGH5Nvm4ppH8NR5POIUWD9wj4U59cpGk6Mbubt1/OGvRvl0crislWiu1GsMmDy9+vG/0/TgJR8WO/Gr0yEz0ZP8stIQyvylYO8aIVlyR92qzVWcxJTAjBgkqhkiG9w0BCRUxFgQUw3SM9aNA5/HohvTs5zxA5k0sFFcwMTAhMAkGBSsOAwIaBQAEFKU2oEYcWFvQFEfpJgq/0wstvpYCBAgQDyDIIwucSwICCAA=";
 
-        [Fact]
-        public void CertificateLoginSignsTheChallengeOfPrelogin()
+        // STRONG_AUTH with the certificate's signature of the challenge preloginx509 handed out.
+        private object X509Login(X509Certificate2 p_oCert)
         {
-            using (X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(CertificatePfx), "scas", X509KeyStorageFlags.Exportable))
-            {
-                RSA rsa = cert.GetRSAPrivateKey();
-                string strCert = Convert.ToBase64String(cert.RawData);
-                var oPre = m_oSrv.Post("preloginx509", new { workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert });
-                Assert.Equal(0, ScasFixture.Error(oPre));
-                string strChallenge = (string)oPre["challengerawbase64"];
-                string strSigned = BitConverter.ToString(rsa.SignData(Convert.FromBase64String(strChallenge), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)).Replace("-", "");
-
-                var oReq = new { mode = "STRONG_AUTH", workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert, challengerawbase64 = strChallenge, challengesignedhex = strSigned };
-                var oLogin = m_oSrv.Post("login", oReq);
-                Assert.Equal(0, ScasFixture.Error(oLogin));
-                Assert.False(string.IsNullOrEmpty((string)oLogin["authorization"]));
-
-                // A challenge serves once.
-                Assert.Equal(3, ScasFixture.Error(m_oSrv.Post("login", oReq)));
-            }
+            string strCert = Convert.ToBase64String(p_oCert.RawData);
+            var oPre = m_oSrv.Post("preloginx509", new { workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert });
+            Assert.Equal(0, ScasFixture.Error(oPre));
+            string strChallenge = (string)oPre["challengerawbase64"];
+            string strSigned = BitConverter.ToString(p_oCert.GetRSAPrivateKey().SignData(Convert.FromBase64String(strChallenge), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)).Replace("-", "");
+            return new { mode = "STRONG_AUTH", workgroup = m_oSrv.Workgroup, user = m_oSrv.User, certificatebase64 = strCert, challengerawbase64 = strChallenge, challengesignedhex = strSigned };
         }
 
         [Fact]
-        public void GeneratedTokenComesEncryptedForTheSignedUser()
+        public void CertificateLoginNeedsTheUsersOwnCertificateAndX509SignIn()
         {
-            string strToken = (string)m_oSrv.Login(m_oSrv.Password)["authorization"];
-            var oStore = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            oStore.Open(OpenFlags.ReadWrite);
             using (X509Certificate2 cert = new X509Certificate2(Convert.FromBase64String(CertificatePfx), "scas", X509KeyStorageFlags.Exportable))
+            using (X509Certificate2 other = new X509Certificate2(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "idp.pfx"), "idp", X509KeyStorageFlags.Exportable))
             {
-                oStore.Add(new X509Certificate2(cert.RawData));
+                // Not allowed X509 sign-in: even his own certificate is refused.
+                Assert.Equal(3, ScasFixture.Error(m_oSrv.Post("login", X509Login(cert))));
+                UpdateUser(u => u.AuthenticateX509 = true);
                 try
                 {
-                    // The caller proves with its certificate that it asks for this user (as the client library does).
-                    byte[] arrSigned = cert.GetRSAPrivateKey().SignHash(new SHA256Managed().ComputeHash(Encoding.ASCII.GetBytes(m_oSrv.User)), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-                    var oReq = new { username = m_oSrv.User, signedusername = Convert.ToBase64String(arrSigned), hashalgo = "SHA256", serialnumber = cert.SerialNumber };
-
-                    // Only a super administrator (a service) gets tokens for others.
-                    Assert.Equal(8, ScasFixture.Error(m_oSrv.Post("generatetoken", oReq, strToken)));
-
-                    SetSecurityLevel(UMAPILib.UmapiEnums.UmapiSecurityLevelEnum.USER_SUPER_ADMINISTRATOR);
-                    var oRep = m_oSrv.Post("generatetoken", oReq, strToken);
-                    Assert.Equal(0, ScasFixture.Error(oRep));
-                    string strNewToken = Encoding.UTF8.GetString(cert.GetRSAPrivateKey().Decrypt(Convert.FromBase64String((string)oRep["cryptednewtoken"]), RSAEncryptionPadding.Pkcs1));
-                    string strBody;
-                    Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("verifywebsession", null, strNewToken, out strBody));
+                    var oReq = X509Login(cert);
+                    var oLogin = m_oSrv.Post("login", oReq);
+                    Assert.Equal(0, ScasFixture.Error(oLogin));
+                    Assert.False(string.IsNullOrEmpty((string)oLogin["authorization"]));
+                    // A challenge serves once.
+                    Assert.Equal(3, ScasFixture.Error(m_oSrv.Post("login", oReq)));
+                    // A certificate that is not his (a self-signed one of another subject) is refused.
+                    Assert.Equal(3, ScasFixture.Error(m_oSrv.Post("login", X509Login(other))));
                 }
                 finally
                 {
-                    SetSecurityLevel(UMAPILib.UmapiEnums.UmapiSecurityLevelEnum.umapiSecurityLevelUser);
-                    oStore.Remove(new X509Certificate2(cert.RawData));
-                    oStore.Close();
+                    UpdateUser(u => u.AuthenticateX509 = false);
                 }
             }
         }
 
-        private void SetSecurityLevel(UMAPILib.UmapiEnums.UmapiSecurityLevelEnum p_eLevel)
+        // The test certificate with its key in the current user's store, as SCAS's start puts its own there.
+        private static X509Certificate2 StoreCertificate()
+        {
+            string strPfx = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pfx");
+            System.IO.File.WriteAllBytes(strPfx, Convert.FromBase64String(CertificatePfx));
+            foreach (string strArgs in new[] { "-add -c -p scas My ", "-importKey -c -p scas My " })
+                using (var oProcess = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("certmgr", strArgs + "\"" + strPfx + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    oProcess.StandardOutput.ReadToEnd();
+                    oProcess.WaitForExit();
+                }
+            System.IO.File.Delete(strPfx);
+            return new X509Certificate2(Convert.FromBase64String(CertificatePfx), "scas", X509KeyStorageFlags.Exportable);
+        }
+
+        private static void RemoveCertificate(X509Certificate2 p_oCert)
+        {
+            var oStore = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            oStore.Open(OpenFlags.ReadWrite);
+            oStore.Remove(new X509Certificate2(p_oCert.RawData));
+            oStore.Close();
+        }
+
+        [Fact]
+        public void RsaEncryptedPasswordLogsInEachTime()
+        {
+            using (X509Certificate2 cert = StoreCertificate())
+            {
+                try
+                {
+                    // As OnStart sets serialnumberforpwdcrypt: the service finds the certificate and its key.
+                    Sage.SCASServer.Auth.SerialNumber = cert.SerialNumber;
+                    var oKey = (Dictionary<string, object>)m_oSrv.Post("getrsapublickeyforpwdcrypt", null)["rsapublickey"];
+                    var rsa = new RSACryptoServiceProvider();
+                    rsa.ImportParameters(new RSAParameters { Modulus = FromHex((string)oKey["modulus"]), Exponent = FromHex((string)oKey["exponent"]) });
+                    Func<string, object> fLogin = p => new { mode = "STANDARD_AUTH", workgroup = m_oSrv.Workgroup, user = m_oSrv.User, pwdcryptype = "RSA",
+                        password = Convert.ToBase64String(Encoding.UTF8.GetBytes(BitConverter.ToString(rsa.Encrypt(Encoding.UTF8.GetBytes(p), false)).Replace("-", ""))) };
+                    // The key serves every login, a refused one too.
+                    Assert.Equal(0, ScasFixture.Error(m_oSrv.Post("login", fLogin(m_oSrv.Password))));
+                    Assert.Equal(0, ScasFixture.Error(m_oSrv.Post("login", fLogin(m_oSrv.Password))));
+                    var oWrong = m_oSrv.Post("login", fLogin("not the password"));
+                    Assert.Equal(3, ScasFixture.Error(oWrong));
+                    Assert.Null(oWrong["authorization"]);
+                    Assert.Equal(0, ScasFixture.Error(m_oSrv.Post("login", fLogin(m_oSrv.Password))));
+                }
+                finally
+                {
+                    Sage.SCASServer.Auth.SerialNumber = "";
+                    RemoveCertificate(cert);
+                }
+            }
+        }
+
+        private static byte[] FromHex(string p_strHex)
+        {
+            return Enumerable.Range(0, p_strHex.Length / 2).Select(i => Convert.ToByte(p_strHex.Substring(2 * i, 2), 16)).ToArray();
+        }
+
+        [Fact]
+        public void ServiceLoginGivesATokenThatGeneratesUserTokens()
+        {
+            string strToken = (string)m_oSrv.Login(m_oSrv.Password)["authorization"];
+            using (X509Certificate2 cert = StoreCertificate())
+            {
+                try
+                {
+                    Func<string, string> fSign = t => Convert.ToBase64String(cert.GetRSAPrivateKey().SignHash(new SHA256Managed().ComputeHash(Encoding.ASCII.GetBytes(t)), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+                    Func<object, string> fDecrypt = r => Encoding.UTF8.GetString(cert.GetRSAPrivateKey().Decrypt(Convert.FromBase64String((string)((Dictionary<string, object>)r)["cryptednewtoken"]), RSAEncryptionPadding.Pkcs1));
+                    var oReq = new { username = m_oSrv.User, signedusername = fSign(m_oSrv.User), hashalgo = "SHA256", serialnumber = cert.SerialNumber };
+                    // Only a super administrator (a service) gets tokens for others.
+                    Assert.Equal(8, ScasFixture.Error(m_oSrv.Post("generatetoken", oReq, strToken)));
+
+                    // The service signs its name with its certificate; its session belongs to SRVC_<name>, under srvcuser XRT.
+                    Sage.SCASServer.Auth.SrvcUser = "XRT";
+                    var oSrvc = m_oSrv.Post("loginsrvc", new { workgroup = m_oSrv.Workgroup, servicename = "BFL", signedservicename = fSign("BFL"), hashalgo = "SHA256", serialnumber = cert.SerialNumber });
+                    Assert.Equal(0, ScasFixture.Error(oSrvc));
+                    string strSrvcToken = fDecrypt(oSrvc);
+                    var oRep = Post("SRVC_BFL", "generatetoken", oReq, strSrvcToken);
+                    Assert.Equal(0, ScasFixture.Error(oRep));
+                    string strBody;
+                    Assert.Equal(HttpStatusCode.OK, m_oSrv.Status("verifywebsession", null, fDecrypt(oRep), out strBody));
+                }
+                finally
+                {
+                    RemoveCertificate(cert);
+                    var oUsers = new UMAPILib.UMAPIUsers();
+                    oUsers.OpenSingleUser(null, new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup }, "SRVC_BFL");
+                    if (oUsers.Count > 0)
+                        oUsers.Remove("SRVC_BFL");
+                }
+            }
+        }
+
+        // A call with the session headers of another user than the fixture's.
+        private Dictionary<string, object> Post(string p_strUser, string p_strRoute, object p_oBody, string p_strToken)
+        {
+            using (var oClient = new WebClient())
+            {
+                oClient.Headers[HttpRequestHeader.ContentType] = "application/json";
+                oClient.Headers["SageUser"] = p_strUser;
+                oClient.Headers["SageWkGrp"] = m_oSrv.Workgroup;
+                oClient.Headers["SageAuth"] = p_strToken;
+                return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(oClient.UploadString(m_oSrv.Url + "/" + p_strRoute, new JavaScriptSerializer().Serialize(p_oBody)));
+            }
+        }
+
+        private void UpdateUser(Action<UMAPILib.UMAPIUser> p_fChange)
         {
             var oUsers = new UMAPILib.UMAPIUsers();
             oUsers.OpenSingleUser(null, new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup }, m_oSrv.User);
             var oUser = (UMAPILib.UMAPIUser)oUsers[0];
-            oUser.SecurityLevel = p_eLevel;
+            p_fChange(oUser);
             oUser.Update();
+        }
+
+        [Fact]
+        public void ProductRightsListTheFunctionsOfTheProduct()
+        {
+            string strToken = (string)m_oSrv.Login(m_oSrv.Password)["authorization"];
+            var oRights = m_oSrv.Post("productrights", new { productrightsid = "600" }, strToken);
+            Assert.Equal(0, ScasFixture.Error(oRights));
+            var lstFunctions = ((System.Collections.ArrayList)oRights["functions"]).Cast<Dictionary<string, object>>().ToList();
+            // The common services' functions, each with the user's right (the test user has no profile).
+            Assert.Contains(lstFunctions, f => (string)f["function"] == "619" && !(bool)f["right"]);
+            Assert.DoesNotContain(lstFunctions, f => (string)f["function"] == "6000");
+        }
+
+        [Fact]
+        public void PasswordToChangeIsChangedOnlyOutsideTheHistory()
+        {
+            var oPolicy = new UMAPILib.PasswordPolicyWeb(new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup });
+            int iHistory = oPolicy.AccountsCheckPasswordsHistoryLength;
+            UpdateUser(u => u.IsDefaultPassword = true);
+            try
+            {
+                oPolicy.AccountsCheckPasswordsHistoryLength = 2;
+                // The password must be changed: the HResult the client library's login dialog compares.
+                var oLogin = m_oSrv.Login(m_oSrv.Password);
+                Assert.Equal(unchecked((int)0xC004002B), (int)((Dictionary<string, object>)oLogin["error"])["hresult"]);
+
+                Func<string, object> fChange = p => new { workgroup = m_oSrv.Workgroup, user = m_oSrv.User,
+                    old_password = Convert.ToBase64String(Encoding.UTF8.GetBytes(m_oSrv.Password)), new_password = Convert.ToBase64String(Encoding.UTF8.GetBytes(p)) };
+                var oSame = m_oSrv.Post("chgpwdexporbyrule", fChange(m_oSrv.Password));
+                Assert.Equal(1, ScasFixture.Error(oSame));
+                Assert.Null(oSame["authorization"]);
+                var oNew = m_oSrv.Post("chgpwdexporbyrule", fChange("Scas-test-2"));
+                Assert.Equal(0, ScasFixture.Error(oNew));
+                Assert.False(string.IsNullOrEmpty((string)oNew["authorization"]));
+            }
+            finally
+            {
+                oPolicy.AccountsCheckPasswordsHistoryLength = iHistory;
+                UpdateUser(u => { u.IsDefaultPassword = false; u.m_Password = new UMAPILib.CPassword(m_oSrv.Password, true); });
+            }
         }
 
         [Fact]
@@ -319,6 +450,24 @@ namespace BackEnd.Tests
                 string strForged = Convert.ToBase64String(Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(Convert.FromBase64String(strSaml)).Replace(">" + m_oSrv.User + "<", ">ADMIN<")));
                 oClient.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                 oSso = System.Xml.Linq.XDocument.Parse(oClient.UploadString(strAction, "SAMLResponse=" + Uri.EscapeDataString(strForged)));
+                Assert.Equal("3", oSso.Descendants().First(e => e.Name.LocalName == "number").Value);
+
+                // So is one for ADMIN signed by another key, even one it carries itself.
+                var oDoc = new System.Xml.XmlDocument { PreserveWhitespace = true };
+                oDoc.LoadXml(Encoding.UTF8.GetString(Convert.FromBase64String(strForged)));
+                var oSignature = oDoc.GetElementsByTagName("Signature", System.Security.Cryptography.Xml.SignedXml.XmlDsigNamespaceUrl)[0];
+                oSignature.ParentNode.RemoveChild(oSignature);
+                RSA oOtherKey = RSA.Create();
+                var oSigned = new System.Security.Cryptography.Xml.SignedXml(oDoc) { SigningKey = oOtherKey };
+                var oReference = new System.Security.Cryptography.Xml.Reference("");
+                oReference.AddTransform(new System.Security.Cryptography.Xml.XmlDsigEnvelopedSignatureTransform());
+                oSigned.AddReference(oReference);
+                oSigned.KeyInfo = new System.Security.Cryptography.Xml.KeyInfo();
+                oSigned.KeyInfo.AddClause(new System.Security.Cryptography.Xml.RSAKeyValue(oOtherKey));
+                oSigned.ComputeSignature();
+                oDoc.DocumentElement.AppendChild(oDoc.ImportNode(oSigned.GetXml(), true));
+                oClient.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                oSso = System.Xml.Linq.XDocument.Parse(oClient.UploadString(strAction, "SAMLResponse=" + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(oDoc.OuterXml)))));
                 Assert.Equal("3", oSso.Descendants().First(e => e.Name.LocalName == "number").Value);
             }
         }
