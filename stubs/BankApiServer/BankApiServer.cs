@@ -26,7 +26,7 @@ namespace BankApiServer
 
         public static void Main(string[] args)
         {
-            using (BankApiServer oServer = new BankApiServer(args.Length > 0 ? args[0] : "http://localhost:8096/"))
+            using (BankApiServer oServer = new BankApiServer(args.Length > 0 ? args[0] : "http://localhost:8097/"))
             {
                 Console.WriteLine("Bank API server on " + oServer.Prefix);
                 System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
