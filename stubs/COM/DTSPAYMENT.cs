@@ -565,7 +565,7 @@ namespace DTSPAYMENT
         public void EndWorkFlowLinkFile(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("ending a linked file workflow"); }
         /// <summary>
         /// Changes the urgency and execution date of one transaction of the file as recorded
-        /// (DTSAFBANKFILECP). The bank file itself, its fees and economic motive, and the
+        /// (DTSAFBANKFILECP) and notes the change (DTSAFBANKFILECP_MODIF). The bank file itself, its fees and economic motive, and the
         /// restoring of the first values are not done here.
         /// </summary>
         public void ModifData(string p_strFileId, string p_strPos, string p_strHpNum, string p_strUrgent, string p_strFees, string p_strDateExec, string p_strEcoMotif)
@@ -577,6 +577,7 @@ namespace DTSPAYMENT
                 Query("UPDATE DTSAFBANKFILECP SET CTL_URGENT = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", int.Parse(p_strUrgent), p_strFileId, int.Parse(p_strPos), p_strHpNum);
             if (!string.IsNullOrEmpty(p_strDateExec))
                 Query("UPDATE DTSAFBANKFILECP SET CTL_EXEC_DATE = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", DateTime.Parse(p_strDateExec, System.Globalization.CultureInfo.InvariantCulture), p_strFileId, int.Parse(p_strPos), p_strHpNum);
+            Query("INSERT INTO DTSAFBANKFILECP_MODIF (FILE_ID, POSITION, HPNUM, MODIFDATE) VALUES (?, ?, ?, ?)", p_strFileId, int.Parse(p_strPos), p_strHpNum, DateTime.Now);
         }
         public void ReinitData(string p_strFileId, string p_strPos, string p_strHpNum) { throw NotHere("restoring transaction data in the bank file"); }
     }
