@@ -13,6 +13,9 @@
 // - (SELECT COUNT(*) FROM (SELECT t1.a, t2.b FROM ... [WHERE w]) t [WHERE v]) -> (SELECT COUNT(*) FROM ... WHERE (w) AND (v))
 //   with t.a, t.b in v read as t1.a, t2.b (plain column lists only)
 //   (MariaDB does not see the outer query's columns inside a derived table)
+// - (SELECT MIN(f(c)) FROM (SELECT e1 AS c FROM ... UNION ALL SELECT e2 AS c FROM ...) t)
+//                                                         -> LEAST(COALESCE(m1, m2), COALESCE(m2, m1)), mi = (SELECT MIN(f(ei)) FROM ...)
+//   (MAX: GREATEST; for the same reason)
 // - [name]                                                -> `name`
 // - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
 // - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
@@ -23,6 +26,7 @@
 // Quoted literals are never touched. Everything else is passed as written.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -37,7 +41,7 @@ namespace ADODB
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|UNION\s+ALL", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
         private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTop = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+(?!PERCENT\b|WITH\s+TIES\b)", RegexOptions.IgnoreCase);
@@ -53,6 +57,8 @@ namespace ADODB
         private static readonly Regex s_rgxCountDerived = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxPlainDerived = new Regex(@"^SELECT\s+((?:[\w.]+\s*,\s*)*[\w.]+)\s+(FROM\s(?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b)[^()])*?)(?:\s+WHERE\s+((?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b).)*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxDerivedRest = new Regex(@"^\s*(?:AS\s+)?(\w+)\s*(?:WHERE\s+((?:(?!\b(?:GROUP|HAVING)\b).)*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex s_rgxMinUnion = new Regex(@"\(\s*SELECT\s+(MIN|MAX)\(((?:[^()]|\([^()]*\))*)\)\s+FROM\s+\(\s*(SELECT\s(?:[^()]|\([^()]*\))*?\sUNION\s+ALL\s(?:[^()]|\([^()]*\))*?)\)\s*\w+\s*\)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex s_rgxUnionBranch = new Regex(@"^\s*SELECT\s+(.+?)\s+AS\s+(\w+)\s+(FROM\s.*?)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\([^()]*\))*?)\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
@@ -90,6 +96,7 @@ namespace ADODB
             l_str = ReplaceStuff(l_str);
             l_str = s_rgxCountGroups.Replace(l_str, "(SELECT COUNT(DISTINCT $1) + (COUNT(*) > COUNT($1)) FROM $2)");
             l_str = ReplaceCountDerived(l_str);
+            l_str = s_rgxMinUnion.Replace(l_str, ReplaceMinUnion);
             l_str = s_rgxBracket.Replace(l_str, "`$1`");
             l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
             l_str = ReplaceTop(l_str);
@@ -164,6 +171,22 @@ namespace ADODB
                 p_str = p_str.Substring(0, l_oMatch.Index) + l_strCount + p_str.Substring(l_iEnd + 1);
             }
             return p_str;
+        }
+
+        /// <summary>MIN/MAX over a UNION ALL derived table is the least/greatest of each branch's MIN/MAX.</summary>
+        private static string ReplaceMinUnion(Match p_oMatch)
+        {
+            List<string> l_lstMins = new List<string>();
+            foreach (string l_strBranch in Regex.Split(p_oMatch.Groups[3].Value, @"\sUNION\s+ALL\s", RegexOptions.IgnoreCase))
+            {
+                Match l_oBranch = s_rgxUnionBranch.Match(l_strBranch);
+                if (!l_oBranch.Success) return p_oMatch.Value;
+                l_lstMins.Add("(SELECT " + p_oMatch.Groups[1].Value + "(" + Regex.Replace(p_oMatch.Groups[2].Value, @"(?<![\w.])" + l_oBranch.Groups[2].Value + @"\b", "(" + l_oBranch.Groups[1].Value + ")", RegexOptions.IgnoreCase) + ") " + l_oBranch.Groups[3].Value + ")");
+            }
+            List<string> l_lstFirsts = new List<string>();
+            for (int l_i = 0; l_i < l_lstMins.Count; l_i++)
+                l_lstFirsts.Add("COALESCE(" + string.Join(", ", l_lstMins.Skip(l_i).Concat(l_lstMins.Take(l_i))) + ")");
+            return (p_oMatch.Groups[1].Value.Equals("MIN", StringComparison.OrdinalIgnoreCase) ? "LEAST(" : "GREATEST(") + string.Join(", ", l_lstFirsts) + ")";
         }
 
         /// <summary>SELECT TOP n limits the statement it opens, or the subquery when it stands in parentheses.</summary>

@@ -99,25 +99,28 @@ namespace BackEnd.Tests
             Assert.Contains("\"nbrstmtcreated\": \"1\"", strReport);
         }
 
-        private static object BalancesReq(string p_strAccount, string p_strBalanceType)
+        private static object BalancesReq(string p_strAccount, string p_strBalanceType, string p_strDate = "2024-03-05")
         {
-            return new { bGetCount = true, filter = new { balancetype = p_strBalanceType, account = p_strAccount, searchdateto = "2024-03-05", useintradays = false } };
+            return new { bGetCount = true, filter = new { balancetype = p_strBalanceType, account = p_strAccount, searchdateto = p_strDate, useintradays = false } };
         }
 
-        [Fact]
-        public void BalancesListGivesTheImportedStatementBalance()
+        [Theory]
+        [InlineData("1", "2024-03-05", "next")]   // by value date: the balance of the day asked
+        [InlineData("0", "2024-03-06", "")]       // by operation date: the last statement before the day asked
+        public void BalancesListGivesTheImportedStatementBalance(string p_strBalanceType, string p_strDate, string p_strDay)
         {
+            m_oSrv.Grant(6450, true);
             m_oSrv.Grant(6451, true);
             string strIdJob;
             string strAccount = ImportStatement(out strIdJob);
 
-            var oRep = m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq(strAccount, "1"));
+            var oRep = m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq(strAccount, p_strBalanceType, p_strDate));
             Assert.Equal(0, TorsaToFixture.Error(oRep));
             Assert.Equal(1, Convert.ToInt32(oRep["totalRecords"]));
             var oBalance = (Dictionary<string, object>)((ArrayList)oRep["accountbalancelist"])[0];
             Assert.Equal("ACME", oBalance["entity"]);
-            Assert.Equal("1,150.50", oBalance["nextcalcclosingamount"]);
-            Assert.Equal("200.50", oBalance["nexttotalcredit"]);
+            Assert.Equal("1,150.50", oBalance[p_strDay + "calcclosingamount"]);
+            Assert.Equal("200.50", oBalance[p_strDay + "totalcredit"]);
         }
 
         [Fact]
