@@ -317,6 +317,8 @@ INSERT INTO UM_FUNCTIONS (FUNCTION_CODE, PARENT_CODE, DESCRIPTION, DISPLAY_ORDER
 (6426, NULL, 'Operation details', 233),
 (6428, NULL, 'Operation consolidated notifications', 234),
 (6429, NULL, 'Operation consolidated histo', 235),
+(6441, NULL, 'Statement import', 236),
+(6442, NULL, 'Statement import follow', 236),
 (6450, NULL, 'Account balances', 236),
 (6451, NULL, 'Account balances val', 237),
 (6452, NULL, 'Account histo', 238),

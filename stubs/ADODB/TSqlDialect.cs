@@ -13,9 +13,9 @@
 // - (SELECT COUNT(*) FROM (SELECT t1.a, t2.b FROM ... [WHERE w]) t [WHERE v]) -> (SELECT COUNT(*) FROM ... WHERE (w) AND (v))
 //   with t.a, t.b in v read as t1.a, t2.b (plain column lists only)
 //   (MariaDB does not see the outer query's columns inside a derived table)
-// - (SELECT MIN(f(c)) FROM (SELECT e1 AS c FROM ... UNION ALL SELECT e2 AS c FROM ...) t)
+// - (SELECT MIN(f(c)) FROM (SELECT e1 AS c FROM ... UNION ALL SELECT e2 FROM ...) t)
 //                                                         -> LEAST(COALESCE(m1, m2), COALESCE(m2, m1)), mi = (SELECT MIN(f(ei)) FROM ...)
-//   (MAX: GREATEST; for the same reason)
+//   ((SELECT f(ei) FROM ...) when ei is itself an aggregate; MAX: GREATEST; for the same reason)
 // - [name]                                                -> `name`
 // - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
 // - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
@@ -57,8 +57,8 @@ namespace ADODB
         private static readonly Regex s_rgxCountDerived = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxPlainDerived = new Regex(@"^SELECT\s+((?:[\w.]+\s*,\s*)*[\w.]+)\s+(FROM\s(?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b)[^()])*?)(?:\s+WHERE\s+((?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b).)*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxDerivedRest = new Regex(@"^\s*(?:AS\s+)?(\w+)\s*(?:WHERE\s+((?:(?!\b(?:GROUP|HAVING)\b).)*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        private static readonly Regex s_rgxMinUnion = new Regex(@"\(\s*SELECT\s+(MIN|MAX)\(((?:[^()]|\([^()]*\))*)\)\s+FROM\s+\(\s*(SELECT\s(?:[^()]|\([^()]*\))*?\sUNION\s+ALL\s(?:[^()]|\([^()]*\))*?)\)\s*\w+\s*\)", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        private static readonly Regex s_rgxUnionBranch = new Regex(@"^\s*SELECT\s+(.+?)\s+AS\s+(\w+)\s+(FROM\s.*?)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex s_rgxMinUnion = new Regex(@"\(\s*SELECT\s+(MIN|MAX)\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAggregate = new Regex(@"^(MIN|MAX|SUM|COUNT|AVG)\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\([^()]*\))*?)\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
@@ -96,7 +96,7 @@ namespace ADODB
             l_str = ReplaceStuff(l_str);
             l_str = s_rgxCountGroups.Replace(l_str, "(SELECT COUNT(DISTINCT $1) + (COUNT(*) > COUNT($1)) FROM $2)");
             l_str = ReplaceCountDerived(l_str);
-            l_str = s_rgxMinUnion.Replace(l_str, ReplaceMinUnion);
+            l_str = ReplaceMinUnion(l_str);
             l_str = s_rgxBracket.Replace(l_str, "`$1`");
             l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
             l_str = ReplaceTop(l_str);
@@ -173,20 +173,48 @@ namespace ADODB
             return p_str;
         }
 
-        /// <summary>MIN/MAX over a UNION ALL derived table is the least/greatest of each branch's MIN/MAX.</summary>
-        private static string ReplaceMinUnion(Match p_oMatch)
+        /// <summary>MIN/MAX over a UNION ALL derived table is the least/greatest of each branch's MIN/MAX
+        /// (a branch that is itself an aggregate gives its one value).</summary>
+        private static string ReplaceMinUnion(string p_str)
         {
-            List<string> l_lstMins = new List<string>();
-            foreach (string l_strBranch in Regex.Split(p_oMatch.Groups[3].Value, @"\sUNION\s+ALL\s", RegexOptions.IgnoreCase))
+            MatchCollection l_oMatches = s_rgxMinUnion.Matches(p_str);
+            for (int l_iMatch = l_oMatches.Count - 1; l_iMatch >= 0; l_iMatch--)
             {
-                Match l_oBranch = s_rgxUnionBranch.Match(l_strBranch);
-                if (!l_oBranch.Success) return p_oMatch.Value;
-                l_lstMins.Add("(SELECT " + p_oMatch.Groups[1].Value + "(" + Regex.Replace(p_oMatch.Groups[2].Value, @"(?<![\w.])" + l_oBranch.Groups[2].Value + @"\b", "(" + l_oBranch.Groups[1].Value + ")", RegexOptions.IgnoreCase) + ") " + l_oBranch.Groups[3].Value + ")");
+                Match l_oMatch = l_oMatches[l_iMatch];
+                int l_iEnd = Closing(p_str, l_oMatch.Index);
+                int l_iArgEnd = Closing(p_str, l_oMatch.Index + l_oMatch.Length - 1);
+                if (l_iEnd < 0 || l_iArgEnd < 0 || !Regex.IsMatch(p_str.Substring(l_iArgEnd + 1, l_iEnd - l_iArgEnd - 1), @"^\s*FROM\s*\(\s*SELECT\s", RegexOptions.IgnoreCase)) continue;
+                int l_iDerived = p_str.IndexOf('(', l_iArgEnd + 1);
+                int l_iDerivedEnd = Closing(p_str, l_iDerived);
+                if (l_iDerivedEnd < 0 || !Regex.IsMatch(p_str.Substring(l_iDerivedEnd + 1, l_iEnd - l_iDerivedEnd - 1), @"^\s*\w+\s*$")) continue;
+                string l_strBody = Regex.Replace(p_str.Substring(l_iDerived + 1, l_iDerivedEnd - l_iDerived - 1), @"\s+", " ").Trim();
+                List<string> l_lstBranches = new List<string>();
+                for (int l_iUnion; (l_iUnion = TopLevel(l_strBody, " UNION ALL ")) >= 0; l_strBody = l_strBody.Substring(l_iUnion + 11))
+                    l_lstBranches.Add(l_strBody.Substring(0, l_iUnion));
+                l_lstBranches.Add(l_strBody);
+                if (l_lstBranches.Count < 2) continue;
+                string l_strFunction = l_oMatch.Groups[1].Value.ToUpperInvariant();
+                string l_strArg = p_str.Substring(l_oMatch.Index + l_oMatch.Length, l_iArgEnd - l_oMatch.Index - l_oMatch.Length);
+                string l_strColumn = null;
+                List<string> l_lstValues = new List<string>();
+                foreach (string l_strBranch in l_lstBranches)
+                {
+                    int l_iFrom = TopLevel(l_strBranch, " FROM ");
+                    if (!l_strBranch.StartsWith("SELECT ", StringComparison.OrdinalIgnoreCase) || l_iFrom < 0) break;
+                    string l_strExpr = l_strBranch.Substring(7, l_iFrom - 7).Trim();
+                    Match l_oAlias = Regex.Match(l_strExpr, @"^(.*?)\s+AS\s+(\w+)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    if (l_oAlias.Success) l_strExpr = l_oAlias.Groups[1].Value;
+                    if (l_strColumn == null) l_strColumn = l_oAlias.Success ? l_oAlias.Groups[2].Value : l_strExpr;
+                    string l_strValue = Regex.Replace(l_strArg, @"(?<![\w.])" + Regex.Escape(l_strColumn) + @"\b", m => "(" + l_strExpr + ")", RegexOptions.IgnoreCase);
+                    l_lstValues.Add("(SELECT " + (s_rgxAggregate.IsMatch(l_strExpr) ? l_strValue : l_strFunction + "(" + l_strValue + ")") + l_strBranch.Substring(l_iFrom) + ")");
+                }
+                if (l_lstValues.Count < l_lstBranches.Count) continue;
+                List<string> l_lstFirsts = new List<string>();
+                for (int l_i = 0; l_i < l_lstValues.Count; l_i++)
+                    l_lstFirsts.Add("COALESCE(" + string.Join(", ", l_lstValues.Skip(l_i).Concat(l_lstValues.Take(l_i))) + ")");
+                p_str = p_str.Substring(0, l_oMatch.Index) + (l_strFunction == "MIN" ? "LEAST(" : "GREATEST(") + string.Join(", ", l_lstFirsts) + ")" + p_str.Substring(l_iEnd + 1);
             }
-            List<string> l_lstFirsts = new List<string>();
-            for (int l_i = 0; l_i < l_lstMins.Count; l_i++)
-                l_lstFirsts.Add("COALESCE(" + string.Join(", ", l_lstMins.Skip(l_i).Concat(l_lstMins.Take(l_i))) + ")");
-            return (p_oMatch.Groups[1].Value.Equals("MIN", StringComparison.OrdinalIgnoreCase) ? "LEAST(" : "GREATEST(") + string.Join(", ", l_lstFirsts) + ")";
+            return p_str;
         }
 
         /// <summary>SELECT TOP n limits the statement it opens, or the subquery when it stands in parentheses.</summary>
