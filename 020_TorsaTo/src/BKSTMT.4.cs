@@ -272,13 +272,12 @@ namespace TorsaTo
 
             /// <summary>
             /// The sortedColumn value is checked against GROUP, NBACCOUNTS, CLOSINGAMOUNT and
-            /// NEXTCLOSINGAMOUNT. Its initializer is "ACCOUNT", not a member of that list, and it
-            /// is what an omitted value leaves in place.
+            /// NEXTCLOSINGAMOUNT; an omitted value is GROUP, the documented default.
             /// </summary>
             [DataMember]
             [EnsureElementInList(new string[] { "GROUP", "NBACCOUNTS", "CLOSINGAMOUNT", "NEXTCLOSINGAMOUNT" }, ErrorMessage = "Value for {0} is incorrect.")]
             [SwaggerWcfProperty(Example = "GROUP", Required = false, Description = "Sorted column : GROUP (default), NBACCOUNTS, CLOSINGAMOUNT, NEXTCLOSINGAMOUNT")]
-            public string sortedColumn { get; set; } = "ACCOUNT";
+            public string sortedColumn { get; set; } = "GROUP";
 
             [DataMember]
             [EnsureElementInList(new string[] { "ASC", "DESC" }, ErrorMessage = "Value for {0} is incorrect.")]

@@ -59,7 +59,7 @@ namespace ADODB
         private static readonly Regex s_rgxDerivedRest = new Regex(@"^\s*(?:AS\s+)?(\w+)\s*(?:WHERE\s+((?:(?!\b(?:GROUP|HAVING)\b).)*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxMinUnion = new Regex(@"\(\s*SELECT\s+(MIN|MAX)\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxAggregate = new Regex(@"^(MIN|MAX|SUM|COUNT|AVG)\s*\(", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\([^()]*\))*?)\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\((?<d>)|\)(?<-d>))*?(?(d)(?!)))\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
         {

@@ -207,48 +207,69 @@ namespace BackEnd.Tests
             {
                 origin = "STMTSTORE", foruser = "STMTTEST", language = "1033", type = "101", subtype = "1", name = p_strName, title = "Statements of the day", format = "12",
                 imppertyp = "0", curimpperval = "1", onlynotexported = "0", exppubpriv = "0", allaccounts = "1", fields = new[] { "ACCOUNT", "AMOUNT" },
-                execdatefrom = "2024-01-01", execdateto = "0", exectime = "08:00", periodtype = "1", periodday = "1"
+                execdatefrom = "2024-01-01", execdateto = "0", exectime = "00:00", periodtype = "1", periodday = "1"
             };
         }
 
         [Fact]
-        public void ExportSetupIsCreatedListedAndRunByTheReportWorker()
+        public void ScheduledExportAndDeletionRuleAreQueuedByTheWorkerWhenDueAndRun()
         {
-            foreach (int iRight in new[] { 6472, 6473, 6474, 6466, 6467 })
+            foreach (int iRight in new[] { 6472, 6473, 6474, 6476, 6466, 6467, 6531, 6535 })
                 m_oSrv.Grant(iRight, true);
-            string strName = "EXP" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", ExportReq(strName));
+            string strIdJob;
+            string strAccount = ImportStatement(out strIdJob);
+            object oIdStmt = Sql("SELECT IDSTMT FROM DTSACCTSTMT_STATEMENT WHERE LOCALACCOUNTID = ?", strAccount);
+            // Due: every day from 2024 at midnight. Never due: weekly, on no day of the week.
+            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", ExportReq("EXPDUE"));
             Ok(oRep);
-            string strId = Convert.ToString(oRep["elmntid"]);
-
+            string strDue = Convert.ToString(oRep["elmntid"]);
             oRep = m_oSrv.Post("DTSBKSTMT/exportingexportlist", new { getlist = "1" });
             Ok(oRep);
-            var oExport = ((ArrayList)oRep["exports"]).Cast<Dictionary<string, object>>().Single(e => Convert.ToString(e["elmntid"]) == strId);
-            Assert.Equal(strName, oExport["name"]);
-            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportdata", new { elmntid = strId });
+            Assert.Contains(((ArrayList)oRep["exports"]).Cast<Dictionary<string, object>>(), e => Convert.ToString(e["elmntid"]) == strDue && (string)e["name"] == "EXPDUE");
+            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportdata", new { elmntid = strDue });
             Ok(oRep);
             Assert.Equal(new[] { "ACCOUNT", "AMOUNT" }, ((ArrayList)((Dictionary<string, object>)oRep["data"])["fields"]).Cast<string>());
+            var oReq = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(new JavaScriptSerializer().Serialize(ExportReq("EXPNOTDUE")));
+            oReq["periodtype"] = "2";
+            oReq["periodweeknb"] = "1";
+            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oReq);
+            Ok(oRep);
+            string strNotDue = Convert.ToString(oRep["elmntid"]);
+            // A deletion rule of the statements of the account closed before today.
+            oRep = m_oSrv.Post("DTSBKSTMT/deletecreate", new
+            {
+                origin = "STMTSTORE", foruser = "STMTTEST", type = "201", name = "DELDUE", title = "Old statements", imppertyp = "2", curimppervalope = "1",
+                allaccounts = "0", accounts = new[] { strAccount }, execdatefrom = "2024-01-01", execdateto = "0", exectime = "00:00", periodtype = "1", periodday = "1"
+            });
+            Ok(oRep);
+            string strDelete = Convert.ToString(oRep["elmntid"]);
 
-            // A job of the export, queued as the scheduler queues it, is run by the worker's round.
-            string strIdJob = Guid.NewGuid().ToString().ToUpper();
-            Sql("INSERT INTO DTSSTMTRPTJOB (IDJOB, RPTID, JOBSTATUS, DATECREA, WORKGROUP, VPNAME) VALUES (?, ?, 0, {fn now()}, ?, 'STMTSTORE')", strIdJob, int.Parse(strId), m_oSrv.Workgroup);
             var oTasks = Worker();
             bool bContinue = true;
             while (bContinue)
+                oTasks.CreateRptJobStmt(m_oSrv.Workgroup, ref bContinue);
+            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strNotDue)));
+            bContinue = true;
+            while (bContinue)
                 oTasks.ExecRptJobStmt(m_oSrv.Workgroup, ref bContinue);
-            Assert.Equal(3, Convert.ToInt32(Sql("SELECT JOBSTATUS FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strIdJob)));
+
+            string strExpJob = (string)Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDue));
             oRep = m_oSrv.Post("DTSBKSTMT/expgenlist", new { bGetCount = true, filter = new { } });
             Ok(oRep);
             // The format engine stand-in runs no work: the job ends in error with the engine's message.
-            var oJob = ((ArrayList)oRep["expgenlist"]).Cast<Dictionary<string, object>>().Single(j => (string)j["expidjob"] == strIdJob);
+            var oJob = ((ArrayList)oRep["expgenlist"]).Cast<Dictionary<string, object>>().Single(j => (string)j["expidjob"] == strExpJob);
             Assert.Equal("3", oJob["expstatus"]);
             Assert.Contains("DBDTSACCTSTMT_TO_CSV", (string)oJob["expjoberror"]);
+            // The deletion rule ran: the statement is gone with its entries.
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT JOBSTATUS FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDelete))));
+            Assert.Null(Sql("SELECT IDSTMT FROM DTSACCTSTMT_STATEMENT WHERE LOCALACCOUNTID = ?", strAccount));
+            Assert.Null(Sql("SELECT IDENTRY FROM DTSACCTSTMT_ENTRY WHERE IDSTMT = ?", oIdStmt));
 
-            Ok(m_oSrv.Post("DTSBKSTMT/expgendelete", new { listexpjob = new[] { strIdJob } }));
-            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strIdJob));
-            m_oSrv.Grant(6476, true);
-            Ok(m_oSrv.Post("DTSBKSTMT/exportingexportdelete", new { exportslist = new[] { strId } }));
-            Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTID = ?", int.Parse(strId)));
+            Ok(m_oSrv.Post("DTSBKSTMT/expgendelete", new { listexpjob = new[] { strExpJob } }));
+            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strExpJob));
+            Ok(m_oSrv.Post("DTSBKSTMT/exportingexportdelete", new { exportslist = new[] { strDue, strNotDue } }));
+            Ok(m_oSrv.Post("DTSBKSTMT/deletedel", new { deleteslist = new[] { strDelete } }));
+            Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTID = ?", int.Parse(strDue)));
         }
 
         [Fact]
