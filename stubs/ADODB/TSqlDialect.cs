@@ -16,6 +16,10 @@
 // - (SELECT MIN(f(c)) FROM (SELECT e1 AS c FROM ... UNION ALL SELECT e2 FROM ...) t)
 //                                                         -> LEAST(COALESCE(m1, m2), COALESCE(m2, m1)), mi = (SELECT MIN(f(ei)) FROM ...)
 //   ((SELECT f(ei) FROM ...) when ei is itself an aggregate; MAX: GREATEST; for the same reason)
+// - 'a' + ? + 'b' (quoted literals and ? markers)         -> CONCAT('a', ?, 'b')
+//   Wherever + becomes CONCAT (here and in STUFF above), a NULL term gives NULL, as SQL Server's +
+//   does (CONCAT_NULL_YIELDS_NULL, on for OLE DB sessions); a NULL row of a FOR XML PATH list is left
+//   out as GROUP_CONCAT leaves it out, so CONCAT gives SQL Server's result in every form the code uses.
 // - [name]                                                -> `name`
 // - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
 // - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
@@ -41,7 +45,7 @@ namespace ADODB
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|UNION\s+ALL", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|UNION\s+ALL|\?\s*\+|\+\s*\?", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
         private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTop = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+(?!PERCENT\b|WITH\s+TIES\b)", RegexOptions.IgnoreCase);
@@ -59,6 +63,7 @@ namespace ADODB
         private static readonly Regex s_rgxDerivedRest = new Regex(@"^\s*(?:AS\s+)?(\w+)\s*(?:WHERE\s+((?:(?!\b(?:GROUP|HAVING)\b).)*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxMinUnion = new Regex(@"\(\s*SELECT\s+(MIN|MAX)\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxAggregate = new Regex(@"^(MIN|MAX|SUM|COUNT|AVG)\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxPlusMarker = new Regex(@"(?:N?\u0001\d+\u0001|\?)(?:\s*\+\s*(?:N?\u0001\d+\u0001|\?))+");
         private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\((?<d>)|\)(?<-d>))*?(?(d)(?!)))\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
@@ -97,6 +102,7 @@ namespace ADODB
             l_str = s_rgxCountGroups.Replace(l_str, "(SELECT COUNT(DISTINCT $1) + (COUNT(*) > COUNT($1)) FROM $2)");
             l_str = ReplaceCountDerived(l_str);
             l_str = ReplaceMinUnion(l_str);
+            l_str = s_rgxPlusMarker.Replace(l_str, m => m.Value.Contains("?") && m.Value.Contains("\u0001") ? "CONCAT(" + string.Join(",", m.Value.Split('+')) + ")" : m.Value);
             l_str = s_rgxBracket.Replace(l_str, "`$1`");
             l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
             l_str = ReplaceTop(l_str);

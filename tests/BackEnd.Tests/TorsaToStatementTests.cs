@@ -291,7 +291,7 @@ namespace BackEnd.Tests
             var oRep = m_oSrv.Post("DTSBKSTMT/reportingreportcreate", new
             {
                 origin = "STMTSTORE", foruser = "STMTTEST", language = "1033", type = "1", subtype = "5", name = "RPTSTMT", title = "General statement", format = "1",
-                imppertyp = "0", curimpperval = "1", group = "0", subgroup = "0", sort1 = "0", sort2 = "0", sort3 = "0",
+                imppertyp = "0", curimpperval = "1", group = "0", subgroup = "0", sort1 = "0", sort2 = "0", sort3 = "0", allaccounts = "0", accounts = new[] { "31009912345" },
                 execdatefrom = "2024-01-01", execdateto = "0", exectime = "08:00", periodtype = "1", periodday = "1"
             });
             Ok(oRep);
@@ -304,9 +304,12 @@ namespace BackEnd.Tests
             Ok(oRep);
             string strDelete = Convert.ToString(oRep["elmntid"]);
 
-            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportlist", new { });
+            // Listed for a part of one of its accounts.
+            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportlist", new { accountnumber = "0991234" });
             Ok(oRep);
             Assert.Equal("RPTSTMT", ((ArrayList)oRep["reports"]).Cast<Dictionary<string, object>>().Single(r => Convert.ToString(r["elmntid"]) == strReport)["name"]);
+            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportlist", new { });
+            Ok(oRep);
             // Reports and deletion rules share the setup table; each list shows its own kind only.
             Assert.DoesNotContain(((ArrayList)oRep["reports"]).Cast<Dictionary<string, object>>(), r => Convert.ToString(r["elmntid"]) == strDelete);
             oRep = m_oSrv.Post("DTSBKSTMT/deletelist", new { });
