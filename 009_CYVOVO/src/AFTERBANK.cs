@@ -444,6 +444,11 @@ namespace CYVOVO
                             var report = new IntradayReport()
                             {
                                 ReportLocalAccountId = p.iban ?? p.product,
+                                // The API gives neither the bank's BIC nor the account owner: the
+                                // statement import reads both from the transcoding table
+                                // RIB_BIC_OWNER_AVBAL (account|currency -> BIC|owner).
+                                ReportBICAccount = "$TRANSCO$",
+                                ReportAccountOwner = "$TRANSCO$",
                                 IBANAccountId = p.iban,
                                 AccountId = p.product,
                                 AccountCurrency = p.currency,

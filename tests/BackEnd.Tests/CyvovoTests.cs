@@ -103,6 +103,8 @@ namespace BackEnd.Tests
                 Assert.Equal(2, (int)intraday["NbofEntries"]);
                 JToken report = intraday["Report"][0];
                 Assert.Equal("ES9121000418450200051332", (string)report["ReportLocalAccountId"]);
+                // No BIC or owner from the API: the import reads them from the transcoding table.
+                Assert.Equal("$TRANSCO$", (string)report["ReportBICAccount"]);
                 Assert.Equal(new[] { "T1:12.5:False", "T2:100:True" }, report["Entry"].Select(e => (string)e["Reference"] + ":" + (decimal)e["Amount"] + ":" + (bool)e["CreditIndicator"]));
                 Assert.Equal(new DateTime(2024, 11, 18), (DateTime)report["Entry"][1]["ValueDateTime"]);
 
