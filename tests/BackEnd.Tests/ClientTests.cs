@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
@@ -134,6 +135,69 @@ namespace BackEnd.Tests
                 Assert.Equal("B64", login["pwdcryptype"]);
                 Assert.Equal("pw", Encoding.UTF8.GetString(Convert.FromBase64String((string)login["password"])));
             }
+        }
+
+        // J42 with SCAS: a user whose password is to be changed gets, from the login dialog, the warning
+        // and then the change-password dialog (the HResult SCAS answers is the one the dialog compares).
+        [Fact]
+        public void APasswordToChangeOpensTheChangePasswordDialog()
+        {
+            string config = typeof(BelmeMexClient).Assembly.Location + ".config";
+            string saved = File.ReadAllText(config);
+            using (var scas = new ScasFixture("SCASDIALOG"))
+            {
+                try
+                {
+                    var xml = XDocument.Parse(saved);
+                    foreach (var add in xml.Descendants("add"))
+                        if ((string)add.Attribute("key") == "http_servicehost_SCASServer")
+                            add.SetAttributeValue("value", scas.Url);
+                    xml.Save(config);
+                    var users = new UMAPILib.UMAPIUsers();
+                    users.OpenSingleUser(null, new UMAPILib.UMAPIUser { Workgroup = scas.Workgroup }, scas.User);
+                    ((UMAPILib.UMAPIUser)users[0]).IsDefaultPassword = true;
+                    ((UMAPILib.UMAPIUser)users[0]).Update();
+
+                    using (var driver = new DialogDriver(new Dictionary<string, Action<System.Windows.Forms.Form>>
+                    {
+                        ["BelmeMexClientLoginForm"] = f =>
+                        {
+                            ((System.Windows.Forms.ComboBox)DialogDriver.Find(f, "cbWorgroup")).SelectedItem = scas.Workgroup;
+                            DialogDriver.Find(f, "txtUser").Text = scas.User;
+                            DialogDriver.Find(f, "txtPassword").Text = scas.Password;
+                            ((System.Windows.Forms.Button)DialogDriver.Find(f, "buttonOK")).PerformClick();
+                            f.Close();
+                        },
+                        // The warning: go on to the change.
+                        ["MessageBoxForm"] = f => f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick(),
+                        ["BelmeMexClientPasswordForm"] = f => f.Close(),
+                    }))
+                    {
+                        new BelmeMexClient().DoLoginForm(LoginProductID.XCS, "2019", "Tests", LanguageID.English);
+                        Assert.Equal(new[] { "BelmeMexClientLoginForm", "MessageBoxForm", "BelmeMexClientPasswordForm" }, driver.Seen);
+                    }
+                }
+                finally
+                {
+                    File.WriteAllText(config, saved);
+                }
+            }
+        }
+
+        // The library's forward-only JSON reader (IDalroTorReader, ProgId FCSAPI.JSONREADER).
+        [Fact]
+        public void JsonReaderGivesAFilesTokensInOrder()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "{\"ref\":\"P1\",\"amounts\":[12.5,3]}");
+            IDalroTorReader reader = new FcsJsonReader();
+            reader.JsonFile(file);
+            var tokens = new List<string>();
+            while (reader.JsonRead())
+                tokens.Add(reader.JsonTokenType() + ":" + reader.JsonValue());
+            reader.JsonClose();
+            File.Delete(file);
+            Assert.Equal(new[] { "StartObject:", "PropertyName:ref", "String:P1", "PropertyName:amounts", "StartArray:", "Float:12.5", "Integer:3", "EndArray:", "EndObject:" }, tokens);
         }
 
         [Fact]
