@@ -18,6 +18,12 @@ for key in software/xrt/common software/raldevio/common; do
     > "$MONO_REGISTRY_PATH/LocalMachine/$key/values.xml"
 done
 
+# Field separator of the text files the anti-fraud bank-file dematerialisation reads (SELLATOR
+# OdbcSeparator: the text engine's Format value, here ";" as the code splits those files).
+text="$MONO_REGISTRY_PATH/LocalMachine/software/microsoft/office/16.0/access connectivity engine/engines/text"
+mkdir -p "$text"
+printf '<values>\n<value name="Format"\ntype="string">Delimited(;)</value>\n</values>\n' > "$text/values.xml"
+
 # The code builds its paths with backslashes.
 export MONO_IOMAP=all
 # CommonApplicationData\XRT and \RALDEVIO (notification, available-file and intraday settings,

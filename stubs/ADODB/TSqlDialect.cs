@@ -18,6 +18,7 @@
 // - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
 //                                                            or of the subquery's parentheses)
 // - GETDATE(), LEN(x), ISNULL(a, b)                       -> NOW(), CHAR_LENGTH(x), IFNULL(a, b)
+// - CONCAT(a, b, ...)                                     -> CONCAT_WS('', a, b, ...) (SQL Server's CONCAT reads NULL as '')
 // - CONVERT(VARCHAR(n), d, 20|120)                        -> LEFT(DATE_FORMAT(d, '%Y-%m-%d %H:%i:%s'), n)
 // - CONVERT(DATETIME|DATE, x[, 20|102|120|121])           -> CAST(x AS DATETIME|DATE)
 // Quoted literals are never touched. Everything else is passed as written.
@@ -37,7 +38,8 @@ namespace ADODB
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|\bCONCAT\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxConcat = new Regex(@"\bCONCAT\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
         private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTop = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+(?!PERCENT\b|WITH\s+TIES\b)", RegexOptions.IgnoreCase);
@@ -63,6 +65,7 @@ namespace ADODB
             List<string> l_lstLiterals = new List<string>();
             string l_str = s_rgxLiteral.Replace(p_strSql, m => { l_lstLiterals.Add(m.Value); return "\u0001" + (l_lstLiterals.Count - 1) + "\u0001"; });
 
+            l_str = s_rgxConcat.Replace(l_str, "CONCAT_WS('', ");
             l_str = s_rgxDeclareTable.Replace(l_str, "CREATE OR REPLACE TEMPORARY TABLE `@$1` ($2);");
             l_str = s_rgxBlock.Replace(l_str, "$1\r\n$2");
             if (s_rgxOutput.IsMatch(l_str))

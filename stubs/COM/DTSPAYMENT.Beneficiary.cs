@@ -151,6 +151,26 @@ namespace DTSPAYMENT
             }
         }
 
+        /// <summary>
+        /// The black-list control of a bank file (control task type 2, local exclusion list): each transaction of
+        /// DTSAFBANKFILECP whose creditor (account, or name) is a third party on the black list of the file's
+        /// store gets anomaly 200 (AFANOID 1, the code added to AFANODESC). True when one was found.
+        /// </summary>
+        public bool CtrlBlackList(string p_strFileId)
+        {
+            List<Dictionary<string, object>> l_lstRows = Query("SELECT C.POSITION, C.HPNUM, C.AFANODESC FROM DTSAFBANKFILECP C, DTSAFBANKFILE F WHERE C.FILE_ID = F.FILE_ID AND C.FILE_ID = ? AND EXISTS ("
+                + "SELECT 1 FROM DTSPAYBENEF B WHERE B.VPNAME = F.VPNAME AND B.BENEF_TYPELIST = 2 AND (B.BENEF_RIB IN (C.CREDITOR_ACCOUNT, C.CTL_CPTCREDIT) OR UPPER(B.BENEF_LABEL) = UPPER(C.CREDITOR_NAME)"
+                + " OR EXISTS (SELECT 1 FROM DTSPAYBENEFCPTE A WHERE A.VPNAME = B.VPNAME AND A.BENEF_NAME = B.BENEF_NAME AND A.BENEF_RIB IN (C.CREDITOR_ACCOUNT, C.CTL_CPTCREDIT))))", p_strFileId ?? "");
+            foreach (Dictionary<string, object> l_dicRow in l_lstRows)
+            {
+                string l_strDesc = Str(l_dicRow, "AFANODESC");
+                if (string.IsNullOrEmpty(l_strDesc)) l_strDesc = "200";
+                else if (Array.IndexOf(l_strDesc.Split(';'), "200") < 0) l_strDesc += ";200";
+                Query("UPDATE DTSAFBANKFILECP SET AFANOID = 1, AFANODESC = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", l_strDesc, p_strFileId, l_dicRow["POSITION"], l_dicRow["HPNUM"]);
+            }
+            return l_lstRows.Count > 0;
+        }
+
         // The user a change is made for: THDPART passes "$SYSTEM$" as UserName and the real user as FullUser_Name.
         private string ActionUser { get { return string.IsNullOrEmpty(FullUser_Name) ? UserName : FullUser_Name; } }
 

@@ -578,7 +578,12 @@ namespace DTSPAYMENT
     #region Controls, bank APIs, beneficiaries
     public class CTRLPAY : EngineObject
     {
-        public void CtrlTrn(string p_strFileId, string p_strRule, ref bool p_bCanceling) { throw NotHere("the control of transactions"); }
+        public void CtrlTrn(string p_strFileId, string p_strRule, ref bool p_bCanceling)
+        {
+            // Rule 2, the local black list of third parties, is kept by BENEFICIARY (DTSPAYMENT.Beneficiary.cs).
+            if (p_strRule != "2") throw NotHere("the control of transactions");
+            if (new BENEFICIARY { DsnFi = DsnFi, DsnFiType = DsnFiType, EntityName = EntityName }.CtrlBlackList(p_strFileId)) p_bCanceling = true;
+        }
         public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the Trustpair control"); }
         public bool FollowCtrlPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a Trustpair control"); }
         public void PostValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFile, string p_strIdJob) { throw NotHere("posting a validation to Trustpair"); }
