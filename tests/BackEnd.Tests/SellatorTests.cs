@@ -6,8 +6,8 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // 003 anti-fraud lists (J11): a page of the UN sanctions list, read as OfficialExclude builds
-    // it, on entries put in DTSAFUNENTRY (db/parts/003_SELLATOR.sql).
+    // 003 anti-fraud lists (J11): pages of the UN and OFAC sanctions lists, read as OfficialExclude builds
+    // them, on entries put in their tables (db/parts/003_SELLATOR.sql).
     public class SellatorTests
     {
         const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";
@@ -55,6 +55,28 @@ namespace BackEnd.Tests
             page.filter.searchprogram = "AL-QAIDA";
             Assert.Equal("ALPHA ONE", OfficialExclude.UnIdentityList(user, page, ref total).Single().name);
             Assert.Contains("DPRK", OfficialExclude.ProgramList("UN", user));
+        }
+
+        [Fact]
+        public void OfacEntryIsListedWithTheDetailsOfItsLists()
+        {
+            var user = new UMAPILib.UMAPIUser { Workgroup = CommonLibTests.Workgroup, Code = "ADMIN" };
+            int id = new Random().Next(1000000, 2000000000);
+            string name = "N" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            Exec("INSERT INTO DTSAFOFACSDNENTRY (SDNUID, LIST, LASTNAME, FIRSTNAME, SDNTYPE, PUBLISHDATE) VALUES (?, 'SDN', ?, NULL, 'Entity', '2024-05-06')", id, name);
+            Exec("INSERT INTO DTSAFOFACSDNPROGRAMLIST (SDNUID, LIST, PROGRAM) VALUES (?, 'SDN', 'IRAN'), (?, 'SDN', 'SDGT')", id, id);
+            Exec("INSERT INTO DTSAFOFACSDNADDRESSLIST (SDNUID, LIST, ADDRESS1, CITY, COUNTRY) VALUES (?, 'SDN', '1 Main St', 'Tehran', 'Iran')", id);
+
+            // The name and the address are put together as SQL Server does, a missing part read as empty.
+            int total = -1;
+            var page = new OfficialExclude.Ofacsqlparams { sortedColumn = "NAME", sortOrder = "asc", pageSize = 10, currentPage = 1, bGetCount = true,
+                filter = new OfficialExclude.Ofacsqlfilter { searchname = name, searchinfos = true } };
+            OfficialExclude.OfacIdentity entry = OfficialExclude.OfacIdentityList(user, page, ref total).Single();
+            Assert.Equal(1, total);
+            Assert.Equal(name, entry.name);
+            Assert.Equal(new[] { "IRAN", "SDGT" }, entry.program.OrderBy(p => p));
+            Assert.Equal("Tehran", entry.addresslist.Single().city);
+            Assert.Equal("1 Main St", entry.addresslist.Single().address);
         }
     }
 }

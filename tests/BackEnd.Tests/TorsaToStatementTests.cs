@@ -168,15 +168,133 @@ namespace BackEnd.Tests
             Assert.NotEqual(0, TorsaToFixture.Error(oRep));
         }
 
-        [Fact]
-        public void ThdPartAllInfoIsOnlyGivenForAStoreOfTheParties()
+        // A third party of the store STMTSTORE as THDPART and AF take it (beneficiary of the payment engine).
+        private static object ThdPart(string p_strCode, string p_strName, string p_strAccount)
         {
-            m_oSrv.Grant(6385, true);
-            var oRep = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "NOSUCHSTORE", code = "T1" });
-            Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
-            // STMTSTORE is a store (party of type 1000): the check lets the request through to the payment engine.
-            oRep = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "STMTSTORE", code = "T1" });
-            Assert.NotEqual("Data permission error", TorsaToFixture.Description(oRep));
+            return new
+            {
+                product = "STMTSTORE",
+                beneficiary = new
+                {
+                    identification = new { identification_code = p_strCode, beneficiary_name = p_strName, benef_bodytype = "2", country_code = "FR" },
+                    beneficiary_account = new { identifier_type = "IBAN", local_account_identifier = p_strAccount },
+                    beneficiary_otheraccount = new[] { new { type = "IBAN", country = "DE", account = "DE89370400440532013000" } }
+                }
+            };
+        }
+
+        private static object Identities(params string[] p_arrCodes)
+        {
+            return new { identitieslist = p_arrCodes.Select(c => new { product = "STMTSTORE", code = c }).ToArray() };
+        }
+
+        // The codes of a third-party list reply, in its order.
+        private static string[] Codes(Dictionary<string, object> p_oRep)
+        {
+            Ok(p_oRep);
+            return ((ArrayList)p_oRep["identities"]).Cast<Dictionary<string, object>>().Select(t => (string)t["benef_name"]).ToArray();
+        }
+
+        [Fact]
+        public void ThirdPartiesAreCreatedListedMovedToTheAntifraudListsImportedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6382, 6383, 6384, 6385, 6386, 6387, 6388, 6389, 6302, 6306, 6321, 6327 })
+                m_oSrv.Grant(iRight, true);
+            string strRun = "T" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant(), strA = strRun + "A", strB = strRun + "B", strC = strRun + "C";
+            try
+            {
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strA, "Alpha Trading", "FR7630004000031234567890143")));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strB, "Bravo Services", "FR7612345000019876543210987")));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartupdate", ThdPart(strB, "Bravo Services Ltd", "FR7612345000019876543210987")));
+                var oList = m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun }, sortedColumn = "LABEL", sortOrder = "DESC" });
+                Assert.Equal(new[] { strB, strA }, Codes(oList));
+                Assert.Equal(2, Convert.ToInt32(oList["totalRecords"]));
+                Assert.Equal(new[] { strA }, Codes(m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun }, sortedColumn = "LABEL", sortOrder = "DESC", pageSize = 1, currentPage = 2 })));
+                Assert.Equal(new[] { strB }, Codes(m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun, searchrib = "9876543210" } })));
+                var oInfo = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "STMTSTORE", code = strB });
+                Ok(oInfo);
+                Assert.Contains("<beneficiary_name>Bravo Services Ltd</beneficiary_name>", (string)oInfo["allinfo"]);
+
+                // Authorised goes to the white list, revoked to the black list; AF moves them back and forth.
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartauthorize", Identities(strA)));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartrevoke", Identities(strB)));
+                Assert.Equal(new[] { strA }, Codes(m_oSrv.Post("DTSAF/whitethdpartlist", new { filter = new { searchname = strRun } })));
+                Assert.Equal(new[] { strB }, Codes(m_oSrv.Post("DTSAF/blackthdpartlist", new { filter = new { searchname = strRun } })));
+                Ok(m_oSrv.Post("DTSAF/whitethdpartrevoke", Identities(strA)));
+                Assert.Equal(new[] { strA, strB }, Codes(m_oSrv.Post("DTSAF/blackthdpartlist", new { filter = new { searchname = strRun }, sortedColumn = "NAME" })));
+
+                var oImport = m_oSrv.Post("DTSTHDPART/thdpartimport", new { product = "STMTSTORE", beneficiary_list = new[] {
+                    new { identification = new { identification_code = strB, beneficiary_name = "Bravo", benef_bodytype = "2" } },
+                    new { identification = new { identification_code = strC, beneficiary_name = "Charlie", benef_bodytype = "1" } } } });
+                Ok(oImport);
+                Assert.Equal(new[] { 1, 1 }, new[] { Convert.ToInt32(oImport["iNbOfCrea"]), Convert.ToInt32(oImport["iNbOfMod"]) });
+                Assert.Equal(new[] { strA }, Codes(m_oSrv.Post("DTSAF/blackthdpartlist", new { filter = new { searchname = strRun } })));
+
+                Ok(m_oSrv.Post("DTSAF/blackthdpartdelete", Identities(strA)));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartdelete", Identities(strA, strB)));
+                Assert.Equal(new[] { strC }, Codes(m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun } })));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSPAYBENEFCPTE WHERE BENEF_NAME LIKE ?", strRun + "%");
+                Sql("DELETE FROM DTSPAYBENEF WHERE BENEF_NAME LIKE ?", strRun + "%");
+            }
+        }
+
+        [Fact]
+        public void ThirdPartyChangesNeedTheirRightAStoreOfThePartiesAndUnderFourEyesAnotherUser()
+        {
+            string strCode = "T" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            var oPolicy = new UMAPILib.PasswordPolicyWeb(new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup });
+            try
+            {
+                m_oSrv.Grant(6383, false);
+                var oRep = m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strCode, "Alpha", "FR7630004000031234567890143"));
+                Assert.Equal(new object[] { 6383, "Permission error" }, new object[] { TorsaToFixture.Error(oRep), TorsaToFixture.Description(oRep) });
+                m_oSrv.Grant(6383, true);
+                m_oSrv.Grant(6386, true);
+                oRep = m_oSrv.Post("DTSTHDPART/thdpartcreate", new { product = "NOSUCHSTORE", beneficiary = new { identification = new { identification_code = strCode, beneficiary_name = "Alpha", benef_bodytype = "2" } } });
+                Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
+
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strCode, "Alpha", "FR7630004000031234567890143")));
+                Assert.Contains("already exists", TorsaToFixture.Description(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strCode, "Alpha", "FR7630004000031234567890143"))));
+
+                // Four eyes: the user who made the last change may not authorise it.
+                oPolicy.FourEyesThdpartlist = true;
+                Assert.Equal("4 eyes error", TorsaToFixture.Description(m_oSrv.Post("DTSTHDPART/thdpartauthorize", Identities(strCode))));
+                Assert.Equal(0, Convert.ToInt32(Sql("SELECT BENEF_TYPELIST FROM DTSPAYBENEF WHERE VPNAME = 'STMTSTORE' AND BENEF_NAME = ?", strCode)));
+            }
+            finally
+            {
+                oPolicy.FourEyesThdpartlist = false;
+                Sql("DELETE FROM DTSPAYBENEFCPTE WHERE BENEF_NAME = ?", strCode);
+                Sql("DELETE FROM DTSPAYBENEF WHERE BENEF_NAME = ?", strCode);
+            }
+        }
+
+        [Fact]
+        public void MandateIsCreatedListedUpdatedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6341, 6342, 6345, 6346 })
+                m_oSrv.Grant(iRight, true);
+            string strRum = "RUM" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            Func<string, object> oMandate = l => new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456", label = l, payename = "Water Co", payeurname = "ACME",
+                datesign = "01/15/2024", datebegin = "02/01/2024", dateend = "12/31/2026", recurrence = "1", amountmin = 10, amountmax = 200 };
+            Func<string[]> oLabels = () => ((ArrayList)m_oSrv.Post("DTSAF/mandatelist", new { filter = new { searchRUM = strRum } })["mandatelist"])
+                .Cast<Dictionary<string, object>>().Select(m => (string)m["label"]).ToArray();
+            try
+            {
+                Ok(m_oSrv.Post("DTSAF/mandatecreate", oMandate("Water")));
+                Assert.Equal(new[] { "Water" }, oLabels());
+                Ok(m_oSrv.Post("DTSAF/mandateupdate", oMandate("Water bill")));
+                Assert.Equal(new[] { "Water bill" }, oLabels());
+                Ok(m_oSrv.Post("DTSAF/mandatedelete", new { identitieslist = new[] { new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456" } } }));
+                Assert.Empty(oLabels());
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFWHITEMANDAT WHERE REFERENCE = ?", strRum);
+            }
         }
 
         private static void Ok(Dictionary<string, object> p_oRep)
