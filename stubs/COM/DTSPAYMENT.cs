@@ -4,8 +4,8 @@
 // Lists and simple state changes are done on the MariaDB tables the service code names
 // (DTSPAYJOB, DTSAFJOB, DTSPAYORIFILE, DTSPAYBATCH, DTSPAYVIR, DTSAFBANKFILE, DTSAFBANKFILECP);
 // the work of the real engine (format conversion, import, batch constitution, bank file
-// generation and sending, editions, provider and bank API calls, beneficiaries) is not done
-// here: those members throw NotSupportedException saying so.
+// generation and sending, editions, provider and bank API calls) is not done here: those
+// members throw NotSupportedException saying so. Beneficiaries: DTSPAYMENT.Beneficiary.cs.
 // Like a COM engine, it reaches the database late-bound through ADODB (created by name).
 using System;
 using System.Collections.Generic;
