@@ -32,12 +32,9 @@ regset 'software\raldevio\common' INSTALLPATH "$bin/install"
 regset 'software\xrt\clint\setting' CLINT4_PATH "$root/stubs/Clint4/bin/Debug/"
 # Format engine settings, written by /DTS/apifmtproductsetupsave into this key when it exists.
 mkdir -p "$MONO_REGISTRY_PATH/LocalMachine/software/xrt/common/apifmt"
-
 # Field separator of the text files the anti-fraud bank-file dematerialisation reads (SELLATOR
 # OdbcSeparator: the text engine's Format value, here ";" as the code splits those files).
-text="$MONO_REGISTRY_PATH/LocalMachine/software/microsoft/office/16.0/access connectivity engine/engines/text"
-mkdir -p "$text"
-printf '<values>\n<value name="Format"\ntype="string">Delimited(;)</value>\n</values>\n' > "$text/values.xml"
+regset 'software\microsoft\office\16.0\access connectivity engine\engines\text' Format 'Delimited(;)'
 
 # The code builds its paths with backslashes.
 export MONO_IOMAP=all
