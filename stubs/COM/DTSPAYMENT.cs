@@ -4,8 +4,8 @@
 // Lists and simple state changes are done on the MariaDB tables the service code names
 // (DTSPAYJOB, DTSAFJOB, DTSPAYORIFILE, DTSPAYBATCH, DTSPAYVIR, DTSAFBANKFILE, DTSAFBANKFILECP);
 // the work of the real engine (format conversion, import, batch constitution, bank file
-// generation and sending, editions, provider and bank API calls, beneficiaries) is not done
-// here: those members throw NotSupportedException saying so.
+// generation and sending, editions, provider and bank API calls) is not done here: those
+// members throw NotSupportedException saying so. Beneficiaries: DTSPAYMENT.Beneficiary.cs.
 // Like a COM engine, it reaches the database late-bound through ADODB (created by name).
 using System;
 using System.Collections.Generic;
@@ -578,7 +578,12 @@ namespace DTSPAYMENT
     #region Controls, bank APIs, beneficiaries
     public class CTRLPAY : EngineObject
     {
-        public void CtrlTrn(string p_strFileId, string p_strRule, ref bool p_bCanceling) { throw NotHere("the control of transactions"); }
+        public void CtrlTrn(string p_strFileId, string p_strRule, ref bool p_bCanceling)
+        {
+            // Rule 2, the local black list of third parties, is kept by BENEFICIARY (DTSPAYMENT.Beneficiary.cs).
+            if (p_strRule != "2") throw NotHere("the control of transactions");
+            if (new BENEFICIARY { DsnFi = DsnFi, DsnFiType = DsnFiType, EntityName = EntityName }.CtrlBlackList(p_strFileId)) p_bCanceling = true;
+        }
         public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the Trustpair control"); }
         public bool FollowCtrlPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a Trustpair control"); }
         public void PostValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFile, string p_strIdJob) { throw NotHere("posting a validation to Trustpair"); }
@@ -617,17 +622,6 @@ namespace DTSPAYMENT
     public class CTRLPROC : EngineObject
     {
         public int CountInactive() { return Convert.ToInt32(Query("SELECT COUNT(*) AS NB FROM DTSPAYPROC WHERE STATUS = ?", 0)[0]["NB"]); }
-    }
-
-    public class BENEFICIARY : EngineObject
-    {
-        public string LstBenef(string p_strCurrentPage, string p_strPageSize, string p_strWhere, string p_strOrder) { throw NotHere("the beneficiary list"); }
-        public string AllInfoBenef(string p_strCode) { throw NotHere("the beneficiary details"); }
-        public void CreateBenef(string p_strXml, ref int p_iWithoutErr, ref int p_iNbOfCrea, ref int p_iNbOfMod, bool p_bFourEyes) { throw NotHere("creating beneficiaries"); }
-        public void UpdateBenef(string p_strXml, ref int p_iWithoutErr, ref int p_iNbOfCrea, ref int p_iNbOfMod, bool p_bFourEyes) { throw NotHere("updating beneficiaries"); }
-        public void MoveListBenef(string p_strXml, string p_strList, bool p_bFourEyes) { throw NotHere("moving beneficiaries between lists"); }
-        public void DeleteBenef(string p_strXml, bool p_bFourEyes) { throw NotHere("deleting beneficiaries"); }
-        public void ImportBenef(ref int p_iNbOfCrea, ref int p_iNbOfMod, ref int p_iWithoutErr, string p_strFile, bool p_bFourEyes) { throw NotHere("importing beneficiaries"); }
     }
     #endregion
 }
