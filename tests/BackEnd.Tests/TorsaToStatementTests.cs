@@ -471,9 +471,9 @@ namespace BackEnd.Tests
             while (bContinue)
                 oTasks.DematImpReportStmt(m_oSrv.Workgroup, ref bContinue);
 
-            var oRep = m_oSrv.Post("DTSBKSTMT/monitorjoblist", new { bGetCount = true, filter = new { idjob = strIdJob } });
+            var oRep = m_oSrv.Post("DTSBKSTMT/monitorjoblist", new { bGetCount = true, filter = new { searchidjob = strIdJob } });
             Ok(oRep);
-            var oJob = (Dictionary<string, object>)((ArrayList)oRep["list"])[0];
+            var oJob = (Dictionary<string, object>)Assert.Single((ArrayList)oRep["list"]);
             Assert.Equal("BNPAFRPPXXX", oJob["bank"]);
             Assert.Equal(1, oJob["nbacc"]);
             Assert.Equal(1, oJob["nbstmt"]);
