@@ -168,11 +168,8 @@ namespace TorsaTo
 
                         if (!m_dicWidgetInfo.Keys.Contains(m_strWebWorkgroup))
                         {
-                            // The key is inserted with a null value before the lookup runs, and
-                            // the real WidgetInfo is only stored at the end of this block. An
-                            // exception before that point leaves the key mapped to null.
-                            m_dicWidgetInfo.Add(m_strWebWorkgroup, null);
-
+                            // The WidgetInfo is only stored at the end of this block: a lookup
+                            // that throws leaves no entry, and the next call looks again.
                             string strPDSInitCatalog = "";
                             string strBCPInitCatalog = "";
                             string strBCPProfile = "FRPCOM";

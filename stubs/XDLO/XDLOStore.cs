@@ -3,7 +3,7 @@
 // references from database accounts to NT accounts, kept in one XML file. The file path comes
 // from the XDLO_STORE environment variable or appSetting, by default
 // <common application data>/XDLO/xdlo.xml. A missing file is created with workgroup WKGRP and
-// one data link CS to database backend on the local MariaDB.
+// the data links CS, BCP, PDS and NEXT to database backend on the local MariaDB.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -168,12 +168,17 @@ namespace XDLO_COM_SERVER
         private static XdloData Seed()
         {
             XdloNTAccount everyone = new XdloNTAccount { Name = Everyone, IsNTGroup = true };
-            XdloLink link = new XdloLink { Name = "CS", DataSource = "127.0.0.1", InitCatalog = "backend" };
-            foreach (string name in new[] { "dba", "dbo", "users" })
-                link.DBAccounts.Add(new XdloDBAccount { Name = name, User = "backend", Password = "backend" });
-            link.DBAccounts[2].References.Add(everyone.Guid);
             XdloGroup group = new XdloGroup { Name = DefaultWorkgroup };
-            group.Links.Add(link);
+            // CS (the product), BCP (transport), PDS (signature) and NEXT (payments of the
+            // accounting product, read by PAY sxacodetrnissuingagentbic): all on database backend.
+            foreach (string linkName in new[] { "CS", "BCP", "PDS", "NEXT" })
+            {
+                XdloLink link = new XdloLink { Name = linkName, DataSource = "127.0.0.1", InitCatalog = "backend" };
+                foreach (string name in new[] { "dba", "dbo", "users" })
+                    link.DBAccounts.Add(new XdloDBAccount { Name = name, User = "backend", Password = "backend" });
+                link.DBAccounts[2].References.Add(everyone.Guid);
+                group.Links.Add(link);
+            }
             group.NTAccounts.Add(everyone);
             XdloData data = new XdloData();
             data.Groups.Add(group);

@@ -105,7 +105,6 @@ namespace TorsaTo.PDSADMIN
 	/// One page of history entries; totalRecords counts matches across all pages, not the size of
 	/// this list.
 	/// </summary>
-	[DataContract]
 	public class HstListRep : ErrorRep
 	{
 		[DataMember]
@@ -118,7 +117,6 @@ namespace TorsaTo.PDSADMIN
 	/// <summary>
 	/// Distinct values offered to build the history filter (users, machines, applications).
 	/// </summary>
-	[DataContract]
 	public class HstLogFiltersRep : ErrorRep
 	{
 		[DataMember]
@@ -157,7 +155,6 @@ namespace TorsaTo.PDSADMIN
 		public string type { get; set; }
 	}
 
-	[DataContract]
 	public class PurgeParamRep : ErrorRep
 	{
 		[DataMember]
@@ -184,14 +181,12 @@ namespace TorsaTo.PDSADMIN
 		public int nbDaysToKeep {get; set; }
 	}
 
-	[DataContract]
 	public class SSStateRep : ErrorRep
 	{
 		[DataMember]
 		public string status { get; set; }
 	}
 
-	[DataContract]
 	public class PasswordPolicyRep : ErrorRep
 	{
 		[DataMember]
