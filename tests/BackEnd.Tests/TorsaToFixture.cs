@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.ServiceModel;
 using System.Text;
-using System.Threading;
 using System.Web.Script.Serialization;
 using Xunit;
 
@@ -146,73 +145,6 @@ namespace BackEnd.Tests
             RemoveUser();
             Environment.SetEnvironmentVariable("XDLO_STORE", m_strPreviousStore);
             try { Directory.Delete(InstallPath, true); } catch (IOException) { }
-        }
-    }
-
-    // A local listener standing in for an outside server the services call over HTTP (signature
-    // server, communication server): answers each path with the reply set for it (by default 200
-    // with error 0) and keeps the requests it received (path, SageUser header, body).
-    public sealed class StandInServer : IDisposable
-    {
-        public readonly string Url = "http://localhost:" + TestHost.FreePort();
-        private readonly HttpListener m_oListener = new HttpListener();
-        private readonly List<string[]> m_lstReceived = new List<string[]>();
-        private readonly Dictionary<string, object[]> m_dicReplies = new Dictionary<string, object[]>();
-
-        public StandInServer()
-        {
-            m_oListener.Prefixes.Add(Url + "/");
-            m_oListener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-        }
-
-        private void Serve()
-        {
-            while (true)
-            {
-                HttpListenerContext oCtx;
-                try { oCtx = m_oListener.GetContext(); }
-                catch (HttpListenerException) { return; }
-                catch (ObjectDisposedException) { return; }
-                string strBody = new StreamReader(oCtx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                object[] oReply;
-                lock (m_lstReceived)
-                {
-                    m_lstReceived.Add(new[] { oCtx.Request.Url.AbsolutePath, oCtx.Request.Headers["SageUser"], strBody });
-                    if (!m_dicReplies.TryGetValue(oCtx.Request.Url.AbsolutePath, out oReply))
-                        oReply = new object[] { 200, "OK", "{\"error\":{\"number\":0,\"description\":\"\"}}" };
-                }
-                byte[] aBody = Encoding.UTF8.GetBytes((string)oReply[2]);
-                oCtx.Response.StatusCode = (int)oReply[0];
-                oCtx.Response.StatusDescription = (string)oReply[1];
-                oCtx.Response.ContentType = "application/json";
-                // With its length the reply is read whole, whatever happens to the connection after.
-                oCtx.Response.ContentLength64 = aBody.Length;
-                oCtx.Response.OutputStream.Write(aBody, 0, aBody.Length);
-                oCtx.Response.Close();
-            }
-        }
-
-        public void Reply(string p_strPath, int p_iStatus, string p_strDescription, string p_strBody)
-        {
-            lock (m_lstReceived)
-                m_dicReplies[p_strPath] = new object[] { p_iStatus, p_strDescription, p_strBody };
-        }
-
-        public int Count
-        {
-            get { lock (m_lstReceived) return m_lstReceived.Count; }
-        }
-
-        public string[] LastReceived(string p_strPath)
-        {
-            lock (m_lstReceived)
-                return m_lstReceived.FindLast(r => r[0] == p_strPath);
-        }
-
-        public void Dispose()
-        {
-            m_oListener.Close();
         }
     }
 }

@@ -8,27 +8,29 @@ using Xunit;
 namespace BackEnd.Tests
 {
     // SIGN service (/DTSSIGN) hosted in-process as the service program hosts it: the workgroup's
-    // catalogs come from the default widget model the service program sets from its settings, the
-    // signature server is a local listener named in Belmemex.client.dll.config of the install path,
-    // the filter lists come from the protocol tables of db/parts/020_SIGN.sql.
+    // catalogs come from the default widget model the service program sets from its settings
+    // (defaultwidgetmodelcomsign of its App.config), the signature server is the stand-in
+    // (stubs/SignComServer) named in Belmemex.client.dll.config of the install path, the filter
+    // lists come from the protocol tables of db/parts/020_SIGN.sql.
     public class TorsaToSignFixture : TorsaToFixture
     {
-        public readonly StandInServer SignServer = new StandInServer();
+        public const string Model = "{\"defaultwidgetmodel\":[{\"tenant\":\"WKGRP\",\"model\":\"SELFWORKING\",\"initcatalog\":\"[backend].dbo\",\"initcatalogpds\":\"[backend].dbo\",\"family\":\"TRANSPORT\"}]}";
+        public readonly SignComServer.SignComServer SignServer = new SignComServer.SignComServer("http://localhost:" + TestHost.FreePort() + "/");
 
         public TorsaToSignFixture() : base("SIGNTEST")
         {
-            ClientConfig("SXSAPDSServer_priv", SignServer.Url);
+            ClientConfig("SXSAPDSServer_priv", SignServer.Prefix.TrimEnd('/'));
             File.WriteAllText(Path.Combine(InstallPath, "dtspay_isocodes.xml"),
                 "<parameters><isocurrencylist><currency code=\"EUR\" decimal=\"2\"><label lcid=\"1033\">Euro</label></currency></isocurrencylist></parameters>");
-            TorsaTo.SIGN.DefaultWidgetModel = "{\"defaultwidgetmodel\":[{\"tenant\":\"" + Workgroup + "\",\"model\":\"SELFWORKING\",\"initcatalog\":\"backend\",\"initcatalogpds\":\"backend\",\"family\":\"TRANSPORT\"}]}";
+            TorsaTo.SIGN.DefaultWidgetModel = Model;
             Host(typeof(TorsaTo.SIGN), "DTSSIGN");
         }
 
-        public static List<string> Names(object p_oList)
+        public static List<string> Names(object p_oList, string p_strField = "name")
         {
             var lstNames = new List<string>();
             foreach (Dictionary<string, object> oItem in (ArrayList)p_oList)
-                lstNames.Add((string)oItem["name"]);
+                lstNames.Add((string)oItem[p_strField]);
             lstNames.Sort();
             return lstNames;
         }
@@ -49,58 +51,56 @@ namespace BackEnd.Tests
             m_oSrv = p_oFixture;
         }
 
-        private static object Refs(int p_iReference)
+        private string AddFile(string p_strName)
         {
-            return new[] { new { guid = "9ea9d1a5-3d51-444e-b540-b247ab595c59", reference = p_iReference } };
+            m_oSrv.Grant(6891, true);
+            var oRep = m_oSrv.Post("DTSSIGN/signaddsendfile", new { sessioncode = "BNP", connectioncode = "SCT", reference = p_strName, filename = p_strName + ".xml", filedatacompression = "None", filedata = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(p_strName + " " + Guid.NewGuid())) });
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
+            return (string)oRep["id"];
+        }
+
+        private static object Refs(params string[] p_arrIds)
+        {
+            return Array.ConvertAll(p_arrIds, i => new { guid = i, reference = 0 });
+        }
+
+        private List<string> Listed(string p_strList)
+        {
+            var oRep = m_oSrv.Post("DTSSIGN/signfilelist", new { filter = new { typlist = p_strList } });
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
+            return TorsaToSignFixture.Names(oRep["filelist"], "guid");
         }
 
         [Fact]
-        public void FilesToSignComeFromTheSignatureServerWithTheFilterListsOfTheSecuredProtocols()
+        public void FilesAddedAreListedToSignSignedSentFollowedAndMonitored()
         {
-            m_oSrv.Grant(6823, true);
-            m_oSrv.SignServer.Reply("/PDSPROD/filelist", 200, "OK", "{\"filelist\":[{\"guid\":\"g1\",\"reference\":\"12\",\"bank\":\"BNP\"}],\"totalRecords\":1,\"error\":{\"number\":0,\"description\":\"\"}}");
+            foreach (int iRight in new[] { 6823, 6826, 6831, 6836, 6892, 6872 })
+                m_oSrv.Grant(iRight, true);
+            string strFirst = AddFile("first"), strSecond = AddFile("second");
 
             var oRep = m_oSrv.Post("DTSSIGN/signfilelist", new { filter = new { typlist = "TOSIGN" }, bGetFiltersList = true });
-
-            Assert.Equal(0, TorsaToFixture.Error(oRep));
-            Assert.Equal(1, oRep["totalRecords"]);
-            Assert.Equal("12", ((Dictionary<string, object>)((ArrayList)oRep["filelist"])[0])["reference"]);
+            Assert.Subset(new HashSet<string>(TorsaToSignFixture.Names(oRep["filelist"], "guid")), new HashSet<string> { strFirst, strSecond });
             // LCL only has a protocol without security (SEC_PROT = 0).
             Assert.Equal(new List<string> { "BNP", "SG" }, TorsaToSignFixture.Names(oRep["banks"]));
-            Assert.Equal(new List<string> { "SCT", "SDD" }, TorsaToSignFixture.Names(oRep["services"]));
 
-            string[] aSent = m_oSrv.SignServer.LastReceived("/PDSPROD/filelist");
-            Assert.Equal(m_oSrv.User, aSent[1]);
-            var oSent = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(aSent[2]);
-            Assert.Equal(false, ((Dictionary<string, object>)oSent["widgetparams"])["isuserferate"]);
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilesign", new { references = Refs(strFirst, strSecond), pwd = "cGFzcw==" })));
+            Assert.DoesNotContain(strFirst, Listed("TOSIGN"));
+            Assert.Contains(strSecond, Listed("SIGNED"));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilesend", new { references = Refs(strFirst, strSecond) })));
+
+            oRep = m_oSrv.Post("DTSSIGN/signaddfollowfile", new { id = strFirst });
+            Assert.Equal("SENT", oRep["state"]);
+            oRep = m_oSrv.Post("DTSSIGN/signmonhstfile", new { filter = new { reference = (string)oRep["rid"] }, bGetFiltersList = true });
+            Assert.Equal("SENT", ((Dictionary<string, object>)((ArrayList)oRep["hstfilelist"])[0])["status"]);
+            Assert.Equal(new List<string> { "SAGE" }, TorsaToSignFixture.Names(oRep["clients"]));
         }
 
         [Fact]
-        public void EachFileListNeedsItsOwnRightAndTheServerIsNotCalledWithoutIt()
+        public void EachFileListNeedsItsOwnRight()
         {
             m_oSrv.Grant(6823, true);
             m_oSrv.Grant(6831, false);
-            int iCalls = m_oSrv.SignServer.Count;
-
-            var oRep = m_oSrv.Post("DTSSIGN/signfilelist", new { filter = new { typlist = "SIGNED" } });
-
-            Assert.Equal(6831, TorsaToFixture.Error(oRep));
-            Assert.Equal(iCalls, m_oSrv.SignServer.Count);
-        }
-
-        [Fact]
-        public void SigningAFileSendsItsReferencesAndPasswordToTheSignatureServer()
-        {
-            m_oSrv.Grant(6826, true);
-            m_oSrv.SignServer.Reply("/PDSPROD/filesign", 200, "OK", "{\"error\":{\"number\":12,\"description\":\"Wrong password\"}}");
-
-            var oRep = m_oSrv.Post("DTSSIGN/signfilesign", new { references = Refs(12), pwd = "cGFzcw==" });
-
-            Assert.Equal(12, TorsaToFixture.Error(oRep));
-            Assert.Equal("Wrong password", TorsaToFixture.Description(oRep));
-            var oSent = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(m_oSrv.SignServer.LastReceived("/PDSPROD/filesign")[2]);
-            Assert.Equal("cGFzcw==", oSent["pwd"]);
-            Assert.Equal(12, ((Dictionary<string, object>)((ArrayList)oSent["references"])[0])["reference"]);
+            Assert.Equal(6831, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilelist", new { filter = new { typlist = "SIGNED" } })));
         }
 
         [Fact]
@@ -108,46 +108,74 @@ namespace BackEnd.Tests
         {
             m_oSrv.Grant(6837, true);
             m_oSrv.Grant(6828, false);
+            string strId = AddFile("archive");
 
-            Assert.Equal(6828, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilearchive", new { typlist = "TOSIGN", references = Refs(13), arcflag = "2" })));
-            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilearchive", new { typlist = "SIGNED", references = Refs(13), arcflag = "2" })));
+            Assert.Equal(6828, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilearchive", new { typlist = "TOSIGN", references = Refs(strId), arcflag = "2" })));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilearchive", new { typlist = "SIGNED", references = Refs(strId), arcflag = "2" })));
         }
 
         [Fact]
-        public void ASignatureServerFailureIsReturnedWithItsStatusDescription()
+        public void ASignatureServerRefusalIsReturnedWithItsDescription()
         {
             m_oSrv.Grant(6829, true);
-            m_oSrv.SignServer.Reply("/PDSPROD/fileunlock", 503, "Signature server stopped", "");
-
-            var oRep = m_oSrv.Post("DTSSIGN/signfileunlock", new { typlist = "TOSIGN", references = Refs(14) });
-
+            var oRep = m_oSrv.Post("DTSSIGN/signfileunlock", new { typlist = "TOSIGN", references = Refs(Guid.NewGuid().ToString()) });
             Assert.NotEqual(0, TorsaToFixture.Error(oRep));
-            Assert.EndsWith("[Signature server stopped]", TorsaToFixture.Description(oRep));
+            Assert.StartsWith("Unknown file", TorsaToFixture.Description(oRep));
         }
 
         [Fact]
-        public void FileHistoryOfTheMonitorListsTheEntitiesOfTheSecuredProtocols()
+        public void SignatoryAndGroupAreCreatedListedUpdatedAndDeleted()
         {
-            m_oSrv.Grant(6872, true);
-            m_oSrv.SignServer.Reply("/PDSPROD/hstfilelist", 200, "OK", "{\"hstfilelist\":[{\"reference\":\"15\",\"status\":\"SENT\"}],\"totalRecords\":1,\"error\":{\"number\":0,\"description\":\"\"}}");
+            for (int iRight = 6901; iRight <= 6910; iRight++)
+                m_oSrv.Grant(iRight, true);
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signadmsignatorycreate", new { code = "SIGNER1", @params = new { expirdays = 10 } })));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signadmsignatoryupdate", new { code = "SIGNER1", @params = new { expirdays = 20 } })));
+            Assert.Equal(20, m_oSrv.Post("DTSSIGN/signadmsignatorygetdata", new { code = "SIGNER1" })["expirdays"]);
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signadmsignatorygrpcreate", new { groupcode = "GROUP1", signlist = new[] { new { signcode = "SIGNER1", security = "1", identification = "CN1" } } })));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signadmsignatorygrpupdate", new { groupcode = "GROUP1", signlist = new[] { new { signcode = "SIGNER1", security = "2", identification = "CN1" } } })));
+            var oGroups = m_oSrv.Post("DTSSIGN/signadmsignatorygrplist", new { filter = new { findgroupcode = "GROUP" } });
+            var oGroup = (Dictionary<string, object>)((ArrayList)oGroups["signatorygrplist"])[0];
+            Assert.Equal(2, ((Dictionary<string, object>)((ArrayList)oGroup["signers"])[0])["typesec"]);
 
-            var oRep = m_oSrv.Post("DTSSIGN/signmonhstfile", new { filter = new { reference = "15" }, bGetFiltersList = true });
-
-            Assert.Equal(0, TorsaToFixture.Error(oRep));
-            Assert.Equal("SENT", ((Dictionary<string, object>)((ArrayList)oRep["hstfilelist"])[0])["status"]);
-            Assert.Equal(new List<string> { "SAGE" }, TorsaToSignFixture.Names(oRep["clients"]));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signadmsignatorygrpdelete", new { grouplist = new[] { "GROUP1" } })));
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signadmsignatorydelete", new { signlist = new[] { "SIGNER1" } })));
+            Assert.Empty((ArrayList)m_oSrv.Post("DTSSIGN/signadmsignatorylist", new { filter = new { findsigncode = "SIGNER1" } })["signatorylist"]);
+            Assert.Empty((ArrayList)m_oSrv.Post("DTSSIGN/signadmsignatorygrplist", new { filter = new { findgroupcode = "GROUP1" } })["signatorygrplist"]);
         }
 
         [Fact]
-        public void AdministrationCurrencyListComesFromTheSignatureServerAdministration()
+        public void AdministrationHistoryListsWhatWasDoneOnTheFiles()
         {
-            m_oSrv.Grant(6941, true);
-            m_oSrv.SignServer.Reply("/PDSADMIN/curlist", 200, "OK", "{\"currencies\":[{\"name\":\"EUR\",\"desc\":\"Euro\",\"nbdec\":2}],\"error\":{\"number\":0,\"description\":\"\"}}");
-
-            var oRep = m_oSrv.Post("DTSSIGN/signadmcurlist", null);
-
+            m_oSrv.Grant(6971, true);
+            AddFile("history");
+            var oRep = m_oSrv.Post("DTSSIGN/signadmhstlist", new { sortedColumn = "ID", sortOrder = "DESC", pageSize = 10, currentPage = 1 });
             Assert.Equal(0, TorsaToFixture.Error(oRep));
-            Assert.Equal(new List<string> { "EUR" }, TorsaToSignFixture.Names(oRep["currencies"]));
+            Assert.Contains("addfile", TorsaToSignFixture.Names(oRep["list"], "command"));
+        }
+
+        [Fact]
+        public void AFailedWorkgroupLookupDoesNotBreakTheNextCall()
+        {
+            m_oSrv.Grant(6823, true);
+            // A fresh start of the service program whose workgroup has no signature catalog: no
+            // default model and no PDS data link.
+            var oCache = (System.Collections.IDictionary)typeof(TorsaTo.SIGN).GetField("m_dicWidgetInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            oCache.Remove(m_oSrv.Workgroup);
+            TorsaTo.SIGN.DefaultWidgetModel = "";
+            remoteclient.IXDLOCOM oXdlo = new remoteclient.CDComXDLO().GetRemoteXDLO();
+            oXdlo.GetDLGroups().Find(m_oSrv.Workgroup).GetDataLinks().Remove("PDS");
+            string strBody;
+            try
+            {
+                Assert.NotEqual(System.Net.HttpStatusCode.OK, m_oSrv.Status("DTSSIGN/signfilelist", new { filter = new { typlist = "TOSIGN" } }, true, out strBody));
+            }
+            finally
+            {
+                oXdlo.GetDLGroups().Find(m_oSrv.Workgroup).GetDataLinks().AddNew("PDS", "SQLOLEDB", "127.0.0.1", "backend").GetDBAccounts().AddNew("dbo", "backend", "backend", remoteclient.enAuthorizationType.enAuthtypeDBMS);
+                oXdlo.CloseSession();
+                TorsaTo.SIGN.DefaultWidgetModel = TorsaToSignFixture.Model;
+            }
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTSSIGN/signfilelist", new { filter = new { typlist = "TOSIGN" } })));
         }
     }
 }

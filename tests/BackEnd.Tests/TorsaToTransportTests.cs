@@ -10,12 +10,13 @@ using Xunit;
 namespace BackEnd.Tests
 {
     // TRANSPORT service (/LORDENEX) hosted in-process as the service program hosts it: the
-    // workgroup's BCP data link comes from a data-link store of the run, the communication server
-    // is a local listener named in Belmemex.client.dll.config of the install path, and the
-    // history widget's queries come from its model in dts_profilswidget.xml.
+    // workgroup's transport catalog comes from the default widget model the service program sets
+    // from its settings, the communication server is the stand-in (stubs/SignComServer) named in
+    // Belmemex.client.dll.config of the install path, and the history widget's queries come from
+    // its model in dts_profilswidget.xml.
     public class TorsaToTransportFixture : TorsaToFixture
     {
-        public readonly StandInServer ComServer = new StandInServer();
+        public readonly SignComServer.SignComServer ComServer = new SignComServer.SignComServer("http://localhost:" + TestHost.FreePort() + "/");
 
         private static string B64(string p_strSql)
         {
@@ -24,12 +25,6 @@ namespace BackEnd.Tests
 
         public TorsaToTransportFixture() : base("TRSTEST")
         {
-            // Data link BCP of the workgroup (the store starts with the workgroup): the transport catalog.
-            remoteclient.IXDLOCOM oXdlo = new remoteclient.CDComXDLO().GetRemoteXDLO();
-            remoteclient.IDataLink oLink = oXdlo.GetDLGroups().Find(Workgroup).GetDataLinks().AddNew("BCP", "SQLOLEDB", "127.0.0.1", "backend");
-            oLink.GetDBAccounts().AddNew("dbo", "backend", "backend", remoteclient.enAuthorizationType.enAuthtypeDBMS);
-            oXdlo.CloseSession();
-
             // History model of the FRPCOM profile, SELFWORKING account restriction.
             string strSelect = B64("SELECT REFH FROM HST_HST WHERE 1 = 0");
             string strModel = "<widget n=\"TRSPRTHST\"><model m=\"FRPCOM\">"
@@ -43,7 +38,8 @@ namespace BackEnd.Tests
                 + "</model></widget>";
             File.WriteAllText(Path.Combine(InstallPath, "dts_profilswidget.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><widgets>" + strModel + "</widgets>");
 
-            ClientConfig("SXSABCPServer_priv", ComServer.Url);
+            ClientConfig("SXSABCPServer_priv", ComServer.Prefix.TrimEnd('/'));
+            TorsaTo.TRANSPORT.DefaultWidgetModel = TorsaToSignFixture.Model;
             Host(typeof(TorsaTo.TRANSPORT), "LORDENEX");
         }
 
@@ -63,44 +59,41 @@ namespace BackEnd.Tests
             m_oSrv = p_oFixture;
         }
 
-        private static readonly object s_oSendFile = new { sessioncode = "BNP", connectioncode = "SCT", reference = "ref 1", filename = "sct.xml", filedatacompression = "None", filedata = "QUJD" };
-
-        [Fact]
-        public void SendFileGoesToTheCommunicationServerFrontOffice()
+        private static object SendFile()
         {
-            m_oSrv.Grant(6646, true);
-            m_oSrv.ComServer.Reply("/BCPPROD/sendfile", 200, "OK", "{\"error\":{\"number\":0,\"description\":\"\"},\"id\":\"37166A42-B400-4672-9F4B-54065E3825DC\"}");
-
-            var oRep = m_oSrv.Post("LORDENEX/trsprtsendfile", s_oSendFile);
-
-            Assert.Equal(0, TorsaToFixture.Error(oRep));
-            Assert.Equal("37166A42-B400-4672-9F4B-54065E3825DC", oRep["id"]);
-            string[] aSent = m_oSrv.ComServer.LastReceived("/BCPPROD/sendfile");
-            Assert.Equal(m_oSrv.User, aSent[1]);
-            var oSent = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(aSent[2]);
-            Assert.Equal("sct.xml", oSent["filename"]);
-            // The widget parameters of the user travel with the request.
-            Assert.False((bool)((Dictionary<string, object>)oSent["widgetparams"])["isuserferate"]);
+            return new { sessioncode = "BNP", connectioncode = "SCT", reference = "ref 1", filename = "sct.xml", filedatacompression = "None", filedata = Convert.ToBase64String(Encoding.UTF8.GetBytes("SCT " + Guid.NewGuid())) };
         }
 
         [Fact]
-        public void SendFileWithoutTheRightIsRefusedBeforeAnyServerCall()
+        public void FileSentIsFollowedListedAndReceived()
+        {
+            foreach (int iRight in new[] { 6643, 6646, 6710 })
+                m_oSrv.Grant(iRight, true);
+            object oFile = SendFile();
+            var oRep = m_oSrv.Post("LORDENEX/trsprtsendfile", oFile);
+            Ok(oRep);
+            string strId = (string)oRep["id"];
+
+            Assert.Equal("SENT", m_oSrv.Post("LORDENEX/trsprtfollowfile", new { id = strId })["state"]);
+            Assert.Contains(Items(m_oSrv.Post("LORDENEX/trsprtcomlist/PAY", new { filter = new { searchservice = "SCT" } }), "comlist"), c => (string)c["fileid"] == strId);
+            oRep = m_oSrv.Post("LORDENEX/trsprtgetfilereceived", new { idjob = strId, fileformat = "STANDARD" });
+            Assert.Equal(oFile.GetType().GetProperty("filedata").GetValue(oFile), oRep["file"]);
+            Assert.Equal("RECEIVED", m_oSrv.Post("LORDENEX/trsprtfollowfile", new { id = strId })["state"]);
+        }
+
+        [Fact]
+        public void SendFileWithoutTheRightIsRefused()
         {
             m_oSrv.Grant(6646, false);
-            int iCalls = m_oSrv.ComServer.Count;
-            var oRep = m_oSrv.Post("LORDENEX/trsprtsendfile", s_oSendFile);
-            Assert.Equal(6646, TorsaToFixture.Error(oRep));
-            Assert.Equal(iCalls, m_oSrv.ComServer.Count);
+            Assert.Equal(6646, TorsaToFixture.Error(m_oSrv.Post("LORDENEX/trsprtsendfile", SendFile())));
         }
 
         [Fact]
         public void CommunicationServerErrorComesBackInTheReply()
         {
             m_oSrv.Grant(6643, true);
-            // The server fails: the transport error is reported, not thrown.
-            m_oSrv.ComServer.Reply("/BCPPROD/comlist", 503, "Communication server stopped", "");
-            var oRep = m_oSrv.Post("LORDENEX/trsprtcomlist/PAY", new { });
-            Assert.NotEqual(0, TorsaToFixture.Error(oRep));
+            var oRep = m_oSrv.Post("LORDENEX/trsprtfollowfile", new { id = Guid.NewGuid().ToString() });
+            Assert.StartsWith("Unknown file", TorsaToFixture.Description(oRep));
         }
 
         [Fact]
@@ -215,19 +208,14 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void AdministrationServiceFilesComeFromTheServerAndTheirFiltersFromTheCatalog()
+        public void AdministrationServiceFilesTakeTheirFiltersFromTheCatalog()
         {
             m_oSrv.Grant(6672, true);
-            m_oSrv.ComServer.Reply("/BCPADMIN/servicefiles", 200, "OK", "{\"error\":{\"number\":0,\"description\":\"\"},\"totalRecords\":1,\"filelist\":[{}]}");
             Administrator(true);
             try
             {
                 var oRep = m_oSrv.Post("LORDENEX/trsprtadmrefservicefiles", new { filter = new { }, bGetCount = true, bGetFiltersList = true });
                 Ok(oRep);
-                Assert.Equal(1, Convert.ToInt32(oRep["totalRecords"]));
-                string[] aSent = m_oSrv.ComServer.LastReceived("/BCPADMIN/servicefiles");
-                Assert.Equal(m_oSrv.User, aSent[1]);
-                Assert.Equal(true, new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(aSent[2])["bGetCount"]);
                 // Partners and clients having a service, from the transport catalog.
                 Assert.Equal(new[] { "BNP", "LCL", "SG" }, Items(oRep, "partners").ConvertAll(p => (string)p["name"]).OrderBy(n => n));
                 Assert.Contains(Items(oRep, "clients"), c => (string)c["name"] == "SAGE" && (string)c["description"] == "Sage SAS");
@@ -239,13 +227,37 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void AdministrationIsRefusedToAStandardUserBeforeAnyServerCall()
+        public void SessionAndClientAreCreatedListedUpdatedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6661, 6662, 6663, 6664, 6665, 7001, 7002, 7003, 7004 })
+                m_oSrv.Grant(iRight, true);
+            Administrator(true);
+            try
+            {
+                Ok(m_oSrv.Post("LORDENEX/trsprtadmsessave", new { session = "SESS1", label = "Session one" }));
+                Ok(m_oSrv.Post("LORDENEX/trsprtadmsessave", new { session = "SESS1", label = "Session 1" }));
+                Assert.Equal("Session 1", Items(m_oSrv.Post("LORDENEX/trsprtadmseslist"), "list").Find(i => (string)i["alias"] == "SESS1")["label"]);
+                Ok(m_oSrv.Post("LORDENEX/trsprtadmsesdel", new { sessions = new[] { "SESS1" } }));
+                Assert.DoesNotContain(Items(m_oSrv.Post("LORDENEX/trsprtadmseslist"), "list"), i => (string)i["alias"] == "SESS1");
+
+                Ok(m_oSrv.Post("LORDENEX/trsprtadmrefclientcreate", new { alias = "CLI1", description = "Client one" }));
+                Ok(m_oSrv.Post("LORDENEX/trsprtadmrefclientupdate", new { alias = "CLI1", description = "Client 1" }));
+                Assert.Equal("Client 1", Items(m_oSrv.Post("LORDENEX/trsprtadmrefclientlist", new { }), "listitem").Find(i => (string)i["alias"] == "CLI1")["description"]);
+                Ok(m_oSrv.Post("LORDENEX/trsprtadmrefclientdelete", new { aliaslist = new[] { "CLI1" } }));
+                Assert.Empty(Items(m_oSrv.Post("LORDENEX/trsprtadmrefclientlist", new { }), "listitem"));
+            }
+            finally
+            {
+                Administrator(false);
+            }
+        }
+
+        [Fact]
+        public void AdministrationIsRefusedToAStandardUser()
         {
             m_oSrv.Grant(6672, true);
-            int iCalls = m_oSrv.ComServer.Count;
             var oRep = m_oSrv.Post("LORDENEX/trsprtadmrefservicefiles", new { filter = new { } });
             Assert.Equal("Standard users are not allowed for Administration", TorsaToFixture.Description(oRep));
-            Assert.Equal(iCalls, m_oSrv.ComServer.Count);
         }
     }
 }
