@@ -35,6 +35,7 @@ namespace SignComServer
         // server ("PDS" or "BCP") + workgroup -> entity -> items
         private readonly Dictionary<string, Dictionary<string, List<Dictionary<string, object>>>> m_dicStores = new Dictionary<string, Dictionary<string, List<Dictionary<string, object>>>>();
         private int m_iCounter;
+        private int m_iReference;
         public readonly string Prefix;
 
         // Reply field holding the items of a list action, where it is not "list".
@@ -237,7 +238,7 @@ namespace SignComServer
             if (!Bool(oReq, "authdupfile") && lstFiles.Exists(f => Str(f, "filename") == Str(oReq, "filename") && Str(f, "filedata") == Str(oReq, "filedata")))
                 return Reply(2, "The file " + Str(oReq, "filename") + " has already been sent.");
             string strId = Guid.NewGuid().ToString().ToUpperInvariant();
-            string strRef = (++m_iCounter).ToString();
+            string strRef = (++m_iReference).ToString();
             var oFile = new Dictionary<string, object>
             {
                 { "id", strId }, { "guid", strId }, { "fileid", strId }, { "reference", strRef }, { "rid", strRef }, { "refext", Str(oReq, "reference") }, { "extref", Str(oReq, "reference") },
