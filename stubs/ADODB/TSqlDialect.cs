@@ -13,16 +13,25 @@
 // - (SELECT COUNT(*) FROM (SELECT t1.a, t2.b FROM ... [WHERE w]) t [WHERE v]) -> (SELECT COUNT(*) FROM ... WHERE (w) AND (v))
 //   with t.a, t.b in v read as t1.a, t2.b (plain column lists only)
 //   (MariaDB does not see the outer query's columns inside a derived table)
+// - (SELECT MIN(f(c)) FROM (SELECT e1 AS c FROM ... UNION ALL SELECT e2 FROM ...) t)
+//                                                         -> LEAST(COALESCE(m1, m2), COALESCE(m2, m1)), mi = (SELECT MIN(f(ei)) FROM ...)
+//   ((SELECT f(ei) FROM ...) when ei is itself an aggregate; MAX: GREATEST; for the same reason)
+// - 'a' + ? + 'b' (quoted literals and ? markers)         -> CONCAT('a', ?, 'b')
+//   Wherever + becomes CONCAT (here and in STUFF above), a NULL term gives NULL, as SQL Server's +
+//   does (CONCAT_NULL_YIELDS_NULL, on for OLE DB sessions); a NULL row of a FOR XML PATH list is left
+//   out as GROUP_CONCAT leaves it out, so CONCAT gives SQL Server's result in every form the code uses.
 // - [name]                                                -> `name`
 // - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
 // - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
 //                                                            or of the subquery's parentheses)
 // - GETDATE(), LEN(x), ISNULL(a, b)                       -> NOW(), CHAR_LENGTH(x), IFNULL(a, b)
+// - CONCAT(a, b, ...)                                     -> CONCAT_WS('', a, b, ...) (the code's own calls: SQL Server's CONCAT reads NULL as '')
 // - CONVERT(VARCHAR(n), d, 20|120)                        -> LEFT(DATE_FORMAT(d, '%Y-%m-%d %H:%i:%s'), n)
 // - CONVERT(DATETIME|DATE, x[, 20|102|120|121])           -> CAST(x AS DATETIME|DATE)
 // Quoted literals are never touched. Everything else is passed as written.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -37,7 +46,8 @@ namespace ADODB
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|\bCONCAT\s*\(|UNION\s+ALL|\?\s*\+|\+\s*\?", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxConcat = new Regex(@"\bCONCAT\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
         private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTop = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(\s*(\d+)\s*\)|(\d+))\s+(?!PERCENT\b|WITH\s+TIES\b)", RegexOptions.IgnoreCase);
@@ -53,7 +63,10 @@ namespace ADODB
         private static readonly Regex s_rgxCountDerived = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxPlainDerived = new Regex(@"^SELECT\s+((?:[\w.]+\s*,\s*)*[\w.]+)\s+(FROM\s(?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b)[^()])*?)(?:\s+WHERE\s+((?:(?!\b(?:GROUP|HAVING|ORDER|LIMIT|UNION)\b).)*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxDerivedRest = new Regex(@"^\s*(?:AS\s+)?(\w+)\s*(?:WHERE\s+((?:(?!\b(?:GROUP|HAVING)\b).)*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\([^()]*\))*?)\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxMinUnion = new Regex(@"\(\s*SELECT\s+(MIN|MAX)\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAggregate = new Regex(@"^(MIN|MAX|SUM|COUNT|AVG)\s*\(", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxPlusMarker = new Regex(@"(?:N?\u0001\d+\u0001|\?)(?:\s*\+\s*(?:N?\u0001\d+\u0001|\?))+");
+        private static readonly Regex s_rgxCountGroups = new Regex(@"\(\s*SELECT\s+COUNT\(\*\)\s+FROM\s+\(\s*SELECT\s+([\w.]+)\s+FROM\s+((?:[^()]|\((?<d>)|\)(?<-d>))*?(?(d)(?!)))\s+GROUP\s+BY\s+\1\s*\)\s*\w+\s*\)", RegexOptions.IgnoreCase);
 
         internal static string ToMariaDb(string p_strSql)
         {
@@ -63,6 +76,7 @@ namespace ADODB
             List<string> l_lstLiterals = new List<string>();
             string l_str = s_rgxLiteral.Replace(p_strSql, m => { l_lstLiterals.Add(m.Value); return "\u0001" + (l_lstLiterals.Count - 1) + "\u0001"; });
 
+            l_str = s_rgxConcat.Replace(l_str, "CONCAT_WS('', ");
             l_str = s_rgxDeclareTable.Replace(l_str, "CREATE OR REPLACE TEMPORARY TABLE `@$1` ($2);");
             l_str = s_rgxBlock.Replace(l_str, "$1\r\n$2");
             if (s_rgxOutput.IsMatch(l_str))
@@ -90,6 +104,8 @@ namespace ADODB
             l_str = ReplaceStuff(l_str);
             l_str = s_rgxCountGroups.Replace(l_str, "(SELECT COUNT(DISTINCT $1) + (COUNT(*) > COUNT($1)) FROM $2)");
             l_str = ReplaceCountDerived(l_str);
+            l_str = ReplaceMinUnion(l_str);
+            l_str = s_rgxPlusMarker.Replace(l_str, m => m.Value.Contains("?") && m.Value.Contains("\u0001") ? "CONCAT(" + string.Join(",", m.Value.Split('+')) + ")" : m.Value);
             l_str = s_rgxBracket.Replace(l_str, "`$1`");
             l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
             l_str = ReplaceTop(l_str);
@@ -162,6 +178,50 @@ namespace ADODB
                 if (l_oRest.Groups[2].Success) l_lstWhere.Add("(" + l_strOuter.Trim() + ")");
                 string l_strCount = "(SELECT COUNT(*) " + l_oInner.Groups[2].Value.Trim() + (l_lstWhere.Count > 0 ? " WHERE " + string.Join(" AND ", l_lstWhere) : "") + ")";
                 p_str = p_str.Substring(0, l_oMatch.Index) + l_strCount + p_str.Substring(l_iEnd + 1);
+            }
+            return p_str;
+        }
+
+        /// <summary>MIN/MAX over a UNION ALL derived table is the least/greatest of each branch's MIN/MAX
+        /// (a branch that is itself an aggregate gives its one value).</summary>
+        private static string ReplaceMinUnion(string p_str)
+        {
+            MatchCollection l_oMatches = s_rgxMinUnion.Matches(p_str);
+            for (int l_iMatch = l_oMatches.Count - 1; l_iMatch >= 0; l_iMatch--)
+            {
+                Match l_oMatch = l_oMatches[l_iMatch];
+                int l_iEnd = Closing(p_str, l_oMatch.Index);
+                int l_iArgEnd = Closing(p_str, l_oMatch.Index + l_oMatch.Length - 1);
+                if (l_iEnd < 0 || l_iArgEnd < 0 || !Regex.IsMatch(p_str.Substring(l_iArgEnd + 1, l_iEnd - l_iArgEnd - 1), @"^\s*FROM\s*\(\s*SELECT\s", RegexOptions.IgnoreCase)) continue;
+                int l_iDerived = p_str.IndexOf('(', l_iArgEnd + 1);
+                int l_iDerivedEnd = Closing(p_str, l_iDerived);
+                if (l_iDerivedEnd < 0 || !Regex.IsMatch(p_str.Substring(l_iDerivedEnd + 1, l_iEnd - l_iDerivedEnd - 1), @"^\s*\w+\s*$")) continue;
+                string l_strBody = Regex.Replace(p_str.Substring(l_iDerived + 1, l_iDerivedEnd - l_iDerived - 1), @"\s+", " ").Trim();
+                List<string> l_lstBranches = new List<string>();
+                for (int l_iUnion; (l_iUnion = TopLevel(l_strBody, " UNION ALL ")) >= 0; l_strBody = l_strBody.Substring(l_iUnion + 11))
+                    l_lstBranches.Add(l_strBody.Substring(0, l_iUnion));
+                l_lstBranches.Add(l_strBody);
+                if (l_lstBranches.Count < 2) continue;
+                string l_strFunction = l_oMatch.Groups[1].Value.ToUpperInvariant();
+                string l_strArg = p_str.Substring(l_oMatch.Index + l_oMatch.Length, l_iArgEnd - l_oMatch.Index - l_oMatch.Length);
+                string l_strColumn = null;
+                List<string> l_lstValues = new List<string>();
+                foreach (string l_strBranch in l_lstBranches)
+                {
+                    int l_iFrom = TopLevel(l_strBranch, " FROM ");
+                    if (!l_strBranch.StartsWith("SELECT ", StringComparison.OrdinalIgnoreCase) || l_iFrom < 0) break;
+                    string l_strExpr = l_strBranch.Substring(7, l_iFrom - 7).Trim();
+                    Match l_oAlias = Regex.Match(l_strExpr, @"^(.*?)\s+AS\s+(\w+)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                    if (l_oAlias.Success) l_strExpr = l_oAlias.Groups[1].Value;
+                    if (l_strColumn == null) l_strColumn = l_oAlias.Success ? l_oAlias.Groups[2].Value : l_strExpr;
+                    string l_strValue = Regex.Replace(l_strArg, @"(?<![\w.])" + Regex.Escape(l_strColumn) + @"\b", m => "(" + l_strExpr + ")", RegexOptions.IgnoreCase);
+                    l_lstValues.Add("(SELECT " + (s_rgxAggregate.IsMatch(l_strExpr) ? l_strValue : l_strFunction + "(" + l_strValue + ")") + l_strBranch.Substring(l_iFrom) + ")");
+                }
+                if (l_lstValues.Count < l_lstBranches.Count) continue;
+                List<string> l_lstFirsts = new List<string>();
+                for (int l_i = 0; l_i < l_lstValues.Count; l_i++)
+                    l_lstFirsts.Add("COALESCE(" + string.Join(", ", l_lstValues.Skip(l_i).Concat(l_lstValues.Take(l_i))) + ")");
+                p_str = p_str.Substring(0, l_oMatch.Index) + (l_strFunction == "MIN" ? "LEAST(" : "GREATEST(") + string.Join(", ", l_lstFirsts) + ")" + p_str.Substring(l_iEnd + 1);
             }
             return p_str;
         }

@@ -99,25 +99,28 @@ namespace BackEnd.Tests
             Assert.Contains("\"nbrstmtcreated\": \"1\"", strReport);
         }
 
-        private static object BalancesReq(string p_strAccount, string p_strBalanceType)
+        private static object BalancesReq(string p_strAccount, string p_strBalanceType, string p_strDate = "2024-03-05")
         {
-            return new { bGetCount = true, filter = new { balancetype = p_strBalanceType, account = p_strAccount, searchdateto = "2024-03-05", useintradays = false } };
+            return new { bGetCount = true, filter = new { balancetype = p_strBalanceType, account = p_strAccount, searchdateto = p_strDate, useintradays = false } };
         }
 
-        [Fact]
-        public void BalancesListGivesTheImportedStatementBalance()
+        [Theory]
+        [InlineData("1", "2024-03-05", "next")]   // by value date: the balance of the day asked
+        [InlineData("0", "2024-03-06", "")]       // by operation date: the last statement before the day asked
+        public void BalancesListGivesTheImportedStatementBalance(string p_strBalanceType, string p_strDate, string p_strDay)
         {
+            m_oSrv.Grant(6450, true);
             m_oSrv.Grant(6451, true);
             string strIdJob;
             string strAccount = ImportStatement(out strIdJob);
 
-            var oRep = m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq(strAccount, "1"));
+            var oRep = m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq(strAccount, p_strBalanceType, p_strDate));
             Assert.Equal(0, TorsaToFixture.Error(oRep));
             Assert.Equal(1, Convert.ToInt32(oRep["totalRecords"]));
             var oBalance = (Dictionary<string, object>)((ArrayList)oRep["accountbalancelist"])[0];
             Assert.Equal("ACME", oBalance["entity"]);
-            Assert.Equal("1,150.50", oBalance["nextcalcclosingamount"]);
-            Assert.Equal("200.50", oBalance["nexttotalcredit"]);
+            Assert.Equal("1,150.50", oBalance[p_strDay + "calcclosingamount"]);
+            Assert.Equal("200.50", oBalance[p_strDay + "totalcredit"]);
         }
 
         [Fact]
@@ -168,15 +171,133 @@ namespace BackEnd.Tests
             Assert.NotEqual(0, TorsaToFixture.Error(oRep));
         }
 
-        [Fact]
-        public void ThdPartAllInfoIsOnlyGivenForAStoreOfTheParties()
+        // A third party of the store STMTSTORE as THDPART and AF take it (beneficiary of the payment engine).
+        private static object ThdPart(string p_strCode, string p_strName, string p_strAccount)
         {
-            m_oSrv.Grant(6385, true);
-            var oRep = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "NOSUCHSTORE", code = "T1" });
-            Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
-            // STMTSTORE is a store (party of type 1000): the check lets the request through to the payment engine.
-            oRep = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "STMTSTORE", code = "T1" });
-            Assert.NotEqual("Data permission error", TorsaToFixture.Description(oRep));
+            return new
+            {
+                product = "STMTSTORE",
+                beneficiary = new
+                {
+                    identification = new { identification_code = p_strCode, beneficiary_name = p_strName, benef_bodytype = "2", country_code = "FR" },
+                    beneficiary_account = new { identifier_type = "IBAN", local_account_identifier = p_strAccount },
+                    beneficiary_otheraccount = new[] { new { type = "IBAN", country = "DE", account = "DE89370400440532013000" } }
+                }
+            };
+        }
+
+        private static object Identities(params string[] p_arrCodes)
+        {
+            return new { identitieslist = p_arrCodes.Select(c => new { product = "STMTSTORE", code = c }).ToArray() };
+        }
+
+        // The codes of a third-party list reply, in its order.
+        private static string[] Codes(Dictionary<string, object> p_oRep)
+        {
+            Ok(p_oRep);
+            return ((ArrayList)p_oRep["identities"]).Cast<Dictionary<string, object>>().Select(t => (string)t["benef_name"]).ToArray();
+        }
+
+        [Fact]
+        public void ThirdPartiesAreCreatedListedMovedToTheAntifraudListsImportedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6382, 6383, 6384, 6385, 6386, 6387, 6388, 6389, 6302, 6306, 6321, 6327 })
+                m_oSrv.Grant(iRight, true);
+            string strRun = "T" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant(), strA = strRun + "A", strB = strRun + "B", strC = strRun + "C";
+            try
+            {
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strA, "Alpha Trading", "FR7630004000031234567890143")));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strB, "Bravo Services", "FR7612345000019876543210987")));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartupdate", ThdPart(strB, "Bravo Services Ltd", "FR7612345000019876543210987")));
+                var oList = m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun }, sortedColumn = "LABEL", sortOrder = "DESC" });
+                Assert.Equal(new[] { strB, strA }, Codes(oList));
+                Assert.Equal(2, Convert.ToInt32(oList["totalRecords"]));
+                Assert.Equal(new[] { strA }, Codes(m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun }, sortedColumn = "LABEL", sortOrder = "DESC", pageSize = 1, currentPage = 2 })));
+                Assert.Equal(new[] { strB }, Codes(m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun, searchrib = "9876543210" } })));
+                var oInfo = m_oSrv.Post("DTSTHDPART/thdpartallinfo", new { product = "STMTSTORE", code = strB });
+                Ok(oInfo);
+                Assert.Contains("<beneficiary_name>Bravo Services Ltd</beneficiary_name>", (string)oInfo["allinfo"]);
+
+                // Authorised goes to the white list, revoked to the black list; AF moves them back and forth.
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartauthorize", Identities(strA)));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartrevoke", Identities(strB)));
+                Assert.Equal(new[] { strA }, Codes(m_oSrv.Post("DTSAF/whitethdpartlist", new { filter = new { searchname = strRun } })));
+                Assert.Equal(new[] { strB }, Codes(m_oSrv.Post("DTSAF/blackthdpartlist", new { filter = new { searchname = strRun } })));
+                Ok(m_oSrv.Post("DTSAF/whitethdpartrevoke", Identities(strA)));
+                Assert.Equal(new[] { strA, strB }, Codes(m_oSrv.Post("DTSAF/blackthdpartlist", new { filter = new { searchname = strRun }, sortedColumn = "NAME" })));
+
+                var oImport = m_oSrv.Post("DTSTHDPART/thdpartimport", new { product = "STMTSTORE", beneficiary_list = new[] {
+                    new { identification = new { identification_code = strB, beneficiary_name = "Bravo", benef_bodytype = "2" } },
+                    new { identification = new { identification_code = strC, beneficiary_name = "Charlie", benef_bodytype = "1" } } } });
+                Ok(oImport);
+                Assert.Equal(new[] { 1, 1 }, new[] { Convert.ToInt32(oImport["iNbOfCrea"]), Convert.ToInt32(oImport["iNbOfMod"]) });
+                Assert.Equal(new[] { strA }, Codes(m_oSrv.Post("DTSAF/blackthdpartlist", new { filter = new { searchname = strRun } })));
+
+                Ok(m_oSrv.Post("DTSAF/blackthdpartdelete", Identities(strA)));
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartdelete", Identities(strA, strB)));
+                Assert.Equal(new[] { strC }, Codes(m_oSrv.Post("DTSTHDPART/thdpartlist", new { filter = new { searchname = strRun } })));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSPAYBENEFCPTE WHERE BENEF_NAME LIKE ?", strRun + "%");
+                Sql("DELETE FROM DTSPAYBENEF WHERE BENEF_NAME LIKE ?", strRun + "%");
+            }
+        }
+
+        [Fact]
+        public void ThirdPartyChangesNeedTheirRightAStoreOfThePartiesAndUnderFourEyesAnotherUser()
+        {
+            string strCode = "T" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            var oPolicy = new UMAPILib.PasswordPolicyWeb(new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup });
+            try
+            {
+                m_oSrv.Grant(6383, false);
+                var oRep = m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strCode, "Alpha", "FR7630004000031234567890143"));
+                Assert.Equal(new object[] { 6383, "Permission error" }, new object[] { TorsaToFixture.Error(oRep), TorsaToFixture.Description(oRep) });
+                m_oSrv.Grant(6383, true);
+                m_oSrv.Grant(6386, true);
+                oRep = m_oSrv.Post("DTSTHDPART/thdpartcreate", new { product = "NOSUCHSTORE", beneficiary = new { identification = new { identification_code = strCode, beneficiary_name = "Alpha", benef_bodytype = "2" } } });
+                Assert.Equal("Data permission error", TorsaToFixture.Description(oRep));
+
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strCode, "Alpha", "FR7630004000031234567890143")));
+                Assert.Contains("already exists", TorsaToFixture.Description(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strCode, "Alpha", "FR7630004000031234567890143"))));
+
+                // Four eyes: the user who made the last change may not authorise it.
+                oPolicy.FourEyesThdpartlist = true;
+                Assert.Equal("4 eyes error", TorsaToFixture.Description(m_oSrv.Post("DTSTHDPART/thdpartauthorize", Identities(strCode))));
+                Assert.Equal(0, Convert.ToInt32(Sql("SELECT BENEF_TYPELIST FROM DTSPAYBENEF WHERE VPNAME = 'STMTSTORE' AND BENEF_NAME = ?", strCode)));
+            }
+            finally
+            {
+                oPolicy.FourEyesThdpartlist = false;
+                Sql("DELETE FROM DTSPAYBENEFCPTE WHERE BENEF_NAME = ?", strCode);
+                Sql("DELETE FROM DTSPAYBENEF WHERE BENEF_NAME = ?", strCode);
+            }
+        }
+
+        [Fact]
+        public void MandateIsCreatedListedUpdatedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6341, 6342, 6345, 6346 })
+                m_oSrv.Grant(iRight, true);
+            string strRum = "RUM" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            Func<string, object> oMandate = l => new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456", label = l, payename = "Water Co", payeurname = "ACME",
+                datesign = "01/15/2024", datebegin = "02/01/2024", dateend = "12/31/2026", recurrence = "1", amountmin = 10, amountmax = 200 };
+            Func<string[]> oLabels = () => ((ArrayList)m_oSrv.Post("DTSAF/mandatelist", new { filter = new { searchRUM = strRum } })["mandatelist"])
+                .Cast<Dictionary<string, object>>().Select(m => (string)m["label"]).ToArray();
+            try
+            {
+                Ok(m_oSrv.Post("DTSAF/mandatecreate", oMandate("Water")));
+                Assert.Equal(new[] { "Water" }, oLabels());
+                Ok(m_oSrv.Post("DTSAF/mandateupdate", oMandate("Water bill")));
+                Assert.Equal(new[] { "Water bill" }, oLabels());
+                Ok(m_oSrv.Post("DTSAF/mandatedelete", new { identitieslist = new[] { new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456" } } }));
+                Assert.Empty(oLabels());
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFWHITEMANDAT WHERE REFERENCE = ?", strRum);
+            }
         }
 
         private static void Ok(Dictionary<string, object> p_oRep)
@@ -204,48 +325,69 @@ namespace BackEnd.Tests
             {
                 origin = "STMTSTORE", foruser = "STMTTEST", language = "1033", type = "101", subtype = "1", name = p_strName, title = "Statements of the day", format = "12",
                 imppertyp = "0", curimpperval = "1", onlynotexported = "0", exppubpriv = "0", allaccounts = "1", fields = new[] { "ACCOUNT", "AMOUNT" },
-                execdatefrom = "2024-01-01", execdateto = "0", exectime = "08:00", periodtype = "1", periodday = "1"
+                execdatefrom = "2024-01-01", execdateto = "0", exectime = "00:00", periodtype = "1", periodday = "1"
             };
         }
 
         [Fact]
-        public void ExportSetupIsCreatedListedAndRunByTheReportWorker()
+        public void ScheduledExportAndDeletionRuleAreQueuedByTheWorkerWhenDueAndRun()
         {
-            foreach (int iRight in new[] { 6472, 6473, 6474, 6466, 6467 })
+            foreach (int iRight in new[] { 6472, 6473, 6474, 6476, 6466, 6467, 6531, 6535 })
                 m_oSrv.Grant(iRight, true);
-            string strName = "EXP" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", ExportReq(strName));
+            string strIdJob;
+            string strAccount = ImportStatement(out strIdJob);
+            object oIdStmt = Sql("SELECT IDSTMT FROM DTSACCTSTMT_STATEMENT WHERE LOCALACCOUNTID = ?", strAccount);
+            // Due: every day from 2024 at midnight. Never due: weekly, on no day of the week.
+            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", ExportReq("EXPDUE"));
             Ok(oRep);
-            string strId = Convert.ToString(oRep["elmntid"]);
-
+            string strDue = Convert.ToString(oRep["elmntid"]);
             oRep = m_oSrv.Post("DTSBKSTMT/exportingexportlist", new { getlist = "1" });
             Ok(oRep);
-            var oExport = ((ArrayList)oRep["exports"]).Cast<Dictionary<string, object>>().Single(e => Convert.ToString(e["elmntid"]) == strId);
-            Assert.Equal(strName, oExport["name"]);
-            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportdata", new { elmntid = strId });
+            Assert.Contains(((ArrayList)oRep["exports"]).Cast<Dictionary<string, object>>(), e => Convert.ToString(e["elmntid"]) == strDue && (string)e["name"] == "EXPDUE");
+            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportdata", new { elmntid = strDue });
             Ok(oRep);
             Assert.Equal(new[] { "ACCOUNT", "AMOUNT" }, ((ArrayList)((Dictionary<string, object>)oRep["data"])["fields"]).Cast<string>());
+            var oReq = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(new JavaScriptSerializer().Serialize(ExportReq("EXPNOTDUE")));
+            oReq["periodtype"] = "2";
+            oReq["periodweeknb"] = "1";
+            oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oReq);
+            Ok(oRep);
+            string strNotDue = Convert.ToString(oRep["elmntid"]);
+            // A deletion rule of the statements of the account closed before today.
+            oRep = m_oSrv.Post("DTSBKSTMT/deletecreate", new
+            {
+                origin = "STMTSTORE", foruser = "STMTTEST", type = "201", name = "DELDUE", title = "Old statements", imppertyp = "2", curimppervalope = "1",
+                allaccounts = "0", accounts = new[] { strAccount }, execdatefrom = "2024-01-01", execdateto = "0", exectime = "00:00", periodtype = "1", periodday = "1"
+            });
+            Ok(oRep);
+            string strDelete = Convert.ToString(oRep["elmntid"]);
 
-            // A job of the export, queued as the scheduler queues it, is run by the worker's round.
-            string strIdJob = Guid.NewGuid().ToString().ToUpper();
-            Sql("INSERT INTO DTSSTMTRPTJOB (IDJOB, RPTID, JOBSTATUS, DATECREA, WORKGROUP, VPNAME) VALUES (?, ?, 0, {fn now()}, ?, 'STMTSTORE')", strIdJob, int.Parse(strId), m_oSrv.Workgroup);
             var oTasks = Worker();
             bool bContinue = true;
             while (bContinue)
+                oTasks.CreateRptJobStmt(m_oSrv.Workgroup, ref bContinue);
+            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strNotDue)));
+            bContinue = true;
+            while (bContinue)
                 oTasks.ExecRptJobStmt(m_oSrv.Workgroup, ref bContinue);
-            Assert.Equal(3, Convert.ToInt32(Sql("SELECT JOBSTATUS FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strIdJob)));
+
+            string strExpJob = (string)Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDue));
             oRep = m_oSrv.Post("DTSBKSTMT/expgenlist", new { bGetCount = true, filter = new { } });
             Ok(oRep);
             // The format engine stand-in runs no work: the job ends in error with the engine's message.
-            var oJob = ((ArrayList)oRep["expgenlist"]).Cast<Dictionary<string, object>>().Single(j => (string)j["expidjob"] == strIdJob);
+            var oJob = ((ArrayList)oRep["expgenlist"]).Cast<Dictionary<string, object>>().Single(j => (string)j["expidjob"] == strExpJob);
             Assert.Equal("3", oJob["expstatus"]);
             Assert.Contains("DBDTSACCTSTMT_TO_CSV", (string)oJob["expjoberror"]);
+            // The deletion rule ran: the statement is gone with its entries.
+            Assert.Equal(2, Convert.ToInt32(Sql("SELECT JOBSTATUS FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDelete))));
+            Assert.Null(Sql("SELECT IDSTMT FROM DTSACCTSTMT_STATEMENT WHERE LOCALACCOUNTID = ?", strAccount));
+            Assert.Null(Sql("SELECT IDENTRY FROM DTSACCTSTMT_ENTRY WHERE IDSTMT = ?", oIdStmt));
 
-            Ok(m_oSrv.Post("DTSBKSTMT/expgendelete", new { listexpjob = new[] { strIdJob } }));
-            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strIdJob));
-            m_oSrv.Grant(6476, true);
-            Ok(m_oSrv.Post("DTSBKSTMT/exportingexportdelete", new { exportslist = new[] { strId } }));
-            Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTID = ?", int.Parse(strId)));
+            Ok(m_oSrv.Post("DTSBKSTMT/expgendelete", new { listexpjob = new[] { strExpJob } }));
+            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strExpJob));
+            Ok(m_oSrv.Post("DTSBKSTMT/exportingexportdelete", new { exportslist = new[] { strDue, strNotDue } }));
+            Ok(m_oSrv.Post("DTSBKSTMT/deletedel", new { deleteslist = new[] { strDelete } }));
+            Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTID = ?", int.Parse(strDue)));
         }
 
         [Fact]
@@ -267,7 +409,7 @@ namespace BackEnd.Tests
             var oRep = m_oSrv.Post("DTSBKSTMT/reportingreportcreate", new
             {
                 origin = "STMTSTORE", foruser = "STMTTEST", language = "1033", type = "1", subtype = "5", name = "RPTSTMT", title = "General statement", format = "1",
-                imppertyp = "0", curimpperval = "1", group = "0", subgroup = "0", sort1 = "0", sort2 = "0", sort3 = "0",
+                imppertyp = "0", curimpperval = "1", group = "0", subgroup = "0", sort1 = "0", sort2 = "0", sort3 = "0", allaccounts = "0", accounts = new[] { "31009912345" },
                 execdatefrom = "2024-01-01", execdateto = "0", exectime = "08:00", periodtype = "1", periodday = "1"
             });
             Ok(oRep);
@@ -280,9 +422,12 @@ namespace BackEnd.Tests
             Ok(oRep);
             string strDelete = Convert.ToString(oRep["elmntid"]);
 
-            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportlist", new { });
+            // Listed for a part of one of its accounts.
+            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportlist", new { accountnumber = "0991234" });
             Ok(oRep);
             Assert.Equal("RPTSTMT", ((ArrayList)oRep["reports"]).Cast<Dictionary<string, object>>().Single(r => Convert.ToString(r["elmntid"]) == strReport)["name"]);
+            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportlist", new { });
+            Ok(oRep);
             // Reports and deletion rules share the setup table; each list shows its own kind only.
             Assert.DoesNotContain(((ArrayList)oRep["reports"]).Cast<Dictionary<string, object>>(), r => Convert.ToString(r["elmntid"]) == strDelete);
             oRep = m_oSrv.Post("DTSBKSTMT/deletelist", new { });
@@ -326,9 +471,9 @@ namespace BackEnd.Tests
             while (bContinue)
                 oTasks.DematImpReportStmt(m_oSrv.Workgroup, ref bContinue);
 
-            var oRep = m_oSrv.Post("DTSBKSTMT/monitorjoblist", new { bGetCount = true, filter = new { idjob = strIdJob } });
+            var oRep = m_oSrv.Post("DTSBKSTMT/monitorjoblist", new { bGetCount = true, filter = new { searchidjob = strIdJob } });
             Ok(oRep);
-            var oJob = (Dictionary<string, object>)((ArrayList)oRep["list"])[0];
+            var oJob = (Dictionary<string, object>)Assert.Single((ArrayList)oRep["list"]);
             Assert.Equal("BNPAFRPPXXX", oJob["bank"]);
             Assert.Equal(1, oJob["nbacc"]);
             Assert.Equal(1, oJob["nbstmt"]);
