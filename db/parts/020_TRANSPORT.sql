@@ -1,6 +1,7 @@
 -- 020 TRANSPORT: transport history of the communication product (HST_HST, read by the history
 -- widget and the dashboard statistics), client permissions (VPS_CLIENTUSER) and the dashboards
--- (BCPDASHBOARD, one element per board, one data row per setting).
+-- (BCPDASHBOARD, one element per board, one data row per setting; deleting a board deletes its elements
+-- and their data through the foreign keys, as trsprtboarddelete relies on).
 DROP TABLE IF EXISTS HST_HST;
 CREATE TABLE HST_HST (
   REFH VARCHAR(18) NOT NULL PRIMARY KEY,
@@ -40,11 +41,13 @@ CREATE TABLE BCPDASHBOARDELMNT (
   ID_DASHBELMNT BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   ID_DASHB BIGINT NOT NULL,
   RANDOM_DASHBELMNT BIGINT,
-  RECDATE_DASHBELMNT DATETIME(6)
+  RECDATE_DASHBELMNT DATETIME(6),
+  FOREIGN KEY (ID_DASHB) REFERENCES BCPDASHBOARD (ID_DASHB) ON DELETE CASCADE
 );
 CREATE TABLE BCPDASHBOARDDATA (
   ID_DASHBELMNT BIGINT NOT NULL,
   DATANAME_DASHBDATA VARCHAR(50) NOT NULL,
   TSHORT INT,
-  TVARCHAR TEXT
+  TVARCHAR TEXT,
+  FOREIGN KEY (ID_DASHBELMNT) REFERENCES BCPDASHBOARDELMNT (ID_DASHBELMNT) ON DELETE CASCADE
 );
