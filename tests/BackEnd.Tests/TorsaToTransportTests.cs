@@ -12,31 +12,18 @@ namespace BackEnd.Tests
     // TRANSPORT service (/LORDENEX) hosted in-process as the service program hosts it: the
     // workgroup's transport catalog comes from the default widget model the service program sets
     // from its settings, the communication server is the stand-in (stubs/SignComServer) named in
-    // Belmemex.client.dll.config of the install path, and the history widget's queries come from
-    // its model in dts_profilswidget.xml.
+    // Belmemex.client.dll.config of the install path, and the history and contract widgets' queries
+    // come from their models in the shipped dts_profilswidget.xml.
     public class TorsaToTransportFixture : TorsaToFixture
     {
         public readonly SignComServer.SignComServer ComServer = new SignComServer.SignComServer("http://localhost:" + TestHost.FreePort() + "/");
 
-        private static string B64(string p_strSql)
-        {
-            return Convert.ToBase64String(Encoding.UTF8.GetBytes(p_strSql));
-        }
-
         public TorsaToTransportFixture() : base("TRSTEST")
         {
-            // History model of the FRPCOM profile, SELFWORKING account restriction.
-            string strSelect = B64("SELECT REFH FROM HST_HST WHERE 1 = 0");
-            string strModel = "<widget n=\"TRSPRTHST\"><model m=\"FRPCOM\">"
-                + "<security s=\"SELFWORKING\"><account><pay>" + B64("ACCOUNT") + "</pay><stmt>" + B64("ACCOUNT") + "</stmt></account></security>"
-                + "<listsec><pay><sql>" + strSelect + "</sql></pay><payrem><sql>" + strSelect + "</sql></payrem><paytrn>" + strSelect + "</paytrn>"
-                + "<stmt><sql>" + strSelect + "</sql></stmt><stmtrem><sql>" + strSelect + "</sql></stmtrem><stmttrn>" + strSelect + "</stmttrn></listsec>"
-                + "<edition><pay>" + B64("SELECT CLINT_PROJET, CLINT_VISU, FILECONTENT FROM HST_HST WHERE SENS = 0 AND REFH = '$REF$'") + "</pay>"
-                + "<stmt>" + B64("SELECT CLINT_PROJET, CLINT_VISU, FILECONTENT FROM HST_HST WHERE SENS = 1 AND REFH = '$REF$'") + "</stmt></edition>"
-                + "<relaunch><pay>" + strSelect + "</pay><stmt>" + strSelect + "</stmt></relaunch>"
-                + "<data><service>" + strSelect + "</service><entity>" + strSelect + "</entity></data>"
-                + "</model></widget>";
-            File.WriteAllText(Path.Combine(InstallPath, "dts_profilswidget.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><widgets>" + strModel + "</widgets>");
+            // The widget models and the currency list (history amounts) shipped with the service
+            // program (install/ of 021).
+            foreach (string strFile in new[] { "dts_profilswidget.xml", "dtspay_isocodes.xml" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "install", strFile), Path.Combine(InstallPath, strFile), true);
 
             ClientConfig("SXSABCPServer_priv", ComServer.Prefix.TrimEnd('/'));
             TorsaTo.TRANSPORT.DefaultWidgetModel = TorsaToSignFixture.Model;
@@ -130,6 +117,18 @@ namespace BackEnd.Tests
             finally { oCnx.Close(); }
         }
 
+        private static long Count(string p_strSql, params object[] p_arrParams)
+        {
+            var oCnx = new ADODB.Connection();
+            oCnx.Open("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend", "", "", -1);
+            try
+            {
+                object oAffected;
+                return Convert.ToInt64(new ADODB.Command { ActiveConnection = oCnx, CommandText = p_strSql }.Execute(out oAffected, p_arrParams).Fields[0].Value);
+            }
+            finally { oCnx.Close(); }
+        }
+
         private static void Ok(Dictionary<string, object> p_oRep)
         {
             Assert.True(TorsaToFixture.Error(p_oRep) == 0, TorsaToFixture.Description(p_oRep));
@@ -172,6 +171,8 @@ namespace BackEnd.Tests
 
             Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("LORDENEX/trsprtboarddelete", new { idlist = new[] { strId } })));
             Assert.DoesNotContain(Items(m_oSrv.Post("LORDENEX/trsprtboardlist"), "boards"), b => (string)b["id"] == strId);
+            // Its elements and their settings go with it (foreign keys of the schema).
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM BCPDASHBOARDELMNT WHERE ID_DASHB = ?", long.Parse(strId)));
         }
 
         [Fact]
@@ -201,6 +202,94 @@ namespace BackEnd.Tests
                 Sql("DELETE FROM HST_HST WHERE REFH = ?", strRef);
             }
         }
+        [Fact]
+        public void HistoryListsFilesRemittancesTransactionsAndRelaunches()
+        {
+            foreach (int iRight in new[] { 6604, 6606 })
+                m_oSrv.Grant(iRight, true);
+            string strFile = "F" + Guid.NewGuid().ToString("N"), strRef = "R" + DateTime.Now.ToString("yyMMdd-HHmmss") + "-8";
+            Sql("INSERT INTO HST_FILE (FILE_ID, SENS, REFERENCE, SERVICE, PARTNER, CLIENT, PROTOCOL, STATUS_CODE, STATUSLIST, ACCOUNTLIST, DATEEXECLIST, AMOUNTLIST, NBREM, NBTRN) "
+                + "VALUES (?, 0, ?, 'SCT', 'BNP', 'SAGE', 8192, 'SENT', '2026-12-19 09:00:00~SENT', 'FR76001', '2026-12-20', '1234.5~EUR', 1, 1)", strFile, strRef);
+            Sql("INSERT INTO HST_REM (FILE_ID, HPNUM, REFERENCE, ACCOUNTLIST, NBTRN) VALUES (?, '1', 'REM 1', 'FR76001', 1)", strFile);
+            Sql("INSERT INTO HST_TRN (FILE_ID, HPNUM, POSITION, ACCOUNT, AMOUNT, CURRENCY, REFERENCE, URGENT, DATEEXEC) VALUES (?, '1', 1, 'FR76001', 1234.5, 'EUR', 'TRN 1', '0', '2026-12-20')", strFile);
+            try
+            {
+                var oRep = m_oSrv.Post("LORDENEX/hstpaylist", new { filter = new { searchservice = "SCT", searchstatus = "SENT" }, bGetCount = true });
+                Ok(oRep);
+                var oHst = Items(oRep, "hstlist").Find(h => (string)h["fileid"] == strFile);
+                Assert.Equal("ebics", oHst["protocol"]);
+                Assert.Equal("SENT", ((Dictionary<string, object>)((ArrayList)oHst["statuslist"])[0])["code"]);
+                Assert.Equal("REM 1", Items(m_oSrv.Post("LORDENEX/hstpayremlist", new { filter = new { searchfileid = strFile } }), "hstremlist")[0]["reference"]);
+                Assert.Equal("TRN 1", Items(m_oSrv.Post("LORDENEX/hstpaytrnlist", new { filter = new { searchfileid = strFile } }), "hsttrnlist")[0]["reference"]);
+
+                Ok(m_oSrv.Post("LORDENEX/hstrelaunch", new { type = "PAY", listref = new[] { strRef } }));
+                Assert.Equal(1L, Count("SELECT COUNT(*) FROM HST_FILE WHERE FILE_ID = ? AND STATUS_CODE = 'RELAUNCH'", strFile));
+            }
+            finally
+            {
+                Sql("DELETE FROM HST_TRN WHERE FILE_ID = ?", strFile);
+                Sql("DELETE FROM HST_REM WHERE FILE_ID = ?", strFile);
+                Sql("DELETE FROM HST_FILE WHERE FILE_ID = ?", strFile);
+            }
+        }
+
+        private static string Gzip64(object p_oData)
+        {
+            var oOut = new MemoryStream();
+            using (var oZip = new System.IO.Compression.GZipStream(oOut, System.IO.Compression.CompressionMode.Compress))
+            {
+                byte[] arrJson = Encoding.UTF8.GetBytes(new JavaScriptSerializer().Serialize(p_oData));
+                oZip.Write(arrJson, 0, arrJson.Length);
+            }
+            return Convert.ToBase64String(oOut.ToArray());
+        }
+
+        [Fact]
+        public void BankContractIsCreatedListedReadValidatedAndDeleted()
+        {
+            foreach (int iRight in new[] { 6623, 6624, 6625, 6626 })
+                m_oSrv.Grant(iRight, true);
+            string strClient = "C" + Guid.NewGuid().ToString("N").Substring(0, 7);
+            var oKey = new { client = strClient, partner = "BNP", protocol = "ebics" };
+            var oContact = new { name = "Ann", phone = "01", mail = "ann@example.com" };
+            var oCntr = new
+            {
+                common = new { label = "Contract 'one'", reference = "REF1", client = new { code = strClient, contact = oContact }, partner = new { code = "BNP", contact = oContact }, protocol = "ebics", protversion = "H004", signdate = "2026-12-01" },
+                ebics = new
+                {
+                    ids = new { hostid = "HOST", url = "https://ebics.example/", partnerid = "PART", userid = "USER" },
+                    services = new[] { new { code = "SCT", type = "0", format = "pain.001.001.03", signmode = 1 } },
+                    signusers = new[] { new { code = m_oSrv.User, userid = "SIG1,SIG2" } }
+                }
+            };
+            Ok(m_oSrv.Post("LORDENEX/bankcntrcreate", new { cntrdata = Gzip64(oCntr), cntrprot = "ebics" }));
+            try
+            {
+                var oItem = Items(m_oSrv.Post("LORDENEX/bankcntrlist", new { filter = new { filterclient = strClient } }), "bankcntrlist").Single();
+                Assert.Equal("Contract 'one'", oItem["cntlabel"]);
+                Assert.Equal(new object[] { "SCT" }, ((ArrayList)oItem["listsrvc"]).ToArray());
+                Assert.Equal(new object[] { m_oSrv.User }, ((ArrayList)oItem["listsign"]).ToArray());
+
+                var oRep = m_oSrv.Post("LORDENEX/bankcntrupdategetdata", oKey);
+                Ok(oRep);
+                string strData;
+                using (var oZip = new System.IO.Compression.GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["cntrdata"])), System.IO.Compression.CompressionMode.Decompress))
+                    strData = new StreamReader(oZip, Encoding.UTF8).ReadToEnd();
+                Assert.Contains("\"hostid\":\"HOST\"", strData);
+                Assert.Contains("\"userid\":\"SIG1,SIG2\"", strData);
+
+                Ok(m_oSrv.Post("LORDENEX/bankcntrvalid", new { validcntr = new[] { new { client = strClient, partner = "BNP", protocol = "ebics", opposition = "1" } } }));
+                oItem = Items(m_oSrv.Post("LORDENEX/bankcntrlist", new { filter = new { filterclient = strClient } }), "bankcntrlist").Single();
+                Assert.Equal(new object[] { "OPPOSITION" }, ((ArrayList)oItem["liststatus"]).ToArray());
+            }
+            finally
+            {
+                Ok(m_oSrv.Post("LORDENEX/bankcntrdelete", new { deletecntr = new[] { oKey } }));
+            }
+            Assert.Empty(Items(m_oSrv.Post("LORDENEX/bankcntrlist", new { filter = new { filterclient = strClient } }), "bankcntrlist"));
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM BCPCNTRSIGN WHERE CODCLIENT = ?", strClient));
+        }
+
         // The administration operations are for users of the administrator security level.
         private void Administrator(bool p_bAdmin)
         {
