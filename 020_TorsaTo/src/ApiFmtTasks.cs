@@ -682,7 +682,7 @@ namespace TorsaTo
                         }
                         else
                         {
-                            String ls_rep = l_strOutputFile.Substring(0, l_strOutputFile.LastIndexOf('\\'));
+                            String ls_rep = l_strOutputFile.Substring(0, l_strOutputFile.LastIndexOf(Path.DirectorySeparatorChar));
                             String[] l_ls_files  = Directory.GetFiles(ls_rep, p_strIdJob + "_file.*.out", SearchOption.TopDirectoryOnly);
                             for (int i = 0; i < l_ls_files.Length; i++)
                             {
@@ -746,7 +746,7 @@ namespace TorsaTo
             if (!Debug)
             {
                 if (l_strZipFile != "" && File.Exists(l_strZipFile)) File.Delete(l_strZipFile);
-                int l_iLastSep = l_strOutputFile.LastIndexOf('\\');
+                int l_iLastSep = l_strOutputFile.LastIndexOf(Path.DirectorySeparatorChar);
                 if (l_iLastSep >= 0)
                 {
                     String[] ls_toDel = Directory.GetFiles(l_strOutputFile.Substring(0, l_iLastSep), p_strIdJob + "_file.*", SearchOption.TopDirectoryOnly);

@@ -522,11 +522,12 @@ namespace TorsaTo
                 }
 
                 // The format and family caches of this workgroup are dropped before importing so
-                // later reads reload the imported data.
-                if (m_oHashCacheFamily.ContainsKey(m_oLoggedUser.Workgroup))
-                    m_oHashCacheFamily.Remove(m_oLoggedUser.Workgroup);
-                if (m_oHashCacheFormat.ContainsKey(m_oLoggedUser.Workgroup))
-                    m_oHashCacheFormat.Remove(m_oLoggedUser.Workgroup);
+                // later reads reload the imported data (keyed "[workgroup]" as m_GetApifmtFamily
+                // and m_GetApifmtFormat store them).
+                if (m_oHashCacheFamily.ContainsKey("[" + m_oLoggedUser.Workgroup + "]"))
+                    m_oHashCacheFamily.Remove("[" + m_oLoggedUser.Workgroup + "]");
+                if (m_oHashCacheFormat.ContainsKey("[" + m_oLoggedUser.Workgroup + "]"))
+                    m_oHashCacheFormat.Remove("[" + m_oLoggedUser.Workgroup + "]");
 
                 m_FreeCacheForOneWkGrp("CacheWork");
                 m_FreeCacheForOneWkGrp("CacheCountProject");

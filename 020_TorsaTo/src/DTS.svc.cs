@@ -487,9 +487,8 @@ namespace TorsaTo
                         else
                         {
                             // Otherwise inputFile is a file path, and its folder is the text
-                            // before the last backslash. A path with no backslash makes Substring
-                            // throw here.
-                            string oLocation = inputFile.Substring(0, inputFile.LastIndexOf('\\'));
+                            // before the last directory separator.
+                            string oLocation = inputFile.Substring(0, inputFile.LastIndexOf(Path.DirectorySeparatorChar));
                             string[] files = System.IO.Directory.GetFiles(oLocation, idMsg + "_file.*.out", System.IO.SearchOption.TopDirectoryOnly);
                             for (int fileNumber = 0; fileNumber < files.Length; fileNumber++)
                             {

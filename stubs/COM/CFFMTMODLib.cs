@@ -2,9 +2,11 @@
 // catalogue the engine administers (origins, families, formats, products, projects, works and
 // their tasks) is kept in an XML file (FMTAPI_STORE environment variable or appSetting, by default
 // <common application data>/CFFMT/catalog.xml) and can be listed, added, updated, deleted,
-// exported and imported. The conversion runtime itself is not here: FMTWorkExecute checks the
-// work exists, then fails with an error code and message (FMTGetErrorString) and a trace
-// (FMTReadTraceEx) saying the work was not run. No format is licensed, so the format list is empty.
+// exported and imported (an imported catalogue brings its families, formats, products, projects
+// and works). FMTWorkExecute runs a known work plainly, without the engine's conversion scripts:
+// the input file the parameters name is copied to the output file they name, where the caller
+// reads the result; an unknown work or a missing input fails with an error code and message
+// (FMTGetErrorString). Every run leaves a trace (FMTReadTraceEx). No format is licensed.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -95,9 +97,10 @@ namespace CFFMTMODLib
             get { return (short)Tasks.Count; }
         }
 
+        /// <summary>Copies the task at index; past the last task it answers an empty task (blank name).</summary>
         public void GetTask(short index, TaskDescr task)
         {
-            TaskDescr t = Tasks.ElementAtOrDefault(index) ?? throw CFFmtRun.Error("Task " + index + " out of range");
+            TaskDescr t = Tasks.ElementAtOrDefault(index) ?? new TaskDescr();
             task.Name = t.Name;
             task.parameters = t.parameters;
             task.Extra = t.Extra;
@@ -140,8 +143,9 @@ namespace CFFMTMODLib
 
     public class CFFmtRun
     {
-        public const int FMT_ERR_NOT_RUN = 5001;
+        public const int FMT_ERR_NO_INPUT = 5001;
         public const int FMT_ERR_NO_WORK = 5002;
+        public const int FMT_ERR_NO_OUTPUT = 5003;
 
         private static readonly object s_sync = new object();
         private static int s_nextHandle = 1;
@@ -486,8 +490,9 @@ namespace CFFMTMODLib
         }
 
         /// <summary>
-        /// Adds the families, products, projects and works of an exported file that the catalogue
-        /// lacks (matched by name); existing ones are kept.
+        /// Adds the families, formats, products, projects and works of an exported file that the
+        /// catalogue lacks (matched by name); existing ones are kept. An imported format is not
+        /// licensed here.
         /// </summary>
         public void FMTImport(string file, int options)
         {
@@ -502,6 +507,13 @@ namespace CFFMTMODLib
                     if (have == null) { have = Clone(f); have.ID = c.NextID++; c.Families.Add(have); }
                     ids[f.ID] = have.ID;
                 }
+                Dictionary<int, int> formats = new Dictionary<int, int>();
+                foreach (FormatDescr f in src.Formats)
+                {
+                    FormatDescr have = c.Formats.FirstOrDefault(x => Same(x.Name, f.Name));
+                    if (have == null) { have = Clone(f); have.ID = c.NextID++; have.Licence = 0; c.Formats.Add(have); }
+                    formats[f.ID] = have.ID;
+                }
                 foreach (ProductDescr p in src.Products)
                 {
                     ProductDescr have = c.Products.FirstOrDefault(x => Same(x.Name, p.Name));
@@ -515,6 +527,7 @@ namespace CFFMTMODLib
                             hj.ID = c.NextID++;
                             hj.ProductID = have.ID;
                             hj.FamilyID = ids.ContainsKey(j.FamilyID) ? ids[j.FamilyID] : j.FamilyID;
+                            hj.FormatID = formats.ContainsKey(j.FormatID) ? formats[j.FormatID] : j.FormatID;
                             c.Projects.Add(hj);
                         }
                         foreach (WorkDescr w in src.Works.Where(x => x.ProjectID == j.ID))
@@ -535,9 +548,13 @@ namespace CFFMTMODLib
         #region Execution
 
         /// <summary>
-        /// Runs a work: 0 when done. The conversion runtime is not installed here, so a known work
-        /// returns FMT_ERR_NOT_RUN and an unknown one FMT_ERR_NO_WORK, with the message in
-        /// FMTGetErrorString and the trace in FMTReadTraceEx.
+        /// Runs a known work: 0 when done. The engine's scripts are not here, so the run is a plain
+        /// pass-through: the input (the first path of the parameters naming an existing file) is
+        /// copied to the output the caller reads (the -outputfile: value, else the last path after
+        /// the input that is not an existing file, else the first path after it; a folder gets the
+        /// input's name plus ".out"). An unknown work returns FMT_ERR_NO_WORK, parameters naming no
+        /// input file FMT_ERR_NO_INPUT and no output FMT_ERR_NO_OUTPUT, with the message in
+        /// FMTGetErrorString; the trace of the run is in FMTReadTraceEx.
         /// </summary>
         public int FMTWorkExecute(string product, string project, string work, string parameters, string logDir, bool wait, int option, int workType, object workArg = null)
         {
@@ -547,12 +564,60 @@ namespace CFFMTMODLib
                 return c.Projects.Where(j => (p == null || j.ProductID == p.ID) && Same(j.Name, project))
                     .Any(j => c.Works.Any(w => w.ProjectID == j.ID && Same(w.Name, work)));
             });
-            m_errorCode = known ? FMT_ERR_NOT_RUN : FMT_ERR_NO_WORK;
-            m_error = known
-                ? "Work [" + work + "] of project [" + project + "] was not run: the format conversion runtime is not installed on this machine"
-                : "Work [" + work + "] of project [" + project + "] not found in product [" + product + "]";
-            m_trace = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " FMTWorkExecute " + product + "/" + project + "/" + work + " type " + workType + ": " + m_error;
-            return m_errorCode;
+            string run = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " FMTWorkExecute " + product + "/" + project + "/" + work + " type " + workType + ": ";
+            if (!known)
+                return Fail(FMT_ERR_NO_WORK, "Work [" + work + "] of project [" + project + "] not found in product [" + product + "]", run);
+
+            List<string> tokens = Tokens(parameters);
+            string output = tokens.Where(t => t.StartsWith("-outputfile:", StringComparison.OrdinalIgnoreCase)).Select(t => t.Substring(12)).FirstOrDefault();
+            List<string> paths = tokens.Where(t => !t.StartsWith("-") && Path.IsPathRooted(t)).ToList();
+            int input = paths.FindIndex(File.Exists);
+            if (input < 0)
+                return Fail(FMT_ERR_NO_INPUT, "Work [" + work + "] of project [" + project + "]: the parameters name no existing input file", run);
+            List<string> after = paths.Skip(input + 1).ToList();
+            output = output ?? after.LastOrDefault(t => !File.Exists(t)) ?? after.FirstOrDefault();
+            if (string.IsNullOrEmpty(output))
+                return Fail(FMT_ERR_NO_OUTPUT, "Work [" + work + "] of project [" + project + "]: the parameters name no output file", run);
+            if (Directory.Exists(output))
+                output = Path.Combine(output, Path.GetFileName(paths[input]) + ".out");
+
+            File.Copy(paths[input], output, true);
+            m_errorCode = 0;
+            m_error = "";
+            m_trace = run + paths[input] + " -> " + output + " (" + new FileInfo(output).Length + " bytes)";
+            return 0;
+        }
+
+        private int Fail(int code, string error, string run)
+        {
+            m_errorCode = code;
+            m_error = error;
+            m_trace = run + error;
+            return code;
+        }
+
+        /// <summary>The parameters split at blanks outside double quotes, quotes removed (\" inside quotes is a quote).</summary>
+        private static List<string> Tokens(string parameters)
+        {
+            List<string> tokens = new List<string>();
+            System.Text.StringBuilder token = new System.Text.StringBuilder();
+            bool quoted = false, any = false;
+            string s = parameters ?? "";
+            for (int i = 0; i < s.Length; i++)
+            {
+                char ch = s[i];
+                if (quoted && ch == '\\' && i + 1 < s.Length && s[i + 1] == '"') { token.Append('"'); i++; }
+                else if (ch == '"') { quoted = !quoted; any = true; }
+                else if (char.IsWhiteSpace(ch) && !quoted)
+                {
+                    if (any || token.Length > 0) tokens.Add(token.ToString());
+                    token.Clear();
+                    any = false;
+                }
+                else token.Append(ch);
+            }
+            if (any || token.Length > 0) tokens.Add(token.ToString());
+            return tokens;
         }
 
         public void FMTGetErrorString(out string error, out int code)

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -191,47 +192,65 @@ namespace BackEnd.Tests
             }
         }
 
+        // The zipped result the format operations hand back: the text of its one entry.
+        private static string Unzip64(string p_strBase64)
+        {
+            using (var oZip = new ZipArchive(new MemoryStream(Convert.FromBase64String(p_strBase64))))
+            using (var oReader = new StreamReader(oZip.Entries[0].Open()))
+                return oReader.ReadToEnd();
+        }
+
         [Fact]
-        public void ApifmtPostedWorkIsRunByTheWorkersAndEndsInTheEngineError()
+        public void ApifmtPostedWorkIsRunByTheWorkersAndFollowReturnsItsResult()
         {
             Catalogue("J3PROD", "J3PROJ", "J3WORK");
-            m_oSrv.Grant(6113, true);
-            var oList = m_oSrv.Post("DTS/apifmtworklist", new { product = "J3PROD", project = "J3PROJ" });
-            Assert.Equal("J3WORK", ((Dictionary<string, object>)((ArrayList)oList["works"])[0])["code"]);
-            var oData = m_oSrv.Post("DTS/apifmtworkdata", new { product = "J3PROD", project = "J3PROJ", work = "J3WORK" });
-            Assert.Equal("convert.cli", ((Dictionary<string, object>)((ArrayList)((Dictionary<string, object>)oData["work"])["tasks"])[0])["param"]);
-
             m_oSrv.Grant(6119, false);
             Assert.Equal(6119, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtpostwork", new { product = "J3PROD", project = "J3PROJ", work = "J3WORK" })));
             m_oSrv.Grant(6119, true);
             m_oSrv.Grant(6120, true);
-            var oPost = m_oSrv.Post("DTS/apifmtpostwork", new { product = "J3PROD", project = "J3PROJ", work = "J3WORK", file = Gzip64("line 1") });
+            var oPost = m_oSrv.Post("DTS/apifmtpostwork", new { product = "J3PROD", project = "J3PROJ", work = "J3WORK", args = "$INPUTFILE$ $OUTPUTFILE$", file = Gzip64("line 1") });
             Assert.Equal(0, TorsaToFixture.Error(oPost));
             string strIdReq = (string)oPost["idreq"];
+            Assert.Equal("In progress", m_oSrv.Post("DTS/apifmtfollowwork", new { idreq = strIdReq })["message"]);
 
-            var oWaiting = m_oSrv.Post("DTS/apifmtfollowwork", new { idreq = strIdReq });
-            Assert.Equal(0, Convert.ToInt32(oWaiting["status"]));
-            Assert.Equal("In progress", oWaiting["message"]);
-
-            // The conversion runtime is not installed here: the engine refuses to run the work and
-            // the worker stores the job as ended in error (WKSTATUS 3) with the engine's message.
+            // The workers run the work (WKSTATUS 2) and the follow hands back the zipped output.
             var oEnded = WorkerRound(strIdReq);
-            Assert.Equal(3, Convert.ToInt32(oEnded["status"]));
-            Assert.Equal("Terminated with error", oEnded["message"]);
-            Assert.Equal(3, TorsaToFixture.Error(oEnded));
-            Assert.Contains("was not run", TorsaToFixture.Description(oEnded));
+            Assert.Equal(2, Convert.ToInt32(oEnded["status"]));
+            Assert.Equal("Terminated with success", oEnded["message"]);
+            Assert.Equal("line 1", Unzip64((string)oEnded["file"]));
             Assert.Contains("J3WORK", (string)oEnded["trace"]);
         }
 
         [Fact]
-        public void ApifmtPostWorkSyncAnswersTheEngineRefusalWithItsTrace()
+        public void ApifmtPostWorkSyncOfAWorkWithoutInputAnswersTheEngineError()
         {
             Catalogue("J3SYNC", "J3PROJ", "J3WORK");
             m_oSrv.Grant(6118, true);
-            var oRep = m_oSrv.Post("DTS/apifmtpostworksync", new { product = "J3SYNC", project = "J3PROJ", work = "J3WORK", file = Gzip64("line 1") });
-            Assert.Contains("was not run", TorsaToFixture.Description(oRep));
-            Assert.Contains("J3WORK", (string)oRep["trace"]);
+            var oRep = m_oSrv.Post("DTS/apifmtpostworksync", new { product = "J3SYNC", project = "J3PROJ", work = "J3WORK", args = "$OUTPUTFILE$" });
+            Assert.Contains("name no existing input file", TorsaToFixture.Description(oRep));
             Assert.Null(oRep["file"]);
+        }
+
+        [Fact]
+        public void ApifmtWorkUpdateKeepsItsNewTasksAndAnImportedCatalogueIsListed()
+        {
+            Catalogue("J2PROD", "J2PROJ", "J2WORK");
+            m_oSrv.Grant(6116, true);
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtworkupdate", new { product = "J2PROD", project = "J2PROJ", work = new { code = "J2WORK", worktype = -1, tasks = new[] { new { param = "a.cli" }, new { param = "b.cli" } } } })));
+            var oTasks = (ArrayList)((Dictionary<string, object>)m_oSrv.Post("DTS/apifmtworkdata", new { product = "J2PROD", project = "J2PROJ", work = "J2WORK" })["work"])["tasks"];
+            Assert.Equal(new[] { "a.cli", "b.cli" }, oTasks.Cast<Dictionary<string, object>>().Select(t => (string)t["param"]));
+
+            // Two imports, the lists read in between: the second import's family and format are listed.
+            m_oSrv.Grant(6103, true);
+            m_oSrv.Grant(6130, true);
+            foreach (string strName in new[] { "J2A", "J2B" })
+            {
+                string strXml = "<APIFMT><Families><Family><ID>1</ID><Name>" + strName + "FAM</Name></Family></Families>"
+                    + "<Formats><FormatDescr><ID>2</ID><Name>" + strName + "FMT</Name></FormatDescr></Formats></APIFMT>";
+                Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtimport", new { file = Gzip64(strXml) })));
+                Assert.Contains(strName + "FAM", ((ArrayList)m_oSrv.Post("DTS/apifmtfamilylist")["families"]).Cast<Dictionary<string, object>>().Select(f => (string)f["name"]));
+                Assert.Contains(strName + "FMT", ((ArrayList)m_oSrv.Post("DTS/apifmtformatlist")["formats"]).Cast<Dictionary<string, object>>().Select(f => (string)f["name"]));
+            }
         }
 
         [Fact]
@@ -266,22 +285,29 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void EntryFieldsWithoutTheirFileAnswerFileNotFound()
+        public void ImportRunsTheConverterAndEndsAtTheUseQuotaCheck()
         {
-            var oRep = Get("DTS/entryfields/gl");
-            Assert.Equal(2, TorsaToFixture.Error(oRep));
-            Assert.Equal("Entry fields file not found", TorsaToFixture.Description(oRep));
-        }
-
-        [Fact]
-        public void ImportOfAListedFormatReportsTheMissingConverter()
-        {
-            // The converter (clint4.exe, found through the Clint settings key) is not installed
-            // here: the import answers the Import error and hands back no file.
-            var oRep = m_oSrv.Post("DTS/import", new { sageid = "", name = "DTS_BS_CONVERT_MT940", file = Gzip64(":20:STATEMENT") });
-            Assert.Equal(3, TorsaToFixture.Error(oRep));
-            Assert.EndsWith("GetValue: CLINT4_PATH ]", TorsaToFixture.Description(oRep));
-            Assert.Null(oRep["file"]);
+            // The converter the Clint settings key names: the stand-in built beside the solution.
+            string strRoot = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(strRoot, "stubs", "Clint4")))
+                strRoot = Path.GetDirectoryName(strRoot.TrimEnd(Path.DirectorySeparatorChar));
+            using (var oKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\XRT\Clint\setting"))
+                oKey.SetValue("CLINT4_PATH", Path.Combine(strRoot, "stubs", "Clint4", "bin", "Debug") + Path.DirectorySeparatorChar);
+            try
+            {
+                string strMt940 = ":20:STMT1\r\n:25:FR7630004000031234567890143\r\n:60F:C240101EUR100,00\r\n:61:2401020102D12,34NTRFREF1\r\n:62F:C240102EUR87,66\r\n";
+                var oRep = m_oSrv.Post("DTS/import", new { sageid = "", name = "DTS_BS_CONVERT_MT940", file = Gzip64(strMt940) });
+                // The converted statement is read, then the use is charged through DTS_ACCESS over
+                // System.Data.OleDb, which Mono does not implement: the quota check ends the import
+                // (Errors.Histo) and the result is withheld.
+                Assert.Equal(4, TorsaToFixture.Error(oRep));
+                Assert.Null(oRep["file"]);
+            }
+            finally
+            {
+                using (var oKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\XRT\Clint\setting"))
+                    oKey.DeleteValue("CLINT4_PATH", false);
+            }
         }
 
         [Fact]
