@@ -129,6 +129,18 @@ namespace BackEnd.Tests
                 Assert.Contains("\"companies\":[", strRep);
                 Assert.Contains("\"number\":0", strRep);
 
+                // The entry fields files ship beside the program (GET, zipped fields).
+                using (var oClient = new WebClient())
+                {
+                    oClient.Headers["SageUser"] = "ADMIN";
+                    oClient.Headers["SageWkGrp"] = "WKGRP";
+                    oClient.Headers["SageAuth"] = oLogin.m_WebSession;
+                    var oFields = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<System.Collections.Generic.Dictionary<string, object>>(oClient.DownloadString(strBase + "/DTS/entryfields/bs"));
+                    Assert.Equal(0, TorsaToFixture.Error(oFields));
+                    using (var oZip = new System.IO.Compression.GZipStream(new MemoryStream(Convert.FromBase64String((string)oFields["fields"])), System.IO.Compression.CompressionMode.Decompress))
+                        Assert.Contains("\"BookingDateTime\"", new StreamReader(oZip).ReadToEnd());
+                }
+
                 object oStatus = null;
                 for (int i = 0; i < 120; i++)
                 {
