@@ -235,6 +235,22 @@ namespace BackEnd.Tests
             Assert.Contains("\"extensions\":\"exe;dll\"", strRep);
         }
 
+        // The entry fields files ship beside the program (a GET answering the zipped fields).
+        [Fact]
+        public void EntryFieldsAreReadBesideTheProgram()
+        {
+            using (var oClient = new WebClient())
+            {
+                oClient.Headers["SageUser"] = "ADMIN";
+                oClient.Headers["SageWkGrp"] = "WKGRP";
+                oClient.Headers["SageAuth"] = m_oRun.Token;
+                var oRep = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<System.Collections.Generic.Dictionary<string, object>>(oClient.DownloadString(m_oRun.Base + "/DTS/entryfields/bs"));
+                Assert.Equal(0, TorsaToFixture.Error(oRep));
+                using (var oZip = new System.IO.Compression.GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["fields"])), System.IO.Compression.CompressionMode.Decompress))
+                    Assert.Contains("\"BookingDateTime\"", new StreamReader(oZip).ReadToEnd());
+            }
+        }
+
         // Reading the entry fields touches System.Web; the home page still reads the program's
         // settings and redirects.
         [Fact]
