@@ -19,6 +19,9 @@ scas_cert() {
 }
 scas_cert 575688738 "SCAS password encryption"
 scas_cert 575754530 "SCAS service login"
+# Mono keeps the registry in files: SCAS uses the store of the administration service (023's
+# start.sh), where PrilaNia sets the sign-in library's settings SCAS reads (e.g. the UMAPI log).
+export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$here/../023_PrilaNiaService/bin/Debug/registry}"
 # The code builds its paths with backslashes.
 export MONO_IOMAP=all
 cd "$here/.."
