@@ -5,6 +5,7 @@
 // - DECLARE @t table (...)                                -> a session temporary table named `@t`
 // - a batch wrapped in BEGIN ... END;                     -> the statements it holds
 // - CAST(x AS NVARCHAR(n)), CAST(x AS NVARCHAR)          -> CAST(x AS VARCHAR(n)), CAST(x AS CHAR(30))
+// - CAST (x AS ...) (a blank before the parenthesis)      -> CAST(x AS ...)
 // - table hint WITH (NOLOCK)                              -> dropped (MariaDB has no table hints of that form)
 // - STUFF((SELECT sep + a + b FROM ... [ORDER BY o] FOR XML PATH('')), 1, n, '')
 //                                                         -> GROUP_CONCAT(CONCAT(a, b) [ORDER BY o] SEPARATOR sep)
@@ -44,9 +45,10 @@ namespace ADODB
         private static readonly Regex s_rgxBlock = new Regex(@"(^|;)\s*BEGIN\s*\r?\n(.*?);?\s*\r?\n\s*END\s*;?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex s_rgxOutput = new Regex(@"\bOUTPUT\s+INSERTED\.(\w+)(?:\s+INTO\s+@(\w+))?\s*", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxTableVar = new Regex(@"\b(FROM|JOIN|INTO)\s+@(\w+)", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxCastBlank = new Regex(@"\bCAST\s+\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|\bCONCAT\s*\(|UNION\s+ALL|\?\s*\+|\+\s*\?", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|CAST\s+\(|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|\bCONCAT\s*\(|UNION\s+ALL|\?\s*\+|\+\s*\?", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxConcat = new Regex(@"\bCONCAT\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
         private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
@@ -98,6 +100,7 @@ namespace ADODB
                 l_str = l_sb.ToString();
             }
             l_str = s_rgxTableVar.Replace(l_str, "$1 `@$2`");
+            l_str = s_rgxCastBlank.Replace(l_str, "CAST(");
             l_str = s_rgxCastNVarChar.Replace(l_str, "AS VARCHAR(");
             l_str = s_rgxCastNVarCharNoLength.Replace(l_str, "AS CHAR(30)");
             l_str = s_rgxNoLock.Replace(l_str, "");

@@ -5,14 +5,19 @@
 // exported and imported (an imported catalogue brings its families, formats, products, projects
 // and works). FMTWorkExecute runs a known work plainly, without the engine's conversion scripts:
 // the input file the parameters name is copied to the output file they name, where the caller
-// reads the result; an unknown work or a missing input fails with an error code and message
-// (FMTGetErrorString). Every run leaves a trace (FMTReadTraceEx). No format is licensed.
+// reads the result; a work reading the database (a WHERE condition and no input file) writes the rows
+// it selects on the caller's connection to the output as plain CSV, XML or PDF; an unknown work or a
+// missing input fails with an error code and message (FMTGetErrorString). Every run leaves a trace
+// (FMTReadTraceEx). No format is licensed.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 
 namespace CFFMTMODLib
@@ -558,20 +563,22 @@ namespace CFFMTMODLib
         /// </summary>
         public int FMTWorkExecute(string product, string project, string work, string parameters, string logDir, bool wait, int option, int workType, object workArg = null)
         {
-            bool known = Read(c =>
+            WorkDescr found = Read(c =>
             {
                 ProductDescr p = c.Products.FirstOrDefault(x => Same(x.Name, product));
-                return c.Projects.Where(j => (p == null || j.ProductID == p.ID) && Same(j.Name, project))
-                    .Any(j => c.Works.Any(w => w.ProjectID == j.ID && Same(w.Name, work)));
+                return c.Works.FirstOrDefault(w => Same(w.Name, work) && c.Projects.Any(j => j.ID == w.ProjectID && (p == null || j.ProductID == p.ID) && Same(j.Name, project)));
             });
             string run = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " FMTWorkExecute " + product + "/" + project + "/" + work + " type " + workType + ": ";
-            if (!known)
+            if (found == null)
                 return Fail(FMT_ERR_NO_WORK, "Work [" + work + "] of project [" + project + "] not found in product [" + product + "]", run);
 
             List<string> tokens = Tokens(parameters);
             string output = tokens.Where(t => t.StartsWith("-outputfile:", StringComparison.OrdinalIgnoreCase)).Select(t => t.Substring(12)).FirstOrDefault();
             List<string> paths = tokens.Where(t => !t.StartsWith("-") && Path.IsPathRooted(t)).ToList();
             int input = paths.FindIndex(File.Exists);
+            string condition = tokens.FirstOrDefault(t => Regex.IsMatch(t, @"^\s*WHERE\s", RegexOptions.IgnoreCase));
+            if (input < 0 && condition != null && paths.Count > 0)
+                return Export(found, tokens, condition, paths[0], run);
             if (input < 0)
                 return Fail(FMT_ERR_NO_INPUT, "Work [" + work + "] of project [" + project + "]: the parameters name no existing input file", run);
             List<string> after = paths.Skip(input + 1).ToList();
@@ -586,6 +593,84 @@ namespace CFFMTMODLib
             m_error = "";
             m_trace = run + paths[input] + " -> " + output + " (" + new FileInfo(output).Length + " bytes)";
             return 0;
+        }
+
+        /// <summary>
+        /// A work that reads the database (its parameters hold a WHERE condition and name no input file):
+        /// the rows of its table (the table its first task names, else the first TABLE.COLUMN of the
+        /// condition) that meet the condition, in the order of the ORDER BY parameter, are read on the
+        /// caller's connection and written to the output: a .pdf as plain pages of lines, a .xml as ROWS/ROW
+        /// elements, another as a line of column names and lines of values separated by ';'. A select list
+        /// (the parameter after the output, names separated by ';') keeps the columns it names, a name
+        /// matching with or without its prefix (S_IDSTMT reads IDSTMT). The bank formats are not produced.
+        /// </summary>
+        private int Export(WorkDescr work, List<string> tokens, string condition, string output, string run)
+        {
+            string table = work.Tasks.Select(t => t.parameters).FirstOrDefault(t => Regex.IsMatch(t ?? "", @"^\w+$"));
+            Match qualifier = Regex.Match(condition, @"\b([A-Za-z_]\w*)\.[A-Za-z_]");
+            table = table ?? (qualifier.Success ? qualifier.Groups[1].Value : null);
+            if (table == null || ActiveConnection == null)
+                return Fail(FMT_ERR_NO_INPUT, "Work [" + work.Name + "]: no database connection or table to read", run);
+            string order = tokens.FirstOrDefault(t => Regex.IsMatch(t, @"^\s*ORDER BY\s*\S", RegexOptions.IgnoreCase));
+            int at = tokens.IndexOf(output) + 1;
+            string select = at < tokens.Count && !tokens[at].Contains("=") && !tokens[at].Contains(" ") && !tokens[at].Contains(":") ? tokens[at] : "";
+
+            object affected;
+            // The schema's tables are upper case and the condition may name them in lower case, as SQL
+            // Server reads names whatever their case: the table is aliased as the condition writes it.
+            dynamic rs = ((dynamic)ActiveConnection).Execute("SELECT * FROM " + table.ToUpperInvariant() + " " + table + " " + condition + " " + order, out affected, -1);
+            List<string> names = new List<string>();
+            foreach (dynamic field in rs.Fields) names.Add((string)field.Name);
+            List<string> columns = select.Split(';').Where(n => n != "").Select(n => names.FirstOrDefault(x => Same(x, n)) ?? names.FirstOrDefault(x => n.Contains("_") && Same(x, n.Substring(n.IndexOf('_') + 1))))
+                .Where(n => n != null).Distinct().ToList();
+            if (columns.Count == 0) columns = names;
+            List<string[]> rows = new List<string[]>();
+            while (!rs.EOF)
+            {
+                rows.Add(columns.Select(n => { object v = rs.Fields[n].Value; return v is DateTime d ? d.ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(v, CultureInfo.InvariantCulture); }).ToArray());
+                rs.MoveNext();
+            }
+            rs.Close();
+
+            List<string> lines = new[] { string.Join(";", columns) }.Concat(rows.Select(r => string.Join(";", r))).ToList();
+            if (output.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+                new XElement("ROWS", rows.Select(r => new XElement("ROW", columns.Select((n, i) => new XElement(n, r[i]))))).Save(output);
+            else if (output.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase))
+                WritePdf(output, new[] { work.Name }.Concat(lines).ToList());
+            else
+                File.WriteAllLines(output, lines);
+            m_errorCode = 0;
+            m_error = "";
+            m_trace = run + table + " -> " + output + " (" + rows.Count + " rows)";
+            return 0;
+        }
+
+        /// <summary>A PDF of the lines, 60 a page, in Helvetica 8 (characters past Latin-1 become '?').</summary>
+        private static void WritePdf(string path, List<string> lines)
+        {
+            List<string> objects = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", "", "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            List<int> pages = new List<int>();
+            for (int p = 0; p * 60 < lines.Count; p++)
+            {
+                string text = string.Concat(lines.Skip(p * 60).Take(60).Select(l => "(" + l.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj T* "));
+                string stream = "BT /F1 8 Tf 12 TL 30 810 Td " + new string(text.Select(ch => ch > 255 ? '?' : ch).ToArray()) + "ET";
+                objects.Add("<< /Length " + stream.Length + " >>\nstream\n" + stream + "\nendstream");
+                objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents " + objects.Count + " 0 R >>");
+                pages.Add(objects.Count);
+            }
+            objects[1] = "<< /Type /Pages /Kids [" + string.Join(" ", pages.Select(n => n + " 0 R")) + "] /Count " + pages.Count + " >>";
+            System.Text.StringBuilder pdf = new System.Text.StringBuilder("%PDF-1.4\n");
+            List<int> offsets = new List<int>();
+            for (int i = 0; i < objects.Count; i++)
+            {
+                offsets.Add(pdf.Length);
+                pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
+            }
+            int xref = pdf.Length;
+            pdf.Append("xref\n0 ").Append(objects.Count + 1).Append("\n0000000000 65535 f \n");
+            foreach (int offset in offsets) pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
+            pdf.Append("trailer\n<< /Size ").Append(objects.Count + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+            File.WriteAllText(path, pdf.ToString(), System.Text.Encoding.GetEncoding("ISO-8859-1"));
         }
 
         private int Fail(int code, string error, string run)

@@ -26,6 +26,7 @@ namespace BackEnd.Tests
             Host(typeof(TorsaTo.BKSTMT), "DTSBKSTMT");
             Host(typeof(TorsaTo.AF), "DTSAF");
             Host(typeof(TorsaTo.THDPART), "DTSTHDPART");
+            Host(typeof(TorsaTo.DTS), "DTS");
         }
     }
 
@@ -330,15 +331,28 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void ScheduledExportAndDeletionRuleAreQueuedByTheWorkerWhenDueAndRun()
+        public void ScheduledReportExportAndDeletionRuleAreQueuedByTheWorkerWhenDueAndRun()
         {
-            foreach (int iRight in new[] { 6472, 6473, 6474, 6476, 6466, 6467, 6531, 6535 })
+            foreach (int iRight in new[] { 6472, 6473, 6474, 6476, 6466, 6467, 6531, 6533, 6535, 6482, 6483, 6486, 6491, 6492, 6104, 6109, 6114, 6115 })
                 m_oSrv.Grant(iRight, true);
+            // The format engine's works the report and the export run, made through its administration;
+            // the report's work names the table it reads.
+            Ok(m_oSrv.Post("DTS/apifmtproductadd", new { code = "DTS", name = "Statements" }));
+            foreach (var oWork in new[] { new { project = "CSV", work = "DBDTSACCTSTMT_TO_CSV", table = "" }, new { project = "STMT_REPORT", work = "ACCOUNT_VISU_CTRL", table = "DTSSTMTIMPRPT" } })
+            {
+                Ok(m_oSrv.Post("DTS/apifmtprojectadd", new { product = "DTS", project = new { code = oWork.project, name = "Project", type = 1, familyid = 0, formatid = 0 } }));
+                Ok(m_oSrv.Post("DTS/apifmtworkadd", new { product = "DTS", project = oWork.project, work = new { code = oWork.work, name = "Work", version = "1.0.0", worktype = 0, tasks = new[] { new { param = oWork.table } } } }));
+            }
             string strIdJob;
             string strAccount = ImportStatement(out strIdJob);
             object oIdStmt = Sql("SELECT IDSTMT FROM DTSACCTSTMT_STATEMENT WHERE LOCALACCOUNTID = ?", strAccount);
-            // Due: every day from 2024 at midnight. Never due: weekly, on no day of the week.
-            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", ExportReq("EXPDUE"));
+            // Due: every day from 2024 at midnight, statements imported since 2024. Never due: weekly, on no day of the week.
+            var oDue = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(new JavaScriptSerializer().Serialize(ExportReq("EXPDUE")));
+            oDue["imppertyp"] = "1";
+            oDue["curimpperval"] = null;
+            oDue["fiximpdatefrom"] = "2024-01-01";
+            oDue["fiximpdateto"] = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
+            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oDue);
             Ok(oRep);
             string strDue = Convert.ToString(oRep["elmntid"]);
             oRep = m_oSrv.Post("DTSBKSTMT/exportingexportlist", new { getlist = "1" });
@@ -353,6 +367,47 @@ namespace BackEnd.Tests
             oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oReq);
             Ok(oRep);
             string strNotDue = Convert.ToString(oRep["elmntid"]);
+            oRep = m_oSrv.Post("DTSBKSTMT/reportingreportcreate", new
+            {
+                origin = "STMTSTORE", foruser = "STMTTEST", language = "1033", type = "1", subtype = "5", name = "RPTDUE", title = "Imports", format = "1",
+                imppertyp = "1", fiximpdatefrom = "2024-01-01", fiximpdateto = oDue["fiximpdateto"], group = "0", subgroup = "0", sort1 = "1", sort2 = "2", sort3 = "0", allaccounts = "0", accounts = new[] { strAccount },
+                execdatefrom = "2024-01-01", execdateto = "0", exectime = "00:00", periodtype = "1", periodday = "1"
+            });
+            Ok(oRep);
+            string strReport = Convert.ToString(oRep["elmntid"]);
+
+            var oTasks = Worker();
+            bool bContinue = true;
+            while (bContinue)
+                oTasks.DematImpReportStmt(m_oSrv.Workgroup, ref bContinue);
+            void RunDueJobs()
+            {
+                for (bool bMore = true; bMore; )
+                    oTasks.CreateRptJobStmt(m_oSrv.Workgroup, ref bMore);
+                for (bool bMore = true; bMore; )
+                    oTasks.ExecRptJobStmt(m_oSrv.Workgroup, ref bMore);
+            }
+            RunDueJobs();
+            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strNotDue)));
+
+            string strExpJob = (string)Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDue));
+            oRep = m_oSrv.Post("DTSBKSTMT/expgenlist", new { bGetCount = true, filter = new { } });
+            Ok(oRep);
+            var oJob = ((ArrayList)oRep["expgenlist"]).Cast<Dictionary<string, object>>().Single(j => (string)j["expidjob"] == strExpJob);
+            Assert.Equal("2", oJob["expstatus"]);
+            oRep = m_oSrv.Post("DTSBKSTMT/expgengetfile", new { expjob = strExpJob });
+            Ok(oRep);
+            using (var oGzip = new GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["expfile"])), CompressionMode.Decompress))
+                Assert.Contains(strAccount, new StreamReader(oGzip).ReadToEnd());
+            string strRptJob = (string)Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ? AND JOBSTATUS = 2", int.Parse(strReport));
+            oRep = m_oSrv.Post("DTSBKSTMT/rptgenlist", new { bGetCount = true, filter = new { } });
+            Ok(oRep);
+            Assert.Contains(((ArrayList)oRep["rptgenlist"]).Cast<Dictionary<string, object>>(), j => (string)j["rptidjob"] == strRptJob);
+            oRep = m_oSrv.Post("DTSBKSTMT/rptgengetfile", new { rptjob = strRptJob });
+            Ok(oRep);
+            using (var oZip = new ZipArchive(new MemoryStream(Convert.FromBase64String((string)oRep["rptfile"]))))
+            using (var oReader = new StreamReader(oZip.Entries.Single().Open()))
+                Assert.Contains(strAccount, oReader.ReadToEnd());
             // A deletion rule of the statements of the account closed before today.
             oRep = m_oSrv.Post("DTSBKSTMT/deletecreate", new
             {
@@ -361,24 +416,9 @@ namespace BackEnd.Tests
             });
             Ok(oRep);
             string strDelete = Convert.ToString(oRep["elmntid"]);
-
-            var oTasks = Worker();
-            bool bContinue = true;
-            while (bContinue)
-                oTasks.CreateRptJobStmt(m_oSrv.Workgroup, ref bContinue);
-            Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strNotDue)));
-            bContinue = true;
-            while (bContinue)
-                oTasks.ExecRptJobStmt(m_oSrv.Workgroup, ref bContinue);
-
-            string strExpJob = (string)Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDue));
-            oRep = m_oSrv.Post("DTSBKSTMT/expgenlist", new { bGetCount = true, filter = new { } });
-            Ok(oRep);
-            // The format engine stand-in runs no work: the job ends in error with the engine's message.
-            var oJob = ((ArrayList)oRep["expgenlist"]).Cast<Dictionary<string, object>>().Single(j => (string)j["expidjob"] == strExpJob);
-            Assert.Equal("3", oJob["expstatus"]);
-            Assert.Contains("DBDTSACCTSTMT_TO_CSV", (string)oJob["expjoberror"]);
-            // The deletion rule ran: the statement is gone with its entries.
+            RunDueJobs();
+            // The deletion rule ran, the export was not queued again: the statement is gone with its entries.
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDue))));
             Assert.Equal(2, Convert.ToInt32(Sql("SELECT JOBSTATUS FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strDelete))));
             Assert.Null(Sql("SELECT IDSTMT FROM DTSACCTSTMT_STATEMENT WHERE LOCALACCOUNTID = ?", strAccount));
             Assert.Null(Sql("SELECT IDENTRY FROM DTSACCTSTMT_ENTRY WHERE IDSTMT = ?", oIdStmt));
