@@ -427,6 +427,7 @@ namespace BackEnd.Tests
             Assert.Null(Sql("SELECT IDJOB FROM DTSSTMTRPTJOB WHERE IDJOB = ?", strExpJob));
             Ok(m_oSrv.Post("DTSBKSTMT/exportingexportdelete", new { exportslist = new[] { strDue, strNotDue } }));
             Ok(m_oSrv.Post("DTSBKSTMT/deletedel", new { deleteslist = new[] { strDelete } }));
+            Ok(m_oSrv.Post("DTSBKSTMT/reportingreportdelete", new { reportslist = new[] { strReport } }));
             Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTID = ?", int.Parse(strDue)));
         }
 
