@@ -157,11 +157,13 @@ namespace XDLO_COM_SERVER
         {
             string dir = Path.GetDirectoryName(s_path);
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            string tmp = s_path + ".tmp";
+            // Processes sharing the store may create or save it at once: each writes a temporary file of
+            // its own, which replaces the store file (the last one written wins).
+            string tmp = s_path + "." + Guid.NewGuid().ToString("N") + ".tmp";
             using (FileStream stream = new FileStream(tmp, FileMode.Create, FileAccess.Write, FileShare.None))
                 new XmlSerializer(typeof(XdloData)).Serialize(stream, s_data);
-            if (File.Exists(s_path)) File.Delete(s_path);
-            File.Move(tmp, s_path);
+            if (File.Exists(s_path)) File.Replace(tmp, s_path, null);
+            else try { File.Move(tmp, s_path); } catch (IOException) { File.Replace(tmp, s_path, null); }
             s_stamp = File.GetLastWriteTimeUtc(s_path);
         }
 
