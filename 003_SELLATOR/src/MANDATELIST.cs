@@ -91,7 +91,7 @@ namespace SELLATOR
                     p_intTotalRecord = (int)rst["NBRTOTAL"];
                 else
                     p_intTotalRecord = 0;
-                cmd.CommandText = string.Format("SELECT * FROM (SELECT REFERENCE, LABEL, PAYE_NAME, PAYEUR_NAME, IDCREAN, RECURRENCE, VPNAME, DATE_SIGN, AMOUNT_MIN, AMOUNT_MAX, DATE_BEGIN, DATE_END, USER_CODE_MODIF, SOURCE, ROW_NUMBER() OVER (order by {0}) SQLROWNUM FROM DTSAFWHITEMANDAT WHERE VPNAME {1}{2}) ", (object)p_strOrderBy, (object)m_strOriginRights, (object)p_strWhere);
+                cmd.CommandText = string.Format("SELECT * FROM (SELECT REFERENCE, LABEL, PAYE_NAME, PAYEUR_NAME, IDCREAN, RECURRENCE, STATUS, VPNAME, DATE_SIGN, AMOUNT_MIN, AMOUNT_MAX, DATE_BEGIN, DATE_END, USER_CODE_MODIF, SOURCE, ROW_NUMBER() OVER (order by {0}) SQLROWNUM FROM DTSAFWHITEMANDAT WHERE VPNAME {1}{2}) ", (object)p_strOrderBy, (object)m_strOriginRights, (object)p_strWhere);
                 cmd.CommandText += "TABROWNUM WHERE TABROWNUM.SQLROWNUM BETWEEN " + intMinRow + " AND " + intMaxRow;
                 rst2 = cmd.Execute(out nbrows, Missing.Value, -1);
                 while (!rst2.EOF)
@@ -108,7 +108,7 @@ namespace SELLATOR
                         amount_min = (decimal)rst2["AMOUNT_MIN"],
                         amount_max = (decimal)rst2["AMOUNT_MAX"],
                         recurrence = ((object)rst2["RECURRENCE"]).ToString(),
-                        status = ((object)rst2["PAYEUR_NAME"]).ToString(),
+                        status = ((object)rst2["STATUS"]).ToString(),
                         source = ((object)rst2["SOURCE"]).ToString(),
                         date_debut = ((DateTime)rst2["DATE_BEGIN"]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),
                         date_fin = ((DateTime)rst2["DATE_END"]).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture),

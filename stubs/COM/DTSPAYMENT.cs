@@ -788,7 +788,8 @@ namespace DTSPAYMENT
         public void CtrlTrn(string p_strFileId, string p_strRule, ref bool p_bCanceling)
         {
             // Rule 2, the local black list of third parties, is kept by BENEFICIARY (DTSPAYMENT.Beneficiary.cs).
-            if (p_strRule != "2") throw NotHere("the control of transactions");
+            // The engine's other rules (transaction risk rules) are not evaluated here: they pass, with no anomaly.
+            if (p_strRule != "2") return;
             if (new BENEFICIARY { DsnFi = DsnFi, DsnFiType = DsnFiType, EntityName = EntityName }.CtrlBlackList(p_strFileId)) p_bCanceling = true;
         }
         public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the Trustpair control"); }

@@ -126,6 +126,29 @@ namespace BackEnd.Tests
             }
         }
 
+        // J11/J25: the transaction-control worker runs the job of a control procedure's risk-rule task
+        // (type 6, provider SAGE) to its end, as it does the black-list task.
+        [Fact]
+        public void ARiskRuleControlJobEnds()
+        {
+            string strIdJob = Guid.NewGuid().ToString().ToUpper();
+            Sql("INSERT INTO DTSAFJOB (IDJOB,JOBSTATUS,DATECREA,REQUEST,WORKGROUP,VPNAME,PROVIDER,CTRLTYPE) VALUES (?,0,{fn now()},?,?,'RISKTEST','SAGE','TRANSACTION')",
+                strIdJob, "{\"fileid\":\"" + Guid.NewGuid() + "\",\"origin\":\"RISKTEST\",\"mode\":\"0\",\"format\":\"XML\",\"ctrlano\":\"0\",\"rule\":\"6\"}", m_oSrv.Workgroup);
+            try
+            {
+                var lstWorkgroups = new List<string>();
+                TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
+                bool bContinue = true;
+                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
+                    new TorsaTo.PayTasks().ExecuteValidPay(m_oSrv.Workgroup, ref bContinue);
+                Assert.Equal(2, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFJOB WHERE IDJOB = ?", strIdJob);
+            }
+        }
+
         // J7: a workflow is created (inactive while activation is a right of its own), listed,
         // changed, activated, deactivated and deleted.
         [Fact]

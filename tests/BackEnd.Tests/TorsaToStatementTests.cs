@@ -285,13 +285,13 @@ namespace BackEnd.Tests
             Func<string, object> oMandate = l => new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456", label = l, payename = "Water Co", payeurname = "ACME",
                 datesign = "01/15/2024", datebegin = "02/01/2024", dateend = "12/31/2026", recurrence = "1", amountmin = 10, amountmax = 200 };
             Func<string[]> oLabels = () => ((ArrayList)m_oSrv.Post("DTSAF/mandatelist", new { filter = new { searchRUM = strRum } })["mandatelist"])
-                .Cast<Dictionary<string, object>>().Select(m => (string)m["label"]).ToArray();
+                .Cast<Dictionary<string, object>>().Select(m => (string)m["label"] + "/" + m["status"]).ToArray();
             try
             {
                 Ok(m_oSrv.Post("DTSAF/mandatecreate", oMandate("Water")));
-                Assert.Equal(new[] { "Water" }, oLabels());
+                Assert.Equal(new[] { "Water/0" }, oLabels());
                 Ok(m_oSrv.Post("DTSAF/mandateupdate", oMandate("Water bill")));
-                Assert.Equal(new[] { "Water bill" }, oLabels());
+                Assert.Equal(new[] { "Water bill/0" }, oLabels());
                 Ok(m_oSrv.Post("DTSAF/mandatedelete", new { identitieslist = new[] { new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456" } } }));
                 Assert.Empty(oLabels());
             }
