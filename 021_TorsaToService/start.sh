@@ -35,6 +35,8 @@ mkdir -p "$MONO_REGISTRY_PATH/LocalMachine/software/xrt/common/apifmt"
 # Field separator of the text files the anti-fraud bank-file dematerialisation reads (SELLATOR
 # OdbcSeparator: the text engine's Format value, here ";" as the code splits those files).
 regset 'software\microsoft\office\16.0\access connectivity engine\engines\text' Format 'Delimited(;)'
+# Workgroup of the service, whose database holds the usage credits /DTSPAY/payfile counts (DTS_ACCESS).
+regset 'software\xrt\dts' WebServerWorkGroup WKGRP
 
 # The code builds its paths with backslashes.
 export MONO_IOMAP=all

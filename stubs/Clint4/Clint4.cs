@@ -7,8 +7,11 @@
 // NEXTBKMVT JSON (the root, Statement and Entry fields the statement import of 004 reads) to the
 // output file (-outputfile: or the last file argument) and the log of the run to <output>.LOG;
 // an input they cannot read gives the JSON with its ErrorCode/ErrorMessage, and exit code 1.
-// Any other script (other formats, the payment scripts) is not converted: the log says so, no
-// output is written, exit code 1.
+// The payment scripts (include folder ...Payment, run by 020 PAY payfile) pass their input through:
+// GetClintFile.cli <code> prints the name of the script of that code, PAYFILE_<code>.cli; any other
+// payment script copies its input file to the output (-outputfile:) and to the link file
+// (-linkfile:) when one is named, exit code 0.
+// Any other script (other formats) is not converted: the log says so, no output is written, exit code 1.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -28,6 +31,12 @@ namespace Clint4
         {
             string script = args.FirstOrDefault(a => !a.StartsWith("-"));
             List<string> files = args.Where(a => !a.StartsWith("-")).Skip(1).ToList();
+            bool payment = args.Any(a => a.StartsWith("-i") && a.TrimEnd('\\', '/').EndsWith("Payment", StringComparison.OrdinalIgnoreCase));
+            if (payment && script != null && Regex.IsMatch(script, "(^|[\\\\/])GetClintFile\\.cli$", RegexOptions.IgnoreCase) && files.Count == 1)
+            {
+                Console.WriteLine("PAYFILE_" + files[0] + ".cli");
+                return 0;
+            }
             string output = args.Where(a => a.StartsWith("-outputfile:", StringComparison.OrdinalIgnoreCase)).Select(a => a.Substring(12)).FirstOrDefault()
                 ?? (files.Count > 1 ? files.Last() : null);
             if (script == null || files.Count == 0 || string.IsNullOrEmpty(output))
@@ -42,6 +51,23 @@ namespace Clint4
             s_log.Add("Script : " + script);
             s_log.Add("Input  : " + input);
             s_log.Add("Output : " + output);
+
+            if (payment)
+            {
+                string link = args.Where(a => a.StartsWith("-linkfile:", StringComparison.OrdinalIgnoreCase)).Select(a => a.Substring(10)).FirstOrDefault();
+                if (!File.Exists(input))
+                {
+                    Log("Error  : input file [" + input + "] not found");
+                    Console.Error.WriteLine(s_log.Last());
+                    File.WriteAllLines(output + ".LOG", s_log);
+                    return 1;
+                }
+                File.Copy(input, output, true);
+                if (!string.IsNullOrEmpty(link)) File.Copy(input, link, true);
+                Log("Result : payment script [" + name + "] passed the input through");
+                File.WriteAllLines(output + ".LOG", s_log);
+                return 0;
+            }
 
             Func<string[], List<Dictionary<string, object>>> convert = null;
             string source = "";

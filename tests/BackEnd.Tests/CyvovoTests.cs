@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading.Tasks;
-using System.Web;
 using CYVOVO;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -14,8 +13,8 @@ using Xunit;
 namespace BackEnd.Tests
 {
     // 009 bank API connector: the provider configurations kept in the CYVOVOCONFIG tables (J13,
-    // db/parts/009_CYVOVO.sql) and the Afterbanks intraday fetch of the statement worker (J25)
-    // against a local listener standing in for the Afterbanks API.
+    // db/parts/009_CYVOVO.sql) and the intraday fetch of the statement worker (J25) through the
+    // Afterbanks and SG Markets connectors, against the bank API server stand-in.
     public class CyvovoTests
     {
         const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";
@@ -47,41 +46,27 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void AfterbanksTransactionsOfTheKeptAccountsBecomeAnIntradayFile()
+        public void ConnectorsFetchTheAccountsTheBankApiServerKeeps()
         {
-            int port = TestHost.FreePort();
-            var forms = new List<NameValueCollection>();
-            using (var listener = new HttpListener())
+            string strBase = "http://localhost:" + TestHost.FreePort() + "/";
+            string strToday = DateTime.Today.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture);
+            using (new BankApiServer.BankApiServer(strBase))
+            using (var client = new WebClient())
             {
-                listener.Prefixes.Add("http://localhost:" + port + "/");
-                listener.Start();
-                Task server = Task.Run(() =>
-                {
-                    while (true)
-                    {
-                        HttpListenerContext ctx;
-                        try { ctx = listener.GetContext(); } catch { return; }
-                        string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                        NameValueCollection form = HttpUtility.ParseQueryString(body);
-                        lock (forms) forms.Add(form);
-                        string reply = form["products"] == "GLOBAL"
-                            ? "[{\"product\":\"ES9121000418450200051332\",\"description\":\"Cuenta\",\"currency\":\"EUR\"},{\"product\":\"CARD1\",\"iban\":\"\",\"description\":\"Card\"}]"
-                            : "[{\"product\":\"ES9121000418450200051332\",\"iban\":\"ES9121000418450200051332\",\"currency\":\"EUR\",\"description\":\"Cuenta\",\"transactions\":["
-                              + "{\"date\":\"" + form["startdate"] + "\",\"date2\":\"" + form["startdate"] + "\",\"amount\":-12.5,\"description\":\"FEE\",\"balance\":87.5,\"transactionId\":\"T1\"},"
-                              + "{\"date\":\"" + form["startdate"] + "\",\"amount\":100,\"description\":\"TRANSFER IN\",\"balance\":187.5,\"transactionId\":\"T2\"}]}]";
-                        byte[] bytes = Encoding.UTF8.GetBytes(reply);
-                        ctx.Response.ContentType = "application/json";
-                        ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        ctx.Response.Close();
-                    }
-                });
+                // The bank's accounts and their transactions, as a user enters them in the stand-in.
+                client.UploadString(strBase + "accounts", "{\"service\":\"bbva_emp\",\"user\":\"00000000T\",\"pass\":\"p@ss\",\"product\":\"ES9121000418450200051332\",\"iban\":\"ES9121000418450200051332\",\"currency\":\"EUR\",\"description\":\"Cuenta\",\"balance\":100}");
+                client.UploadString(strBase + "accounts", "{\"service\":\"bbva_emp\",\"user\":\"00000000T\",\"pass\":\"p@ss\",\"product\":\"CARD1\",\"currency\":\"EUR\",\"description\":\"Card\"}");
+                client.UploadString(strBase + "transactions", "{\"product\":\"ES9121000418450200051332\",\"amount\":5,\"description\":\"OLD\",\"date\":\"" + DateTime.Today.AddDays(-1).ToString("dd-MM-yyyy", CultureInfo.InvariantCulture) + "\"}");
+                client.UploadString(strBase + "transactions", "{\"product\":\"ES9121000418450200051332\",\"amount\":-12.5,\"description\":\"FEE\"}");
+                client.UploadString(strBase + "transactions", "{\"product\":\"ES9121000418450200051332\",\"amount\":100,\"description\":\"TRANSFER IN\",\"date2\":\"" + DateTime.Today.AddDays(1).ToString("dd-MM-yyyy", CultureInfo.InvariantCulture) + "\"}");
 
                 var ab = new AFTERBANK { DsnFi = Dsn };
-                ab.SetConfig("http://localhost:" + port, "KEY123", new List<AFTERBANK.AfterBankId>
+                ab.SetConfig(strBase + "afterbanks", "KEY123", new List<AFTERBANK.AfterBankId>
                 {
                     new AFTERBANK.AfterBankId { srvc = "bbva_emp", usr = "00000000T", pwd = Convert.ToBase64String(Encoding.UTF8.GetBytes("p@ss")) }
                 }, "SXA");
                 ab.SrvcDelete(new[] { "bbva_emp" });
+                Assert.Equal(new[] { "bbva_emp" }, ab.SupportedBanks());
 
                 // The accounts of the service, as the administration screen reads them and keeps one.
                 var products = ab.ProductsList("bbva_emp", null);
@@ -91,11 +76,8 @@ namespace BackEnd.Tests
                 Assert.Equal("bbva_emp", ab.SrvcList(new AFTERBANK.SrvcParams { sortedColumn = "SRVCNAME", sortOrder = "DESC", pageSize = 10, currentPage = 1 }, out int total).srvcs.Single().srvcname);
                 Assert.Equal(1, total);
 
-                Tuple<string, string>[] files = ab.GetFileToIntrdayImp("18-11-2024");
-                listener.Stop();
-                server.Wait(5000);
-
-                var file = Assert.Single(files);
+                // The day's transactions of the kept account.
+                var file = Assert.Single(ab.GetFileToIntrdayImp(strToday));
                 Assert.Equal("SXA", file.Item2);
                 JObject intraday = JObject.Parse(File.ReadAllText(file.Item1));
                 File.Delete(file.Item1);
@@ -105,13 +87,35 @@ namespace BackEnd.Tests
                 Assert.Equal("ES9121000418450200051332", (string)report["ReportLocalAccountId"]);
                 // No BIC or owner from the API: the import reads them from the transcoding table.
                 Assert.Equal("$TRANSCO$", (string)report["ReportBICAccount"]);
-                Assert.Equal(new[] { "T1:12.5:False", "T2:100:True" }, report["Entry"].Select(e => (string)e["Reference"] + ":" + (decimal)e["Amount"] + ":" + (bool)e["CreditIndicator"]));
-                Assert.Equal(new DateTime(2024, 11, 18), (DateTime)report["Entry"][1]["ValueDateTime"]);
+                Assert.Equal(new[] { "2:12.5:False:92.5", "3:100:True:192.5" }, report["Entry"].Select(e => (string)e["Reference"] + ":" + (decimal)e["Amount"] + ":" + (bool)e["CreditIndicator"] + ":" + (decimal)e["Balance"]));
+                Assert.Equal(DateTime.Today.AddDays(1), (DateTime)report["Entry"][1]["ValueDateTime"]);
 
-                // Credentials go to the API decoded, with the kept account and the day asked.
-                NameValueCollection fetch = forms.Last();
-                Assert.Equal(new[] { "KEY123", "bbva_emp", "00000000T", "p@ss", "ES9121000418450200051332", "18-11-2024" },
-                    new[] { fetch["servicekey"], fetch["service"], fetch["user"], fetch["pass"], fetch["products"], fetch["startdate"] });
+                // A wrong password is the bank's error.
+                ab.SetConfig(strBase + "afterbanks", "KEY123", new List<AFTERBANK.AfterBankId> { new AFTERBANK.AfterBankId { srvc = "bbva_emp", usr = "00000000T", pwd = "MTIz" } }, "SXA");
+                Assert.Contains("Wrong credentials", Assert.Throws<Exception>(() => ab.ProductsList("bbva_emp", null)).Message);
+
+                // SG Markets: token, report search and report (signed with the client's key, read
+                // from CommonApplicationData\XRT\CERTIF) come from the stand-in; the MT942 report
+                // then goes to the format engine's conversion, which its stand-in does not hold.
+                string strCertDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "XRT", "CERTIF");
+                Directory.CreateDirectory(strCertDir);
+                string strCert = "sgtest-" + Guid.NewGuid().ToString("N") + ".pfx";
+                using (var makecert = Process.Start(new ProcessStartInfo("makecert", "-r -n CN=SGTEST -p12 \"" + Path.Combine(strCertDir, strCert) + "\" pwd \"" + Path.Combine(strCertDir, strCert) + ".cer\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    makecert.StandardOutput.ReadToEnd();
+                    makecert.WaitForExit();
+                }
+                try
+                {
+                    var sg = new SGMARKETS { DsnFi = Dsn };
+                    sg.SetConfig(strBase + "token", strBase + "sg", "client-1", "secret", strCert, "pwd", "kid1", "ES9121000418450200051332", "SXA");
+                    Assert.Contains("Work [MT942_2_NEXTBKMVT]", Assert.Throws<Exception>(() => sg.GetFileToIntrdayImp(strToday)).Message);
+                }
+                finally
+                {
+                    File.Delete(Path.Combine(strCertDir, strCert));
+                    File.Delete(Path.Combine(strCertDir, strCert) + ".cer");
+                }
             }
         }
     }
