@@ -128,7 +128,7 @@ namespace DTSBANKSTATEMENT
 		{
 			p_oAccountConsolidatedBalanceHisto.evtdate = ((DateTime)p_oRs["EVTDATE"]).ToString("d", culture);
 			p_oAccountConsolidatedBalanceHisto.nbaccounts = (int)p_oRs["NBACCOUNTS"];
-			if ((DBNull.Value != p_oRs["ACCOUNTCURRENCY"]))
+			if ((DBNull.Value != (object)p_oRs["ACCOUNTCURRENCY"]))
 			{
 				short l_iDecimal = m_GetCurrencynbDec(l_lstCcy, p_oRs["ACCOUNTCURRENCY"]);
 				p_oAccountConsolidatedBalanceHisto.balance = ((decimal)p_oRs["BALANCE"]).ToString(string.Format("N{0}", l_iDecimal), culture);

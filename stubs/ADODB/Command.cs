@@ -1,7 +1,7 @@
 // Stand-in for ADODB.Command (ADO 2.x over an OLE DB provider): runs CommandText on the command's
 // connection; `?` markers take the input parameters in the order they were appended (ADO binds by
 // position, names are not used); without adExecuteNoRecords the rows are read into a client-side
-// Recordset.
+// Recordset. Commands of several threads on one connection run one after the other.
 using System;
 using MySqlConnector;
 
@@ -53,6 +53,8 @@ namespace ADODB
             if (m_oConnection == null)
                 throw new InvalidOperationException("The connection cannot be used to perform this operation. It is either closed or invalid in this context.");
             m_oConnection.CheckOpen();
+            // MySqlConnector runs one command at a time on a connection.
+            lock (m_oConnection)
             using (MySqlCommand l_oCmd = m_oConnection.DbConnection.CreateCommand())
             {
                 l_oCmd.CommandText = SqlText.Translate(TSqlDialect.ToMariaDb(CommandText));

@@ -25,6 +25,7 @@
 // - catalog.dbo.table, [catalog].dbo.table, dbo.table     -> catalog.table, `catalog`.table, table
 // - SELECT TOP n ... / SELECT TOP (n) ...                 -> SELECT ... LIMIT n (to the end of the statement
 //                                                            or of the subquery's parentheses)
+// - {fn now()} - n, GETDATE() + n (n a number of days)    -> {fn now()} - INTERVAL n DAY, GETDATE() + INTERVAL n DAY
 // - GETDATE(), LEN(x), ISNULL(a, b)                       -> NOW(), CHAR_LENGTH(x), IFNULL(a, b)
 // - CONCAT(a, b, ...)                                     -> CONCAT_WS('', a, b, ...) (the code's own calls: SQL Server's CONCAT reads NULL as '')
 // - CONVERT(VARCHAR(n), d, 20|120)                        -> LEFT(DATE_FORMAT(d, '%Y-%m-%d %H:%i:%s'), n)
@@ -48,7 +49,8 @@ namespace ADODB
         private static readonly Regex s_rgxCastBlank = new Regex(@"\bCAST\s+\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarChar = new Regex(@"\bAS\s+NVARCHAR\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxCastNVarCharNoLength = new Regex(@"\bAS\s+NVARCHAR(?=\s*\))", RegexOptions.IgnoreCase);
-        private static readonly Regex s_rgxAny = new Regex(@"@|OUTPUT|NVARCHAR|CAST\s+\(|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|\bCONCAT\s*\(|UNION\s+ALL|\?\s*\+|\+\s*\?", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxDateDays = new Regex(@"(\{\s*fn\s+now\s*\(\s*\)\s*\}|\bGETDATE\s*\(\s*\))\s*([-+])\s*(\d+)(?![\w.]|\s*[*/])", RegexOptions.IgnoreCase);
+        private static readonly Regex s_rgxAny = new Regex(@"@|\bBEGIN\b|now\s*\(\s*\)\s*\}\s*[-+]|OUTPUT|NVARCHAR|CAST\s+\(|FOR\s+XML|COUNT\(\*\)\s+FROM\s+\(|NOLOCK|\[|\bdbo\.|\bTOP\b|GETDATE|ISNULL|\bLEN\s*\(|CONVERT|\bCONCAT\s*\(|UNION\s+ALL|\?\s*\+|\+\s*\?", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxConcat = new Regex(@"\bCONCAT\s*\(", RegexOptions.IgnoreCase);
         private static readonly Regex s_rgxBracket = new Regex(@"\[([^\[\]\r\n\u0001`]+)\]");
         private static readonly Regex s_rgxDbo = new Regex(@"(?<![\w$#@.`])(?:(`[^`]+`|\w+)\.)?(?:`dbo`|dbo)\.(?=[\w`])", RegexOptions.IgnoreCase);
@@ -112,6 +114,7 @@ namespace ADODB
             l_str = s_rgxBracket.Replace(l_str, "`$1`");
             l_str = s_rgxDbo.Replace(l_str, m => m.Groups[1].Success ? m.Groups[1].Value + "." : "");
             l_str = ReplaceTop(l_str);
+            l_str = s_rgxDateDays.Replace(l_str, "$1 $2 INTERVAL $3 DAY");
             l_str = s_rgxGetDate.Replace(l_str, "NOW()");
             l_str = s_rgxLen.Replace(l_str, "CHAR_LENGTH(");
             l_str = ReplaceFunctions(l_str);

@@ -85,7 +85,9 @@ namespace BackEnd.Tests
 
                 var lstWorkgroups = new List<string>();
                 TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
-                // The push worker takes the event (it leaves status 0, with its start and end dates).
+                // The push worker takes the event (it leaves status 0, with its start and end dates),
+                // as it takes every event of the last two days ({fn now()} - 2): this one is a minute old.
+                Sql("UPDATE DTSPUSHEVT SET RECDATEEVT = RECDATEEVT - INTERVAL 1 MINUTE WHERE REQUESTEVT LIKE ?", strIdJob + "$%");
                 bool bPush = false;
                 new TorsaTo.PayTasks().PushPayEventStatus(m_oSrv.Workgroup, ref bPush);
                 Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPUSHEVT WHERE REQUESTEVT LIKE ? AND STATUSEVT <> 0 AND STARTDATEEVT IS NOT NULL AND ENDDATEEVT IS NOT NULL", strIdJob + "$%")));

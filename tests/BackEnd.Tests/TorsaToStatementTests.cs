@@ -66,22 +66,28 @@ namespace BackEnd.Tests
                 "\"CreationDateTime\":\"2024-03-05T08:00:00\",\"Entry\":[" +
                 "{\"StatementEntryId\":1,\"Amount\":200.50,\"Currency\":\"EUR\",\"CreditIndicator\":true,\"Reference\":\"R1\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"ValueDateTime\":\"2024-03-05T00:00:00\"}," +
                 "{\"StatementEntryId\":2,\"Amount\":50.00,\"Currency\":\"EUR\",\"CreditIndicator\":false,\"Reference\":\"R2\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"ValueDateTime\":\"2024-03-05T00:00:00\"}]}]}";
+            p_strIdJob = Import(strJson, "1");
+            return strAccount;
+        }
+
+        // Posts a file of the given import type (JSON format) and runs the worker's import task.
+        private string Import(string p_strJson, string p_strType)
+        {
             var oZipped = new MemoryStream();
             using (var oGzip = new GZipStream(oZipped, CompressionMode.Compress))
             {
-                byte[] arrJson = Encoding.UTF8.GetBytes(strJson);
+                byte[] arrJson = Encoding.UTF8.GetBytes(p_strJson);
                 oGzip.Write(arrJson, 0, arrJson.Length);
             }
             m_oSrv.Grant(6441, true);
-            var oRep = m_oSrv.Post("DTSBKSTMT/bspostimport", new { file = Convert.ToBase64String(oZipped.ToArray()), origin = "STMTSTORE", mode = "1", format = "JSON", type = "1", ctrlconti = "0", ctrlinte = "1" });
+            var oRep = m_oSrv.Post("DTSBKSTMT/bspostimport", new { file = Convert.ToBase64String(oZipped.ToArray()), origin = "STMTSTORE", mode = "1", format = "JSON", type = p_strType, ctrlconti = "0", ctrlinte = "1" });
             Assert.Equal(0, TorsaToFixture.Error(oRep));
-            p_strIdJob = (string)oRep["idjob"];
 
             var oTasks = Worker();
             bool bContinue = true;
             while (bContinue)
                 oTasks.ImportStmt(m_oSrv.Workgroup, ref bContinue);
-            return strAccount;
+            return (string)oRep["idjob"];
         }
 
         [Fact]
@@ -136,6 +142,47 @@ namespace BackEnd.Tests
             m_oSrv.Grant(6450, true);
             m_oSrv.Grant(6451, false);
             Assert.Equal(6451, TorsaToFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "1"))));
+        }
+
+        // The consolidated history of a group gives the balance of its accounts per day.
+        [Fact]
+        public void ConsolidatedBalanceHistoryGivesTheBalanceOfTheGroupsAccounts()
+        {
+            string strIdJob;
+            string strAccount = ImportStatement(out strIdJob);
+            m_oSrv.Grant(6503, true);
+            m_oSrv.Grant(6408, true);
+            string strGroup = "GRP" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Ok(m_oSrv.Post("DTSBKSTMT/groupcreate", new { grpname = strGroup, grptype = "0", grpsubtype = "2", grpdesc = "Accounts", grppublic = "0", listgroupdata = new[] { new { typedata = "VARCHAR", valdata = strAccount } } }));
+
+            var oRep = m_oSrv.Post("DTSBKSTMT/accountconsolidatedbalanceshisto", new { filter = new { balancetype = "0", origin = "STMTSTORE", group = strGroup, useintradays = false } });
+            Ok(oRep);
+            var oDay = (Dictionary<string, object>)((ArrayList)oRep["accountbalancelist"]).Cast<object>().Single();
+            Assert.Equal(1, oDay["nbaccounts"]);
+            Assert.Equal("1,150.50", oDay["balance"]);
+        }
+
+        // A status report (import type 5) keeps its counts per status and its transactions; the
+        // status lists give them.
+        [Fact]
+        public void StatusReportImportListsItsTransactionStatuses()
+        {
+            string strRemId = "PMT-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Import("{\"Message\":[{\"MessageBIC\":\"BNPAFRPPXXX\",\"MessageIdentification\":\"" + strRemId + "\",\"CreationDateTime\":\"2024-03-05T08:00:00\",\"GroupStatus\":\"PART\"," +
+                "\"OriginalPaymentInformationAndStatus\":[{\"OriginalPaymentInformationIdentification\":\"" + strRemId + "\",\"PaymentInformationStatus\":\"PART\",\"IBAN\":\"FR7630001007941234567890185\"," +
+                "\"NumberOfTransactionsPerStatus\":[{\"DetailedStatus\":\"ACSC\",\"DetailedNumberOfTransactions\":1},{\"DetailedStatus\":\"RJCT\",\"DetailedNumberOfTransactions\":1}]," +
+                "\"TransactionInformationAndStatus\":[{\"OriginalEndToEndId\":\"E2E-1\",\"TransactionStatus\":\"ACSC\"},{\"OriginalEndToEndId\":\"E2E-2\",\"TransactionStatus\":\"RJCT\",\"ReasonCode\":\"AC01\"}]}]}]}", "5");
+
+            m_oSrv.Grant(6546, true);
+            var oRep = m_oSrv.Post("DTSBKSTMT/statustransactionslist", new { filter = new { remid = strRemId } });
+            Ok(oRep);
+            var lstTrn = ((ArrayList)oRep["statustransactionlist"]).Cast<Dictionary<string, object>>().ToList();
+            Assert.Equal(new[] { "ACSC", "RJCT" }, lstTrn.Select(t => (string)t["status"]).OrderBy(t => t));
+            Assert.Equal("AC01", lstTrn.Single(t => (string)t["idendid"] == "E2E-2")["statusreasoncode"]);
+            m_oSrv.Grant(6544, true);
+            oRep = m_oSrv.Post("DTSBKSTMT/statusremittanceslist", new { filter = new { remid = strRemId } });
+            Ok(oRep);
+            Assert.Equal(2, ((ArrayList)((Dictionary<string, object>)((ArrayList)oRep["statusremittancelist"])[0])["idstatus"]).Count);
         }
 
         [Fact]
