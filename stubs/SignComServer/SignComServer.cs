@@ -7,7 +7,10 @@
 // It keeps what it is sent, per server and workgroup, in memory while it runs:
 //   - files to sign (addfile): listed to sign (filelist TOSIGN), signed (filesign), sent (filesend),
 //     refused, archived, purged, followed (followfile), and their monitoring rows (hstfilelist,
-//     hststatuslist, hstloglist) and history rows (PDSADMIN hstlist, hstfilters, delhst);
+//     hststatuslist, hstloglist) and history rows (PDSADMIN hstlist, hstfilters, delhst), and the board
+//     statistics computed from them (boardstatvolume, boardstatgraph);
+//   - EBICS user ids with their certificates (certificateebicssendh3k initialises one, certificateebicsupdate
+//     renews it, certificateebicsrevoke removes it; certificateebicslist lists them with their contracts);
 //   - transport jobs (sendfile): an id, followed (followfile), listed (comlist), received
 //     (getfilereceived: no bank is reached, the file comes back as the bank got it), history (admhstlist);
 //   - every other entity through one generic store, by the action's name: <x>create / save<x> / <x>save /
@@ -218,6 +221,14 @@ namespace SignComServer
                 case "BCPPROD/getfilereceived": return FileReceived(p_oCall);
                 case "BCPPROD/seslist":
                 case "PDSPROD/sesconnlist": return SessionList(p_oCall);
+                case "PDSPROD/boardstatvolume": return BoardStatVolume(p_oCall);
+                case "PDSPROD/boardstatgraph": return BoardStatGraph(p_oCall);
+                case "PDSPROD/certificateebicspreinit":
+                case "PDSPROD/certificateebicspreupdate": return EbicsSeal(p_oCall);
+                case "PDSPROD/certificateebicssendh3k":
+                case "PDSPROD/certificateebicsupdate": return EbicsInit(p_oCall);
+                case "PDSPROD/certificateebicsrevoke": return EbicsRevoke(p_oCall);
+                case "PDSPROD/certificateebicslist": return EbicsList(p_oCall);
             }
             return Generic(p_oCall);
         }
@@ -421,6 +432,139 @@ namespace SignComServer
                 { "connections", (s.ContainsKey("cnxs") && s["cnxs"] is IList ? ((IList)s["cnxs"]).OfType<Dictionary<string, object>>() : Enumerable.Empty<Dictionary<string, object>>())
                     .Select(c => new Dictionary<string, object> { { "conncode", Str(c, "alias") }, { "partnercode", s["alias"] } }).ToList() }
             }).ToList();
+            return oRep;
+        }
+
+        // ---- signature board statistics, computed from the files kept ----
+
+        // Start of a board period, as the transport board computes it (TRANSPORT.m_FromPeriod).
+        private static DateTime PeriodStart(string p_strPeriod)
+        {
+            DateTime dtToday = DateTime.Today;
+            switch (p_strPeriod)
+            {
+                case "TODAY": return dtToday;
+                case "LAST30DAYS": return dtToday.AddDays(-29);
+                case "LAST6MONTHS": return dtToday.AddDays(-182);
+                case "LAST12MONTHS": return dtToday.AddDays(-364);
+                case "THISWEEK": return dtToday.AddDays(dtToday.DayOfWeek == 0 ? -6 : -(int)dtToday.DayOfWeek + 1);
+                case "THISMONTH": return new DateTime(dtToday.Year, dtToday.Month, 1);
+                case "THISSEMESTER": return new DateTime(dtToday.Year, dtToday.Month > 6 ? 7 : 1, 1);
+                case "THISYEAR": return new DateTime(dtToday.Year, 1, 1);
+                default: return dtToday.AddDays(-6);
+            }
+        }
+
+        // Files deposited from the start of the request's period.
+        private List<Dictionary<string, object>> FilesOfPeriod(Call p_oCall)
+        {
+            DateTime dtFrom = PeriodStart(Str(p_oCall.Req, "period"));
+            return Files(p_oCall, "_file").Where(f => DateTime.ParseExact(Str(f, "depositdate"), "yyyy-MM-dd HH:mm:ss", null) >= dtFrom).ToList();
+        }
+
+        // Files of one kind: SIGN to sign, SEND signed and to send, REJECTED refused, ARCHIVED archived,
+        // others by their state; ...LOCKED those locked; spec narrows to internal or real signature,
+        // partial or total rejection.
+        private object BoardStatVolume(Call p_oCall)
+        {
+            string strType = Str(p_oCall.Req, "type") ?? "SIGN", strSpec = Str(p_oCall.Req, "spec");
+            bool bLocked = strType.EndsWith("LOCKED");
+            string strState = strType.Replace("LOCKED", "");
+            strState = strState == "SIGN" ? "TOSIGN" : strState == "SEND" ? "SIGNED" : strState == "REJECTED" ? "REFUSED" : strState;
+            var lstFiles = FilesOfPeriod(p_oCall).Where(f => strType == "ARCHIVED" ? Str(f, "arcflag") != "0"
+                : Str(f, "arcflag") == "0" && (Str(f, "state") == strState || strType == "REJECTED" && Str(f, "hasreject") == "1") && (!bLocked || !string.IsNullOrEmpty(Str(f, "locktype"))))
+                .Where(f => strSpec == "SIGNINTERNAL" ? Str(f, "signint") == "1" : strSpec == "SIGNREAL" ? Str(f, "signint") != "1"
+                    : strSpec == "REJPARTIAL" ? Str(f, "hasreject") == "1" : strSpec != "REJTOTAL" || Str(f, "state") == "REFUSED").ToList();
+            var oRep = Reply();
+            // The files added carry no execution date nor amount: no alert, no total.
+            oRep["data"] = new Dictionary<string, object> { { "nbfiles", lstFiles.Count.ToString() }, { "nbalert", "0" }, { "amountlist", "" } };
+            return oRep;
+        }
+
+        // Files of the period by bank (by currency for VOLNBTRNCURR) and deposit day: their count for the
+        // ...FILES... graphs, their transactions otherwise.
+        private object BoardStatGraph(Call p_oCall)
+        {
+            string strType = Str(p_oCall.Req, "type") ?? "";
+            var oRep = Reply();
+            oRep["data"] = FilesOfPeriod(p_oCall)
+                .GroupBy(f => new { group = (strType == "VOLNBTRNCURR" ? Str(f, "currency") : Str(f, "bank")) ?? "", datecrea = Str(f, "depositdate").Substring(0, 10) })
+                .Select(g => new Dictionary<string, object> { { "group", g.Key.group }, { "datecrea", g.Key.datecrea },
+                    { "nb", (strType.Contains("FILES") ? g.Count() : g.Sum(f => int.Parse(Str(f, "nbtrn") ?? "0"))).ToString() } }).ToList();
+            return oRep;
+        }
+
+        // ---- EBICS user ids and their certificates ----
+
+        private static string Seal(string p_strB64Cert)
+        {
+            using (var oSha = System.Security.Cryptography.SHA256.Create())
+                return BitConverter.ToString(oSha.ComputeHash(Convert.FromBase64String(p_strB64Cert))).Replace("-", "");
+        }
+
+        private static Dictionary<string, object> UserId(List<Dictionary<string, object>> p_lstIds, Dictionary<string, object> p_oReq)
+        {
+            return p_lstIds.Find(u => Str(u, "partner") == Str(p_oReq, "partner") && Str(u, "vfs") == Str(p_oReq, "service") && Str(u, "vc") == Str(p_oReq, "client") && Str(u, "id") == Str(p_oReq, "userid"));
+        }
+
+        // preinit / preupdate: the seal of the certificate, for the initialisation letter.
+        private object EbicsSeal(Call p_oCall)
+        {
+            string strCert = Str(p_oCall.Req, p_oCall.Action == "certificateebicspreinit" ? "b64cert" : "newb64cert");
+            if (string.IsNullOrEmpty(strCert))
+                return Reply(1, "The certificate is required.");
+            if (p_oCall.Action == "certificateebicspreupdate" && UserId(Items(p_oCall.Store, "_ebics"), p_oCall.Req) == null)
+                return Reply(3, "Unknown EBICS user id " + Str(p_oCall.Req, "userid") + ".");
+            var oRep = Reply();
+            oRep["sealandcerts"] = Seal(strCert);
+            return oRep;
+        }
+
+        // sendh3k: the user id of the contract (partner, service, client) is initialised with its
+        // signature certificate; update: it takes its new certificate. INI when only the signature
+        // certificate is sent, H3K with the authentication and encryption ones.
+        private object EbicsInit(Call p_oCall)
+        {
+            var lstIds = Items(p_oCall.Store, "_ebics");
+            var oId = UserId(lstIds, p_oCall.Req);
+            bool bUpdate = p_oCall.Action == "certificateebicsupdate";
+            if (bUpdate && oId == null)
+                return Reply(3, "Unknown EBICS user id " + Str(p_oCall.Req, "userid") + ".");
+            if (!bUpdate && oId != null)
+                return Reply(6, "The EBICS user id " + Str(p_oCall.Req, "userid") + " is already initialised.");
+            if (oId == null)
+                lstIds.Add(oId = new Dictionary<string, object> { { "partner", Str(p_oCall.Req, "partner") }, { "vfs", Str(p_oCall.Req, "service") }, { "vc", Str(p_oCall.Req, "client") }, { "id", Str(p_oCall.Req, "userid") } });
+            oId["cn"] = Str(p_oCall.Req, bUpdate ? "newcn" : "cn");
+            oId["b64cert"] = Str(p_oCall.Req, bUpdate ? "newb64cert" : "b64cert");
+            oId["dateinit"] = Now();
+            Row(p_oCall, "log", p_oCall.Action, Str(p_oCall.Req, "userid"), "EBICS user id " + Str(p_oCall.Req, "userid") + " " + oId["cn"]);
+            var oRep = Reply();
+            oRep["iniorh3k"] = !string.IsNullOrEmpty(Str(p_oCall.Req, "certauth")) && !string.IsNullOrEmpty(Str(p_oCall.Req, "certchif")) ? "H3K" : "INI";
+            return oRep;
+        }
+
+        private object EbicsRevoke(Call p_oCall)
+        {
+            var lstIds = Items(p_oCall.Store, "_ebics");
+            var oId = UserId(lstIds, p_oCall.Req);
+            if (oId == null || Str(oId, "cn") != Str(p_oCall.Req, "cn"))
+                return Reply(3, "Unknown EBICS user id " + Str(p_oCall.Req, "userid") + " of " + Str(p_oCall.Req, "cn") + ".");
+            lstIds.Remove(oId);
+            Row(p_oCall, "log", p_oCall.Action, Str(p_oCall.Req, "userid"), "EBICS user id " + Str(p_oCall.Req, "userid") + " revoked");
+            return Reply();
+        }
+
+        // The user ids, their certificates and their EBICS contracts (a JSON list of partner, protocol,
+        // vfs, vc).
+        private object EbicsList(Call p_oCall)
+        {
+            var lstIds = Items(p_oCall.Store, "_ebics");
+            var oRep = Reply();
+            oRep["useridlist"] = lstIds.Select(u => new Dictionary<string, object> { { "userid", u.Where(p => p.Key != "b64cert").ToDictionary(p => p.Key, p => p.Value) } }).ToList();
+            oRep["certlist"] = lstIds.Select(u => Str(u, "cn")).Distinct().Select(c => new Dictionary<string, object> { { "cert", new Dictionary<string, object> { { "cn", c } } } }).ToList();
+            oRep["certcloudlist"] = new List<object>();
+            oRep["ebicscontractslist"] = m_oJson.Serialize(lstIds.Select(u => new { partner = Str(u, "partner"), protocol = "EBICS", vfs = Str(u, "vfs"), vc = Str(u, "vc") }).Distinct().ToList());
+            oRep["pkcs11module"] = "";
             return oRep;
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Web.Script.Serialization;
 using Xunit;
 
@@ -93,6 +94,34 @@ namespace BackEnd.Tests
             oRep = m_oSrv.Post("DTSSIGN/signmonhstfile", new { filter = new { reference = (string)oRep["rid"] }, bGetFiltersList = true });
             Assert.Equal("SENT", ((Dictionary<string, object>)((ArrayList)oRep["hstfilelist"])[0])["status"]);
             Assert.Equal(new List<string> { "SAGE" }, TorsaToSignFixture.Names(oRep["clients"]));
+        }
+
+        [Fact]
+        public void EbicsUserIdInitialisedIsListedWithItsCertificateAndContract()
+        {
+            m_oSrv.Grant(6808, true);
+            m_oSrv.Grant(6809, true);
+            string strCert = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
+            Assert.Equal("INI", m_oSrv.Post("DTSSIGN/signcertificateebicssendh3k", new { partner = "BNP", service = "VIR160", client = "SAGE", userid = "IDEBICS1", cn = "SIGNCERT1", b64cert = strCert })["iniorh3k"]);
+
+            var oRep = m_oSrv.Post("DTSSIGN/signcertificateebicslist");
+            Assert.Equal(0, TorsaToFixture.Error(oRep));
+            Assert.Contains("SIGNCERT1", ((ArrayList)oRep["certlist"]).Cast<Dictionary<string, object>>().Select(c => (string)((Dictionary<string, object>)c["cert"])["cn"]));
+            Assert.Contains("\"vfs\":\"VIR160\",\"vc\":\"SAGE\"", (string)oRep["ebicscontractslist"]);
+        }
+
+        [Fact]
+        public void BoardStatisticsCountTheFilesAddedInThePeriod()
+        {
+            m_oSrv.Grant(6840, true);
+            Func<int> Volume = () => int.Parse((string)((Dictionary<string, object>)m_oSrv.Post("DTSSIGN/signboardstatvolume", new { type = "SIGN", period = "TODAY" })["data"])["nbfiles"]);
+            Func<int> Graph = () => ((ArrayList)m_oSrv.Post("DTSSIGN/signboardstatgraph", new { type = "VOLNBFILESBANK", period = "THISMONTH" })["data"]).Cast<Dictionary<string, object>>()
+                .Where(d => (string)d["group"] == "BNP" && (string)d["datecrea"] == DateTime.Today.ToString("yyyy-MM-dd")).Sum(d => int.Parse((string)d["nb"]));
+            int iVolume = Volume(), iGraph = Graph();
+            AddFile("stat1");
+            AddFile("stat2");
+            Assert.Equal(iVolume + 2, Volume());
+            Assert.Equal(iGraph + 2, Graph());
         }
 
         [Fact]

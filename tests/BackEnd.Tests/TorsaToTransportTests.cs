@@ -233,6 +233,33 @@ namespace BackEnd.Tests
             }
         }
 
+        [Fact]
+        public void HistoryFilterListsGiveTheEntitiesAndTheServicesOfTheirSide()
+        {
+            foreach (int iRight in new[] { 6604, 6607 })
+                m_oSrv.Grant(iRight, true);
+            string strPay = "F" + Guid.NewGuid().ToString("N"), strStmt = "F" + Guid.NewGuid().ToString("N");
+            Sql("INSERT INTO HST_FILE (FILE_ID, SENS, SERVICE, PARTNER, CLIENT) VALUES (?, 0, 'SCT', 'BNP', 'SAGE'), (?, 1, 'CAMT53', 'BNP', 'ACME')", strPay, strStmt);
+            try
+            {
+                var oRep = m_oSrv.Post("LORDENEX/hstpaylist", new { bGetFiltersList = true });
+                Ok(oRep);
+                Assert.Equal("Sage SAS", Items(oRep, "entitylist").Find(e => (string)e["name"] == "SAGE")["description"]);
+                Assert.Contains(Items(oRep, "entitylist"), e => (string)e["name"] == "ACME");
+                Assert.Equal("SEPA credit transfer", Items(oRep, "servicelist").Find(e => (string)e["name"] == "SCT")["description"]);
+                Assert.DoesNotContain(Items(oRep, "servicelist"), e => (string)e["name"] == "CAMT53");
+                oRep = m_oSrv.Post("LORDENEX/hststmtlist", new { bGetFiltersList = true });
+                Ok(oRep);
+                var lstServices = Items(oRep, "servicelist").Select(e => (string)e["name"]).ToList();
+                Assert.Contains("CAMT53", lstServices);
+                Assert.DoesNotContain("SCT", lstServices);
+            }
+            finally
+            {
+                Sql("DELETE FROM HST_FILE WHERE FILE_ID IN (?, ?)", strPay, strStmt);
+            }
+        }
+
         private static string Gzip64(object p_oData)
         {
             var oOut = new MemoryStream();
