@@ -30,6 +30,10 @@ regset 'software\raldevio\common' INSTALLPATH "$bin/install"
 # Folder of the format converter clint4.exe (DTS import, PAY payment files add clint4.exe to it):
 # its stand-in, built by the solution.
 regset 'software\xrt\clint\setting' CLINT4_PATH "$root/stubs/Clint4/bin/Debug/"
+# Folder of the format scripts (SCRIPT_PRODUCT; read by DTS and PAY under XRT, by SELLATOR under RALDEVIO),
+# shipped beside the program: Common\Prepa_Mapping.xml, the columns the bank-file dematerialisation reads.
+regset 'software\xrt\clint\setting' SCRIPT_PRODUCT "$bin/scripts/"
+regset 'software\raldevio\clint\setting' SCRIPT_PRODUCT "$bin/scripts/"
 # Format engine settings, written by /DTS/apifmtproductsetupsave into this key when it exists.
 mkdir -p "$MONO_REGISTRY_PATH/LocalMachine/software/xrt/common/apifmt"
 # Field separator of the text files the anti-fraud bank-file dematerialisation reads (SELLATOR

@@ -1,14 +1,15 @@
 // Stand-in for the format engine CFFMTMODLib (COM CFFmtRun and its descriptor records). The
-// catalogue the engine administers (origins, families, formats, products, projects, works and
-// their tasks) is kept in an XML file (FMTAPI_STORE environment variable or appSetting, by default
-// <common application data>/CFFMT/catalog.xml) and can be listed, added, updated, deleted,
-// exported and imported (an imported catalogue brings its families, formats, products, projects
-// and works). FMTWorkExecute runs a known work plainly, without the engine's conversion scripts:
-// the input file the parameters name is copied to the output file they name, where the caller
-// reads the result; a work reading the database (a WHERE condition and no input file) writes the rows
-// it selects on the caller's connection to the output as plain CSV, XML or PDF; an unknown work or a
-// missing input fails with an error code and message (FMTGetErrorString). Every run leaves a trace
-// (FMTReadTraceEx). No format is licensed.
+// catalogue the engine administers (origins, families, formats, products, projects, works and their
+// tasks) is kept in an XML file (FMTAPI_STORE environment variable or appSetting, by default
+// <common application data>/CFFMT/catalog.xml) and can be listed, added, updated, deleted, exported
+// and imported (an imported catalogue brings its families, formats, products, projects and works);
+// a missing file reads as a catalogue holding the works the product's code runs by name (editions,
+// bank-file preparation, statement imports, exports and reports). FMTWorkExecute runs a known work
+// plainly, without the engine's conversion scripts: the input file the parameters name is copied to
+// the output file they name, where the caller reads the result; a work reading the database (a
+// WHERE condition and no input file) writes the rows it selects on the caller's connection to the
+// output as plain CSV, XML or PDF; an unknown work or a missing input fails with an error code and
+// message (FMTGetErrorString). Every run leaves a trace (FMTReadTraceEx). No format is licensed.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -183,12 +184,57 @@ namespace CFFMTMODLib
             }
         }
 
+        /// <summary>
+        /// The works the product's code runs by name, in a fresh catalogue: product, projects, works (each
+        /// project gets each work) and the table a work's one task names (the reports' table). The anti-fraud
+        /// editions (003 OfficialExclude), the preparation work of each bank format the anti-fraud
+        /// dematerialisation takes (003 BankFile), and the statement imports, exports, reports and editions (004).
+        /// </summary>
+        private static readonly string[][] s_shipped =
+        {
+            new[] { "RALMEDEX", "AF_EDITION", "OFAC_EDITION UN_EDITION EU_EDITION", "" },
+            new[] { "DTS", "VIR_160 LCR_160 PRE_160 VIR_320 VIR_320VF AEB34 AEB34_1 AEB34_12 AEB67 AEB68 AEB100 CBI_PC CBI_PE CIRI128 CLIEOP3 "
+                + "CONF_BAN CONF_BBVA CONF_BKT CONF_CJM CONF_LCA CONF_POP CONF_SAN CONF_SBD DTA826 DTA827 DTA830 DTA836 DTAUS DTAZV", "Prepa", "" },
+            new[] { "DTS", "STMT_REPORT", "ACCOUNT_VISU_CTRL COMP_VISU_CTRL BIC_VISU_CTRL COMPBIC_VISU_CTRL BICCOMP_VISU_CTRL ACCOUNT_VISU_DET COMP_VISU_DET "
+                + "BIC_VISU_DET COMPBIC_VISU_DET BICCOMP_VISU_DET RELOP_VISU_DET RELOP_COMP_VISU_DET RELOP_BIC_VISU_DET RELOP_COMPBIC_VISU_DET RELOP_BICCOMP_VISU_DET", "DTSSTMTIMPRPT" },
+            new[] { "DTS", "CSV", "DBDTSACCTSTMT_TO_CSV DBDTSACCTRPT_TO_CSV DBDTSACCTNTF_TO_CSV", "" },
+            new[] { "DTS", "XML", "DBDTSACCTSTMT_TO_XML DBDTSACCTRPT_TO_XML DBDTSACCTNTF_TO_XML", "" },
+            new[] { "DTS", "RDC_EDITION", "RDC_STATEMENT_EDITION RDC_MOVEMENT_EDITION RDC_STATEMENT_EDITION_V2 RELOP_STATEMENT_EDITION RELOP_MOVEMENT_EDITION "
+                + "RELOP_STATEMENT_EDITION_V2 INT_MOVEMENT_EDITION", "" },
+            new[] { "DTS", "E_REL120", "AFB120_2_NEXTBKMVT DBDTSACCTSTMT_TO_AFB120", "" },
+            new[] { "DTS", "MT940", "MT940_2_NEXTBKMVT DBDTSACCTSTMT_TO_MT940", "" },
+            new[] { "DTS", "XML_CAMT053", "CAMT053_2_NEXTBKMVT DBDTSACCTSTMT_TO_CAMT053", "" },
+            new[] { "DTS", "AEB43", "AEB43_2_NEXTBKMVT DBDTSACCTSTMT_TO_AEB43", "" },
+            new[] { "DTS", "XML_CAMT054", "CAMT054_2_NEXTBKMVT DBDTSACCTNTF_TO_CAMT054", "" },
+            new[] { "DTS", "XRTCERG", "XRTCERG_2_NEXTBKMVT", "" },
+            new[] { "DTS", "MT942", "MT942_2_NEXTBKMVT", "" },
+            new[] { "DTS", "XML_CAMT052", "CAMT052_2_NEXTBKMVT", "" },
+            new[] { "DTS", "E_OIR240", "AFB240_2_NEXTBKMVT", "" },
+            new[] { "DTS", "XMLB2C", "PAIN002_2_NEXTBKMVT", "" },
+        };
+
         private static FmtCatalogue Load(string path)
         {
             if (!File.Exists(path))
             {
                 FmtCatalogue seed = new FmtCatalogue();
                 seed.Origins.Add(new OriginDescr { ID = seed.NextID++, Name = "DEFAULT" });
+                foreach (string[] line in s_shipped)
+                {
+                    ProductDescr product = seed.Products.FirstOrDefault(x => x.Name == line[0]);
+                    if (product == null) seed.Products.Add(product = new ProductDescr { ID = seed.NextID++, Name = line[0] });
+                    foreach (string project in line[1].Split(' '))
+                    {
+                        ProjectDescr p = new ProjectDescr { ID = seed.NextID++, Name = project, ProductID = product.ID };
+                        seed.Projects.Add(p);
+                        foreach (string work in line[2].Split(' '))
+                        {
+                            WorkDescr w = new WorkDescr { ID = seed.NextID++, ProjectID = p.ID, Name = work };
+                            if (line[3] != "") w.AddWork(work, line[3], "");
+                            seed.Works.Add(w);
+                        }
+                    }
+                }
                 return seed;
             }
             using (FileStream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

@@ -190,10 +190,18 @@ namespace BackEnd.Tests
 
         // A file added to a workflow is archived under the bank file root the shipped settings
         // give (beside the program), and the anti-fraud worker that takes it logs its end on the
-        // file while the service stays up.
+        // file while the service stays up. A file in the layout the format engine writes (a line of
+        // column names, three description lines, then one line per remittance) is dematerialised
+        // with its remittances, through the mapping and the preparation work the service ships.
         [Fact]
-        public void AddedManagedFileIsArchivedAndTheAntiFraudWorkerLogsItsEnd()
+        public void AddedManagedFileIsArchivedAndTheAntiFraudWorkerTakesItsRemittances()
         {
+            var oZipped = new MemoryStream();
+            using (var oGzip = new System.IO.Compression.GZipStream(oZipped, System.IO.Compression.CompressionMode.Compress))
+            {
+                byte[] arrFile = Encoding.ASCII.GetBytes("RECORD;CORPS;CTL_REF_REMISE\nN;C;C\n8;16;255\n0;0;0\n\"1\";\"1\";\"REM-1\"\n");
+                oGzip.Write(arrFile, 0, arrFile.Length);
+            }
             TorsaToServiceRun.Scalar("INSERT INTO DTSPAYWORKFLOW (IDWF, STATUS, FMTFAMTYPE, FMTFORMAT, LABEL, VPNAME, WORKGROUP, BASEFOLDER, CTRLAF, CANCELFILEAFTERAF, CLEANFILEAFTERAF, MODDATAFILE, SENDFILEAFTERAF, POSTCTRL) VALUES (9017, 1, 0, 'VIR_160', 'SVCMF-WF', 'PAYWF', 'WKGRP', '\\\\SVCMF', 1, 0, 0, 0, 0, 2)");
             TorsaToServiceRun.Scalar("INSERT INTO DTSPAYPROC (IDPROC, STATUS, LABEL, VPNAME, CONTINUEAFTERTKERR) VALUES (9017, 1, 'SVCMF-PROC', 'PAYWF', 0)");
             TorsaToServiceRun.Scalar("INSERT INTO DTSPAYWORKFLOWPROC (IDPROC, IDWF) VALUES (9017, 9017)");
@@ -201,7 +209,7 @@ namespace BackEnd.Tests
             try
             {
                 HttpStatusCode eStatus;
-                string strRep = m_oRun.Post("DTSPAY/paymanagefileaddfile", "{\"file\":\"H4sIAAAAAAACAwsOc/Z1U3By9PNWcPP0cQUARaCidg8AAAA=\",\"idworkflow\":\"9017\",\"oriext\":\"FOLDER\",\"refext\":\"REF 1\"}", true, out eStatus);
+                string strRep = m_oRun.Post("DTSPAY/paymanagefileaddfile", "{\"file\":\"" + Convert.ToBase64String(oZipped.ToArray()) + "\",\"idworkflow\":\"9017\",\"oriext\":\"FOLDER\",\"refext\":\"REF 1\"}", true, out eStatus);
                 Assert.Contains("\"number\":0", strRep);
                 strFileId = strRep.Substring(strRep.IndexOf("\"fileid\":\"") + 10, 36);
                 string strArchive = Path.Combine(m_oRun.Bin, "bkfiles", "WKGRP", "SVCMF", "VIR_160", "ARCHIVE", DateTime.Now.ToString("yyyy-MM-dd"));
@@ -211,6 +219,7 @@ namespace BackEnd.Tests
                 for (int i = 0; i < 60 && oEnd == null; i++, Thread.Sleep(500))
                     oEnd = TorsaToServiceRun.Scalar("SELECT DATEEND FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId);
                 Assert.NotNull(oEnd);
+                Assert.Equal("1/REM-1", TorsaToServiceRun.Scalar("SELECT CONCAT(HPNUM, '/', CTL_REF_REMISE) FROM DTSAFBANKFILEHP WHERE FILE_ID = ?", strFileId));
                 Assert.Equal("Ok", new WebClient().DownloadString(m_oRun.Base + "/DTSHome/areyouready"));
             }
             finally
@@ -219,7 +228,10 @@ namespace BackEnd.Tests
                 TorsaToServiceRun.Scalar("DELETE FROM DTSPAYPROC WHERE IDPROC = 9017");
                 TorsaToServiceRun.Scalar("DELETE FROM DTSPAYWORKFLOW WHERE IDWF = 9017");
                 if (strFileId != null)
+                {
+                    TorsaToServiceRun.Scalar("DELETE FROM DTSAFBANKFILEHP WHERE FILE_ID = ?", strFileId);
                     TorsaToServiceRun.Scalar("DELETE FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId);
+                }
             }
         }
 

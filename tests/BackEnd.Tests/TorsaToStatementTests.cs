@@ -333,16 +333,8 @@ namespace BackEnd.Tests
         [Fact]
         public void ScheduledReportExportAndDeletionRuleAreQueuedByTheWorkerWhenDueAndRun()
         {
-            foreach (int iRight in new[] { 6472, 6473, 6474, 6476, 6466, 6467, 6531, 6533, 6535, 6482, 6483, 6486, 6491, 6492, 6104, 6109, 6114, 6115 })
+            foreach (int iRight in new[] { 6472, 6473, 6474, 6476, 6466, 6467, 6531, 6533, 6535, 6482, 6483, 6486, 6491, 6492 })
                 m_oSrv.Grant(iRight, true);
-            // The format engine's works the report and the export run, made through its administration;
-            // the report's work names the table it reads.
-            Ok(m_oSrv.Post("DTS/apifmtproductadd", new { code = "DTS", name = "Statements" }));
-            foreach (var oWork in new[] { new { project = "CSV", work = "DBDTSACCTSTMT_TO_CSV", table = "" }, new { project = "STMT_REPORT", work = "ACCOUNT_VISU_CTRL", table = "DTSSTMTIMPRPT" } })
-            {
-                Ok(m_oSrv.Post("DTS/apifmtprojectadd", new { product = "DTS", project = new { code = oWork.project, name = "Project", type = 1, familyid = 0, formatid = 0 } }));
-                Ok(m_oSrv.Post("DTS/apifmtworkadd", new { product = "DTS", project = oWork.project, work = new { code = oWork.work, name = "Work", version = "1.0.0", worktype = 0, tasks = new[] { new { param = oWork.table } } } }));
-            }
             string strIdJob;
             string strAccount = ImportStatement(out strIdJob);
             object oIdStmt = Sql("SELECT IDSTMT FROM DTSACCTSTMT_STATEMENT WHERE LOCALACCOUNTID = ?", strAccount);
