@@ -96,7 +96,7 @@ namespace BackEnd.Tests
 
                 // SG Markets: token, report search and report (signed with the client's key, read
                 // from CommonApplicationData\XRT\CERTIF) come from the stand-in; the MT942 report
-                // then goes to the format engine's conversion, which its stand-in does not hold.
+                // then goes through the format engine's conversion work (passed through by its stand-in).
                 string strCertDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "XRT", "CERTIF");
                 Directory.CreateDirectory(strCertDir);
                 string strCert = "sgtest-" + Guid.NewGuid().ToString("N") + ".pfx";
@@ -109,7 +109,9 @@ namespace BackEnd.Tests
                 {
                     var sg = new SGMARKETS { DsnFi = Dsn };
                     sg.SetConfig(strBase + "token", strBase + "sg", "client-1", "secret", strCert, "pwd", "kid1", "ES9121000418450200051332", "SXA");
-                    Assert.Contains("Work [MT942_2_NEXTBKMVT]", Assert.Throws<Exception>(() => sg.GetFileToIntrdayImp(strToday)).Message);
+                    var sgFile = Assert.Single(sg.GetFileToIntrdayImp(strToday));
+                    Assert.Contains(":25:ES9121000418450200051332", File.ReadAllText(sgFile.Item1));
+                    File.Delete(sgFile.Item1);
                 }
                 finally
                 {
