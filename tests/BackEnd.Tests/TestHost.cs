@@ -36,6 +36,11 @@ namespace BackEnd.Tests
             // As the service programs do first in Main: Mono's System.Web does not replace the
             // configuration system later (the services' ApplicationSettings would come back null).
             CorsEnabledService.CorsEnabledServiceHost.KeepConfigurationSystem();
+
+            // Mono's HTTP listener closes a kept-alive connection after 15 s without a request (its
+            // replies say Keep-Alive: timeout=15); a request sent on it at that instant fails, and
+            // can leave the endpoint it was for answering no more. The tests' clients close theirs first.
+            ServicePointManager.MaxServicePointIdleTime = 10000;
         }
 
         public static int FreePort()
