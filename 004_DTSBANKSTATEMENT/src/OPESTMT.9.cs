@@ -70,23 +70,23 @@ namespace DTSBANKSTATEMENT
                             // JavaScriptStringEncode escapes quotes, backslashes and control
                             // characters, which is what keeps the hand-built JSON valid; NULL
                             // columns become empty strings.
-                            string strLocalAccId = (dynamic)ors["LOCALACCOUNTID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["LOCALACCOUNTID"]);
-                            string ConvCreationTime = (dynamic)ors["CREATIONDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["CREATIONDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                            string strLocalAccId = (object)ors["LOCALACCOUNTID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["LOCALACCOUNTID"]);
+                            string ConvCreationTime = (object)ors["CREATIONDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["CREATIONDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
                             // The ID is printed through Int64, so a non-integral or out-of-range
                             // value throws instead of being written.
-                            string NotificationId = (dynamic)ors["NOTIFICATIONID"] == DBNull.Value ? "" : Convert.ToInt64(ors["NOTIFICATIONID"]).ToString();
-                            string strManId = (dynamic)ors["MANDATEID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["MANDATEID"]);
-                            string strCreaId = (dynamic)ors["CREDITORID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["CREDITORID"]);
-                            string strEndtoend = (dynamic)ors["ENDTOENDID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENDTOENDID"]);
+                            string NotificationId = (object)ors["NOTIFICATIONID"] == DBNull.Value ? "" : Convert.ToInt64(ors["NOTIFICATIONID"]).ToString();
+                            string strManId = (object)ors["MANDATEID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["MANDATEID"]);
+                            string strCreaId = (object)ors["CREDITORID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["CREDITORID"]);
+                            string strEndtoend = (object)ors["ENDTOENDID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENDTOENDID"]);
                             // Amounts use the invariant culture, so 12.5 is written "12.5" and
                             // never "12,5".
-                            string svAmountOps = (dynamic)ors["AMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["AMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
-                            string svAmountOrg = (dynamic)ors["INSTRUCTEDAMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["INSTRUCTEDAMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
-                            string Currency = (dynamic)ors["CURRENCY"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["CURRENCY"]);
-                            string strRefOps = (dynamic)ors["ENTRYACCOUNTSERVICERREFERENCE"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENTRYACCOUNTSERVICERREFERENCE"]);
-                            string strRefOrg = (dynamic)ors["ENTRYDETAILSACCOUNTSERVICERREFERENCE"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENTRYDETAILSACCOUNTSERVICERREFERENCE"]);
+                            string svAmountOps = (object)ors["AMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["AMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            string svAmountOrg = (object)ors["INSTRUCTEDAMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["INSTRUCTEDAMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            string Currency = (object)ors["CURRENCY"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["CURRENCY"]);
+                            string strRefOps = (object)ors["ENTRYACCOUNTSERVICERREFERENCE"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENTRYACCOUNTSERVICERREFERENCE"]);
+                            string strRefOrg = (object)ors["ENTRYDETAILSACCOUNTSERVICERREFERENCE"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENTRYDETAILSACCOUNTSERVICERREFERENCE"]);
 
-                            string ConvBookingTime = (dynamic)ors["BOOKINGDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["BOOKINGDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                            string ConvBookingTime = (object)ors["BOOKINGDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["BOOKINGDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 
                             // No comma before the first object, a leading comma before every later
                             // one; nb counts objects already written.
@@ -143,18 +143,18 @@ namespace DTSBANKSTATEMENT
                             // Same per-entry detail count as in the direct-debit branch; it
                             // decides whether the entry or the detail amount is exported.
                             int iNbDet = (int)ors["NBDETAILS"];
-                            string strLocalAccId = (dynamic)ors["LOCALACCOUNTID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["LOCALACCOUNTID"]);
-                            string ConvCreationTime = (dynamic)ors["CREATIONDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["CREATIONDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
-                            string StatementId = (dynamic)ors["STATEMENTID"] == DBNull.Value ? "" : Convert.ToInt64(ors["STATEMENTID"]).ToString();
-                            string strDebitorName = (dynamic)ors["DEBTORNAME"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["DEBTORNAME"]);
-                            string strEndtoend = (dynamic)ors["ENDTOENDID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENDTOENDID"]);
+                            string strLocalAccId = (object)ors["LOCALACCOUNTID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["LOCALACCOUNTID"]);
+                            string ConvCreationTime = (object)ors["CREATIONDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["CREATIONDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                            string StatementId = (object)ors["STATEMENTID"] == DBNull.Value ? "" : Convert.ToInt64(ors["STATEMENTID"]).ToString();
+                            string strDebitorName = (object)ors["DEBTORNAME"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["DEBTORNAME"]);
+                            string strEndtoend = (object)ors["ENDTOENDID"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["ENDTOENDID"]);
                             
-                            string svAmountOps = (dynamic)ors["AMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["AMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
-                            string svAmountOrg = (dynamic)ors["INSTRUCTEDAMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["INSTRUCTEDAMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            string svAmountOps = (object)ors["AMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["AMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                            string svAmountOrg = (object)ors["INSTRUCTEDAMOUNT"] == DBNull.Value ? "" : Convert.ToDecimal(ors["INSTRUCTEDAMOUNT"]).ToString(System.Globalization.CultureInfo.InvariantCulture);
                             
-                            string Currency = (dynamic)ors["CURRENCY"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["CURRENCY"]);
+                            string Currency = (object)ors["CURRENCY"] == DBNull.Value ? "" : System.Web.HttpUtility.JavaScriptStringEncode((string)ors["CURRENCY"]);
 
-                            string ConvBookingTime = (dynamic)ors["BOOKINGDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["BOOKINGDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                            string ConvBookingTime = (object)ors["BOOKINGDATETIME"] == DBNull.Value ? "" : Convert.ToDateTime(ors["BOOKINGDATETIME"]).ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 
                             // nombre plays the role of nb for this branch, as only one branch runs
                             // per call.

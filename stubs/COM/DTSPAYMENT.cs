@@ -217,20 +217,48 @@ namespace DTSPAYMENT
 
     public class HISTORY : EngineObject
     {
+        /// <summary>
+        /// Conditions on the transactions (DTSPAYVIR) of the filter's transaction fields: type (0 payment, 1 direct
+        /// debit), names, accounts, BIC, reference and motive in part, execution date from (included) to (excluded),
+        /// amounts compared as their type says, currency and urgency as they are.
+        /// </summary>
+        private static void AddTrnFilter(StringBuilder p_sbWhere, List<object> p_lstValues, PayJobListFilter p_oFlt)
+        {
+            if (!string.IsNullOrEmpty(p_oFlt.trntype)) p_sbWhere.Append(p_oFlt.trntype == "1" ? " AND DTSPAYVIR.VIR_TYPE = 6" : " AND DTSPAYVIR.VIR_TYPE <> 6");
+            foreach (var l_oLike in new[] { new[] { "DEBTOR_NAME", p_oFlt.payor }, new[] { "CREDITOR_NAME", p_oFlt.paye }, new[] { "ACCT_FROM", p_oFlt.payoraccount }, new[] { "ACCT_TO", p_oFlt.payeaccount },
+                new[] { "DEBTOR_BIC", p_oFlt.debbic }, new[] { "REFERENCE", p_oFlt.trnref }, new[] { "MOTIF", p_oFlt.motif } })
+                if (!string.IsNullOrEmpty(l_oLike[1])) { p_sbWhere.Append(" AND DTSPAYVIR." + l_oLike[0] + " LIKE ?"); p_lstValues.Add("%" + l_oLike[1] + "%"); }
+            if (!string.IsNullOrEmpty(p_oFlt.execdatefrom)) { p_sbWhere.Append(" AND DTSPAYVIR.OP_DATE >= ?"); p_lstValues.Add(DateTime.Parse(p_oFlt.execdatefrom, System.Globalization.CultureInfo.InvariantCulture)); }
+            if (!string.IsNullOrEmpty(p_oFlt.execdateto)) { p_sbWhere.Append(" AND DTSPAYVIR.OP_DATE < ?"); p_lstValues.Add(DateTime.Parse(p_oFlt.execdateto, System.Globalization.CultureInfo.InvariantCulture)); }
+            foreach (var l_oAmount in new[] { new[] { p_oFlt.trnamount1type, p_oFlt.trnamount1 }, new[] { p_oFlt.trnamount2type, p_oFlt.trnamount2 } })
+            {
+                if (string.IsNullOrEmpty(l_oAmount[1])) continue;
+                string l_strOp = string.IsNullOrEmpty(l_oAmount[0]) ? "=" : l_oAmount[0];
+                if (Array.IndexOf(new[] { "=", "<", "<=", ">", ">=" }, l_strOp) < 0) throw new ArgumentException("Unknown amount comparison [" + l_strOp + "]");
+                p_sbWhere.Append(" AND DTSPAYVIR.AMOUNT " + l_strOp + " ?");
+                p_lstValues.Add(decimal.Parse(l_oAmount[1], System.Globalization.CultureInfo.InvariantCulture));
+            }
+            if (!string.IsNullOrEmpty(p_oFlt.trnamountcurr)) { p_sbWhere.Append(" AND DTSPAYVIR.CURRENCY = ?"); p_lstValues.Add(p_oFlt.trnamountcurr); }
+            if (!string.IsNullOrEmpty(p_oFlt.urgent)) { p_sbWhere.Append(" AND DTSPAYVIR.URGENT = ?"); p_lstValues.Add(int.Parse(p_oFlt.urgent)); }
+        }
+
         public List<PayJob> PayJobList(PayJobListParams p_oParams, ref int p_iTotalRecords)
         {
             PayJobListFilter l_oFlt = p_oParams.filter ?? new PayJobListFilter();
-            if (l_oFlt.trntype != null || l_oFlt.execdatefrom != null || l_oFlt.execdateto != null || l_oFlt.payoraccount != null || l_oFlt.debbic != null
-                || l_oFlt.payor != null || l_oFlt.paye != null || l_oFlt.payeaccount != null || l_oFlt.trnamount1 != null || l_oFlt.trnamount2 != null
-                || l_oFlt.trnamountcurr != null || l_oFlt.trnref != null || l_oFlt.urgent != null || l_oFlt.motif != null)
-                throw NotHere("filtering jobs on their transactions");
-
             StringBuilder l_sbWhere = new StringBuilder(" WHERE WORKGROUP = ?");
             List<object> l_lstValues = new List<object> { Workgroup ?? "" };
             if (Workgroup == null) { l_sbWhere = new StringBuilder(" WHERE 1 = 1"); l_lstValues.Clear(); }
             if (!string.IsNullOrEmpty(l_oFlt.idjob)) { l_sbWhere.Append(" AND IDJOB LIKE ?"); l_lstValues.Add("%" + l_oFlt.idjob + "%"); }
             AddJobStatus(l_sbWhere, "JOBSTATUS", l_oFlt.statusjob);
             AddPeriod(l_sbWhere, l_lstValues, "DATECREA", l_oFlt.periodjob);
+            StringBuilder l_sbTrn = new StringBuilder();
+            List<object> l_lstTrnValues = new List<object>();
+            AddTrnFilter(l_sbTrn, l_lstTrnValues, l_oFlt);
+            if (l_sbTrn.Length > 0)
+            {
+                l_sbWhere.Append(" AND EXISTS (SELECT 1 FROM DTSPAYVIR, DTSPAYBATCH, DTSPAYORIFILE WHERE DTSPAYVIR.IDBATCH = DTSPAYBATCH.IDBATCH AND DTSPAYBATCH.IDFILE = DTSPAYORIFILE.IDFILE AND DTSPAYORIFILE.IDJOB = DTSPAYJOB.IDJOB" + l_sbTrn + ")");
+                l_lstValues.AddRange(l_lstTrnValues);
+            }
 
             p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB FROM DTSPAYJOB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
             List<PayJob> l_lstJobs = new List<PayJob>();
@@ -253,17 +281,9 @@ namespace DTSPAYMENT
         public List<PayTrn> PayTrnListByJob(string p_strIdJob, PayJobListParams p_oParams, ref int p_iTotalRecords)
         {
             PayJobListFilter l_oFlt = p_oParams.filter ?? new PayJobListFilter();
-            if (l_oFlt.execdatefrom != null || l_oFlt.execdateto != null || l_oFlt.debbic != null || l_oFlt.payor != null || l_oFlt.paye != null
-                || l_oFlt.trnamount1 != null || l_oFlt.trnamount2 != null || l_oFlt.urgent != null || l_oFlt.motif != null)
-                throw NotHere("this transaction filter");
-
             StringBuilder l_sbWhere = new StringBuilder(" FROM DTSPAYVIR, DTSPAYBATCH, DTSPAYORIFILE WHERE DTSPAYVIR.IDBATCH = DTSPAYBATCH.IDBATCH AND DTSPAYBATCH.IDFILE = DTSPAYORIFILE.IDFILE AND DTSPAYORIFILE.IDJOB = ?");
             List<object> l_lstValues = new List<object> { p_strIdJob };
-            if (!string.IsNullOrEmpty(l_oFlt.trntype)) { l_sbWhere.Append(l_oFlt.trntype == "1" ? " AND DTSPAYVIR.VIR_TYPE = 6" : " AND DTSPAYVIR.VIR_TYPE <> 6"); }
-            if (!string.IsNullOrEmpty(l_oFlt.payoraccount)) { l_sbWhere.Append(" AND DTSPAYVIR.ACCT_FROM LIKE ?"); l_lstValues.Add("%" + l_oFlt.payoraccount + "%"); }
-            if (!string.IsNullOrEmpty(l_oFlt.payeaccount)) { l_sbWhere.Append(" AND DTSPAYVIR.ACCT_TO LIKE ?"); l_lstValues.Add("%" + l_oFlt.payeaccount + "%"); }
-            if (!string.IsNullOrEmpty(l_oFlt.trnref)) { l_sbWhere.Append(" AND DTSPAYVIR.REFERENCE LIKE ?"); l_lstValues.Add("%" + l_oFlt.trnref + "%"); }
-            if (!string.IsNullOrEmpty(l_oFlt.trnamountcurr)) { l_sbWhere.Append(" AND DTSPAYVIR.CURRENCY = ?"); l_lstValues.Add(l_oFlt.trnamountcurr); }
+            AddTrnFilter(l_sbWhere, l_lstValues, l_oFlt);
 
             p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
             List<PayTrn> l_lstTrn = new List<PayTrn>();
@@ -680,10 +700,14 @@ namespace DTSPAYMENT
             p_iNbInsert = 0;
             foreach (System.Xml.Linq.XElement l_xTrn in l_xFlow.Root.Elements("Transaction"))
             {
-                Query("INSERT INTO DTSPAYVIR (IDBATCH, VPNAME, REFERENCE, AMOUNT, ACCT_FROM, ACCT_TO, VIR_TYPE, STATUS, STATUS_DATE) VALUES (?, ?, ?, ?, ?, ?, ?, 0, ?)",
+                string l_strExecDate = (string)l_xTrn.Element("TransactionExecutionDate");
+                Query("INSERT INTO DTSPAYVIR (IDBATCH, VPNAME, REFERENCE, AMOUNT, ACCT_FROM, ACCT_TO, VIR_TYPE, STATUS, STATUS_DATE, OP_DATE, CURRENCY, DEBTOR_NAME, CREDITOR_NAME, DEBTOR_BIC, URGENT, MOTIF) VALUES (?, ?, ?, ?, ?, ?, ?, 0, ?, ?, ?, ?, ?, ?, ?, ?)",
                     l_lIdBatch, EntityName ?? "", (string)l_xTrn.Element("TransactionReference"),
                     decimal.Parse((string)l_xTrn.Element("TransactionAmount") ?? "0", System.Globalization.CultureInfo.InvariantCulture),
-                    (string)l_xTrn.Element("DebtorAcctId"), (string)l_xTrn.Element("CreditorAcctId"), p_strImpType == "prelev" ? 6 : 1, DateTime.Now);
+                    (string)l_xTrn.Element("DebtorAcctId"), (string)l_xTrn.Element("CreditorAcctId"), p_strImpType == "prelev" ? 6 : 1, DateTime.Now,
+                    string.IsNullOrEmpty(l_strExecDate) ? null : (object)DateTime.Parse(l_strExecDate, System.Globalization.CultureInfo.InvariantCulture),
+                    (string)l_xTrn.Element("TransactionTransfertCurrency"), (string)l_xTrn.Element("DebtorName"), (string)l_xTrn.Element("CreditorName"),
+                    (string)l_xTrn.Element("DebtorAgentBIC"), (string)l_xTrn.Element("TransactionUrgentIndicator") == "1" ? 1 : 0, (string)l_xTrn.Element("TransactionReason"));
                 p_iNbInsert++;
             }
         }

@@ -169,6 +169,7 @@ namespace BackEnd.Tests
         {
             string strRemId = "PMT-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Import("{\"Message\":[{\"MessageBIC\":\"BNPAFRPPXXX\",\"MessageIdentification\":\"" + strRemId + "\",\"CreationDateTime\":\"2024-03-05T08:00:00\",\"GroupStatus\":\"PART\"," +
+                "\"OriginalMessageIdentification\":\"ORI-" + strRemId + "\",\"OriginalMessageNameIdentification\":\"pain.001.001.03\"," +
                 "\"OriginalPaymentInformationAndStatus\":[{\"OriginalPaymentInformationIdentification\":\"" + strRemId + "\",\"PaymentInformationStatus\":\"PART\",\"IBAN\":\"FR7630001007941234567890185\"," +
                 "\"NumberOfTransactionsPerStatus\":[{\"DetailedStatus\":\"ACSC\",\"DetailedNumberOfTransactions\":1},{\"DetailedStatus\":\"RJCT\",\"DetailedNumberOfTransactions\":1}]," +
                 "\"TransactionInformationAndStatus\":[{\"OriginalEndToEndId\":\"E2E-1\",\"TransactionStatus\":\"ACSC\"},{\"OriginalEndToEndId\":\"E2E-2\",\"TransactionStatus\":\"RJCT\",\"ReasonCode\":\"AC01\"}]}]}]}", "5");
@@ -183,6 +184,50 @@ namespace BackEnd.Tests
             oRep = m_oSrv.Post("DTSBKSTMT/statusremittanceslist", new { filter = new { remid = strRemId } });
             Ok(oRep);
             Assert.Equal(2, ((ArrayList)((Dictionary<string, object>)((ArrayList)oRep["statusremittancelist"])[0])["idstatus"]).Count);
+        }
+
+        // J15: the status files of a bank list its messages; a message without its original ids
+        // (mandatory in a payment status report) is not stored.
+        [Fact]
+        public void StatusFilesListGivesTheBanksMessagesAndAMessageWithoutOriginalIdsIsNotStored()
+        {
+            string strBic = "ST" + Guid.NewGuid().ToString("N").Substring(0, 9).ToUpperInvariant();
+            Func<string, string, string> oMessage = (id, ori) => "{\"Message\":[{\"MessageBIC\":\"" + strBic + "\",\"MessageIdentification\":\"" + id + "\",\"CreationDateTime\":\"2024-03-06T08:00:00\",\"GroupStatus\":\"ACCP\"" + ori +
+                ",\"OriginalPaymentInformationAndStatus\":[{\"OriginalPaymentInformationIdentification\":\"" + id + "\",\"PaymentInformationStatus\":\"ACCP\"}]}]}";
+            Import(oMessage("MSG1-" + strBic, ",\"OriginalMessageIdentification\":\"ORI1\",\"OriginalMessageNameIdentification\":\"pain.001.001.03\""), "5");
+            Import(oMessage("MSG2-" + strBic, ""), "5");
+
+            m_oSrv.Grant(6542, true);
+            var oRep = m_oSrv.Post("DTSBKSTMT/statusfileslist", new { filter = new { banks = new[] { strBic } } });
+            Ok(oRep);
+            var oFile = ((ArrayList)oRep["statusfilelist"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal("MSG1-" + strBic, oFile["msgid"]);
+            Assert.Equal("ORI1", oFile["reference"]);
+        }
+
+        // J15: the operations to control are the direct debits (PRELEV) and the received credits (CREDIT)
+        // of the notifications imported since the last run.
+        [Fact]
+        public void OperationsToControlGiveTheNotifiedDirectDebitsAndCreditsSinceTheLastRun()
+        {
+            string strE2E = "E2E" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            string strLastRun = DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss");
+            string strAccount = "3100" + Math.Abs(Guid.NewGuid().GetHashCode()).ToString("D10") + Math.Abs(Guid.NewGuid().GetHashCode() % 1000000).ToString("D6");
+            Import("{\"Notification\":[{\"NotificationId\":7,\"NtfLocalAccountId\":\"" + strAccount + "\",\"IBANAccountId\":\"FR76" + strAccount + "\",\"NtfBICAccount\":\"BNPAFRPP\",\"NtfAccountOwner\":\"ACME\",\"CreationDateTime\":\"2024-03-05T08:00:00\",\"Entry\":[" +
+                "{\"NotificationEntryId\":1,\"Amount\":80.25,\"Currency\":\"EUR\",\"CreditIndicator\":false,\"BTCInternalCode\":\"0006000901\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"EntryDetails\":[{\"MandateId\":\"RUM1\",\"CreditorId\":\"FR12ZZZ123456\",\"EndToEndId\":\"" + strE2E + "\",\"InstructedAmount\":80.25}]}," +
+                "{\"NotificationEntryId\":2,\"Amount\":300.5,\"Currency\":\"EUR\",\"CreditIndicator\":true,\"BTCInternalCode\":\"0006000601\",\"BookingDateTime\":\"2024-03-05T00:00:00\",\"EntryDetails\":[{\"DebtorName\":\"Payer " + strE2E + "\",\"EndToEndId\":\"" + strE2E + "C\"}]}]}]}", "3");
+
+            m_oSrv.Grant(6422, true);
+            Func<string, string, string> oData = (type, lastrun) =>
+            {
+                var oRep = m_oSrv.Post("DTSBKSTMT/operationgetdatatoctrl", new { type, lastrun });
+                Ok(oRep);
+                using (var oReader = new StreamReader(new GZipStream(new MemoryStream(Convert.FromBase64String((string)oRep["file"])), CompressionMode.Decompress)))
+                    return oReader.ReadToEnd();
+            };
+            Assert.Contains("\"mandateid\":\"RUM1\",\"creditorid\":\"FR12ZZZ123456\",\"endtoendid\":\"" + strE2E + "\",\"amount\":\"80.25", oData("PRELEV", strLastRun));
+            Assert.Contains("\"debtorname\":\"Payer " + strE2E + "\"", oData("CREDIT", strLastRun));
+            Assert.DoesNotContain(strE2E, oData("CREDIT", DateTime.Now.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss")));
         }
 
         [Fact]
