@@ -6,7 +6,13 @@
 //   GET  {prefix}authorize?client_id=..&redirect_uri=..            -> 302 redirect_uri?data=..  (the bank's sign-in)
 //   POST {prefix}otp (data, client_id, redirecturladdon)            -> {"otpurl":"{prefix}otp?session=..","authorization":".."}
 //   GET  {prefix}otp?session=..                                     -> 302 redirect_uri?result=OK (the password page)
-//   A data code and an OTP session serve once.
+//   POST {prefix}payinit (code, trn, client_id, redirecturladdon)   -> {"authorization":".."} (the payment's, for payvalid)
+//   POST {prefix}payvalid (auth, trn, client_id)                   -> {"created":true,"desc":"..","opeid":".."}
+//   A data code, an OTP session and an otp authorization serve once. payinit takes as code an
+//   authorization given by otp or an access token given by token; trn is the transaction as base64
+//   JSON (one object, or a flow holding one in "Transaction"). payvalid takes the authorization
+//   payinit gave, once, with the same transaction (another one: created false). An unknown code or
+//   authorization is a 400 {"error":".."}.
 // - the Afterbanks API and the SG Markets intraday statements API the bank API connector (009
 //   AFTERBANK, SGMARKETS) calls, answered from the accounts and transactions this server keeps in
 //   memory while it runs, entered through two calls of its own:
@@ -46,6 +52,10 @@ namespace BankApiServer
         // data code -> redirect_uri of its sign-in; OTP session -> redirect_uri (+ redirecturladdon)
         private readonly Dictionary<string, string> m_dicData = new Dictionary<string, string>();
         private readonly Dictionary<string, string> m_dicSessions = new Dictionary<string, string>();
+        // Authorizations given by otp (not yet used); instant payments initiated: authorization -> transaction.
+        private readonly HashSet<string> m_setAuthorizations = new HashSet<string>();
+        private readonly Dictionary<string, string> m_dicPayments = new Dictionary<string, string>();
+        private int m_iLastOperation;
         // Access tokens given; accounts kept; SG Markets report id -> account and day.
         private readonly HashSet<string> m_setTokens = new HashSet<string>();
         private readonly List<Account> m_lstAccounts = new List<Account>();
@@ -118,6 +128,10 @@ namespace BankApiServer
                     OtpInfo(oCtx, oForm);
                 else if (!bPost && strPath.EndsWith("/otp"))
                     Otp(oCtx, oForm);
+                else if (bPost && strPath.EndsWith("/payinit"))
+                    PayInit(oCtx, oForm);
+                else if (bPost && strPath.EndsWith("/payvalid"))
+                    PayValid(oCtx, oForm);
                 else
                     oCtx.Response.StatusCode = 404;
             }
@@ -191,7 +205,10 @@ namespace BankApiServer
                 strRedirect += (strRedirect.Contains("?") ? "&" : "?") + "redirecturladdon=" + Uri.EscapeDataString(p_oForm["redirecturladdon"]);
             lock (m_dicSessions)
                 m_dicSessions[strSession] = strRedirect;
-            Write(p_oCtx, "application/json", "{\"otpurl\":\"" + HttpUtility.JavaScriptStringEncode(Prefix + "otp?session=" + strSession) + "\",\"authorization\":\"" + NewSecret() + "\"}");
+            string strAuthorization = NewSecret();
+            lock (m_setAuthorizations)
+                m_setAuthorizations.Add(strAuthorization);
+            Write(p_oCtx, "application/json", "{\"otpurl\":\"" + HttpUtility.JavaScriptStringEncode(Prefix + "otp?session=" + strSession) + "\",\"authorization\":\"" + strAuthorization + "\"}");
         }
 
         private void Otp(HttpListenerContext p_oCtx, System.Collections.Specialized.NameValueCollection p_oForm)
@@ -203,6 +220,51 @@ namespace BankApiServer
                 m_dicSessions.Remove(strSession);
             }
             Redirect(p_oCtx, strRedirect, "result=OK");
+        }
+
+        // The transaction sent as base64 JSON: one object, or a flow holding one in "Transaction".
+        private static Dictionary<string, object> InstantTransaction(string p_strTrn)
+        {
+            var dicTrn = s_oJson.Deserialize<Dictionary<string, object>>(Encoding.UTF8.GetString(Convert.FromBase64String(p_strTrn)));
+            var lstFlow = dicTrn != null && dicTrn.ContainsKey("Transaction") ? dicTrn["Transaction"] as System.Collections.ArrayList : null;
+            if (lstFlow != null)
+                dicTrn = lstFlow.Count == 1 ? lstFlow[0] as Dictionary<string, object> : null;
+            if (dicTrn == null || dicTrn.Count == 0) throw new ArgumentException("trn is not one transaction");
+            return dicTrn;
+        }
+
+        private void PayInit(HttpListenerContext p_oCtx, System.Collections.Specialized.NameValueCollection p_oForm)
+        {
+            string strTrn = s_oJson.Serialize(InstantTransaction(Required(p_oForm, "trn"))), strCode = Required(p_oForm, "code");
+            bool bKnown;
+            lock (m_setAuthorizations)
+                bKnown = m_setAuthorizations.Remove(strCode);
+            lock (m_setTokens)
+                bKnown = bKnown || m_setTokens.Contains(strCode);
+            if (!bKnown) throw new ArgumentException("invalid code");
+            string strAuthorization = NewSecret();
+            lock (m_dicPayments)
+                m_dicPayments[strAuthorization] = strTrn;
+            Write(p_oCtx, "application/json", s_oJson.Serialize(new { authorization = strAuthorization }));
+        }
+
+        private void PayValid(HttpListenerContext p_oCtx, System.Collections.Specialized.NameValueCollection p_oForm)
+        {
+            Dictionary<string, object> dicTrn = InstantTransaction(Required(p_oForm, "trn"));
+            string strAuth = Required(p_oForm, "auth"), strTrn;
+            lock (m_dicPayments)
+            {
+                if (!m_dicPayments.TryGetValue(strAuth, out strTrn)) throw new ArgumentException("invalid authorization");
+                if (strTrn != s_oJson.Serialize(dicTrn))
+                {
+                    Write(p_oCtx, "application/json", s_oJson.Serialize(new { created = false, desc = "The transaction is not the one initiated with this authorization.", opeid = "" }));
+                    return;
+                }
+                m_dicPayments.Remove(strAuth);
+            }
+            string strDesc = string.Join(", ", new[] { "Instant payment created" }.Concat(new[] { "TransactionReference", "TransactionAmount", "CreditorAcctId" }.Where(dicTrn.ContainsKey).Select(k => k + " " + dicTrn[k])));
+            string strOpeId = System.Threading.Interlocked.Increment(ref m_iLastOperation).ToString(CultureInfo.InvariantCulture);
+            Write(p_oCtx, "application/json", s_oJson.Serialize(new { created = true, desc = strDesc, opeid = strOpeId }));
         }
 
         private static DateTime Day(string p_strDate)

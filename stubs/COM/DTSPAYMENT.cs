@@ -817,7 +817,8 @@ namespace DTSPAYMENT
     /// HKLM\SOFTWARE\XRT\Common INSTALLPATH), each &lt;bankapi code desc secu url clientid&gt;; url is the
     /// bank's API server (stubs/BankApiServer plays it): POST url+"token" gives the access token,
     /// POST url+"otp" exchanges the data the bank sent back for the one-time-password page and its
-    /// authorization. Instant payment requests are not sent by this stand-in.
+    /// authorization, POST url+"payinit" / url+"payvalid" send an instant payment and its validation.
+    /// A bank's HTTP error becomes an exception holding the bank's answer.
     /// </summary>
     public class BANKAPI : EngineObject
     {
@@ -842,7 +843,16 @@ namespace DTSPAYMENT
             string l_strUrl = (string)p_xBank.Attribute("url");
             using (System.Net.WebClient l_oClient = new System.Net.WebClient())
             {
-                byte[] l_arrRep = l_oClient.UploadValues(l_strUrl + (l_strUrl.EndsWith("/") ? "" : "/") + p_strPath, "POST", p_oForm);
+                byte[] l_arrRep;
+                try
+                {
+                    l_arrRep = l_oClient.UploadValues(l_strUrl + (l_strUrl.EndsWith("/") ? "" : "/") + p_strPath, "POST", p_oForm);
+                }
+                catch (System.Net.WebException l_oExc) when (l_oExc.Response != null)
+                {
+                    using (System.IO.StreamReader l_oReader = new System.IO.StreamReader(l_oExc.Response.GetResponseStream()))
+                        throw new Exception("Bank API [" + (string)p_xBank.Attribute("code") + "] " + p_strPath + ": " + l_oExc.Message + " " + l_oReader.ReadToEnd(), l_oExc);
+                }
                 return new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Encoding.UTF8.GetString(l_arrRep));
             }
         }
@@ -869,8 +879,19 @@ namespace DTSPAYMENT
             ((REQUESTDATA)p_oAuthentication)["Authorization"] = (string)l_dicRep["authorization"];
         }
 
-        public string SendPayInitRequest(string p_strBank, string p_strCode, object p_oTrn, string p_strRedirectUrlAddon) { throw NotHere("an instant payment request"); }
-        public string SendPayValidRequest(string p_strBank, string p_strAuth, object p_oTrn) { throw NotHere("an instant payment validation"); }
+        /// <summary>Sends the transaction (base64 JSON) with the code the widget holds; returns the bank's answer (JSON: the payment's authorization).</summary>
+        public string SendPayInitRequest(string p_strBank, string p_strCode, object p_oTrn, string p_strRedirectUrlAddon)
+        {
+            System.Xml.Linq.XElement l_xBank = Bank(p_strBank);
+            return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(Post(l_xBank, "payinit", new System.Collections.Specialized.NameValueCollection { { "code", p_strCode }, { "trn", Convert.ToString(p_oTrn) }, { "client_id", (string)l_xBank.Attribute("clientid") }, { "redirecturladdon", p_strRedirectUrlAddon ?? "" } }));
+        }
+
+        /// <summary>Validates the payment initiated with that authorization; returns the bank's answer (JSON: created, desc, opeid).</summary>
+        public string SendPayValidRequest(string p_strBank, string p_strAuth, object p_oTrn)
+        {
+            System.Xml.Linq.XElement l_xBank = Bank(p_strBank);
+            return new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(Post(l_xBank, "payvalid", new System.Collections.Specialized.NameValueCollection { { "auth", p_strAuth }, { "trn", Convert.ToString(p_oTrn) }, { "client_id", (string)l_xBank.Attribute("clientid") } }));
+        }
     }
 
     // Workflows (DTSPAYWORKFLOW) and control procedures (DTSPAYPROC): STATUS 1 is active.
