@@ -445,7 +445,9 @@ namespace DTSPAYMENT
                     ["ctlmontant"] = Str(l_dicRow, "CTL_MONTANT"),
                     ["ctldevise"] = Str(l_dicRow, "CTL_DEVISE"),
                     ["ctlurgent"] = (int)Num(l_dicRow, "CTL_URGENT"),
-                    ["creditormotif"] = Str(l_dicRow, "CREDITOR_MOTIF")
+                    ["feesimputation"] = Str(l_dicRow, "FEES_IMPUTATION"),
+                    ["creditormotif"] = Str(l_dicRow, "CREDITOR_MOTIF"),
+                    ["motifeco"] = Str(l_dicRow, "MOTIF_ECO")
                 }));
             }
         }
@@ -524,7 +526,8 @@ namespace DTSPAYMENT
         /// Ends the file's workflow as its post-control treatment (POSTCTRL) says: 1 deposits the
         /// bank file (FILECONTENT, LZMA as stored) in the workflow's DISPOFOLDER (a relative folder
         /// under &lt;root&gt;\&lt;workgroup&gt;), 2 leaves it available in the database. The file ends
-        /// deposited (15). Signature (0) and communication (3) servers are outside this stand-in.
+        /// deposited (15). Signature (0) and communication (3) also leave it in the database and end
+        /// it deposited: the file is not handed to a signature or communication server.
         /// </summary>
         public void EndWorkFlow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot)
         {
@@ -541,8 +544,6 @@ namespace DTSPAYMENT
                 if (System.IO.File.Exists(l_strTarget)) System.IO.File.Delete(l_strTarget);
                 Decompress((byte[])l_lstFile[0]["FILECONTENT"], l_strTarget);
             }
-            else if (l_lPostCtrl != 2)
-                throw NotHere("handing the file to the signature or communication server");
             Query("UPDATE DTSAFBANKFILE SET STATUS = 15, STATUS_DATE = ?, STATUS_USER_CODE = ? WHERE FILE_ID = ?", DateTime.Now, UserName ?? "", p_strFileId);
         }
 
@@ -562,25 +563,71 @@ namespace DTSPAYMENT
             }
         }
 
-        public void CleanAndEndWorkflow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("cleaning and ending a file workflow"); }
-        public void EndWorkFlowLinkFile(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot) { throw NotHere("ending a linked file workflow"); }
         /// <summary>
-        /// Changes the urgency and execution date of one transaction of the file as recorded
-        /// (DTSAFBANKFILECP) and notes the change (DTSAFBANKFILECP_MODIF). The bank file itself, its fees and economic motive, and the
-        /// restoring of the first values are not done here.
+        /// Leaves out of the file the transactions the control found with an anomaly (their rows of
+        /// DTSAFBANKFILECP with AFANOID not 0), then ends its workflow as EndWorkFlow does. The stored
+        /// bank file itself is not rewritten.
+        /// </summary>
+        public void CleanAndEndWorkflow(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot)
+        {
+            if (Query("SELECT 1 AS X FROM DTSAFBANKFILE WHERE FILE_ID = ?", p_strFileId).Count == 0) throw new Exception("File [" + p_strFileId + "] not found.");
+            Query("DELETE FROM DTSAFBANKFILECP WHERE FILE_ID = ? AND AFANOID <> 0", p_strFileId);
+            EndWorkFlow(p_strFileId, p_strWorkgroup, p_strBkFileRoot);
+        }
+
+        /// <summary>
+        /// Ends the workflow of each file whose transactions the linked file holds (DTSAFBANKFILEREJ),
+        /// as EndWorkFlow does for one, then marks the linked file ended as they are (15).
+        /// </summary>
+        public void EndWorkFlowLinkFile(string p_strFileId, string p_strWorkgroup, string p_strBkFileRoot)
+        {
+            if (Query("SELECT 1 AS X FROM DTSAFBANKFILE WHERE FILE_ID = ? AND FILE_ID_CHILDOF IS NOT NULL", p_strFileId).Count == 0) throw new Exception("Linked file [" + p_strFileId + "] not found.");
+            foreach (var l_dicFile in Query("SELECT DISTINCT FILE_ID FROM DTSAFBANKFILEREJ WHERE REJ_FILE_ID = ?", p_strFileId))
+                EndWorkFlow(Str(l_dicFile, "FILE_ID"), p_strWorkgroup, p_strBkFileRoot);
+            Query("UPDATE DTSAFBANKFILE SET STATUS = 15, STATUS_DATE = ?, STATUS_USER_CODE = ? WHERE FILE_ID = ?", DateTime.Now, UserName ?? "", p_strFileId);
+        }
+
+        /// <summary>
+        /// Changes the urgency, execution date, fees imputation and economic motive of one
+        /// transaction of the file as recorded (DTSAFBANKFILECP: CTL_URGENT, CTL_EXEC_DATE,
+        /// FEES_IMPUTATION, MOTIF_ECO) and notes the change (DTSAFBANKFILECP_MODIF), the note keeping
+        /// the values the transaction had before its first change. The bank file itself is not changed.
         /// </summary>
         public void ModifData(string p_strFileId, string p_strPos, string p_strHpNum, string p_strUrgent, string p_strFees, string p_strDateExec, string p_strEcoMotif)
         {
-            if (!string.IsNullOrEmpty(p_strFees) || !string.IsNullOrEmpty(p_strEcoMotif)) throw NotHere("changing the fees or the economic motive of a transaction in the bank file");
-            if (Query("SELECT 1 AS X FROM DTSAFBANKFILECP WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", p_strFileId, int.Parse(p_strPos), p_strHpNum).Count == 0)
+            int l_iPos = int.Parse(p_strPos);
+            var l_lstTrn = Query("SELECT CTL_URGENT, CTL_EXEC_DATE, FEES_IMPUTATION, MOTIF_ECO FROM DTSAFBANKFILECP WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", p_strFileId, l_iPos, p_strHpNum);
+            if (l_lstTrn.Count == 0)
                 throw new Exception("Transaction [" + p_strPos + "/" + p_strHpNum + "] of file [" + p_strFileId + "] not found.");
+            var l_lstFirst = Query("SELECT CTL_URGENT, CTL_EXEC_DATE, FEES_IMPUTATION, MOTIF_ECO FROM DTSAFBANKFILECP_MODIF WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ? LIMIT 1", p_strFileId, l_iPos, p_strHpNum);
+            var l_dicOri = (l_lstFirst.Count > 0 ? l_lstFirst : l_lstTrn)[0];
             if (!string.IsNullOrEmpty(p_strUrgent))
-                Query("UPDATE DTSAFBANKFILECP SET CTL_URGENT = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", int.Parse(p_strUrgent), p_strFileId, int.Parse(p_strPos), p_strHpNum);
+                Query("UPDATE DTSAFBANKFILECP SET CTL_URGENT = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", int.Parse(p_strUrgent), p_strFileId, l_iPos, p_strHpNum);
             if (!string.IsNullOrEmpty(p_strDateExec))
-                Query("UPDATE DTSAFBANKFILECP SET CTL_EXEC_DATE = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", DateTime.Parse(p_strDateExec, System.Globalization.CultureInfo.InvariantCulture), p_strFileId, int.Parse(p_strPos), p_strHpNum);
-            Query("INSERT INTO DTSAFBANKFILECP_MODIF (FILE_ID, POSITION, HPNUM, MODIFDATE) VALUES (?, ?, ?, ?)", p_strFileId, int.Parse(p_strPos), p_strHpNum, DateTime.Now);
+                Query("UPDATE DTSAFBANKFILECP SET CTL_EXEC_DATE = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", DateTime.Parse(p_strDateExec, System.Globalization.CultureInfo.InvariantCulture), p_strFileId, l_iPos, p_strHpNum);
+            if (!string.IsNullOrEmpty(p_strFees))
+                Query("UPDATE DTSAFBANKFILECP SET FEES_IMPUTATION = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", p_strFees, p_strFileId, l_iPos, p_strHpNum);
+            if (!string.IsNullOrEmpty(p_strEcoMotif))
+                Query("UPDATE DTSAFBANKFILECP SET MOTIF_ECO = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", p_strEcoMotif, p_strFileId, l_iPos, p_strHpNum);
+            Query("INSERT INTO DTSAFBANKFILECP_MODIF (FILE_ID, POSITION, HPNUM, MODIFDATE, CTL_URGENT, CTL_EXEC_DATE, FEES_IMPUTATION, MOTIF_ECO) VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                p_strFileId, l_iPos, p_strHpNum, DateTime.Now, l_dicOri["CTL_URGENT"], l_dicOri["CTL_EXEC_DATE"], l_dicOri["FEES_IMPUTATION"], l_dicOri["MOTIF_ECO"]);
         }
-        public void ReinitData(string p_strFileId, string p_strPos, string p_strHpNum) { throw NotHere("restoring transaction data in the bank file"); }
+
+        /// <summary>
+        /// Puts back the urgency, execution date, fees imputation and economic motive the transaction
+        /// had before its first change (kept on its change notes) and drops its change notes.
+        /// </summary>
+        public void ReinitData(string p_strFileId, string p_strPos, string p_strHpNum)
+        {
+            int l_iPos = int.Parse(p_strPos);
+            if (Query("SELECT 1 AS X FROM DTSAFBANKFILECP WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", p_strFileId, l_iPos, p_strHpNum).Count == 0)
+                throw new Exception("Transaction [" + p_strPos + "/" + p_strHpNum + "] of file [" + p_strFileId + "] not found.");
+            var l_lstFirst = Query("SELECT CTL_URGENT, CTL_EXEC_DATE, FEES_IMPUTATION, MOTIF_ECO FROM DTSAFBANKFILECP_MODIF WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ? LIMIT 1", p_strFileId, l_iPos, p_strHpNum);
+            if (l_lstFirst.Count == 0) return;
+            Query("UPDATE DTSAFBANKFILECP SET CTL_URGENT = ?, CTL_EXEC_DATE = ?, FEES_IMPUTATION = ?, MOTIF_ECO = ? WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?",
+                l_lstFirst[0]["CTL_URGENT"], l_lstFirst[0]["CTL_EXEC_DATE"], l_lstFirst[0]["FEES_IMPUTATION"], l_lstFirst[0]["MOTIF_ECO"], p_strFileId, l_iPos, p_strHpNum);
+            Query("DELETE FROM DTSAFBANKFILECP_MODIF WHERE FILE_ID = ? AND POSITION = ? AND HPNUM = ?", p_strFileId, l_iPos, p_strHpNum);
+        }
     }
 
     public class MANAGEFILE : ImplMANAGEFILE
