@@ -151,6 +151,35 @@ namespace BackEnd.Tests
             }
         }
 
+        // J8/J25: when the control of a file whose workflow cleans after anti-fraud finds an anomaly,
+        // the worker has the file cleaned before its workflow ends: it ends without that line.
+        [Fact]
+        public void AControlWithAnAnomalyEndsTheWorkflowOfTheCleanedFile()
+        {
+            string strIdJob = Guid.NewGuid().ToString().ToUpper(), strFile = "PAYCLN-" + strIdJob.Substring(0, 8);
+            Sql("INSERT INTO DTSPAYWORKFLOW (STATUS, FMTFORMAT, LABEL, VPNAME, WORKGROUP, CTRLAF, CANCELFILEAFTERAF, CLEANFILEAFTERAF, POSTCTRL) VALUES (1, 'VIR_160', ?, 'PAYWF', ?, 1, 0, 1, 2)", strFile, m_oSrv.Workgroup);
+            Sql("INSERT INTO DTSAFBANKFILE (FILE_ID, STATUS, VPNAME, IDWF) VALUES (?, 18, 'PAYWF', (SELECT MAX(IDWF) FROM DTSPAYWORKFLOW WHERE LABEL = ?))", strFile, strFile);
+            Sql("INSERT INTO DTSAFBANKFILECP (FILE_ID, POSITION, HPNUM, AFANOID) VALUES (?, 1, '1', 0), (?, 2, '1', 5)", strFile, strFile);
+            Sql("INSERT INTO DTSAFJOB (IDJOB,JOBSTATUS,DATECREA,REQUEST,WORKGROUP,VPNAME,PROVIDER,CTRLTYPE) VALUES (?,0,{fn now()},?,?,'PAYWF','SAGE','TRANSACTION')", strIdJob,
+                "{\"fileid\":\"" + strFile + "\",\"origin\":\"PAYWF\",\"mode\":\"0\",\"format\":\"VIR_160\",\"ctrlano\":\"1\",\"cancelfileafteraf\":\"0\",\"cleanfileafteraf\":\"1\",\"sendfileafteraf\":\"0\",\"rule\":\"6\"}", m_oSrv.Workgroup);
+            try
+            {
+                var lstWorkgroups = new List<string>();
+                TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
+                bool bContinue = true;
+                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
+                    new TorsaTo.PayTasks().ExecuteValidPay(m_oSrv.Workgroup, ref bContinue);
+                Assert.Equal("15/1", Convert.ToString(Scalar("SELECT CONCAT(STATUS, '/', (SELECT GROUP_CONCAT(POSITION) FROM DTSAFBANKFILECP WHERE FILE_ID = ?)) FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFile, strFile)));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFJOB WHERE IDJOB = ?", strIdJob);
+                Sql("DELETE FROM DTSAFBANKFILECP WHERE FILE_ID = ?", strFile);
+                Sql("DELETE FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFile);
+                Sql("DELETE FROM DTSPAYWORKFLOW WHERE LABEL = ?", strFile);
+            }
+        }
+
         // J7: a workflow is created (inactive while activation is a right of its own), listed,
         // changed, activated, deactivated and deleted.
         [Fact]
