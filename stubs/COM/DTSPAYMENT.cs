@@ -792,12 +792,95 @@ namespace DTSPAYMENT
             if (p_strRule != "2") return;
             if (new BENEFICIARY { DsnFi = DsnFi, DsnFiType = DsnFiType, EntityName = EntityName }.CtrlBlackList(p_strFileId)) p_bCanceling = true;
         }
-        public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the Trustpair control"); }
-        public bool FollowCtrlPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a Trustpair control"); }
-        public void PostValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFile, string p_strIdJob) { throw NotHere("posting a validation to Trustpair"); }
-        public void FollowValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strCid, string p_strIdJob) { throw NotHere("following a Trustpair validation"); }
-        public void CtrlTrnBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the SisId control"); }
-        public string ResponseFlowByTrustpair(string p_strIdJob) { throw NotHere("the Trustpair response flow"); }
+        /// <summary>
+        /// The provider's server is not reached: the managed file's transactions pass its control
+        /// with no anomaly, as the rules CtrlTrn does not evaluate, and p_bCanceling stays as it is.
+        /// </summary>
+        public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob)
+        {
+            CtrlFileByProvider(p_strFileId);
+        }
+
+        /// <summary>The control was answered at once: no further try.</summary>
+        public bool FollowCtrlPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Keeps the posted JSON flow's transactions (its Transaction list) as the job's DTSAFDATA
+        /// rows: ELMNTID its TransactionReference, status pending, RESPONSEID &lt;idjob&gt;-&lt;position&gt;
+        /// (the id FollowValidPayByTrustpair is given back). A relaunch posts them again.
+        /// </summary>
+        public void PostValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFile, string p_strIdJob)
+        {
+            System.Collections.ArrayList l_lstTrn = FlowTransactions(System.IO.File.ReadAllText(p_strFile));
+            Query("DELETE FROM DTSAFDATA WHERE IDJOB = ?", p_strIdJob);
+            for (int i = 0; i < l_lstTrn.Count; i++)
+            {
+                object l_oRef;
+                ((Dictionary<string, object>)l_lstTrn[i]).TryGetValue("TransactionReference", out l_oRef);
+                Query("INSERT INTO DTSAFDATA (IDJOB, ELMNTID, ELMNTSTATUS, ELMNTSTATUSDATE, RESPONSEID) VALUES (?, ?, 'pending', ?, ?)",
+                    p_strIdJob, Convert.ToString(l_oRef ?? "", System.Globalization.CultureInfo.InvariantCulture), DateTime.Now, p_strIdJob + "-" + (i + 1));
+            }
+        }
+
+        /// <summary>The pending transactions of the ids given (comma-separated) are answered valid.</summary>
+        public void FollowValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strCid, string p_strIdJob)
+        {
+            foreach (string l_strCid in (p_strCid ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                Query("UPDATE DTSAFDATA SET ELMNTSTATUS = 'valid', ELMNTSTATUSDATE = ? WHERE IDJOB = ? AND RESPONSEID = ? AND ELMNTSTATUS = 'pending'", DateTime.Now, p_strIdJob, l_strCid.Trim());
+        }
+
+        /// <summary>As CtrlTrnByTrustpair: no anomaly.</summary>
+        public void CtrlTrnBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob)
+        {
+            CtrlFileByProvider(p_strFileId);
+        }
+
+        /// <summary>
+        /// The posted flow (the job's REQUEST file) with each transaction's TransactionStatus and
+        /// TransactionStatusDate, once every one is answered; empty while one is still pending.
+        /// </summary>
+        public string ResponseFlowByTrustpair(string p_strIdJob)
+        {
+            var l_lstRows = Query("SELECT RESPONSEID, ELMNTSTATUS, ELMNTSTATUSDATE FROM DTSAFDATA WHERE IDJOB = ?", p_strIdJob);
+            var l_lstJob = Query("SELECT REQUEST FROM DTSAFJOB WHERE IDJOB = ?", p_strIdJob);
+            if (l_lstRows.Count == 0 || l_lstJob.Count == 0 || l_lstRows.Exists(r => Str(r, "ELMNTSTATUS") == "pending")) return "";
+            System.Web.Script.Serialization.JavaScriptSerializer l_oJson = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            object l_oFile;
+            if (!l_oJson.Deserialize<Dictionary<string, object>>(Str(l_lstJob[0], "REQUEST")).TryGetValue("file", out l_oFile) || l_oFile == null) return "";
+            string l_strFlow;
+            using (var l_oZip = new System.IO.Compression.GZipStream(new System.IO.MemoryStream(Convert.FromBase64String((string)l_oFile)), System.IO.Compression.CompressionMode.Decompress))
+            using (var l_oReader = new System.IO.StreamReader(l_oZip, Encoding.UTF8, true))
+                l_strFlow = l_oReader.ReadToEnd();
+            System.Collections.ArrayList l_lstTrn = FlowTransactions(l_strFlow);
+            for (int i = 0; i < l_lstTrn.Count; i++)
+            {
+                var l_dicRow = l_lstRows.Find(r => Str(r, "RESPONSEID") == p_strIdJob + "-" + (i + 1));
+                if (l_dicRow == null) return "";
+                ((Dictionary<string, object>)l_lstTrn[i])["TransactionStatus"] = Str(l_dicRow, "ELMNTSTATUS");
+                ((Dictionary<string, object>)l_lstTrn[i])["TransactionStatusDate"] = Str(l_dicRow, "ELMNTSTATUSDATE");
+            }
+            return l_oJson.Serialize(new Dictionary<string, object> { ["Transaction"] = l_lstTrn });
+        }
+
+        /// <summary>The Transaction list of a JSON payment flow.</summary>
+        private static System.Collections.ArrayList FlowTransactions(string p_strFlow)
+        {
+            Dictionary<string, object> l_dicFlow = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = int.MaxValue }.Deserialize<Dictionary<string, object>>(p_strFlow);
+            object l_oTrns;
+            if (l_dicFlow == null || !l_dicFlow.TryGetValue("Transaction", out l_oTrns) || !(l_oTrns is System.Collections.ArrayList))
+                throw new Exception("The payment flow holds no Transaction list.");
+            return (System.Collections.ArrayList)l_oTrns;
+        }
+
+        /// <summary>A provider controls a managed file: the file must exist.</summary>
+        private void CtrlFileByProvider(string p_strFileId)
+        {
+            if (Query("SELECT FILE_ID FROM DTSAFBANKFILE WHERE FILE_ID = ?", p_strFileId).Count == 0)
+                throw new Exception("Bank file [" + p_strFileId + "] not found.");
+        }
 
         /// <summary>Deletes the control jobs of a quoted list ('id1','id2').</summary>
         public void DeleteAfJob(string p_strQuotedIds)
@@ -809,7 +892,11 @@ namespace DTSPAYMENT
             Query("DELETE FROM DTSAFJOB WHERE IDJOB IN (" + string.Join(",", Array.ConvertAll(l_arrIds, x => "?")) + ")", Array.ConvertAll(l_arrIds, x => (object)x));
         }
 
-        public bool FollowCtrlPayBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a SisId control"); }
+        /// <summary>As FollowCtrlPayByTrustpair: no further try.</summary>
+        public bool FollowCtrlPayBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry)
+        {
+            return false;
+        }
     }
 
     /// <summary>
