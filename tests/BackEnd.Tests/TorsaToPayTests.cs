@@ -151,6 +151,36 @@ namespace BackEnd.Tests
             }
         }
 
+        // J25: with the TRUSTPAIR settings of its origin, the worker runs the provider's control of a
+        // managed file to its end, and the file is controlled (20).
+        [Fact]
+        public void ATrustpairControlJobEnds()
+        {
+            string strIdJob = Guid.NewGuid().ToString().ToUpper(), strFileId = Guid.NewGuid().ToString().ToUpper();
+            TorsaTo.PayTasks.HashTrustpairMode["TPTEST_DEFAULT"] = "TEST";
+            TorsaTo.PayTasks.HashTrustpairBearerToken["TPTEST_DEFAULT"] = "TOKEN";
+            Sql("INSERT INTO DTSAFBANKFILE (FILE_ID, STATUS, DATECREA, VPNAME) VALUES (?, 11, {fn now()}, 'TPTEST')", strFileId);
+            Sql("INSERT INTO DTSAFJOB (IDJOB,JOBSTATUS,DATECREA,REQUEST,WORKGROUP,VPNAME,PROVIDER,CTRLTYPE) VALUES (?,0,{fn now()},?,?,'TPTEST','TRUSTPAIR','TRANSACTION')",
+                strIdJob, "{\"fileid\":\"" + strFileId + "\",\"origin\":\"TPTEST\",\"mode\":\"1\",\"format\":\"VIR_160\",\"provider\":\"0\"}", m_oSrv.Workgroup);
+            try
+            {
+                var lstWorkgroups = new List<string>();
+                TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
+                bool bContinue = true;
+                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
+                    new TorsaTo.PayTasks().ExecuteValidPay(m_oSrv.Workgroup, ref bContinue);
+                Assert.Equal(2, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)));
+                Assert.Equal(20, Convert.ToInt32(Scalar("SELECT STATUS FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId)));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFJOB WHERE IDJOB = ?", strIdJob);
+                Sql("DELETE FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId);
+                TorsaTo.PayTasks.HashTrustpairMode.Remove("TPTEST_DEFAULT");
+                TorsaTo.PayTasks.HashTrustpairBearerToken.Remove("TPTEST_DEFAULT");
+            }
+        }
+
         // J7: a workflow is created (inactive while activation is a right of its own), listed,
         // changed, activated, deactivated and deleted.
         [Fact]
