@@ -1,17 +1,22 @@
 // Stand-in for DTSPAYMENT, the outside payment engine (COM library) the payment service and its
 // worker drive: job and transaction history, the manage-file lists, the import / batch /
 // payment-file chain, payment controls by third-party providers, bank APIs and beneficiaries.
-// It works on the MariaDB tables the service code names (DTSPAYJOB, DTSAFJOB, DTSPAYORIFILE,
+// It works on the MariaDB tables the service code names (DTSPAYJOB, DTSAFJOB, DTSAFDATA, DTSPAYORIFILE,
 // DTSPAYBATCH, DTSPAYVIR, DTSPAYREMISE, DTSPAYSTATUS_REMISE, DTSPAYGENFILE, DTSPAYCORRID,
-// DTSAFBANKFILE, DTSAFBANKFILECP, DTSAFBANKFILECP_MODIF) and does the plain minimum the code reads
-// back: a posted flow becomes a plain XML file, split by payment type, imported as one batch per
-// type, passed by enrichment and check, made one remittance per batch and written as a plain text
-// payment file;
-// ending a managed file's workflow deposits the file where its workflow says. No bank format is
-// produced. The bank API members reach the banks' servers named in dtspay_bankapi.xml. What the
-// real engine does beyond that (provider controls, linked-file workflows, changes to the bank file
-// itself, instant payments) is not done here: those members throw NotSupportedException saying
-// so. Beneficiaries: DTSPAYMENT.Beneficiary.cs.
+// DTSAFBANKFILE, DTSAFBANKFILECP, DTSAFBANKFILECP_MODIF, DTSAFBANKFILEREJ) and does the plain minimum the
+// code reads back: a posted flow becomes a plain XML file, split by payment type, imported as one batch
+// per type (the transactions' fields the lists filter on recorded), passed by enrichment and check, made
+// one remittance per batch and written as a plain text payment file;
+// ending a managed file's workflow deposits the file where its workflow says (signature and
+// communication end it deposited, not sent), first leaving out its transactions with an anomaly when
+// the workflow cleans after anti-fraud; a linked file ends the workflows of the files it holds
+// transactions of; a transaction's urgency, execution date, fees and economic motive are changed as
+// recorded and put back from the values its first change note keeps. No bank format is produced and
+// the bank file itself is not changed. Provider controls (TRUSTPAIR, SisId) reach no provider: a managed
+// file's control passes with no anomaly and asks no further try; a JSON flow posted for validation is
+// kept in DTSAFDATA, each transaction answered valid, and its response flow is the posted flow with each
+// transaction's status. The bank API members (tokens, one-time password, instant payments) reach the
+// banks' servers named in dtspay_bankapi.xml. Beneficiaries: DTSPAYMENT.Beneficiary.cs.
 // Like a COM engine, it reaches the database late-bound through ADODB (created by name).
 using System;
 using System.Collections.Generic;
@@ -34,11 +39,6 @@ namespace DTSPAYMENT
         public bool Debug { get; set; }
         public bool WriteStackTrace { get; set; }
         public bool GenRpt { get; set; }
-
-        protected NotSupportedException NotHere(string p_strWhat)
-        {
-            return new NotSupportedException("The payment engine is not installed here: " + p_strWhat + " is not done by its stand-in.");
-        }
 
         /// <summary>Runs a SQL text with '?' markers bound to p_arrValues, returns the rows.</summary>
         protected List<Dictionary<string, object>> Query(string p_strSql, params object[] p_arrValues)
@@ -315,8 +315,9 @@ namespace DTSPAYMENT
                 if (!string.IsNullOrEmpty((string)l_oFlt.idjob)) { l_sbWhere.Append(" AND IDJOB LIKE ?"); l_lstValues.Add("%" + (string)l_oFlt.idjob + "%"); }
                 AddJobStatus(l_sbWhere, "JOBSTATUS", (string)l_oFlt.statusjob);
                 AddPeriod(l_sbWhere, l_lstValues, "DATECREA", (string)l_oFlt.periodjob);
-                if (!string.IsNullOrEmpty((string)l_oFlt.ctrlmodel)) { l_sbWhere.Append(" AND CTRLTYPE = ?"); l_lstValues.Add((string)l_oFlt.ctrlmodel); }
-                if (!string.IsNullOrEmpty((string)l_oFlt.provider)) { l_sbWhere.Append(" AND PROVIDER = ?"); l_lstValues.Add((string)l_oFlt.provider); }
+                // Filter codes 1 / 2: the request's mode 0 / 1 (internal, external), provider TRUSTPAIR / SisId.
+                if (!string.IsNullOrEmpty((string)l_oFlt.ctrlmodel)) { l_sbWhere.Append(" AND REQUEST LIKE ?"); l_lstValues.Add("%\"mode\":\"" + ((string)l_oFlt.ctrlmodel == "1" ? "0" : "1") + "\"%"); }
+                if (!string.IsNullOrEmpty((string)l_oFlt.provider)) { l_sbWhere.Append(" AND PROVIDER = ?"); l_lstValues.Add((string)l_oFlt.provider == "1" ? "TRUSTPAIR" : "SisId"); }
             }
 
             p_iTotalRecords = (int)Num(Query("SELECT COUNT(*) AS NB FROM DTSAFJOB" + l_sbWhere, l_lstValues.ToArray())[0], "NB");
@@ -863,12 +864,95 @@ namespace DTSPAYMENT
             if (p_strRule != "2") return;
             if (new BENEFICIARY { DsnFi = DsnFi, DsnFiType = DsnFiType, EntityName = EntityName }.CtrlBlackList(p_strFileId)) p_bCanceling = true;
         }
-        public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the Trustpair control"); }
-        public bool FollowCtrlPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a Trustpair control"); }
-        public void PostValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFile, string p_strIdJob) { throw NotHere("posting a validation to Trustpair"); }
-        public void FollowValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strCid, string p_strIdJob) { throw NotHere("following a Trustpair validation"); }
-        public void CtrlTrnBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob) { throw NotHere("the SisId control"); }
-        public string ResponseFlowByTrustpair(string p_strIdJob) { throw NotHere("the Trustpair response flow"); }
+        /// <summary>
+        /// The provider's server is not reached: the managed file's transactions pass its control
+        /// with no anomaly, as the rules CtrlTrn does not evaluate, and p_bCanceling stays as it is.
+        /// </summary>
+        public void CtrlTrnByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob)
+        {
+            CtrlFileByProvider(p_strFileId);
+        }
+
+        /// <summary>The control was answered at once: no further try.</summary>
+        public bool FollowCtrlPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Keeps the posted JSON flow's transactions (its Transaction list) as the job's DTSAFDATA
+        /// rows: ELMNTID its TransactionReference, answered valid at once, RESPONSEID
+        /// &lt;idjob&gt;-&lt;position&gt;. A relaunch posts them again.
+        /// </summary>
+        public void PostValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strFile, string p_strIdJob)
+        {
+            System.Collections.ArrayList l_lstTrn = FlowTransactions(System.IO.File.ReadAllText(p_strFile));
+            Query("DELETE FROM DTSAFDATA WHERE IDJOB = ?", p_strIdJob);
+            for (int i = 0; i < l_lstTrn.Count; i++)
+            {
+                object l_oRef;
+                ((Dictionary<string, object>)l_lstTrn[i]).TryGetValue("TransactionReference", out l_oRef);
+                Query("INSERT INTO DTSAFDATA (IDJOB, ELMNTID, ELMNTSTATUS, ELMNTSTATUSDATE, RESPONSEID) VALUES (?, ?, 'valid', ?, ?)",
+                    p_strIdJob, Convert.ToString(l_oRef ?? "", System.Globalization.CultureInfo.InvariantCulture), DateTime.Now, p_strIdJob + "-" + (i + 1));
+            }
+        }
+
+        /// <summary>The pending transactions of the ids given (comma-separated) are answered valid.</summary>
+        public void FollowValidPayByTrustpair(string p_strMode, string p_strBearerToken, string p_strCid, string p_strIdJob)
+        {
+            foreach (string l_strCid in (p_strCid ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                Query("UPDATE DTSAFDATA SET ELMNTSTATUS = 'valid', ELMNTSTATUSDATE = ? WHERE IDJOB = ? AND RESPONSEID = ? AND ELMNTSTATUS = 'pending'", DateTime.Now, p_strIdJob, l_strCid.Trim());
+        }
+
+        /// <summary>As CtrlTrnByTrustpair: no anomaly.</summary>
+        public void CtrlTrnBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, ref bool p_bCanceling, string p_strIdJob)
+        {
+            CtrlFileByProvider(p_strFileId);
+        }
+
+        /// <summary>
+        /// The posted flow (the job's REQUEST file) with each transaction's TransactionStatus and
+        /// TransactionStatusDate, once every one is answered; empty while one is still pending.
+        /// </summary>
+        public string ResponseFlowByTrustpair(string p_strIdJob)
+        {
+            var l_lstRows = Query("SELECT RESPONSEID, ELMNTSTATUS, ELMNTSTATUSDATE FROM DTSAFDATA WHERE IDJOB = ?", p_strIdJob);
+            var l_lstJob = Query("SELECT REQUEST FROM DTSAFJOB WHERE IDJOB = ?", p_strIdJob);
+            if (l_lstRows.Count == 0 || l_lstJob.Count == 0 || l_lstRows.Exists(r => Str(r, "ELMNTSTATUS") == "pending")) return "";
+            System.Web.Script.Serialization.JavaScriptSerializer l_oJson = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = int.MaxValue };
+            object l_oFile;
+            if (!l_oJson.Deserialize<Dictionary<string, object>>(Str(l_lstJob[0], "REQUEST")).TryGetValue("file", out l_oFile) || l_oFile == null) return "";
+            string l_strFlow;
+            using (var l_oZip = new System.IO.Compression.GZipStream(new System.IO.MemoryStream(Convert.FromBase64String((string)l_oFile)), System.IO.Compression.CompressionMode.Decompress))
+            using (var l_oReader = new System.IO.StreamReader(l_oZip, Encoding.UTF8, true))
+                l_strFlow = l_oReader.ReadToEnd();
+            System.Collections.ArrayList l_lstTrn = FlowTransactions(l_strFlow);
+            for (int i = 0; i < l_lstTrn.Count; i++)
+            {
+                var l_dicRow = l_lstRows.Find(r => Str(r, "RESPONSEID") == p_strIdJob + "-" + (i + 1));
+                if (l_dicRow == null) return "";
+                ((Dictionary<string, object>)l_lstTrn[i])["TransactionStatus"] = Str(l_dicRow, "ELMNTSTATUS");
+                ((Dictionary<string, object>)l_lstTrn[i])["TransactionStatusDate"] = Str(l_dicRow, "ELMNTSTATUSDATE");
+            }
+            return l_oJson.Serialize(new Dictionary<string, object> { ["Transaction"] = l_lstTrn });
+        }
+
+        /// <summary>The Transaction list of a JSON payment flow.</summary>
+        private static System.Collections.ArrayList FlowTransactions(string p_strFlow)
+        {
+            Dictionary<string, object> l_dicFlow = new System.Web.Script.Serialization.JavaScriptSerializer { MaxJsonLength = int.MaxValue }.Deserialize<Dictionary<string, object>>(p_strFlow);
+            object l_oTrns;
+            if (l_dicFlow == null || !l_dicFlow.TryGetValue("Transaction", out l_oTrns) || !(l_oTrns is System.Collections.ArrayList))
+                throw new Exception("The payment flow holds no Transaction list.");
+            return (System.Collections.ArrayList)l_oTrns;
+        }
+
+        /// <summary>A provider controls a managed file: the file must exist.</summary>
+        private void CtrlFileByProvider(string p_strFileId)
+        {
+            if (Query("SELECT FILE_ID FROM DTSAFBANKFILE WHERE FILE_ID = ?", p_strFileId).Count == 0)
+                throw new Exception("Bank file [" + p_strFileId + "] not found.");
+        }
 
         /// <summary>Deletes the control jobs of a quoted list ('id1','id2').</summary>
         public void DeleteAfJob(string p_strQuotedIds)
@@ -880,7 +964,11 @@ namespace DTSPAYMENT
             Query("DELETE FROM DTSAFJOB WHERE IDJOB IN (" + string.Join(",", Array.ConvertAll(l_arrIds, x => "?")) + ")", Array.ConvertAll(l_arrIds, x => (object)x));
         }
 
-        public bool FollowCtrlPayBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry) { throw NotHere("following a SisId control"); }
+        /// <summary>As FollowCtrlPayByTrustpair: no further try.</summary>
+        public bool FollowCtrlPayBySisId(string p_strMode, string p_strBearerToken, string p_strFileId, string p_strIdJob, ref bool p_bCanceling, bool p_bLastTry)
+        {
+            return false;
+        }
     }
 
     /// <summary>
