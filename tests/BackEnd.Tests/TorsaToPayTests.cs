@@ -138,11 +138,7 @@ namespace BackEnd.Tests
                 strIdJob, "{\"fileid\":\"" + Guid.NewGuid() + "\",\"origin\":\"RISKTEST\",\"mode\":\"0\",\"format\":\"XML\",\"ctrlano\":\"0\",\"rule\":\"6\"}", m_oSrv.Workgroup);
             try
             {
-                var lstWorkgroups = new List<string>();
-                TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
-                bool bContinue = true;
-                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
-                    new TorsaTo.PayTasks().ExecuteValidPay(m_oSrv.Workgroup, ref bContinue);
+                RunControlJob(strIdJob);
                 Assert.Equal(2, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)));
             }
             finally
@@ -164,11 +160,7 @@ namespace BackEnd.Tests
                 "{\"fileid\":\"" + strFile + "\",\"origin\":\"PAYWF\",\"mode\":\"0\",\"format\":\"VIR_160\",\"ctrlano\":\"1\",\"cancelfileafteraf\":\"0\",\"cleanfileafteraf\":\"1\",\"sendfileafteraf\":\"0\",\"rule\":\"6\"}", m_oSrv.Workgroup);
             try
             {
-                var lstWorkgroups = new List<string>();
-                TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
-                bool bContinue = true;
-                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
-                    new TorsaTo.PayTasks().ExecuteValidPay(m_oSrv.Workgroup, ref bContinue);
+                RunControlJob(strIdJob);
                 Assert.Equal("15/1", Convert.ToString(Scalar("SELECT CONCAT(STATUS, '/', (SELECT GROUP_CONCAT(POSITION) FROM DTSAFBANKFILECP WHERE FILE_ID = ?)) FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFile, strFile)));
             }
             finally
@@ -193,11 +185,7 @@ namespace BackEnd.Tests
                 strIdJob, "{\"fileid\":\"" + strFileId + "\",\"origin\":\"TPTEST\",\"mode\":\"1\",\"format\":\"VIR_160\",\"provider\":\"0\"}", m_oSrv.Workgroup);
             try
             {
-                var lstWorkgroups = new List<string>();
-                TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
-                bool bContinue = true;
-                for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)) == 0; i++)
-                    new TorsaTo.PayTasks().ExecuteValidPay(m_oSrv.Workgroup, ref bContinue);
+                RunControlJob(strIdJob);
                 Assert.Equal(2, Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", strIdJob)));
                 Assert.Equal(20, Convert.ToInt32(Scalar("SELECT STATUS FROM DTSAFBANKFILE WHERE FILE_ID = ?", strFileId)));
             }
@@ -626,6 +614,16 @@ namespace BackEnd.Tests
                 }
                 return Convert.ToBase64String(oOut.ToArray());
             }
+        }
+
+        // Runs the transaction-control worker of the workgroup until the control job leaves status 0.
+        private void RunControlJob(string p_strIdJob)
+        {
+            var lstWorkgroups = new List<string>();
+            TorsaTo.PayTasks.GetListOfWorkGroup(ref lstWorkgroups, "");
+            bool bContinue = true;
+            for (int i = 0; i < 20 && bContinue && Convert.ToInt32(Scalar("SELECT JOBSTATUS FROM DTSAFJOB WHERE IDJOB = ?", p_strIdJob)) == 0; i++)
+                new TorsaTo.PayTasks().ExecuteValidPay(m_oSrv.Workgroup, ref bContinue);
         }
 
         private static object Scalar(string p_strSql, params object[] p_arrParams)
