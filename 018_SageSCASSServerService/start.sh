@@ -10,12 +10,29 @@ here=$(cd "$(dirname "$0")" && pwd)
 # certificate), with their keys, in the current user's Mono store: serial 22505022
 # (serialnumberforpwdcrypt: the key passwords are encrypted with) and serial 22515122 (the
 # certificate a caller of loginsrvc / generatetoken signs with and names in its request).
+# Mono's store gives some keys back as none (HasPrivateKey false, e.g. one whose CRT part begins
+# with a zero byte): such a certificate, made now or left from an earlier start, goes with its
+# key and is made again.
+scas_keep='var s = new System.Security.Cryptography.X509Certificates.X509Store("My", System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+s.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
+foreach (var c in s.Certificates.Find(System.Security.Cryptography.X509Certificates.X509FindType.FindBySubjectDistinguishedName, Environment.GetEnvironmentVariable("SCAS_DN"), false)) {
+  if (c.HasPrivateKey) { print("kept"); continue; }
+  var m = "<Modulus>" + Convert.ToBase64String(((System.Security.Cryptography.RSA)c.PublicKey.Key).ExportParameters(false).Modulus) + "</Modulus>";
+  var d = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "keypairs");
+  if (System.IO.Directory.Exists(d)) foreach (var f in System.IO.Directory.GetFiles(d)) if (System.IO.File.ReadAllText(f).Contains(m)) System.IO.File.Delete(f);
+  s.Remove(c);
+}'
 scas_cert() {
-  certmgr -list -c My 2>/dev/null | grep "CN=$2\$" >/dev/null && return 0
-  local dir; dir=$(mktemp -d)
-  ( cd "$dir" && makecert -r -n "CN=$2" -# "$1" -sv key.pvk -p12 cert.pfx scas cert.cer >/dev/null \
-    && certmgr -add -c -p scas My cert.pfx >/dev/null && certmgr -importKey -c -p scas My cert.pfx >/dev/null )
-  rm -rf "$dir"
+  local dir tries
+  for tries in 1 2 3 4 5 6 7 8 9 10; do
+    grep -qx kept <<<"$(SCAS_DN="CN=$2" csharp -e "$scas_keep" 2>&1)" && return 0
+    dir=$(mktemp -d)
+    ( cd "$dir" && makecert -r -n "CN=$2" -# "$1" -sv key.pvk -p12 cert.pfx scas cert.cer >/dev/null \
+      && certmgr -add -c -p scas My cert.pfx >/dev/null && certmgr -importKey -c -p scas My cert.pfx >/dev/null )
+    rm -rf "$dir"
+  done
+  echo "no certificate CN=$2 with a key Mono gives back" >&2
+  return 1
 }
 scas_cert 575688738 "SCAS password encryption"
 scas_cert 575754530 "SCAS service login"

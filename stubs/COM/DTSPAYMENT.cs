@@ -518,14 +518,13 @@ namespace DTSPAYMENT
             string l_strParent = ((dynamic)p_lstTrn[0]).fileid;
             var l_lstParent = Query("SELECT VPNAME, FMTFAMTYPE, FMTFORMAT, IDWF FROM DTSAFBANKFILE WHERE FILE_ID = ?", l_strParent);
             if (l_lstParent.Count == 0) throw new Exception("File [" + l_strParent + "] not found.");
+            foreach (dynamic l_oTrn in p_lstTrn)
+                if ((string)l_oTrn.fileid != l_strParent) throw new Exception("Transactions of several files cannot be linked together.");
             string l_strLinkId = Guid.NewGuid().ToString().ToUpper();
             Query("INSERT INTO DTSAFBANKFILE (FILE_ID, STATUS, DATECREA, VPNAME, FMTFAMTYPE, FMTFORMAT, IDWF, FILE_ID_CHILDOF) VALUES (?, 0, ?, ?, ?, ?, ?, ?)",
                 l_strLinkId, DateTime.Now, Str(l_lstParent[0], "VPNAME"), Str(l_lstParent[0], "FMTFAMTYPE"), Str(l_lstParent[0], "FMTFORMAT"), l_lstParent[0]["IDWF"], l_strParent);
             foreach (dynamic l_oTrn in p_lstTrn)
-            {
-                if ((string)l_oTrn.fileid != l_strParent) throw new Exception("Transactions of several files cannot be linked together.");
                 Query("INSERT INTO DTSAFBANKFILEREJ (REJ_FILE_ID, FILE_ID, POSITION, HPNUM) VALUES (?, ?, ?, ?)", l_strLinkId, (string)l_oTrn.fileid, (int)l_oTrn.position, (string)l_oTrn.hpnum);
-            }
             return l_strLinkId;
         }
 
