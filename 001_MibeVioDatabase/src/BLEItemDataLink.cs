@@ -806,6 +806,7 @@ namespace MibeVio.Database{
                 }
                 comXdlo.Update(xdlo);
             }
+            xdlo.CloseSession();
         }
 
         public void UpdateDatalinkProperties(DatabaseProperties dbProps, Provider dbProvider, DatabaseFactory dbFactory)
@@ -853,6 +854,7 @@ namespace MibeVio.Database{
                 comXdlo.Update(xdlo);
 
             }
+			xdlo.CloseSession();
 		}
 
         [BLEAction(ActionCheckDatabase)]
