@@ -214,6 +214,7 @@ namespace MibeVio.Database
 			}
 			// An existing account object is moved between groups. Otherwise a new account with
 			// access is created in the target group, and the remote move then runs in both cases.
+			bool moved = account != null;
 			if(account != null)
 			{
 				if(oldGroup != null)
@@ -232,11 +233,26 @@ namespace MibeVio.Database
 			CDComXDLO dxdlo = new CDComXDLO();
 
 			IXDLOCOM xdlo = dxdlo.GetRemoteXDLO();
-			xdlo.GetDLGroups().MoveNTAccount(user, newGroup.Name.ToString());
+			try
+			{
+				xdlo.GetDLGroups().MoveNTAccount(user, newGroup.Name.ToString());
 
-			dxdlo.Update(xdlo);
-
-			xdlo.CloseSession();
+				dxdlo.Update(xdlo);
+			}
+			catch
+			{
+				if(moved)
+				{
+					newGroup.NTAccounts.RemoveItem(account);
+					oldGroup.NTAccounts.AddItem(account);
+					account.DataLinksGroup = oldGroup;
+				}
+				throw;
+			}
+			finally
+			{
+				xdlo.CloseSession();
+			}
 		}
 	}
 
