@@ -61,6 +61,9 @@ namespace MibeVio.Database
             }
             catch (Exception)
             {
+                swJavascriptFile.Close();
+                importScript.Close();
+                throw;
             }
             // Closing again after the explicit close in the try block has no further effect.
             swJavascriptFile.Close();
