@@ -132,7 +132,6 @@ namespace MibeVio.FMTAPI
             BLEFMTAPI objBLEFMTAPI = BLEFMTAPI.GetInstance();
 
             CFFmtRunClass objFMTMod = new CFFmtRunClass();
-            int nFMTObj = objFMTMod.FMTConnect(BLEFMTAPI.cszADMIN);
 
             Family objFamily = new FamilyClass();
 
@@ -148,8 +147,15 @@ namespace MibeVio.FMTAPI
             // Each read of DefaultOrigin opens a further admin connection.
             objFamily.OriginID = objBLEFMTAPI.DefaultOrigin;
 
-            objFMTMod.FMTAddFamily(nFMTObj, objFamily);
-            objFMTMod.FMTDisconnect(nFMTObj);
+            int nFMTObj = objFMTMod.FMTConnect(BLEFMTAPI.cszADMIN);
+            try
+            {
+                objFMTMod.FMTAddFamily(nFMTObj, objFamily);
+            }
+            finally
+            {
+                objFMTMod.FMTDisconnect(nFMTObj);
+            }
 
             // Uses the ID the module writes back into objFamily after the add.
             AddItem(BLEItemFMTAPIFamily.GetInstance(objFamily.ID, objFamily.Name, objFamily.Comment));
