@@ -30,6 +30,7 @@ namespace SELLATOR
 		{
 			if (Debug) Console.WriteLine("Widgets IMPSTMT is working with "+p_strWidgetProfile+" profile.");
 			if (p_strWidgetProfile == "SELFWORKING") return;
+			p_strJobCreator = (p_strJobCreator ?? "").Replace("'", "''");
 			XPathNavigator xpOracle = p_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'AFDEMATFILE']/model[@m = '" + p_strWidgetProfile + "']");
 			if(xpOracle != null)
 			{
@@ -443,8 +444,9 @@ namespace SELLATOR
 																string l_strDebitDest = m_GetValueForDb(l_strDirection == "PRELEVEMENT" ? "CTL_CPTCREDIT" : "CTL_CPTDEBIT", ref arrLine, ref hashDbColDispo, ref hashLast, p_strFmfFormat, ref hashHpFileColumns, ref l_arrValueHp);
 																// l_hashLocalCpte is an instance field, so it
 																// outlives this call. Referential work for an
-																// account runs once per BankFile instance, and later
-																// files reuse the cached truncated account.
+																// account runs once per BankFile instance until an
+																// import rolls back, and later files reuse the
+																// cached truncated account.
 																if (!l_hashLocalCpte.ContainsKey(l_strDebitDest))
 																{
 																	string l_strCptTrunc = "";
@@ -652,6 +654,7 @@ namespace SELLATOR
 			catch (Exception e)
 			{
 				if (Debug) Console.WriteLine("DematBankFile error : HResult = [" + e.HResult + "] ,Message = [" + e.Message + "], StackTrace = [" + e.StackTrace + "]");
+				if(l_iRet!=0) l_hashLocalCpte.Clear();
 				if (l_oConn != null && l_oConn.State == 1)
 				{
 					if(l_iRet!=0)

@@ -89,24 +89,24 @@ namespace DTSBANKSTATEMENT
                         // SelectSingleNode returns null and the constructor throws.
                         m_strBicBank = m_strBicBank.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
                         // A null job creator removes the $UMUSER$ placeholder instead of failing.
-                        m_strBicBank = m_strBicBank.Replace("$UMUSER$", p_strJobCreator);
+                        m_strBicBank = m_strBicBank.Replace("$UMUSER$", p_strJobCreator?.Replace("'", "''"));
 
                         // Acct Owner
                         m_strAcctOwner = Encoding.UTF8.GetString(Convert.FromBase64String(objNavXmlDoc.SelectSingleNode("data/acctowner/ora").Value.ToString()));
                         m_strAcctOwner = m_strAcctOwner.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strAcctOwner = m_strAcctOwner.Replace("$UMUSER$", p_strJobCreator);
+                        m_strAcctOwner = m_strAcctOwner.Replace("$UMUSER$", p_strJobCreator?.Replace("'", "''"));
                     }
                     else
                     {
                         // Bic Bank
                         m_strBicBank = Encoding.UTF8.GetString(Convert.FromBase64String(objNavXmlDoc.SelectSingleNode("data/bicbank/sql").Value.ToString()));
                         m_strBicBank = m_strBicBank.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strBicBank = m_strBicBank.Replace("$UMUSER$", p_strJobCreator);
+                        m_strBicBank = m_strBicBank.Replace("$UMUSER$", p_strJobCreator?.Replace("'", "''"));
 
                         // Acct Owner
                         m_strAcctOwner = Encoding.UTF8.GetString(Convert.FromBase64String(objNavXmlDoc.SelectSingleNode("data/acctowner/sql").Value.ToString()));
                         m_strAcctOwner = m_strAcctOwner.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strAcctOwner = m_strAcctOwner.Replace("$UMUSER$", p_strJobCreator);
+                        m_strAcctOwner = m_strAcctOwner.Replace("$UMUSER$", p_strJobCreator?.Replace("'", "''"));
                     }
 
                 }
