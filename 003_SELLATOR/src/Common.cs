@@ -29,7 +29,8 @@ namespace SELLATOR
                 
                 // Only "tabdelimited" and "csvdelimited" are matched without regard to case; the
                 // Delimited(x) form must start with a capital D to match.
-                string l_strFormat = (string)l_key.GetValue("Format");
+                string l_strFormat = l_key == null ? null : l_key.GetValue("Format") as string;
+                if (l_strFormat == null) return l_separator;
                 switch (l_strFormat.ToLower())
                 {
                     case "tabdelimited":
@@ -81,10 +82,10 @@ namespace SELLATOR
         {
             Decoder coder = new Decoder();
 
-            // File.OpenWrite does not truncate, so an existing file longer than the output keeps
+            // File.Create truncates, so an existing file longer than the output keeps none of
             // its old trailing bytes.
             using (var inStream = new MemoryStream(toDecompress))
-            using (Stream outStream = File.OpenWrite(l_strPathFile))
+            using (Stream outStream = File.Create(l_strPathFile))
             {
 
                 // Expects the 5-byte properties block that Compress writes first.
