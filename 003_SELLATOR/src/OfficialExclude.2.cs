@@ -103,25 +103,25 @@ namespace SELLATOR
                     // The country must equal exactly the country of at least one of the entry's
                     // addresses. Entries with no address rows never match.
                     if (p_oParams.filter.searchcountry != null)
-                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = LIST AND A.COUNTRY = N'{0}')", p_oParams.filter.searchcountry.Replace("'", "''"));
+                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = T.LIST AND A.COUNTRY = N'{0}')", p_oParams.filter.searchcountry.Replace("'", "''"));
                         
                     // Matches either the main "LAST FIRST" name or any alias built the same way.
                     // For example, "DOE J" would match an alias stored with last name DOE and a
                     // first name beginning with J.
                     if (p_oParams.filter.searchname != null)
-                        sqlwhere += String.Format(" AND (NAME LIKE N'%{0}%' OR EXISTS (SELECT 1 FROM DTSAFOFACSDNALIASLIST A WHERE A.SDNUID = ID AND A.LIST = LIST AND CONCAT(A.LASTNAME, CONCAT(N' ', A.FIRSTNAME)) LIKE N'%{0}%'))", p_oParams.filter.searchname.Replace("'", "''"));
+                        sqlwhere += String.Format(" AND (NAME LIKE N'%{0}%' OR EXISTS (SELECT 1 FROM DTSAFOFACSDNALIASLIST A WHERE A.SDNUID = ID AND A.LIST = T.LIST AND CONCAT(A.LASTNAME, CONCAT(N' ', A.FIRSTNAME)) LIKE N'%{0}%'))", p_oParams.filter.searchname.Replace("'", "''"));
 
                     if (p_oParams.filter.searchidnumber != null)
-                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNIDLIST I WHERE I.SDNUID = ID AND I.LIST = LIST AND I.IDNUMBER LIKE N'%{0}%')", p_oParams.filter.searchidnumber.Replace("'", "''"));
+                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNIDLIST I WHERE I.SDNUID = ID AND I.LIST = T.LIST AND I.IDNUMBER LIKE N'%{0}%')", p_oParams.filter.searchidnumber.Replace("'", "''"));
 
                     if (p_oParams.filter.searchaddress != null)
-                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = LIST AND CONCAT(A.ADDRESS1, CONCAT(N' ', CONCAT(A.ADDRESS2, CONCAT(N' ', A.ADDRESS3)))) LIKE N'%{0}%')", p_oParams.filter.searchaddress.Replace("'", "''"));
+                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = T.LIST AND CONCAT(A.ADDRESS1, CONCAT(N' ', CONCAT(A.ADDRESS2, CONCAT(N' ', A.ADDRESS3)))) LIKE N'%{0}%')", p_oParams.filter.searchaddress.Replace("'", "''"));
 
                     if (p_oParams.filter.searchstate != null)
-                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = LIST AND A.STATEORPROVINCE LIKE N'%{0}%')", p_oParams.filter.searchstate.Replace("'", "''"));
+                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = T.LIST AND A.STATEORPROVINCE LIKE N'%{0}%')", p_oParams.filter.searchstate.Replace("'", "''"));
 
                     if (p_oParams.filter.searchcity != null)
-                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = LIST AND A.CITY LIKE N'%{0}%')", p_oParams.filter.searchcity.Replace("'", "''"));
+                        sqlwhere += String.Format(" AND EXISTS (SELECT 1 FROM DTSAFOFACSDNADDRESSLIST A WHERE A.SDNUID = ID AND A.LIST = T.LIST AND A.CITY LIKE N'%{0}%')", p_oParams.filter.searchcity.Replace("'", "''"));
                 }
 
                 // The FROM clause is added last, after all optional columns, so the column list
@@ -136,7 +136,7 @@ namespace SELLATOR
                     cmd.CommandText = String.Format("SELECT COUNT(*) AS NB FROM ({0}) T WHERE {1}", sql, sqlwhere);
                     rst = cmd.Execute(out cnt, ref parameters, (int)CommandTypeEnum.adCmdUnspecified);
                     if (!rst.EOF)
-                        p_itotalRecords = (int)rst["NB"];
+                        p_itotalRecords = Convert.ToInt32(rst["NB"]);
                     rst.Close();
                     rst = null;
                 }
@@ -159,7 +159,7 @@ namespace SELLATOR
                     // A database NULL becomes an empty string for scalar fields. For list fields
                     // it becomes null, as below.
                     item.id = (System.DBNull.Value.Equals(rst["ID"]) ? "" : rst["ID"].ToString());
-                    item.name = (System.DBNull.Value.Equals(rst["NAME"]) ? "" : rst["NAME"].Trim());
+                    item.name = (System.DBNull.Value.Equals(rst["NAME"]) ? "" : rst["NAME"].ToString().Trim());
                     item.type = (System.DBNull.Value.Equals(rst["TYPE"]) ? "" : rst["TYPE"].ToString());
 
                     // A null PROGRAM means the entry has no program rows, and it is returned as a
