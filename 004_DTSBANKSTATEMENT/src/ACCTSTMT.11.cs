@@ -56,8 +56,11 @@ namespace DTSBANKSTATEMENT
 				"(" + sfield1 + " <= " + m_CastTimeStampFieldToSQLDate("DTSPAYCPTE.DATE_SVALEUR", p_bOracle) +
 				" AND " +
 				sfield1 + " = " + sfield2 +
-				") THEN 0 ELSE T2.INTRA_TOTALCREDIT END) - SUM(CASE WHEN T2.INTRA_TOTALDEBIT IS NULL " +
-				"THEN 0 ELSE T2.INTRA_TOTALDEBIT END))"
+				") THEN 0 ELSE T2.INTRA_TOTALCREDIT END) - SUM(CASE WHEN T2.INTRA_TOTALDEBIT IS NULL OR " +
+				"(" + sfield1 + " <= " + m_CastTimeStampFieldToSQLDate("DTSPAYCPTE.DATE_SVALEUR", p_bOracle) +
+				" AND " +
+				sfield1 + " = " + sfield2 +
+				") THEN 0 ELSE T2.INTRA_TOTALDEBIT END))"
 
 				: " "
 			) +
@@ -68,7 +71,7 @@ namespace DTSBANKSTATEMENT
 			(
 				p_bUseIntradays ?
 
-				"SUM(CASE WHEN T2.INTRA_TOTALCREDIT IS NULL OR (" + sfield1 + " <= " + m_CastTimeStampFieldToSQLDate("DTSPAYCPTE.DATE_SVALEUR", p_bOracle) + " AND " + sfield1 + " = " + sfield2 +") THEN 0 ELSE T2.INTRA_TOTALCREDIT END) - SUM(CASE WHEN T2.INTRA_TOTALDEBIT IS NULL THEN 0 ELSE T2.INTRA_TOTALDEBIT END) AS INTRA_TOTAL_OTHER, "
+				"SUM(CASE WHEN T2.INTRA_TOTALCREDIT IS NULL OR (" + sfield1 + " <= " + m_CastTimeStampFieldToSQLDate("DTSPAYCPTE.DATE_SVALEUR", p_bOracle) + " AND " + sfield1 + " = " + sfield2 +") THEN 0 ELSE T2.INTRA_TOTALCREDIT END) - SUM(CASE WHEN T2.INTRA_TOTALDEBIT IS NULL OR (" + sfield1 + " <= " + m_CastTimeStampFieldToSQLDate("DTSPAYCPTE.DATE_SVALEUR", p_bOracle) + " AND " + sfield1 + " = " + sfield2 +") THEN 0 ELSE T2.INTRA_TOTALDEBIT END) AS INTRA_TOTAL_OTHER, "
 
 				: "0 AS INTRA_TOTAL_OTHER, "
 			) +
