@@ -941,14 +941,18 @@ namespace DTSBANKSTATEMENT
 			/* Crée une connexion avec le serveur SQL */
 			oConnection = new ADODB.Connection();
 			// The connection is opened after the checks above, so invalid input never opens a
-			// connection. Nothing shown here closes it.
+			// connection. It is closed once the run ends, whether or not it succeeds.
 			oConnection.Open(DsnFi, "", "", (Int32) ADODB.ConnectOptionEnum.adConnectUnspecified);
+			try
+			{
 
 			/* Binding connexion with CFForm */
 			oFmtRun.ActiveConnection = oConnection;
 
 			/* Ouverture de l'interpréteur */
 			Int32 lId = oFmtRun.FMTConnect("DTS");
+			try
+			{
 
 			/* Création du Worktype */
 			Int32 type = 10;
@@ -975,14 +979,23 @@ namespace DTSBANKSTATEMENT
 			l_strTrace = oFmtRun.FMTReadTraceEx();
 			if (Debug) Console.WriteLine("PublishingPdf Trace [" + l_strTrace + "]");
 
+			}
+			finally
+			{
 			/* Disconnect */
 			oFmtRun.FMTDisconnect(lId);
+			}
 
 			// The exception is raised only after FMTDisconnect, so a failed run still releases the
 			// interpreter session.
 			if (hr != 0)
 			{
 				throw new Exception("PublishingPdf Error[" + l_strErrorString + "] Trace [" + l_strTrace + "]");
+			}
+			}
+			finally
+			{
+				oConnection.Close();
 			}
 		}
         #endregion
