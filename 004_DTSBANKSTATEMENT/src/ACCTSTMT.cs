@@ -65,10 +65,10 @@ namespace DTSBANKSTATEMENT
                     this.m_strCpteRights = String.Format(" IN ({0}) ", 
                         System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(oModelNode.SelectSingleNode("security/account/" + strDBMS).Value.ToString())));
                     // $INITCATALOG$ and $UMUSER$ are placeholders in the decoded fragment,
-                    // replaced with the catalog and the user code as given, without quote
-                    // escaping.
+                    // replaced with the catalog as given and the user code with single quotes
+                    // doubled.
                     this.m_strCpteRights = this.m_strCpteRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    this.m_strCpteRights = this.m_strCpteRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                    this.m_strCpteRights = this.m_strCpteRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                     this.m_strCpteDesc = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(oModelNode.SelectSingleNode("security/accountdescription/" + strDBMS).Value.ToString()));
                     this.m_strCpteDesc = this.m_strCpteDesc.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
@@ -81,12 +81,12 @@ namespace DTSBANKSTATEMENT
                     this.m_strBankBicRights = String.Format(" IN ({0}) ", 
                         System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(oModelNode.SelectSingleNode("security/bankbic/" + strDBMS).Value.ToString())));
                     this.m_strBankBicRights = this.m_strBankBicRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    this.m_strBankBicRights = this.m_strBankBicRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                    this.m_strBankBicRights = this.m_strBankBicRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                     this.m_strCompanyRights = String.Format(" IN ({0}) ", 
                         System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(oModelNode.SelectSingleNode("security/company/" + strDBMS).Value.ToString())));
                     this.m_strCompanyRights = this.m_strCompanyRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    this.m_strCompanyRights = this.m_strCompanyRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                    this.m_strCompanyRights = this.m_strCompanyRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                     // In model mode the origin filter is the model name itself, with single quotes
                     // doubled for SQL.
@@ -262,9 +262,9 @@ namespace DTSBANKSTATEMENT
                 oConn.Open(p_oLoggedUser.ActiveConnection, "", "");
 
                 oSQLComm.ActiveConnection = oConn;
-                // AND binds tighter than OR, so groups owned by the user are returned whatever
-                // their type, subtype or public flag.
-                oSQLComm.CommandText = String.Format("SELECT GRPNAME, GRPSUBTYPE, GRPPUBLIC FROM DTSGROUP WHERE GRPTYPE = 0 AND GRPSUBTYPE IN (0,1,2) AND GRPPUBLIC <> 0 OR GRPOWNER = N'{0}' ORDER BY GRPPUBLIC ASC, GRPNAME ASC", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
+                // Groups of type 0 and subtypes 0 to 2 are returned when public or owned by the
+                // user.
+                oSQLComm.CommandText = String.Format("SELECT GRPNAME, GRPSUBTYPE, GRPPUBLIC FROM DTSGROUP WHERE GRPTYPE = 0 AND GRPSUBTYPE IN (0,1,2) AND (GRPPUBLIC <> 0 OR GRPOWNER = N'{0}') ORDER BY GRPPUBLIC ASC, GRPNAME ASC", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                 object oParam;
                 oRs = oSQLComm.Execute(out oParam, System.Type.Missing, (int)ADODB.ExecuteOptionEnum.adOptionUnspecified);

@@ -130,37 +130,37 @@ namespace DTSBANKSTATEMENT
                     {
                         m_strCpteData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/account/ora").Value.ToString()));
                         m_strCpteData = m_strCpteData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strCpteData = m_strCpteData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strCpteData = m_strCpteData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                         m_strBankData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/bank/ora").Value.ToString()));
                         m_strBankData = m_strBankData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strBankData = m_strBankData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strBankData = m_strBankData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                         m_strCompanyData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/company/ora").Value.ToString()));
                         m_strCompanyData = m_strCompanyData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strCompanyData = m_strCompanyData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strCompanyData = m_strCompanyData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                         m_strBankNameData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/bankname/ora").Value.ToString()));
                         m_strBankNameData = m_strBankNameData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strBankNameData = m_strBankNameData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strBankNameData = m_strBankNameData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                     }
                     else
                     {
                         m_strCpteData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/account/sql").Value.ToString()));
                         m_strCpteData = m_strCpteData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strCpteData = m_strCpteData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strCpteData = m_strCpteData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                         m_strBankData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/bank/sql").Value.ToString()));
                         m_strBankData = m_strBankData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strBankData = m_strBankData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strBankData = m_strBankData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                         m_strCompanyData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/company/sql").Value.ToString()));
                         m_strCompanyData = m_strCompanyData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strCompanyData = m_strCompanyData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strCompanyData = m_strCompanyData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                         m_strBankNameData = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(l_ContextNode.SelectSingleNode("data/bankname/sql").Value.ToString()));
                         m_strBankNameData = m_strBankNameData.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                        m_strBankNameData = m_strBankNameData.Replace("$UMUSER$", p_oLoggedUser.Code);
+                        m_strBankNameData = m_strBankNameData.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                         // Only the "sql" variants quote the KEY column with brackets in the
                         // wrapping queries. For "ora" it is left unquoted.

@@ -66,7 +66,7 @@ namespace DTSBANKSTATEMENT
                 // list, and $INITCATALOG$ and $UMUSER$ are replaced afterwards.
                 m_strCpteRights = string.Format(" IN ({0}) ", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(objModel.SelectSingleNode("security/account/" + strAD).Value.ToString())));
                 m_strCpteRights = m_strCpteRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                m_strCpteRights = m_strCpteRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                m_strCpteRights = m_strCpteRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                 m_strCpteDesc = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(objModel.SelectSingleNode("security/accountdescription/" + strAD).Value.ToString()));
                 m_strCpteDesc = m_strCpteDesc.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
                 // Unlike the other entries, the bank description has one shared query for both
@@ -75,10 +75,10 @@ namespace DTSBANKSTATEMENT
                 m_strBankDesc = m_strBankDesc.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
                 m_strBankBicRights = string.Format(" IN ({0}) ", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(objModel.SelectSingleNode("security/bankbic/" + strAD).Value.ToString())));
                 m_strBankBicRights = m_strBankBicRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                m_strBankBicRights = m_strBankBicRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                m_strBankBicRights = m_strBankBicRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                 m_strCompanyRights = string.Format(" IN ({0}) ", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(objModel.SelectSingleNode("security/company/" + strAD).Value.ToString())));
                 m_strCompanyRights = m_strCompanyRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                m_strCompanyRights = m_strCompanyRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                m_strCompanyRights = m_strCompanyRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                 // For a model profile, the allowed origin is the profile name itself.
                 m_strOriginRights = " IN ('" + p_strWidgetProfile + "') ";
             }

@@ -45,7 +45,7 @@ namespace DTSBANKSTATEMENT
                     // Placeholders are replaced after decoding, so the stored text carries
                     // $INITCATALOG$ and $UMUSER$ literally.
                     m_strBankBicRights = m_strBankBicRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    m_strBankBicRights = m_strBankBicRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                    m_strBankBicRights = m_strBankBicRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                 }
                 else
                 {

@@ -69,7 +69,7 @@ namespace DTSBANKSTATEMENT
                     // null.
                     m_strCpteRights = string.Format(" IN ({0}) ", Encoding.UTF8.GetString(Convert.FromBase64String(objNavModel.SelectSingleNode("security/account/" + strDBOrigin).Value.ToString())));
                     m_strCpteRights = m_strCpteRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    m_strCpteRights = m_strCpteRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                    m_strCpteRights = m_strCpteRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                     m_strCpteDesc = Encoding.UTF8.GetString(Convert.FromBase64String(objNavModel.SelectSingleNode("security/accountdescription/" + strDBOrigin).Value.ToString()));
                     m_strCpteDesc = m_strCpteDesc.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
                     // The bank description has a single node that is shared by both database
@@ -78,11 +78,11 @@ namespace DTSBANKSTATEMENT
                     m_strBankDesc = m_strBankDesc.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
                     m_strBankBicRights = string.Format(" IN ({0}) ", Encoding.UTF8.GetString(Convert.FromBase64String(objNavModel.SelectSingleNode("security/bankbic/" + strDBOrigin).Value.ToString())));
                     m_strBankBicRights = m_strBankBicRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    m_strBankBicRights = m_strBankBicRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                    m_strBankBicRights = m_strBankBicRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
 
                     m_strCompanyRights = string.Format(" IN ({0}) ", Encoding.UTF8.GetString(Convert.FromBase64String(objNavModel.SelectSingleNode("security/company/" + strDBOrigin).Value.ToString())));
                     m_strCompanyRights = m_strCompanyRights.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    m_strCompanyRights = m_strCompanyRights.Replace("$UMUSER$", p_oLoggedUser.Code);
+                    m_strCompanyRights = m_strCompanyRights.Replace("$UMUSER$", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                     // In model mode the only visible origin is the one named like the model
                     // itself.
                     m_strOriginRights = " IN ('" + m_EscapeSqlLiteral(p_strWidgetProfile) + "') ";
