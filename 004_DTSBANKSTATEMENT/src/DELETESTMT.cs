@@ -98,7 +98,7 @@ namespace DTSBANKSTATEMENT
                     m_strOriginRights = " IN ('" + (p_strWidgetProfile ?? "").Replace("'", "''") + "') ";
                     m_strAccountList = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String((string)node.SelectSingleNode("security/account/" + (p_oLoggedUser.IsOracleConnection() ? "ora" : "sql")).Value));
                     m_strAccountList = m_strAccountList.Replace("$INITCATALOG$", p_strWidgetInitCatalog);
-                    m_strAccountList = m_strAccountList.Replace("$UMUSER$", p_foruser == null ? p_oLoggedUser.Code : p_foruser);
+                    m_strAccountList = m_strAccountList.Replace("$UMUSER$", (p_foruser == null ? p_oLoggedUser.Code : p_foruser).Replace("'", "''"));
         }
                 else
                 {
@@ -962,7 +962,7 @@ namespace DTSBANKSTATEMENT
 
                     ADODB.Command oComm = new ADODB.Command();
                     oComm.ActiveConnection = oConn;
-                    oComm.CommandText = String.Format("DELETE FROM DTSREPORT WHERE RPTID = {0}", p_oDelete.elmntid);
+                    oComm.CommandText = String.Format("DELETE FROM DTSREPORT WHERE RPTID = {0} AND RPTVPNAME {1}", p_oDelete.elmntid, m_strOriginRights);
                     oComm.CommandText += m_Add4eyesSQL(p_oLoggedUser, pp);
                     oComm.Execute(out numrow, Options: (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
                     oComm = null;
@@ -998,7 +998,7 @@ namespace DTSBANKSTATEMENT
                     ADODB.Command oComm = new ADODB.Command();
                     oComm.ActiveConnection = oConn;
 
-                    oComm.CommandText = String.Format("UPDATE DTSREPORT SET RPTSTATUS = {0}, RPTUSERCODE = N'{1}' WHERE RPTID = {2}", _STATUS_ACTIF_, p_oLoggedUser.Code.Replace("'", "''"), p_oDelete.elmntid);
+                    oComm.CommandText = String.Format("UPDATE DTSREPORT SET RPTSTATUS = {0}, RPTUSERCODE = N'{1}' WHERE RPTID = {2} AND RPTVPNAME {3}", _STATUS_ACTIF_, p_oLoggedUser.Code.Replace("'", "''"), p_oDelete.elmntid, m_strOriginRights);
                     oComm.CommandText += m_Add4eyesSQL(p_oLoggedUser, pp);
                     oComm.Execute(out numrow, Options: (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
                     oComm = null;
@@ -1034,7 +1034,7 @@ namespace DTSBANKSTATEMENT
                     ADODB.Command oComm = new ADODB.Command();
                     oComm.ActiveConnection = oConn;
 
-                    oComm.CommandText = String.Format("UPDATE DTSREPORT SET RPTSTATUS = {0}, RPTUSERCODE = N'{1}' WHERE RPTID = {2}", _STATUS_INACTIF_, p_oLoggedUser.Code.Replace("'", "''"), p_oDelete.elmntid);
+                    oComm.CommandText = String.Format("UPDATE DTSREPORT SET RPTSTATUS = {0}, RPTUSERCODE = N'{1}' WHERE RPTID = {2} AND RPTVPNAME {3}", _STATUS_INACTIF_, p_oLoggedUser.Code.Replace("'", "''"), p_oDelete.elmntid, m_strOriginRights);
                     oComm.CommandText += m_Add4eyesSQL(p_oLoggedUser, pp);
                     oComm.Execute(out numrow, Options: (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
                     oComm = null;
