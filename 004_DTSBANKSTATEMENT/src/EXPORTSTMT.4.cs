@@ -37,6 +37,7 @@ namespace DTSBANKSTATEMENT
                             if (i != 0) oCmd.CommandText += string.Format(",");
                             oCmd.CommandText += string.Format("N'{0}'", p_accounts[i].Replace("'", "''"));
                         }
+                        if (p_accounts.Count == 0) oCmd.CommandText += "NULL";
                         oCmd.CommandText += string.Format(")");
                     }
                     oCmd.CommandText += string.Format(")");
@@ -189,7 +190,7 @@ namespace DTSBANKSTATEMENT
 
             if (p_oExportData.imppertyp != null)
             {
-                oCmd.CommandText = string.Format("INSERT INTO DTSREPORTDATA(RPTID,RPTDATANAME,TSHORT) VALUES ({0}, N'IMPPERTYP', {1})", p_elmntid, p_oExportData.imppertyp.Replace("'", ""));
+                oCmd.CommandText = string.Format("INSERT INTO DTSREPORTDATA(RPTID,RPTDATANAME,TSHORT) VALUES ({0}, N'IMPPERTYP', '{1}')", p_elmntid, p_oExportData.imppertyp.Replace("'", ""));
                 oCmd.Execute(out o, Type.Missing, (int)ExecuteOptionEnum.adExecuteNoRecords);
             }
 
