@@ -156,8 +156,8 @@ namespace DTSBANKSTATEMENT
 							if (!oDetail.type.Trim().All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
 								throw new Exception("One not validated JSON file was supplied.");
 							// The target column comes from the detail type, and RPTID comes from
-							// the setup row matched by RPTNAME.
-							oCmd.CommandText = "INSERT INTO DTSREPORTDATA (RPTID,RPTDATANAME," + oDetail.type.Trim() + ") SELECT RPTID,?,? FROM DTSREPORT WHERE RPTNAME = ?";
+							// the setup row matched by RPTNAME, RPTVPNAME and RPTTYPE.
+							oCmd.CommandText = "INSERT INTO DTSREPORTDATA (RPTID,RPTDATANAME," + oDetail.type.Trim() + ") SELECT RPTID,?,? FROM DTSREPORT WHERE RPTNAME = ? AND RPTVPNAME = ? AND RPTTYPE = ?";
 							oCmd.Parameters.Append(oCmd.CreateParameter("RPTDATANAME",	DataTypeEnum.adVarWChar,		ParameterDirectionEnum.adParamInput, 50,			oDetail.name));
 							// A TDATETIME column gets an adDate parameter so the value is
 							// converted to a date. Every other column is bound as text with the
@@ -167,6 +167,10 @@ namespace DTSBANKSTATEMENT
 							else
                                 oCmd.Parameters.Append(oCmd.CreateParameter(oDetail.type.Trim(), DataTypeEnum.adVarWChar, ParameterDirectionEnum.adParamInput, Int32.MaxValue, oDetail.value));
 							oCmd.Parameters.Append(oCmd.CreateParameter("RPTNAME",		DataTypeEnum.adVarWChar,		ParameterDirectionEnum.adParamInput, 16,			ectxt.name));
+							oCmd.Parameters.Append(oCmd.CreateParameter("RPTVPNAME", DataTypeEnum.adWChar, ParameterDirectionEnum.adParamInput, 128, ectxt.entity));
+							oCmd.Parameters.Append(oCmd.CreateParameter("RPTTYPE", DataTypeEnum.adNumeric, ParameterDirectionEnum.adParamInput, 50, ectxt.type));
+							oCmd.Parameters[4].NumericScale = 0;
+							oCmd.Parameters[4].Precision = 5;
 							oCmd.Execute(out oAffectedRecords, Type.Missing, (int)ExecuteOptionEnum.adExecuteNoRecords);
 							for (int p = (oCmd.Parameters.Count - 1); p >= 0; p--) oCmd.Parameters.Delete(p);
 						}
