@@ -265,6 +265,12 @@ namespace DTSBANKSTATEMENT
                                                     entryDetails.Clear();
                                                     while (reader.Read())
                                                     {
+                                                        // An empty Entry array ends the loop at once, without
+                                                        // writing an entry.
+                                                        if (reader.TokenType.ToString() == "EndArray" && reader.Path.EndsWith(".Entry"))
+                                                        {
+                                                            break;
+                                                        }
                                                         if (!string.IsNullOrEmpty(propertyEntryName) && propertyEntryName != "EntryDetails")
                                                         {
                                                             PropertyInfo pi = entryRpt.GetType().GetProperty(propertyEntryName);
@@ -1015,6 +1021,9 @@ namespace DTSBANKSTATEMENT
                                                     {
                                                         break;
                                                     }
+                                                    // The token read is the next report's start, so
+                                                    // iTmp moves on with it.
+                                                    iTmp++;
 
                                                     // A fresh SQL file and report object are prepared
                                                     // for the next report in the same file.
@@ -1022,6 +1031,10 @@ namespace DTSBANKSTATEMENT
                                                     bankStmtRpt = null;
                                                     rptAmount = 0;
                                                     bankStmtRpt = new Report();
+                                                    availableBalance = 0;
+                                                    availableBalanceType = true;
+                                                    availableBalanceDate = new DateTime();
+                                                    iTmp1 = false;
                                                 }
                                             }
                                         }
@@ -1055,7 +1068,7 @@ namespace DTSBANKSTATEMENT
                                                         {
                                                             if (Debug)
                                                                 Console.WriteLine("\t\tReport -> PropertyName :[" + propertyRptName + "] Value :[" + reader.Value + "]");
-                                                            pi.SetValue(bankStmtRpt, Convert.ChangeType(reader.Value, pi.PropertyType));
+                                                            pi.SetValue(bankStmtRpt, Convert.ChangeType(reader.Value, pi.PropertyType, CultureInfo.InvariantCulture));
                                                             propertyRptName = "";
                                                         }
                                                         else
@@ -1072,7 +1085,6 @@ namespace DTSBANKSTATEMENT
 
                                                     if (reader.TokenType.ToString() == "EndObject")
                                                     {
-                                                        reader.Read();
                                                         break;
                                                     }
                                                 }
@@ -1087,6 +1099,12 @@ namespace DTSBANKSTATEMENT
 
                                             bankStmtRpt = null;
                                             bankStmtRpt = new Report();
+                                            entryCharges.Clear();
+                                            entryInterests.Clear();
+                                            entryDetailsCharges.Clear();
+                                            entryDetailsInterests.Clear();
+                                            dicEntryDetailsCharges.Clear();
+                                            dicEntryDetailsInterest.Clear();
 
                                             // Rolls back only when this report opened a
                                             // transaction, so the other reports keep their
@@ -1107,15 +1125,6 @@ namespace DTSBANKSTATEMENT
                                                 swSqlFile.Close();
                                                 swSqlFile.Dispose();
                                                 swSqlFile = null;
-                                            }
-
-                                            // Moves to the next token to find whether the array
-                                            // ends or another report follows.
-                                            reader.Read();
-
-                                            if (string.Compare(reader.Path, "Report") == 0 && reader.TokenType.ToString() == "EndArray")
-                                            {
-                                                break;
                                             }
                                         }
                                     }
@@ -1186,6 +1195,9 @@ namespace DTSBANKSTATEMENT
 
             finally
             {
+                if (ado_Conn != null && ado_Conn.State == (int)ObjectStateEnum.adStateOpen)
+                    ado_Conn.Close();
+
                 if (swReport != null)
                 {
                     swReport.Close();
