@@ -229,6 +229,12 @@ namespace DTSBANKSTATEMENT
 
                                             while (reader.Read())
                                             {
+                                                // An empty Entry array ends the loop at once, without
+                                                // writing an entry.
+                                                if (reader.TokenType.ToString() == "EndArray" && reader.Path.EndsWith(".Entry"))
+                                                {
+                                                    break;
+                                                }
                                                 // In the case we need to update a bean if nb > 1
                                                 if (!string.IsNullOrEmpty(l_strPropertyEntry) && l_strPropertyEntry != "EntryDetails")
                                                 {
@@ -1140,7 +1146,6 @@ namespace DTSBANKSTATEMENT
 
                                             if (reader.TokenType.ToString() == "EndObject")
                                             {
-                                                reader.Read();
                                                 break;
                                             }
                                         }
@@ -1158,6 +1163,12 @@ namespace DTSBANKSTATEMENT
                                     // First variable to empty
                                     l_loStatement = null;
                                     l_loStatement = new Statement();
+                                    l_lsEntryCharges.Clear();
+                                    l_lsEntryInterest.Clear();
+                                    l_lsEntryDetailsCharges.Clear();
+                                    l_lsEntryDetailsInterest.Clear();
+                                    l_htEntryDetailsCharges.Clear();
+                                    l_htEntryDetailsInterest.Clear();
 
                                     // Rollback if needed
                                     if (l_iStartedTransaction != 0)
@@ -1273,6 +1284,10 @@ namespace DTSBANKSTATEMENT
                 {
                     l_stStmtFile.Close();
                     l_stStmtFile.Dispose();
+                }
+                if ((l_cnDatabase != null) && (l_cnDatabase.State == (int)ObjectStateEnum.adStateOpen))
+                {
+                    l_cnDatabase.Close();
                 }
                 // Delete the work file stmt
                 if (!Debug)
