@@ -52,12 +52,12 @@ namespace DTSBANKSTATEMENT
                         p_oExportData.accounts = new List<string>();
                     // ACCOUNT and FIELD may repeat, so each row appends rather than overwrites;
                     // duplicates are kept and order follows the recordset.
-                    p_oExportData.accounts.Add(p_oRs["TVARCHAR"]);
+                    p_oExportData.accounts.Add((string)p_oRs["TVARCHAR"]);
                     break;
                 case "FIELD":
                     if (p_oExportData.fields == null)
                         p_oExportData.fields = new List<string>();
-                    p_oExportData.fields.Add(p_oRs["TVARCHAR"]);
+                    p_oExportData.fields.Add((string)p_oRs["TVARCHAR"]);
                     break;
             }
         }
