@@ -570,7 +570,7 @@ namespace DTSBANKSTATEMENT
                     // falls 100 units before the row's own creation time, so every row passes.
                     if (!String.IsNullOrWhiteSpace(_exportData.onlynotexported) && _exportData.onlynotexported == "1")
                     {
-                        sCondition = sCondition + " AND " + sTable + ".CREATIONDATETIME >= (SELECT CASE WHEN MAX(ENDJOB) IS NULL THEN dtsacctstmt_statement.CREATIONDATETIME - 100 ELSE MAX(ENDJOB) END FROM DTSSTMTRPTJOB WHERE RPTID = " + p_hashParams["RPTID"]?.ToString() + ") ";
+                        sCondition = sCondition + " AND " + sTable + ".CREATIONDATETIME >= (SELECT CASE WHEN MAX(ENDJOB) IS NULL THEN " + sTable + ".CREATIONDATETIME - 100 ELSE MAX(ENDJOB) END FROM DTSSTMTRPTJOB WHERE RPTID = " + p_hashParams["RPTID"]?.ToString() + ") ";
                     }
 
                     #region Definition des champs exportes
