@@ -115,6 +115,9 @@ namespace DTSBANKSTATEMENT
                                         if (reader.TokenType.ToString() == "PropertyName")
                                             strPropertyName = reader.Value.ToString();
 
+                                        if (reader.TokenType.ToString() == "EndArray" && String.Compare(reader.Path, "statement_list") == 0)
+                                            break;
+
                                         if (reader.TokenType.ToString() == "EndObject")
                                         {
                                             if (Debug) Console.WriteLine($"EndObject statement_list");
@@ -230,6 +233,9 @@ namespace DTSBANKSTATEMENT
                                         if (reader.TokenType.ToString() == "PropertyName")
                                             strPropertyName = reader.Value.ToString();
 
+                                        if (reader.TokenType.ToString() == "EndArray" && String.Compare(reader.Path, "report_list") == 0)
+                                            break;
+
                                         if (reader.TokenType.ToString() == "EndObject")
                                         {
                                             if (Debug) Console.WriteLine($"EndObject report_list");
@@ -316,6 +322,9 @@ namespace DTSBANKSTATEMENT
                                         if (reader.TokenType.ToString() == "PropertyName")
                                             strPropertyName = reader.Value.ToString();
 
+                                        if (reader.TokenType.ToString() == "EndArray" && String.Compare(reader.Path, "notification_list") == 0)
+                                            break;
+
                                         if (reader.TokenType.ToString() == "EndObject")
                                         {
                                             if (Debug) Console.WriteLine($"EndObject notification_list");
@@ -396,6 +405,9 @@ namespace DTSBANKSTATEMENT
 
                                         if (reader.TokenType.ToString() == "PropertyName")
                                             strPropertyName = reader.Value.ToString();
+
+                                        if (reader.TokenType.ToString() == "EndArray" && String.Compare(reader.Path, "message_list") == 0)
+                                            break;
 
                                         if (reader.TokenType.ToString() == "EndObject")
                                         {

@@ -2156,6 +2156,10 @@ namespace Belmemex.client
                                                     {
                                                         l_strProp = l_oJsonReader.Value.ToString();
                                                     }
+                                                    if ((l_oJsonReader.TokenType.ToString() == "EndArray") && (string.Compare(l_oJsonReader.Path, "statement_list") == 0))
+                                                    {
+                                                        break;
+                                                    }
                                                     if (l_oJsonReader.TokenType.ToString() == "EndObject")
                                                     {
                                                         if (string.IsNullOrEmpty(l_oImpStatement.ibanaccountid))
@@ -2196,6 +2200,10 @@ namespace Belmemex.client
                                                     if (l_oJsonReader.TokenType.ToString() == "PropertyName")
                                                     {
                                                         l_strProp = l_oJsonReader.Value.ToString();
+                                                    }
+                                                    if ((l_oJsonReader.TokenType.ToString() == "EndArray") && (string.Compare(l_oJsonReader.Path, "report_list") == 0))
+                                                    {
+                                                        break;
                                                     }
                                                     if (l_oJsonReader.TokenType.ToString() == "EndObject")
                                                     {
@@ -2238,6 +2246,10 @@ namespace Belmemex.client
                                                     {
                                                         l_strProp = l_oJsonReader.Value.ToString();
                                                     }
+                                                    if ((l_oJsonReader.TokenType.ToString() == "EndArray") && (string.Compare(l_oJsonReader.Path, "notification_list") == 0))
+                                                    {
+                                                        break;
+                                                    }
                                                     if (l_oJsonReader.TokenType.ToString() == "EndObject")
                                                     {
                                                         if (string.IsNullOrEmpty(l_oImpNotification.ibanaccountid))
@@ -2278,6 +2290,10 @@ namespace Belmemex.client
                                                     if (l_oJsonReader.TokenType.ToString() == "PropertyName")
                                                     {
                                                         l_strProp = l_oJsonReader.Value.ToString();
+                                                    }
+                                                    if ((l_oJsonReader.TokenType.ToString() == "EndArray") && (string.Compare(l_oJsonReader.Path, "message_list") == 0))
+                                                    {
+                                                        break;
                                                     }
                                                     if (l_oJsonReader.TokenType.ToString() == "EndObject")
                                                     {
