@@ -502,7 +502,6 @@ namespace DTSBANKSTATEMENT
 
                                             if (reader.TokenType.ToString() == "EndObject")
                                             {
-                                                reader.Read();
                                                 break;
                                             }
                                         }
@@ -518,6 +517,8 @@ namespace DTSBANKSTATEMENT
                                     //Reinit the tls objects for the next one
                                     objEntryMessage = null;
                                     objEntryMessage = new MessageSts();
+                                    listRmNbrs.Clear();
+                                    listRmTrns.Clear();
 
                                     //rollback the transaction if necessary
                                     if (iTrans != 0)
@@ -611,6 +612,9 @@ namespace DTSBANKSTATEMENT
                     swReq.Close();
                     swReq.Dispose();
                 }
+
+                if (Conn != null && Conn.State == (int)ADODB.ObjectStateEnum.adStateOpen)
+                    Conn.Close();
 
                 if (!Debug)
                 {
