@@ -204,6 +204,12 @@ namespace DTSBANKSTATEMENT
 
                                                     while (jsonReader.Read())
                                                     {
+                                                        // An empty Entry array ends the loop at once, without
+                                                        // writing an entry.
+                                                        if (jsonReader.TokenType.ToString() == "EndArray" && jsonReader.Path.EndsWith(".Entry"))
+                                                        {
+                                                            break;
+                                                        }
                                                         if (!string.IsNullOrEmpty(sPropNameEntryDetails) && sPropNameEntryDetails != "EntryDetails")
                                                         {
                                                             PropertyInfo infoEntity = entry.GetType().GetProperty(sPropNameEntryDetails);
@@ -911,7 +917,7 @@ namespace DTSBANKSTATEMENT
                                             // If the failure happened before the notification's
                                             // closing brace, the remaining header properties are
                                             // read into the notification so the rejection report
-                                            // still identifies it. Reading stops just past its
+                                            // still identifies it. Reading stops at its
                                             // EndObject.
                                             if (!bIsEndNotification)
                                             {
@@ -942,7 +948,6 @@ namespace DTSBANKSTATEMENT
                                                     /* End of Notification */
                                                     if (jsonReader.TokenType.ToString() == "EndObject")
                                                     {
-                                                        jsonReader.Read();
                                                         break;
                                                     }
                                                 }
@@ -952,6 +957,12 @@ namespace DTSBANKSTATEMENT
                                             m_GenRpt(swrtRpt, notification, "[" + sPath + "] [" + e.Message + "]");
                                             notification = null;
                                             notification = new Notification();
+                                            lstEntryChargesNtf.Clear();
+                                            lstEntryInterestNtf.Clear();
+                                            lstEntryDetailsCharges.Clear();
+                                            lstEntryDetailsInterest.Clear();
+                                            dicEntryDetailsCharges.Clear();
+                                            dicEntryDetailsInterest.Clear();
 
                                             // The rollback happens only when a transaction was
                                             // opened for this notification. Leftover parameters
@@ -1045,6 +1056,8 @@ namespace DTSBANKSTATEMENT
                     swrtReq.Close();
                     swrtReq.Dispose();
                 }
+                if (connection != null && connection.State == 1)
+                    connection.Close();
                 // In debug mode the request file is left on disk so the generated SQL can be
                 // inspected.
                 if (!Debug)
