@@ -257,33 +257,33 @@ namespace DTSBANKSTATEMENT
                         // its own name.
                         strFmtConst_FormatIn = "E_REL120";
                         strFmtConst_ScenarioId = "AFB120_2_NEXTBKMVT";
-                        // The input and output paths are passed joined by one space, with no
-                        // quoting.
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        // The input and output paths are passed joined by one space, each
+                        // wrapped in double quotes.
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "CAMT053") == 0)
                     {
                         strFmtConst_FormatIn = "XML_CAMT053";
                         strFmtConst_ScenarioId = "CAMT053_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "AEB43") == 0)
                     {
                         strFmtConst_FormatIn = "AEB43";
                         strFmtConst_ScenarioId = "AEB43_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "MT940") == 0)
                     {
                         strFmtConst_FormatIn = "MT940";
                         strFmtConst_ScenarioId = "MT940_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "XRTCERG") == 0)
                     {
                         strFmtConst_FormatIn = "XRTCERG";
                         strFmtConst_ScenarioId = "XRTCERG_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "JSON") == 0)
                     {
@@ -359,13 +359,13 @@ namespace DTSBANKSTATEMENT
                     {
                         strFmtConst_FormatIn = "MT942";
                         strFmtConst_ScenarioId = "MT942_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "CAMT052") == 0)
                     {
                         strFmtConst_FormatIn = "XML_CAMT052";
                         strFmtConst_ScenarioId = "CAMT052_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "JSON") == 0)
                     {
@@ -427,13 +427,13 @@ namespace DTSBANKSTATEMENT
                         // AFB240 is read under the input format name E_OIR240.
                         strFmtConst_FormatIn = "E_OIR240";
                         strFmtConst_ScenarioId = "AFB240_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "CAMT054") == 0)
                     {
                         strFmtConst_FormatIn = "XML_CAMT054";
                         strFmtConst_ScenarioId = "CAMT054_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "JSON") == 0)
                     {
@@ -497,7 +497,7 @@ namespace DTSBANKSTATEMENT
                         // PAIN002 is read under the input format name XMLB2C.
                         strFmtConst_FormatIn = "XMLB2C";
                         strFmtConst_ScenarioId = "PAIN002_2_NEXTBKMVT";
-                        strFmtConst_Params = p_hashParams["STMTINFILE"].ToString() + " " + p_hashParams["STMTOUTFILE"].ToString();
+                        strFmtConst_Params = @"""" + p_hashParams["STMTINFILE"].ToString() + @""" """ + p_hashParams["STMTOUTFILE"].ToString() + @"""";
                     }
                     else if (String.Compare(p_hashParams["STMTFORMAT"].ToString(), "JSON") == 0)
                     {
