@@ -185,7 +185,7 @@ namespace DTSBANKSTATEMENT
                     oCmd.CommandText = string.Format("SELECT COUNT(*) FROM {0}", strSqlFrom);
 
                     oReco = oCmd.Execute(out recordsAffected, _NoParam, (int)ADODB.CommandTypeEnum.adCmdUnspecified);
-                    if (!oReco.EOF) p_iCount = (int)oReco.Fields[0].Value;
+                    if (!oReco.EOF) p_iCount = Convert.ToInt32(oReco.Fields[0].Value);
                 }
 
                 oConn.Close(); oConn = null;
@@ -355,6 +355,7 @@ namespace DTSBANKSTATEMENT
             lFmtWorkTrace = l_oFmtRun.FMTReadTraceEx();
             if(Debug) Console.WriteLine("PublishingPdf Trace [" + lFmtWorkTrace + "]");
             l_oFmtRun.FMTDisconnect(lFmtConnect);
+            oConn.Close();
             // The exception carries both the engine error and its trace, because the console
             // output above appears only when Debug is set.
             if (lFmtWorkNum != 0) throw new Exception("PublishingPdf Error[" + lFmtWorkError + "] Trace [" + lFmtWorkTrace + "]");
