@@ -15,7 +15,7 @@ namespace DTSBANKSTATEMENT
         {
             p_oIntradayBankBalance.accountcurr = p_oRs["ACCOUNTCURRENCY"];
             p_oIntradayBankBalance.accountcurrnbdec = m_GetCurrencynbDec(l_lstCcy, p_oIntradayBankBalance.accountcurr);
-            p_oIntradayBankBalance.nbaccounts = (int)p_oRs["NBACCOUNTS"];
+            p_oIntradayBankBalance.nbaccounts = Convert.ToInt32(p_oRs["NBACCOUNTS"]);
             // A missing bank description becomes an empty string instead of failing the string
             // cast.
             p_oIntradayBankBalance.description = !((object)p_oRs["BANKDESC"] == DBNull.Value) ? ((string)p_oRs["BANKDESC"]).Trim() : "";
@@ -119,7 +119,7 @@ namespace DTSBANKSTATEMENT
                     recordset = countCommand.Execute(out RecordsAffected, ref Parameters, -1);
                     // p_iCount keeps its incoming value when the count is not requested.
                     if (!recordset.EOF)
-                        p_iCount = (int)recordset.Fields[(object)0].Value;
+                        p_iCount = Convert.ToInt32(recordset.Fields[(object)0].Value);
                 }
                 connection.Close();
                 connection = (ADODB.Connection)null;
