@@ -199,7 +199,7 @@ namespace DTSBANKSTATEMENT
                 l_oCon.Open(p_oLoggedUser.ActiveConnection);
                 l_oCmd.ActiveConnection = l_oCon;
 
-                    l_oCmd.CommandText = string.Format("SELECT GRPNAME, GRPSUBTYPE, GRPPUBLIC FROM DTSGROUP WHERE GRPTYPE = 0 AND GRPSUBTYPE IN (0,1,2) AND GRPPUBLIC <> 0 OR GRPOWNER = N'{0}' ORDER BY GRPPUBLIC ASC, GRPNAME ASC", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
+                    l_oCmd.CommandText = string.Format("SELECT GRPNAME, GRPSUBTYPE, GRPPUBLIC FROM DTSGROUP WHERE GRPTYPE = 0 AND GRPSUBTYPE IN (0,1,2) AND (GRPPUBLIC <> 0 OR GRPOWNER = N'{0}') ORDER BY GRPPUBLIC ASC, GRPNAME ASC", (p_oLoggedUser.Code ?? "").Replace("'", "''"));
                     object RecordsAffected;
                     object l_oParameters = Type.Missing;
                     l_oRs = l_oCmd.Execute(out RecordsAffected, ref l_oParameters, -1);
