@@ -274,7 +274,7 @@ namespace DTSBANKSTATEMENT
                     temp2 = Type.Missing;
                     rst = cmdCount.Execute(out temp, ref temp2, -1);
                     if (!rst.EOF)
-                        p_iCount = (int)rst.Fields[0].Value;
+                        p_iCount = Convert.ToInt32(rst.Fields[0].Value);
                 }
                 cnn.Close();
                 cnn = null;

@@ -35,7 +35,7 @@ namespace DTSBANKSTATEMENT
                 string l_strfilter = "";
                 // prise en compte du filtre fourni
                 if (p_oParams.filter.identry != null)
-                    l_strfilter += string.Format(" AND DETAILS.IDENTRY = {0}", p_oParams.filter.identry.Replace("'", ""));//CHK SQL
+                    l_strfilter += string.Format(" AND DETAILS.IDENTRY = N'{0}'", p_oParams.filter.identry.Replace("'", "''"));//CHK SQL
                 if (p_oParams.filter.type != null)
                     l_strfilter += string.Format(" AND DETAILS.TYPE LIKE N'{0}%'", p_oParams.filter.type.Substring(4) == "00000000" ? p_oParams.filter.type.Substring(0, 4).Replace("'", "''") : p_oParams.filter.type.Substring(0, 8).Replace("'", "''"));//CHK SQL
                 if (p_oParams.filter.searchreference != null)
@@ -163,7 +163,7 @@ namespace DTSBANKSTATEMENT
                     l_oCommand.CommandText = string.Format("SELECT COUNT(*) FROM {0}", l_strFromSQL);
 
                     rs = l_oCommand.Execute(out oEmpty);
-                    if (!rs.EOF) p_iCount = (int)rs.Fields[0].Value;
+                    if (!rs.EOF) p_iCount = Convert.ToInt32(rs.Fields[0].Value);
                 }
 
                 l_oConnect.Close();
@@ -319,8 +319,8 @@ namespace DTSBANKSTATEMENT
                 where = " WHERE DTSACCTNTF_ENTRY.IDENTRY IN (";
                 for (int l_iRcd = 0; l_iRcd < p_listElmnt.Length; l_iRcd++)
                 {
-                    if (l_iRcd == 0) where = where + p_listElmnt[l_iRcd];
-                    else where = where + "," + p_listElmnt[l_iRcd];
+                    if (l_iRcd == 0) where = where + "'" + p_listElmnt[l_iRcd].Replace("'", "''") + "'";
+                    else where = where + ",'" + p_listElmnt[l_iRcd].Replace("'", "''") + "'";
                 }
                 where += ")";
                 l_strFormatter = "RELOP_MOVEMENT_EDITION";
@@ -330,18 +330,20 @@ namespace DTSBANKSTATEMENT
                 where = " WHERE DTSACCTNTF_NOTIFICATION.IDNTF IN (";
                 for (int l_iRcd = 0; l_iRcd < p_listElmnt.Length; l_iRcd++)
                 {
-                    if (l_iRcd == 0) where = where + p_listElmnt[l_iRcd];
-                    else where = where + "," + p_listElmnt[l_iRcd];
+                    if (l_iRcd == 0) where = where + "'" + p_listElmnt[l_iRcd].Replace("'", "''") + "'";
+                    else where = where + ",'" + p_listElmnt[l_iRcd].Replace("'", "''") + "'";
                 }
                 where += ")";
                 l_strFormatter = "RELOP_STATEMENT_EDITION";
             }
             else throw new Exception("unknown type.");
 
-            l_strParam = " \"\" \"P\" \"" + l_strFilePath + "\" \"" + DsnFi.Replace("\"", "\\\"") + "\" \"" + where + "\"";
+            l_strParam = " \"\" \"P\" \"" + l_strFilePath + "\" \"" + DsnFi.Replace("\"", "\\\"") + "\" \"" + where.Replace("\"", "\\\"") + "\"";
 
             CFFMTMODLib.CFFmtRun l_oFmtRun = new CFFMTMODLib.CFFmtRun();
             l_oConnect.Open(DsnFi);
+            try
+            {
             l_oFmtRun.ActiveConnection = l_oConnect;
 
 
@@ -368,6 +370,11 @@ namespace DTSBANKSTATEMENT
 
             //Terminer la session CFFMT DLL de la mise en forme
             l_oFmtRun.FMTDisconnect(l_iFmtConnectNum);
+            }
+            finally
+            {
+                if (l_oConnect.State == (int)ADODB.ObjectStateEnum.adStateOpen) l_oConnect.Close();
+            }
 
             if (l_lRc != 0) throw new Exception("PublishingPdf Error[" + l_strError + "] Trace [" + l_strTrace + "]");
         }

@@ -66,7 +66,7 @@ namespace DTSBANKSTATEMENT
                     parameters = Type.Missing;
                     recordset1 = command2.Execute(out RecordsAffected1, ref parameters, -1);
                     if (!recordset1.EOF)
-                        p_iCount = (int)recordset1.Fields[(object)0].Value;
+                        p_iCount = Convert.ToInt32(recordset1.Fields[(object)0].Value);
                 }
                 connection1.Close();
                 connection1 = (ADODB.Connection)null;

@@ -146,7 +146,7 @@ namespace DTSBANKSTATEMENT
 
                     l_oRs = l_oCmdCount.Execute(out l_oRecs, Type.Missing, -1);
                     if (!l_oRs.EOF)
-                        p_iCount = (int) l_oRs.Fields[0].Value;
+                        p_iCount = Convert.ToInt32(l_oRs.Fields[0].Value);
                 }
 
                 l_oConn.Close();
@@ -229,7 +229,7 @@ namespace DTSBANKSTATEMENT
 
                     l_oRs = l_oCmdCount.Execute(out l_oRecs, Type.Missing, -1);
                     if (!l_oRs.EOF)
-                        p_iCount = (int)l_oRs.Fields[0].Value;
+                        p_iCount = Convert.ToInt32(l_oRs.Fields[0].Value);
                 }
 
                 l_oConn.Close();

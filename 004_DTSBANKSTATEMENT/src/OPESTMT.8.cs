@@ -98,7 +98,7 @@ namespace DTSBANKSTATEMENT
                     // p_iCount keeps its incoming value when the count is not requested or when no
                     // row comes back.
                     if (!l_oRs.EOF)
-                        p_iCount = (int)l_oRs.Fields[0].Value;
+                        p_iCount = Convert.ToInt32(l_oRs.Fields[0].Value);
                 }
                 l_oConn.Close();
                 l_oConn = null;
