@@ -56,7 +56,7 @@ namespace DTSBANKSTATEMENT
             p_sSortedOrder = m_GetSafeSortDirection(p_sSortedOrder);
             // ToUpper makes the known column names match in any case, e.g. "TotDebit" maps to
             // SUMOFDEBITENTRIES.
-            switch (p_sSortedColumn.ToUpper())
+            switch ((p_sSortedColumn ?? string.Empty).ToUpper())
             {
                 // Replace column name by the SQL corresponding name.
                 case "GROUP":
