@@ -176,9 +176,9 @@ namespace DTSBANKSTATEMENT
             p_oOperationNotificationType.accountcurr = p_oRs["ACCOUNTCURRENCY"];
             // Get number of decimals for account currency 
             short l_iNbDec = m_GetCurrencynbDec(l_lstCcy, p_oOperationNotificationType.accountcurr);
-            p_oOperationNotificationType.type = p_oRs["TYPE"];
-			p_oOperationNotificationType.total = ((decimal) p_oRs["TOTAL"]).ToString(string.Format("N{0}", l_iNbDec), culture);
-			p_oOperationNotificationType.nbope = p_oRs["NBOPE"];
+            p_oOperationNotificationType.type = Convert.IsDBNull(p_oRs["TYPE"]) ? null : p_oRs["TYPE"];
+			p_oOperationNotificationType.total = (Convert.IsDBNull(p_oRs["TOTAL"]) ? 0m : (decimal) p_oRs["TOTAL"]).ToString(string.Format("N{0}", l_iNbDec), culture);
+			p_oOperationNotificationType.nbope = Convert.IsDBNull(p_oRs["NBOPE"]) ? 0 : p_oRs["NBOPE"];
         }
 
         public List<OperationNotificationType> OperationNotificationsTypes(UMAPIUser p_oLoggedUser, sqlparamsnotif p_oParams, ref int p_iCount)
