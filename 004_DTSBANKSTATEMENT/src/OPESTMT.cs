@@ -229,7 +229,7 @@ namespace DTSBANKSTATEMENT
                 objConn.Open((string)p_oLoggedUser.ActiveConnection, "", "", -1);
                 objComm.ActiveConnection = objConn;
 
-                objComm.CommandText = string.Format("SELECT GRPNAME, GRPSUBTYPE, GRPPUBLIC FROM DTSGROUP WHERE GRPTYPE = 0 AND GRPSUBTYPE IN (0,1,2) AND GRPPUBLIC <> 0 OR GRPOWNER = N'{0}' ORDER BY GRPPUBLIC ASC, GRPNAME ASC", m_EscapeSqlLiteral(p_oLoggedUser.Code));
+                objComm.CommandText = string.Format("SELECT GRPNAME, GRPSUBTYPE, GRPPUBLIC FROM DTSGROUP WHERE GRPTYPE = 0 AND GRPSUBTYPE IN (0,1,2) AND (GRPPUBLIC <> 0 OR GRPOWNER = N'{0}') ORDER BY GRPPUBLIC ASC, GRPNAME ASC", m_EscapeSqlLiteral(p_oLoggedUser.Code));
 
                 objRs = (ADODB.Recordset)objComm.Execute(out qResult, Type.Missing, -1);
 
