@@ -66,6 +66,7 @@ public partial class REPORTSTMT
 		{
 			m_FillReport(p_oReport, oRs, false);
 		}
+		oRs.Close();
 
 		oCmd = null;
 	}
