@@ -115,8 +115,8 @@ namespace DTSBANKSTATEMENT
                     // Column 0 is VPNAME, the only column selected. Null names are skipped, so the
                     // list can be shorter than the row count. Kept names are trimmed of
                     // surrounding spaces.
-                    if (!DBNull.Value.Equals(adoRecordset[0]))
-                        oList.Add(adoRecordset["VPNAME"].Trim());
+                    if (!DBNull.Value.Equals(adoRecordset.Fields[0].Value))
+                        oList.Add(adoRecordset.Fields["VPNAME"].Value.ToString().Trim());
                     adoRecordset.MoveNext();
                 }
                
