@@ -147,9 +147,9 @@ namespace DTSBANKSTATEMENT
 
                 object recAffected;
 
-                // For types 1 and 2 outside self-working mode, the configured select is run
+                // For type 1 outside self-working mode, the configured select is run
                 // directly rather than filtering DTSPAYPARTIES.
-                if (!m_bSelfWorking && (p_iType == 1 || p_iType == 2)) // Check the "all" original list
+                if (!m_bSelfWorking && p_iType == 1) // Check the "all" original list
                 {
                     string l_strSQLORARights = m_GetConstraintType(p_iType);
 
@@ -172,9 +172,9 @@ namespace DTSBANKSTATEMENT
                         oCmdGet.CommandText = string.Format("SELECT VPNAME FROM DTSPAYPARTIES WHERE TYPE_PARTENAIRE = {0} AND VPNAME {1} ORDER BY VPNAME ASC", p_iType, m_GetConstraintType(p_iType));
 
                 }
-                // Because of the async flags, the loop below reads a recordset that may still be
-                // fetching; EOF and MoveNext wait for rows as needed.
-                oRS = oCmdGet.Execute(out recAffected, Type.Missing, ((int)ADODB.CommandTypeEnum.adCmdText + (int)ADODB.ExecuteOptionEnum.adAsyncExecute + (int)ADODB.ExecuteOptionEnum.adAsyncFetch));
+                // The command runs synchronously, so the recordset is open when the loop below
+                // reads it.
+                oRS = oCmdGet.Execute(out recAffected, Type.Missing, (int)ADODB.CommandTypeEnum.adCmdText);
                 while (!oRS.EOF)
                 {
                     // NULL values are skipped, and the rest are trimmed because names can come
