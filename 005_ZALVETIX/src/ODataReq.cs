@@ -154,13 +154,9 @@ namespace ZALVETIX
                 {
                     if (p_strUrl.StartsWith("https", StringComparison.OrdinalIgnoreCase))
                     {
-                        // Accepte les certificats valides, ou un certificat auto signé seul dans sa chaîne
+                        // Accepte uniquement les certificats valides
                         ServicePointManager.ServerCertificateValidationCallback = (sender, cert, chain, sslPolicyErrors) =>
-                            sslPolicyErrors == SslPolicyErrors.None ||
-                            (sslPolicyErrors == SslPolicyErrors.RemoteCertificateChainErrors
-                             && cert != null && chain != null
-                             && chain.ChainElements.Count == 1
-                             && cert.Subject == cert.Issuer);
+                            sslPolicyErrors == SslPolicyErrors.None;
                     }
 
                     myWebClient.Headers[HttpRequestHeader.ContentType] = "application/json";
