@@ -45,6 +45,8 @@ namespace LORDENEX
             string[] strRes;
  
             string strTmp ="";
+            string strTplCreaCommon = m_strBnkCntrCreaCommon;
+            string strTplCreaEbics = m_strBnkCntrCreaEbics;
             string strSrv = "";
             string strTrf = "";
 
@@ -220,6 +222,11 @@ namespace LORDENEX
                 }
                 throw oEx;
             }
+            finally
+            {
+                m_strBnkCntrCreaCommon = strTplCreaCommon;
+                m_strBnkCntrCreaEbics = strTplCreaEbics;
+            }
         }
 
 
@@ -257,6 +264,8 @@ namespace LORDENEX
             string[] strRes;
 
             string strTmp = "";
+            string strTplUpdateCommon = m_strBnkCntrUpdateCommon;
+            string strTplUpdateEbics = m_strBnkCntrUpdateEbics;
             string strSrv = "";
             string strTrf = "";
 
@@ -436,6 +445,11 @@ namespace LORDENEX
                     oConn.Close();
                 }
                 throw oEx;
+            }
+            finally
+            {
+                m_strBnkCntrUpdateCommon = strTplUpdateCommon;
+                m_strBnkCntrUpdateEbics = strTplUpdateEbics;
             }
         }
     }
