@@ -33,13 +33,13 @@ namespace LORDENEX
                 p_oCntrObj.common.partner.code = p_strPartner;
                 p_oCntrObj.common.client.code = p_strClient;
                 p_oCntrObj.common.protocol = p_strProtocol;
-                m_strBnkCntrUpdateGetdataCommon = m_strBnkCntrUpdateGetdataCommon.Replace("$partnercode$", l_strPartnerSql);
+                string l_strSqlCommon = m_strBnkCntrUpdateGetdataCommon.Replace("$partnercode$", l_strPartnerSql);
                 // The protocol placeholder takes the library's label for the protocol, not the raw
                 // p_strProtocol value.
-                m_strBnkCntrUpdateGetdataCommon = m_strBnkCntrUpdateGetdataCommon.Replace("$protocol$", TRSPRTCOMMON.GetProtocolLib(p_strProtocol).ToString());
-                m_strBnkCntrUpdateGetdataCommon = m_strBnkCntrUpdateGetdataCommon.Replace("$clientcode$", l_strClientSql);
+                l_strSqlCommon = l_strSqlCommon.Replace("$protocol$", TRSPRTCOMMON.GetProtocolLib(p_strProtocol).ToString());
+                l_strSqlCommon = l_strSqlCommon.Replace("$clientcode$", l_strClientSql);
                 l_oCmd.ActiveConnection = l_oCnn;
-                l_oCmd.CommandText = m_strBnkCntrUpdateGetdataCommon;
+                l_oCmd.CommandText = l_strSqlCommon;
                 object l_oAffected;
                 object l_oParams = System.Type.Missing;
                 l_oRsc = l_oCmd.Execute(out l_oAffected, ref l_oParams, -1);
@@ -106,10 +106,10 @@ namespace LORDENEX
                     l_oCol.DataType = System.Type.GetType("System.Decimal");
                     l_oTbl.Columns.Add(l_oCol);
                     l_oCol = null;
-                    m_strBnkCntrUpdateGetdataSignEbics = m_strBnkCntrUpdateGetdataSignEbics.Replace("$partnercode$", l_strPartnerSql);
-                    m_strBnkCntrUpdateGetdataSignEbics = m_strBnkCntrUpdateGetdataSignEbics.Replace("$protocol$", TRSPRTCOMMON.GetProtocolLib(p_strProtocol).ToString());
-                    m_strBnkCntrUpdateGetdataSignEbics = m_strBnkCntrUpdateGetdataSignEbics.Replace("$clientcode$", l_strClientSql);
-                    l_oCmd.CommandText = m_strBnkCntrUpdateGetdataSignEbics;
+                    string l_strSqlSignEbics = m_strBnkCntrUpdateGetdataSignEbics.Replace("$partnercode$", l_strPartnerSql);
+                    l_strSqlSignEbics = l_strSqlSignEbics.Replace("$protocol$", TRSPRTCOMMON.GetProtocolLib(p_strProtocol).ToString());
+                    l_strSqlSignEbics = l_strSqlSignEbics.Replace("$clientcode$", l_strClientSql);
+                    l_oCmd.CommandText = l_strSqlSignEbics;
                     l_oParams = System.Type.Missing;
                     l_oRsc = l_oCmd.Execute(out l_oAffected, ref l_oParams, -1);
                     while (!l_oRsc.EOF)
@@ -160,10 +160,10 @@ namespace LORDENEX
                             p_oCntrObj.ebics.signusers.Find(e => e.code == l_oRow["SignUsrCode"].ToString()).userid += "," + l_oRow["SignUsrUserid"].ToString();
                         }
                     }
-                    m_strBnkCntrUpdateGetdataEbics = m_strBnkCntrUpdateGetdataEbics.Replace("$partnercode$", l_strPartnerSql);
-                    m_strBnkCntrUpdateGetdataEbics = m_strBnkCntrUpdateGetdataEbics.Replace("$protocol$", TRSPRTCOMMON.GetProtocolLib(p_strProtocol).ToString());
-                    m_strBnkCntrUpdateGetdataEbics = m_strBnkCntrUpdateGetdataEbics.Replace("$clientcode$", l_strClientSql);
-                    l_oCmd.CommandText = m_strBnkCntrUpdateGetdataEbics;
+                    string l_strSqlEbics = m_strBnkCntrUpdateGetdataEbics.Replace("$partnercode$", l_strPartnerSql);
+                    l_strSqlEbics = l_strSqlEbics.Replace("$protocol$", TRSPRTCOMMON.GetProtocolLib(p_strProtocol).ToString());
+                    l_strSqlEbics = l_strSqlEbics.Replace("$clientcode$", l_strClientSql);
+                    l_oCmd.CommandText = l_strSqlEbics;
                     l_oParams = System.Type.Missing;
                     l_oRsc = l_oCmd.Execute(out l_oAffected, ref l_oParams, -1);
                     string l_strSrvcCodePrev = "";
