@@ -109,8 +109,8 @@ namespace LORDENEX
                 string sSortOrder = m_SqlSafeSortOrder(Convert.ToString(p_oParams.sortOrder));
                 // Three display names map to stored columns. Any other name is used as the column
                 // itself once it passes the character check, and an empty or rejected name sorts
-                // by SERVICE. A null sortedColumn throws here.
-                switch (p_oParams.sortedColumn.ToUpper())
+                // by SERVICE, as does a null one.
+                switch ((p_oParams.sortedColumn ?? "").ToUpper())
                 {
                     case "ACCOUNT":
                         sOrderBy = string.Format("ACCOUNTLIST {0}", sSortOrder);

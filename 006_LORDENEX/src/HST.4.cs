@@ -77,7 +77,7 @@ namespace LORDENEX
                     rs = null;
                 }
 
-                string sortColumn = p_oParams.sortedColumn.ToUpper();
+                string sortColumn = (p_oParams.sortedColumn ?? "").ToUpper();
                 // Only an exact "DESC", in any case, sorts descending; any other value, null
                 // included, sorts ascending.
                 string sortOrder = string.Equals(p_oParams.sortOrder, "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC";
@@ -91,7 +91,7 @@ namespace LORDENEX
                         // Any other column name is put into the ORDER BY as given, so only
                         // letters, digits, underscores and dots may pass; anything else falls back
                         // to sorting by FILE_ID.
-                        if (!Regex.IsMatch(p_oParams.sortedColumn, @"^[A-Za-z0-9_.]+$"))
+                        if (!Regex.IsMatch(p_oParams.sortedColumn ?? "", @"^[A-Za-z0-9_.]+$"))
                             sortClause = string.Format("FILE_ID {0}", sortOrder);
                         else
                             sortClause = string.Format("{0} {1}", p_oParams.sortedColumn, sortOrder);

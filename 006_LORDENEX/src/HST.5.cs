@@ -86,7 +86,7 @@ namespace LORDENEX
                 }
 
                 string strSortCol = "";
-                switch (p_oParams.sortedColumn.ToUpper())
+                switch ((p_oParams.sortedColumn ?? "").ToUpper())
                 {
                     default:
                         strSortCol = p_oParams.sortedColumn;
