@@ -826,8 +826,8 @@ namespace Belmemex.client {
             return p_oRep;
         }
         /// <summary>
-        /// Runs the request on a thread-pool task and returns at once. Errors from the task are
-        /// never observed, so the catch only covers setup, and serverUrl is not used.
+        /// Sends the request and waits for the reply; errors reach the caller as
+        /// ApplicationExceptionFcsClient, and serverUrl is not used.
         /// </summary>
         public void ImpStmt(string serverUrl, ImportStmtReq p_oReq) {
             string apiUrl = getBFSrvcUrl + IMP_STMT_HEADER;
@@ -836,7 +836,7 @@ namespace Belmemex.client {
                 Token = refBelmeMexClientDll.Token;
                 // No token is passed, so this request goes out without the token configured even
                 // though Token is assigned just above.
-                System.Threading.Tasks.Task.Run(() => this.SendRequest(apiUrl, JsonConvert.SerializeObject(p_oReq)));
+                this.SendRequest(apiUrl, JsonConvert.SerializeObject(p_oReq));
             }
             catch (Exception e) {
                 throw new ApplicationExceptionFcsClient(refTools.getExceptionMessages(e));
@@ -846,7 +846,7 @@ namespace Belmemex.client {
             string apiUrl = getBFSrvcUrl + GRP_IMP_STMT_HEADER;
             try {
                 Token = refBelmeMexClientDll.Token;
-                System.Threading.Tasks.Task.Run(() => this.SendRequest(apiUrl, JsonConvert.SerializeObject(p_oReq)));
+                this.SendRequest(apiUrl, JsonConvert.SerializeObject(p_oReq));
             }
             catch (Exception e) {
                 throw new ApplicationExceptionFcsClient(refTools.getExceptionMessages(e));
