@@ -131,6 +131,8 @@ namespace Belmemex.client
                             // GetFileName strips any folder part of the entry name, so entries
                             // land flat in the target folder. Entries with the same name overwrite
                             // each other.
+                            if (String.IsNullOrEmpty(readmeEntry1.Name))
+                                continue;
                             var sFullFilePath = Path.Combine(p_sFile, Path.GetFileName(readmeEntry1.Name));
                             System.IO.File.WriteAllText(sFullFilePath, readmeReader1.ReadToEnd());
                         } 
