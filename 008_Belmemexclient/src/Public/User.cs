@@ -50,6 +50,13 @@ namespace Belmemex.client.Public
         #region constructors
 
         /// <summary>
+        /// Used by System.Text.Json, which then sets each property through its setter.
+        /// </summary>
+        public User()
+        {
+        }
+
+        /// <summary>
         /// Each parameter name must match its property name for System.Text.Json to bind through
         /// this constructor.
         /// </summary>
