@@ -328,20 +328,20 @@ namespace CYVOVO
                 // one empty entry, which is sent as [""].
                 var listAcct = new List<string>(p_strListAcct.Split(';'));
                 var arrayDate = p_strStartDate.Split('-');
-                // The start date is split on '-' and its three parts are put back in reverse
-                // order. For example, "DD-MM-YYYY" becomes "YYYY-MM-DD". The input needs at least
-                // three dash-separated parts, or indexing throws.
-                var strDate = arrayDate[2] + '-' + arrayDate[1] + '-' + arrayDate[0];
+                // The start date is split on '-' and its three parts read as day, month and
+                // year. For example, "DD-MM-YYYY" gives that local date. The input needs at least
+                // three dash-separated numbers, or this throws.
+                var dtDate = new DateTime(int.Parse(arrayDate[2]), int.Parse(arrayDate[1]), int.Parse(arrayDate[0]));
                 var iHourEnd = DateTime.Now.Hour; // NOW
                 // The window covers the last four whole hours of the local clock, and the start is
                 // clamped at 0 so it never crosses back before midnight. At 14:xx the window is
                 // 10:00 to 14:00; at 02:xx it is 00:00 to 02:00. At 00:xx start and end are both
                 // 00:00.
-                var iHourStart = Math.Max(DateTime.Now.Hour - 4, 0);
-                // Hours below 10 get a leading zero so the times read "HH:00:00Z". The account
-                // list goes in as a JSON array built by m_FormatListAcct. The body is concatenated
+                var iHourStart = Math.Max(iHourEnd - 4, 0);
+                // Both ends are local times of that date, sent in UTC as "yyyy-MM-ddTHH:mm:ssZ". The
+                // account list goes in as a JSON array built by m_FormatListAcct. The body is concatenated
                 // by hand, so an account number containing a quote would break the JSON.
-                var strContent = '{' + "\"startTime\":\"" + strDate + 'T' + (iHourStart < 10 ? "0" + iHourStart.ToString() : iHourStart.ToString()) + ":00:00Z\"," + "\"endTime\":\"" + strDate + 'T' + (iHourEnd < 10 ? "0" + iHourEnd.ToString() : iHourEnd.ToString()) + ":00:00Z\"," + "\"bankAccountNumbers\":[" + m_FormatListAcct(listAcct) + "]}";
+                var strContent = '{' + "\"startTime\":\"" + dtDate.AddHours(iHourStart).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture) + "\"," + "\"endTime\":\"" + dtDate.AddHours(iHourEnd).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture) + "\"," + "\"bankAccountNumbers\":[" + m_FormatListAcct(listAcct) + "]}";
                 var strApiUrl = p_strBaseUrl + "/cash-management/reporting/intraday-statements/v1/reports/_search";
                 var http = (HttpWebRequest)WebRequest.Create(strApiUrl);
                 http.Headers.Add("Authorization", "Bearer " + p_strToken);
