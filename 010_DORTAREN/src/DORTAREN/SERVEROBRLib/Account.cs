@@ -64,7 +64,7 @@ namespace DORTAREN.SERVEROBRLib
                 return strKey;
             }
             // Valeur d'entrée
-            strAccount = p_strAccount.Trim();
+            strAccount = p_strAccount.Trim().Replace(" ", "").Replace("-", "").Replace(".", "");
             // The first four BIC characters form the bank code, which is prefixed to the account
             // for the countries listed below.
             if (p_strBIC.Length >= 4) strBankCode = p_strBIC.Substring(0, 4);
