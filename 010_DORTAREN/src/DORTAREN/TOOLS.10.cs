@@ -64,7 +64,7 @@ namespace DORTAREN
 		/// <summary>
 		/// Reads column p_i of a 2-D array whose first index is the field (12..20). Fields 12 and
 		/// 15 are country codes turned into names. Only the label is wrapped in CDATA, so other
-		/// fields must not contain XML markup.
+		/// fields read from the array are escaped; the country names are appended as returned.
 		/// </summary>
 		public string GetXmlBenefInfo(ref System.Array p_arrResult, int p_i)
 		{
@@ -73,22 +73,22 @@ namespace DORTAREN
 			l_strbErrXml.Append(GetCountryNameFromCountryCode(p_arrResult.GetValue(12, p_i).ToString()));
 			l_strbErrXml.Append("</benef_country>");
 			l_strbErrXml.Append("<benef_town>");
-			l_strbErrXml.Append(p_arrResult.GetValue(13, p_i).ToString());
+			l_strbErrXml.Append(System.Security.SecurityElement.Escape(p_arrResult.GetValue(13, p_i).ToString()));
 			l_strbErrXml.Append("</benef_town>");
 			l_strbErrXml.Append("<benef_bank_name>");
-			l_strbErrXml.Append(p_arrResult.GetValue(14, p_i).ToString());
+			l_strbErrXml.Append(System.Security.SecurityElement.Escape(p_arrResult.GetValue(14, p_i).ToString()));
 			l_strbErrXml.Append("</benef_bank_name>");
 			l_strbErrXml.Append("<benef_bank_country>");
 			l_strbErrXml.Append(GetCountryNameFromCountryCode(p_arrResult.GetValue(15, p_i).ToString()));
 			l_strbErrXml.Append("</benef_bank_country>");
 			l_strbErrXml.Append("<benef_bank_town>");
-			l_strbErrXml.Append(p_arrResult.GetValue(16, p_i).ToString());
+			l_strbErrXml.Append(System.Security.SecurityElement.Escape(p_arrResult.GetValue(16, p_i).ToString()));
 			l_strbErrXml.Append("</benef_bank_town>");
 			l_strbErrXml.Append("<benef_bic_code>");
-			l_strbErrXml.Append(p_arrResult.GetValue(17, p_i).ToString());
+			l_strbErrXml.Append(System.Security.SecurityElement.Escape(p_arrResult.GetValue(17, p_i).ToString()));
 			l_strbErrXml.Append("</benef_bic_code>");
 			l_strbErrXml.Append("<benef_rib_type>");
-			l_strbErrXml.Append(p_arrResult.GetValue(18, p_i).ToString());
+			l_strbErrXml.Append(System.Security.SecurityElement.Escape(p_arrResult.GetValue(18, p_i).ToString()));
 			l_strbErrXml.Append("</benef_rib_type>");
 
 			l_strbErrXml.Append("<benef_label>");
@@ -98,7 +98,7 @@ namespace DORTAREN
 			l_strbErrXml.Append("</benef_label>");
 
 			l_strbErrXml.Append("<benef_rib>");
-			l_strbErrXml.Append(p_arrResult.GetValue(20, p_i).ToString());
+			l_strbErrXml.Append(System.Security.SecurityElement.Escape(p_arrResult.GetValue(20, p_i).ToString()));
 			l_strbErrXml.Append("</benef_rib>");
 
 			return l_strbErrXml.ToString();
@@ -348,8 +348,7 @@ namespace DORTAREN
 		private X509Certificate2 m_GetCert(string p_strCn)
 		{
 			// Compares the full Subject string, not just CN, case-insensitively. If nothing
-			// matches, the last certificate in the store is returned, and an empty store returns
-			// null.
+			// matches, or the store is empty, null is returned.
 			var l_oMyStore = new X509Store(StoreName.My, StoreLocation.CurrentUser);
 			X509Certificate2Collection l_oCertColl;
 			X509Certificate2 l_oCert = null;
@@ -359,9 +358,11 @@ namespace DORTAREN
 			int l_i;
 			for (l_i = 0; l_i <= loopTo; l_i++)
 			{
-				l_oCert = l_oCertColl[l_i];
-				if (string.Compare(l_oCert.Subject.Trim().ToUpper(), p_strCn.Trim().ToUpper()) == 0)
+				if (string.Compare(l_oCertColl[l_i].Subject.Trim().ToUpper(), p_strCn.Trim().ToUpper()) == 0)
+				{
+					l_oCert = l_oCertColl[l_i];
 					break;
+				}
 			}
 			return l_oCert;
 		}
