@@ -630,11 +630,24 @@ namespace DORTAREN
                     oRecordset.Close();
                     oRecordset = null;
 
+                    if (p_strCpteIban.Length < iLocIdBank - 1 + iLenIban)
+                    {
+                        if (bJustcreated)
+                        {
+                            p_oCmd = null;
+                            oConn.Close();
+                            oConn = null;
+                        }
+
+                        functionReturnValue = false;
+                        return functionReturnValue;
+                    }
+
                     // The bank part of the IBAN maps to a unique national id, which then yields
                     // the parent bank code for the IBAN.
                     sSql.Append("SELECT UNIQUE_IBAN_NATIONAL_ID FROM BIC WHERE IBAN_NATIONAL_ID = '");
-                    // The stored position is 1-based, hence the minus one. The IBAN must hold
-                    // position+length characters, or Substring throws.
+                    // The stored position is 1-based, hence the minus one. An IBAN shorter than
+                    // position+length was already rejected above.
                     sSql.Append(p_strCpteIban.Substring(iLocIdBank - 1, iLenIban).Replace("'", "''")); // Valeur ou commence le code national dans l'IBAN
                     sSql.Append("'");
                     p_oCmd.CommandText = sSql.ToString();
@@ -815,6 +828,19 @@ namespace DORTAREN
                     oRecordset.Close();
                     oRecordset = null;
 
+                    if (p_strCpteIban.Length < iLocIdBank - 1 + iLenIban)
+                    {
+                        if (bJustcreated)
+                        {
+                            p_oCmd = null;
+                            oConn.Close();
+                            oConn = null;
+                        }
+
+                        functionReturnValue = false;
+                        return functionReturnValue;
+                    }
+
                     sSql.Append("SELECT UNIQUE_IBAN_NATIONAL_ID FROM BIC WHERE IBAN_NATIONAL_ID = '");
                     sSql.Append(p_strCpteIban.Substring(iLocIdBank - 1, iLenIban).Replace("'", "''")); // Valeur ou commence le code national dans l'IBAN
                     sSql.Append("'");
@@ -971,6 +997,19 @@ namespace DORTAREN
 
                     oRecordset.Close();
                     oRecordset = null;
+
+                    if (p_strCpteIban.Length < iLocIdBank - 1 + iLenIban)
+                    {
+                        if (bJustcreated)
+                        {
+                            p_oCmd = null;
+                            oConn.Close();
+                            oConn = null;
+                        }
+
+                        functionReturnValue = "";
+                        return functionReturnValue;
+                    }
 
                     sSql.Append("SELECT IBAN_BIC_CODE,IBAN_BRANCH_CODE FROM BIC WHERE IBAN_COUNTRY_CODE = '");
                     sSql.Append(p_strCountryCode.Replace("'", "''"));
