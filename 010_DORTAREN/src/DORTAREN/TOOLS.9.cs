@@ -818,7 +818,7 @@ namespace DORTAREN
             l_strSql.Append(p_lngIdBatch.ToString());
             p_oCmd.CommandText = l_strSql.ToString();
             l_strSql.Remove(0, l_strSql.Length);
-            p_oCmd.Execute(out TempVar, ref TempVar2, -1);
+            p_oRS = p_oCmd.Execute(out TempVar, ref TempVar2, -1);
             l_strSql = null;
         }
 
