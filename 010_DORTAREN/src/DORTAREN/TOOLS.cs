@@ -94,10 +94,9 @@ namespace DORTAREN
                         // Empty values still get a key in both tables, so later rows can overwrite
                         // them by index without a missing-key case.
                         p_hashVal.Add(l_strFieldName, "");
-                        // This empty-value branch tests adDate while the filled-value branch tests
-                        // adDBTimeStamp, so an empty adDBTimeStamp column is tagged "DECIMAL" here
-                        // but a filled one is tagged "DATE" above.
-                        if (l_iAdoDataType == DataTypeEnum.adDate)
+                        // An empty adDate or adDBTimeStamp column is tagged "DATE", like a filled
+                        // timestamp above.
+                        if (l_iAdoDataType == DataTypeEnum.adDate | l_iAdoDataType == DataTypeEnum.adDBTimeStamp)
                         {
                             p_hashType.Add(l_strFieldName, "DATE");
                         }
@@ -252,15 +251,14 @@ namespace DORTAREN
                     }
                     else if (l_iAdoDataType == DataTypeEnum.adChar | l_iAdoDataType == DataTypeEnum.adVarChar | l_iAdoDataType == DataTypeEnum.adLongVarChar | l_iAdoDataType == DataTypeEnum.adLongVarWChar | l_iAdoDataType == DataTypeEnum.adVarWChar | l_iAdoDataType == DataTypeEnum.adWChar)
                     {
-                        // With p_blnSecurity set, the value goes through m_BlindPassword instead
-                        // of JavaScriptStringEncode, so quotes and backslashes in it are not
-                        // escaped.
+                        // With p_blnSecurity set, the value goes through m_BlindPassword before
+                        // JavaScriptStringEncode.
                         if (p_blnSecurity == true)
                         {
                             p_strJson.Append("\"");
                             p_strJson.Append(l_strFieldName);
                             p_strJson.Append("\":\"");
-                            p_strJson.Append(m_BlindPassword(l_strFieldValue));
+                            p_strJson.Append(HttpUtility.JavaScriptStringEncode(m_BlindPassword(l_strFieldValue)));
                             p_strJson.Append("\"");
                             p_strJson.Append(l_strEndCar);
                         }
@@ -348,8 +346,7 @@ namespace DORTAREN
                             p_strJson.Append("\"");
                             p_strJson.Append(l_strFieldName);
                             p_strJson.Append("\":\"");
-                            // Here, and in the security branch above, the value is appended
-                            // without JSON escaping.
+                            // Here the value is appended without JSON escaping.
                             p_strJson.Append(l_strFieldValue);
                             p_strJson.Append("\"");
                             p_strJson.Append(l_strEndCar);
@@ -975,13 +972,18 @@ namespace DORTAREN
         }
 
         /// <summary>
-        /// Expects HH?mm?ss. Input shorter than 8 characters throws from Substring instead of
-        /// returning false, and the separators are not checked.
+        /// Expects HH?mm?ss. Input shorter than 8 characters returns false, and the separators
+        /// are not checked.
         /// </summary>
         public bool IsValidTime(string p_strTimetoCheck)
         {
 
             string l_strHours, l_strMinutes, l_strSeconds;
+
+            if (p_strTimetoCheck.Length < 8)
+            {
+                return false;
+            }
 
             l_strHours = p_strTimetoCheck.Substring(0, 2);
             l_strMinutes = p_strTimetoCheck.Substring(3, 2);
