@@ -27,10 +27,10 @@ namespace DTSSYNCDATA
                     if (!listaCampos.ContainsKey(p_oRs["ELM_INSERTED"].ToString()))
                     {
                         //inserta la declaración
-                        if (String.Compare(p_oRs["ELM_INSERTED_NAT"].ToString(), "datetime") == 0)
+                        if ("|datetime|smalldatetime|date|int|bigint|smallint|tinyint|bit|money|smallmoney|real|uniqueidentifier|text|ntext|image|".Contains("|" + p_oRs["ELM_INSERTED_NAT"].ToString().Trim().ToLowerInvariant() + "|"))
                         {//SE TRATA DE UNA FECHA NO SE REVISA
-                            // A datetime type takes no length, so it is declared exactly as
-                            // stored.
+                            // A type that takes no length, such as datetime or int, is declared
+                            // exactly as stored.
                             p_oStreamWriter.WriteLine("DECLARE @" + p_strTabName + "_" + p_oRs["ELM_INSERTED"] + " " + p_oRs["ELM_INSERTED_NAT"]);
                         }
                         else if (p_oRs["ELM_INSERTED_NAT"].ToString().Contains("(") && p_oRs["ELM_INSERTED_NAT"].ToString().Contains(")"))
@@ -91,9 +91,9 @@ namespace DTSSYNCDATA
             // row is ignored.
             p_oRs.MoveLast();
             // The filter applies only if it names p_strTabName followed by a dot. Every occurrence
-            // of the table name is then replaced with the alias New, so a clause on T.A becomes
-            // New.A.
-            p_oStreamWriter.WriteLine("DECLARE curTi" + p_strTabName + " CURSOR LOCAL FOR SELECT " + strFechasNew0 + " FROM inserted New" + ((!System.DBNull.Value.Equals(p_oRs["WINSERTED"]) && p_oRs["WINSERTED"].ToString().Contains(p_strTabName + ".")) ? " WHERE " + p_oRs["WINSERTED"].ToString().Replace(p_strTabName, "New") : ""));
+            // of the table name followed by a dot is then replaced with the alias New, so a clause
+            // on T.A becomes New.A.
+            p_oStreamWriter.WriteLine("DECLARE curTi" + p_strTabName + " CURSOR LOCAL FOR SELECT " + strFechasNew0 + " FROM inserted New" + ((!System.DBNull.Value.Equals(p_oRs["WINSERTED"]) && p_oRs["WINSERTED"].ToString().Contains(p_strTabName + ".")) ? " WHERE " + p_oRs["WINSERTED"].ToString().Replace(p_strTabName + ".", "New.") : ""));
             // Rewinds the recordset for the second pass, because the first pass left it at EOF.
             p_oRs.MoveFirst();
 

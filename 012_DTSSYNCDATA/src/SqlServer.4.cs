@@ -35,10 +35,10 @@ namespace DTSSYNCDATA
                     // also feeds the variable lookup below.
                     if (p_oCOLUMNS.ContainsKey(p_oRs["ELM_INSERTED"].ToString()) == false)
                     {
-                        // Types such as datetime or ones already carrying a length in parentheses
-                        // are written as given; any other type gets its length appended, e.g.
-                        // varchar with 20 becomes varchar(20).
-                        if (string.Compare(p_oRs["ELM_INSERTED_NAT"].ToString(), "datetime") == 0)
+                        // Types that take no length, such as datetime or int, or ones already
+                        // carrying a length in parentheses are written as given; any other type
+                        // gets its length appended, e.g. varchar with 20 becomes varchar(20).
+                        if ("|datetime|smalldatetime|date|int|bigint|smallint|tinyint|bit|money|smallmoney|real|uniqueidentifier|text|ntext|image|".Contains("|" + p_oRs["ELM_INSERTED_NAT"].ToString().Trim().ToLowerInvariant() + "|"))
                             p_oStreamWriter.WriteLine("DECLARE @" + p_strTabName + "_" + p_oRs["ELM_INSERTED"] + " " + p_oRs["ELM_INSERTED_NAT"]);
                         else if (p_oRs["ELM_INSERTED_NAT"].ToString().Contains("(") && p_oRs["ELM_INSERTED_NAT"].ToString().Contains(")"))
                             p_oStreamWriter.WriteLine("DECLARE @" + p_strTabName + "_" + p_oRs["ELM_INSERTED"] + " " + p_oRs["ELM_INSERTED_NAT"]);

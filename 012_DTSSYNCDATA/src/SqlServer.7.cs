@@ -33,8 +33,9 @@ namespace DTSSYNCDATA
                 {
                     if (!oHMTi.ContainsKey((p_oRs["ELM_INSERTED"]).ToString()))
                     {
-                        // datetime takes no length, so it is declared exactly as given.
-                        if (0 == string.Compare((p_oRs["ELM_INSERTED_NAT"]).ToString(), "datetime"))
+                        // A type that takes no length, such as datetime or int, is declared
+                        // exactly as given.
+                        if ("|datetime|smalldatetime|date|int|bigint|smallint|tinyint|bit|money|smallmoney|real|uniqueidentifier|text|ntext|image|".Contains("|" + (p_oRs["ELM_INSERTED_NAT"]).ToString().Trim().ToLowerInvariant() + "|"))
                         {
                             p_oStreamWriter.WriteLine("DECLARE @" + p_strTabName + "_" + p_oRs["ELM_INSERTED"] + " " + p_oRs["ELM_INSERTED_NAT"]);
                         }

@@ -20,10 +20,10 @@ namespace DTSSYNCDATA
                     // each variable only once, since a second DECLARE of one name fails in T-SQL.
                     if (!ht.ContainsKey(p_oRs["ELM_INSERTED"].ToString()))
                     {
-                        // datetime and any type that already carries parentheses are declared as
-                        // given. Any other type gets ELM_INSERTED_LNG appended, so varchar with
-                        // length 50 becomes varchar(50).
-                        if (String.Compare(p_oRs["ELM_INSERTED_NAT"].ToString(), "datetime") == 0)
+                        // A type that takes no length, such as datetime or int, and any type that
+                        // already carries parentheses are declared as given. Any other type gets
+                        // ELM_INSERTED_LNG appended, so varchar with length 50 becomes varchar(50).
+                        if ("|datetime|smalldatetime|date|int|bigint|smallint|tinyint|bit|money|smallmoney|real|uniqueidentifier|text|ntext|image|".Contains("|" + p_oRs["ELM_INSERTED_NAT"].ToString().Trim().ToLowerInvariant() + "|"))
                         {
                             p_oStreamWriter.WriteLine("DECLARE @" + p_strTabName + "_" + p_oRs["ELM_INSERTED"] + " " + p_oRs["ELM_INSERTED_NAT"]);
                         }
