@@ -20,7 +20,7 @@ namespace DTSSYNCDATA
             }
             else
             {
-                if (!p_strSqlUpdate.Contains("" + p_oRs["ELM_TO_INSERT"].ToString() + "="
+                if (!(p_strSqlUpdate + ",").Contains("" + p_oRs["ELM_TO_INSERT"].ToString() + "="
                                              + p_oRs["ELMRULES"].ToString() + ","))
                 {
                     // New pairs go in front with a trailing comma, so the list never ends in a
