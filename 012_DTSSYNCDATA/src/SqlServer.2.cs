@@ -207,6 +207,15 @@ namespace DTSSYNCDATA
 
                         //reseteo las variables
                         strVBuffer0 = ""; strValoresTmp0 = "";
+                        if (cursorCreado == false)
+                        {
+                            p_oStreamWriter.WriteLine("FETCH curTi" + nombreCursor + " INTO " + strListaCampos);
+                            p_oStreamWriter.WriteLine("END");
+                            p_oStreamWriter.WriteLine("CLOSE curTi" + nombreCursor);
+                            p_oStreamWriter.WriteLine("DEALLOCATE curTi" + nombreCursor);
+                            cursorCreado = true;
+                            strListaCampos = "";
+                        }
                         
                     }
                 }

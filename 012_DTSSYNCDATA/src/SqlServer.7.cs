@@ -8,6 +8,7 @@ using System.Runtime;
 using System.Security.AccessControl;
 using System.Security.Cryptography.X509Certificates;
 using System.Reflection.Emit;
+using System.Text.RegularExpressions;
 
 namespace DTSSYNCDATA
 {
@@ -87,10 +88,10 @@ namespace DTSSYNCDATA
             // The cursor filter is read from the last row only. MoveFirst afterwards returns to
             // the start for the main loop.
             p_oRs.MoveLast();
-            // Replace swaps every occurrence of the table name for the alias New, so "T.A > 0"
+            // Replace swaps every whole-word "TableName." for the alias "New.", so "T.A > 0"
             // becomes "New.A > 0". A filter without "TableName." gives a cursor with no WHERE
             // clause.
-            string strCursorOracle = "DECLARE curTi" + p_strTabName + " CURSOR LOCAL FOR SELECT " + strTiList + " FROM " + p_strTabName + " New" + ((!System.DBNull.Value.Equals(p_oRs["WINSERTED"]) && (p_oRs["WINSERTED"]).ToString().Contains(p_strTabName + ".")) ? " WHERE " + (p_oRs["WINSERTED"]).ToString().Replace(p_strTabName, "New") : "");
+            string strCursorOracle = "DECLARE curTi" + p_strTabName + " CURSOR LOCAL FOR SELECT " + strTiList + " FROM " + p_strTabName + " New" + ((!System.DBNull.Value.Equals(p_oRs["WINSERTED"]) && (p_oRs["WINSERTED"]).ToString().Contains(p_strTabName + ".")) ? " WHERE " + Regex.Replace((p_oRs["WINSERTED"]).ToString(), @"(?<![\w@#$])" + Regex.Escape(p_strTabName) + @"\.", "New.") : "");
             p_oStreamWriter.WriteLine(strCursorOracle);
             p_oRs.MoveFirst();
             p_oStreamWriter.WriteLine("OPEN curTi" + p_strTabName);
@@ -269,6 +270,15 @@ namespace DTSSYNCDATA
                         p_oStreamWriter.WriteLine("END CATCH");
                         strCamposLista = "";
                         strValoresLista = "";
+                        if (!bDeclare)
+                        {
+                            p_oStreamWriter.WriteLine("FETCH curTi" + iRandom + " INTO " + strFormuliteVariables);
+                            p_oStreamWriter.WriteLine("END");
+                            p_oStreamWriter.WriteLine("CLOSE curTi" + iRandom);
+                            p_oStreamWriter.WriteLine("DEALLOCATE curTi" + iRandom);
+                            bDeclare = true;
+                            strFormuliteVariables = "";
+                        }
 
                     }
                 }

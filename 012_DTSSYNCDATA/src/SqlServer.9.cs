@@ -218,6 +218,15 @@ namespace DTSSYNCDATA
                         p_oStreamWriter.WriteLine("END CATCH");
                         strFieldsColTi = "";
                         strFieldsValTi = "";
+                        if (!blnDec)
+                        {
+                            p_oStreamWriter.WriteLine("FETCH curTi" + strRBT + " INTO " + strDeclare);
+                            p_oStreamWriter.WriteLine("END");
+                            p_oStreamWriter.WriteLine("CLOSE curTi" + strRBT);
+                            p_oStreamWriter.WriteLine("DEALLOCATE curTi" + strRBT);
+                            blnDec = true;
+                            strDeclare = "";
+                        }
                     }
                 }
                 else
