@@ -229,7 +229,7 @@ namespace DTSSYNCDATA
                         // FORMULITE has the form "declarations;query". The declarations are
                         // comma-separated entries of the form "name type", for example "T.A int",
                         // which declares @T_A int.
-                        strArrListaCampos = ((string)p_oRs["FORMULITE"].ToString().Substring(0, p_oRs["FORMULITE"].ToString().IndexOf(";"))).Split(',');
+                        strArrListaCampos = SplitFormulaFields((string)p_oRs["FORMULITE"].ToString().Substring(0, p_oRs["FORMULITE"].ToString().IndexOf(";")));
 
                         Random random = new Random();
                         // The random number gives the nested cursor a name that is distinct from

@@ -298,7 +298,7 @@ namespace DTSSYNCDATA
                         // varchar(5);SELECT ..." declares @T_A int and @T_B varchar(5) and fetches
                         // INTO @T_A,@T_B. Each declaration needs a space after its name, and the
                         // text needs a ";", or Substring throws.
-                        aFMTST = ((String)(p_oRs["FORMULITE"]).ToString().Substring(0, (p_oRs["FORMULITE"]).ToString().IndexOf(";"))).Split(',');
+                        aFMTST = SplitFormulaFields((String)(p_oRs["FORMULITE"]).ToString().Substring(0, (p_oRs["FORMULITE"]).ToString().IndexOf(";")));
                         Random oRandom = new Random();
                         // The number gives the inner cursor a name of its own, separate from curTi
                         // plus the table name used by the outer cursor.

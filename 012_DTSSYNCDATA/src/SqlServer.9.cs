@@ -2,11 +2,30 @@ using System;
 using System.IO;
 using ADODB;
 using System.Collections;
+using System.Text.RegularExpressions;
 
 namespace DTSSYNCDATA
 {
     public partial class SqlServer
     {
+        private static String[] SplitFormulaFields(String p_strList)
+        {
+            ArrayList al = new ArrayList();
+            Int32 nDepth = 0, nStart = 0;
+            for (Int32 i = 0; i < p_strList.Length; i++)
+            {
+                if (p_strList[i] == '(') nDepth++;
+                else if (p_strList[i] == ')') nDepth--;
+                else if (p_strList[i] == ',' && nDepth == 0)
+                {
+                    al.Add(p_strList.Substring(nStart, i - nStart));
+                    nStart = i + 1;
+                }
+            }
+            al.Add(p_strList.Substring(nStart));
+            return (String[])al.ToArray(typeof(String));
+        }
+
         public void ProcBodyMigr(String p_strTabName, ref ADODB.Recordset p_oRs, ref StreamWriter p_oStreamWriter, String p_strSchema, String p_strSchMigrLog)
         {
             Hashtable ht = new Hashtable(50);
@@ -81,9 +100,9 @@ namespace DTSSYNCDATA
             // pass.
             p_oRs.MoveLast();
             // WINSERTED is read from the last row only, and used only when it mentions the table
-            // as a qualifier. Every occurrence of the table name is replaced by the alias New, so
-            // "T.ID > 5" on table T becomes "WHERE New.ID > 5".
-            p_oStreamWriter.WriteLine("DECLARE curTi" + p_strTabName + " CURSOR LOCAL FOR SELECT " + strFieldsNewCursor + " FROM " + p_strTabName + " New" + (!System.DBNull.Value.Equals(p_oRs["WINSERTED"]) && p_oRs["WINSERTED"].ToString().Contains(p_strTabName + ".") ? " WHERE " + p_oRs["WINSERTED"].ToString().Replace(p_strTabName, "New") : ""));
+            // as a qualifier. Every occurrence of the table name used as a qualifier is replaced by
+            // the alias New, so "T.ID > 5" on table T becomes "WHERE New.ID > 5".
+            p_oStreamWriter.WriteLine("DECLARE curTi" + p_strTabName + " CURSOR LOCAL FOR SELECT " + strFieldsNewCursor + " FROM " + p_strTabName + " New" + (!System.DBNull.Value.Equals(p_oRs["WINSERTED"]) && p_oRs["WINSERTED"].ToString().Contains(p_strTabName + ".") ? " WHERE " + Regex.Replace(p_oRs["WINSERTED"].ToString(), @"\b" + Regex.Escape(p_strTabName) + @"\.", "New.") : ""));
 
             p_oRs.MoveFirst();
 
@@ -238,8 +257,8 @@ namespace DTSSYNCDATA
                         blnDec = false;
                         // FORMULITE has the form "field list;SELECT query". Each field is
                         // "Alias.Col type", so "A.X int,A.Y varchar(5);SELECT ..." declares @A_X
-                        // int and @A_Y varchar(5). A comma inside a type would break this split.
-                        String[] arrFields = ((String)p_oRs["FORMULITE"].ToString().Substring(0, p_oRs["FORMULITE"].ToString().IndexOf(";"))).Split(new Char[] { ',' });
+                        // int and @A_Y varchar(5). A comma inside a type's parentheses does not split.
+                        String[] arrFields = SplitFormulaFields((String)p_oRs["FORMULITE"].ToString().Substring(0, p_oRs["FORMULITE"].ToString().IndexOf(";")));
                         Random rd = new Random();
                         // The random suffix gives the inner cursor a name distinct from the outer
                         // curTi plus table name.
