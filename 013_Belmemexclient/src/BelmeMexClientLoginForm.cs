@@ -390,6 +390,7 @@ namespace Belmemex.client
                 if (!ShowTwoFactorAuthBox(txtUser.Text, l_strWG, oLoginRep.authorization, oLoginRep.twofactorauth))
                 {
                     Application.Exit();
+                    return;
                 }
                 oNewToken.SageAuth = oLoginRep.authorization;
                 this.m_oBelmeMexClientRequestBuilder.Token = oNewToken;
