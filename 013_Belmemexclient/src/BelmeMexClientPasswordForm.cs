@@ -157,9 +157,9 @@ namespace Belmemex.client
                     {                      
                         m_oTools.ShowMessagebox(this, Tools.MsgBoxType.ERROR, e2.Message,
                         this.resourceManager.GetString("title.Text"));
-                        // The exception is rethrown out of the click handler after the message
-                        // box, so the caller sees the failure with only its message kept.
-                        throw new Exception(e2.Message);
+                        // Keeps the dialog open after a failed call so the user can retry or
+                        // cancel.
+                        this.DialogResult = DialogResult.None;
                     }                  
                 }                             
             }
