@@ -3000,10 +3000,16 @@ namespace Belmemex.client
 
             if (((l_oApifmtPostWorkReq.file == null) && (m_iApifmtNbrSyncRun < 20)) || ((l_oApifmtPostWorkReq.file.Length < 102400) && (m_iApifmtNbrSyncRun < 20)))
             {
-                m_iApifmtNbrSyncRun++;
-                l_strResponse = this.SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strJsonData, this.Token);
-                l_oApifmtPostWorkRep = this.m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
-                m_iApifmtNbrSyncRun--;
+                Interlocked.Increment(ref m_iApifmtNbrSyncRun);
+                try
+                {
+                    l_strResponse = this.SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strJsonData, this.Token);
+                    l_oApifmtPostWorkRep = this.m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref m_iApifmtNbrSyncRun);
+                }
             }
             else
             {
@@ -3232,12 +3238,18 @@ namespace Belmemex.client
             string l_strResponse = "";
             string l_strJsonData = this.m_oJsonSerializer.Serialize(l_oApifmtPostWorkReq);
             Internal.ApifmtPostWorkSyncRep l_oApifmtPostWorkRep = null;
-            if (((l_oApifmtPostWorkReq.file == null) && (m_iApifmtNbrSyncRun < 20)) || ((l_oApifmtPostWorkReq.file.Length < 102400) && (m_iApifmtNbrSyncRun < 20)))
+            if (((l_oApifmtPostWorkReq.file == null) && (m_iApifmtNbrSyncRun < 20)) || ((l_oApifmtPostWorkReq.file != null) && (l_oApifmtPostWorkReq.file.Length < 102400) && (m_iApifmtNbrSyncRun < 20)))
             {
-                m_iApifmtNbrSyncRun++;
-                l_strResponse = this.SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strJsonData, this.Token);
-                l_oApifmtPostWorkRep = this.m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
-                m_iApifmtNbrSyncRun--;
+                Interlocked.Increment(ref m_iApifmtNbrSyncRun);
+                try
+                {
+                    l_strResponse = this.SendRequest(serverUrl + "/DTS/apifmtpostworksync", l_strJsonData, this.Token);
+                    l_oApifmtPostWorkRep = this.m_oJsonSerializer.Deserialize<Internal.ApifmtPostWorkSyncRep>(l_strResponse);
+                }
+                finally
+                {
+                    Interlocked.Decrement(ref m_iApifmtNbrSyncRun);
+                }
             }
             else
             {
