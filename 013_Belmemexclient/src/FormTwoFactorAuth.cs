@@ -98,13 +98,13 @@ namespace Belmemex.client
                 {
                     //Verif KO
                     m_oTools.ShowMessagebox(this, Tools.MsgBoxType.ERROR, "The authentication code is not correct!", "Double factor authentication");
-                    throw new Exception("The authentication code is not correct!");
+                    return;
                 }
 
             }
             catch (Exception ex)
             {
-                // Every failure, a wrong code included, leaves this handler as a new exception
+                // Every other failure leaves this handler as a new exception
                 // that carries only the message.
                 throw new Exception(ex.Message);
             }
@@ -210,7 +210,10 @@ namespace Belmemex.client
                 byte[] data = Convert.FromBase64String(m_secretqrcode.Substring(m_secretqrcode.IndexOf(',') + 1));
                 using (MemoryStream ms = new MemoryStream(data, 0, data.Length))
                 {
-                        this.pictureQrCode.Image = Image.FromStream(ms, true);
+                    using (Image img = Image.FromStream(ms, true))
+                    {
+                        this.pictureQrCode.Image = new Bitmap(img);
+                    }
                 }
             }
 
