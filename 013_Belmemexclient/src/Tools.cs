@@ -29,7 +29,7 @@ namespace Belmemex.client
             m_oDllConfigAppSettings = (AppSettingsSection)config.GetSection("appSettings");
 
             // Defined attribute value
-            if (m_oDllConfigAppSettings != null)
+            if (m_oDllConfigAppSettings != null && m_oDllConfigAppSettings.Settings["log"] != null)
             {
                 LogFile = m_oDllConfigAppSettings.Settings["log"].Value;
             }
