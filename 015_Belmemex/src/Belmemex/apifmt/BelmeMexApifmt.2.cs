@@ -254,6 +254,11 @@ namespace Belmemex.apifmt
                             oApifmtPostWorkReq.rptsqlreq = p_sRptSQL;
                             break;
                         case "ODBC_TXT_VISU":
+                            if (p_sRptZip == "") {
+                                Console.WriteLine(string.Format("Report zip file (/ZIP:) is missing for work {0} of project {1} of product {2}.",
+                                    p_sWork, p_sProject, p_sProduct));
+                                return;
+                            }
                             // This file is sent as plain Base64 without JsonHelpers.Zip, unlike
                             // every other upload.
                             oApifmtPostWorkReq.file = Convert.ToBase64String(System.IO.File.ReadAllBytes(p_sRptZip));
