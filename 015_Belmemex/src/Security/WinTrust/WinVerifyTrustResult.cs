@@ -44,7 +44,7 @@ namespace Security.WinTrust
         /// <summary>
         /// Certificate has been explicitly revoked by its issuer.
         /// </summary>
-        SubjectCertificateRevoked = 0x0800B010,
+        SubjectCertificateRevoked = 0x800B010C,
         /// <summary>
         /// There are fields present in the policy:RevocationChecks data structure that this WinTrust subject provider verification action version does not understand.
         /// </summary>
