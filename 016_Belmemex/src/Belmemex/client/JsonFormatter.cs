@@ -67,9 +67,9 @@ namespace Belmemex.client
                         result.Append(ch);
                         if (curQuoteChar.HasValue)
                         {
-                            // A quote closes the string only when it is preceded by an even number
-                            // of backslashes.
-                            if (!input.IsEscaped(i))
+                            // A quote closes the string only when it matches the opening quote and
+                            // is preceded by an even number of backslashes.
+                            if (ch == curQuoteChar.Value && !input.IsEscaped(i))
                                 curQuoteChar = null;
                         }
                         else
