@@ -27,7 +27,7 @@ namespace Security.WinTrust
         /// </summary>
         SignatureOrFileCorrupt = 0x80096010,        // TRUST_E_FAIL - A certificate chain could not be built to a trusted root authority.
         SubjectCertExpired = 0x800B0101,            // CERT_E_EXPIRED - A required certificate is not within its validity period when verifying against the current system clock or the timestamp in the signed file.
-        SubjectCertificateRevoked = 0x800B010,      // CERT_E_REVOKED - A certificate was explicitly revoked by its issuer.
+        SubjectCertificateRevoked = 0x800B010C,     // CERT_E_REVOKED - A certificate was explicitly revoked by its issuer.
         SecuritySettings = 0x80092026               // CRYPT_E_SECURITY_SETTINGS - The cryptographic operation failed due to a local security option setting.
     }
 }
