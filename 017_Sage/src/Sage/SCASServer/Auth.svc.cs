@@ -374,7 +374,7 @@ namespace Sage.SCASServer
                     }
                     else
                     {
-                        resultRequest.newtoken = user.RefreshToken(m_user, m_websession, m_workgroup);
+                        resultRequest.newtoken = user.RefreshToken(l_sUMAPICode, m_websession, m_workgroup);
                     }
                 }
                 catch (Exception e)
