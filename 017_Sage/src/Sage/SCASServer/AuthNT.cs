@@ -239,6 +239,12 @@ namespace Sage.SCASServer {
 
 						System.Diagnostics.Trace.TraceError("Workgroups (NT) error : HResult = [" + ex.HResult+"] ,Message = [" + ex.Message + "], StackTrace = [" + ex.StackTrace+ "]");
 
+						if (oRecordset != null && oRecordset.State != (int)ADODB.ObjectStateEnum.adStateClosed)
+							oRecordset.Close();
+						oRecordset = null;
+						if (oConnection.State != (int)ADODB.ObjectStateEnum.adStateClosed)
+							oConnection.Close();
+
 						
 					}
 					
@@ -304,6 +310,10 @@ namespace Sage.SCASServer {
 										Console.WriteLine("Workgroups Exception (NT) error : HResult = [" + ex.HResult + "] ,Message = [" + ex.Message + "], StackTrace = [" + ex.StackTrace + "]");
 									}
 								}
+							    }
+							    if (isUserPresent) 
+							    {
+								break;
 							    }
 							}
 						}
