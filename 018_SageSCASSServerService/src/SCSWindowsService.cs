@@ -434,10 +434,10 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        // Each dependent service gets five seconds to stop. WaitForStatus throws
-                        // on timeout, so the status check and the kill below run only if it
-                        // returns without throwing.
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        // Each dependent service gets five seconds to stop. A timeout from
+                        // WaitForStatus is caught, so the status check and the kill below still
+                        // run.
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             // The WMI Win32_Service ProcessId is used to find the hosting process
@@ -459,7 +459,7 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");
@@ -480,7 +480,7 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");
@@ -501,7 +501,7 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");
@@ -522,7 +522,7 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");
@@ -543,7 +543,7 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");
@@ -564,7 +564,7 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");
@@ -590,7 +590,7 @@ namespace Sage.SCASSServer.Service
                         if (sc.Status == ServiceControllerStatus.Running)
                         {
                             sc.Stop();
-                            sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                            try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                             if (sc.Status != ServiceControllerStatus.Stopped)
                             {
                                 ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");
@@ -611,7 +611,7 @@ namespace Sage.SCASSServer.Service
                     if (sc.Status == ServiceControllerStatus.Running)
                     {
                         sc.Stop();
-                        sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                        try { sc.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                         if (sc.Status != ServiceControllerStatus.Stopped)
                         {
                             ManagementObject managementObject = new ManagementObject("Win32_service.Name='" + sc.ServiceName + "'");

@@ -579,11 +579,9 @@ namespace PrilaNia.Service
                         service.Stop();
                         try
                         {
-                            // Waits five seconds. A timeout throws
-                            // System.ServiceProcess.TimeoutException and lands in the empty catch,
-                            // so the kill below runs only if the wait returns while the status is
-                            // not yet Stopped.
-                            service.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5));
+                            // Waits five seconds. A timeout from WaitForStatus is caught, so the
+                            // status check and the kill below still run.
+                            try { service.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(0, 0, 5)); } catch (System.ServiceProcess.TimeoutException) { }
                             /// Check if service is effectively stopped and kill process if needed
                             if (service.Status != ServiceControllerStatus.Stopped)
                             {
