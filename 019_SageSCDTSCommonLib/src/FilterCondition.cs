@@ -123,7 +123,9 @@ namespace Sage.SCDTSCommonLib
                     values[i++] = _val;
                     condition.op = _op;
                 }
-                ret = string.Format("('{0}')", string.Join("','", values));
+                ret = type == SqlType.SQLDate
+                    ? string.Format("({0})", string.Join(",", values))
+                    : string.Format("('{0}')", string.Join("','", values));
                 return ret;
             }
             if (condition.values.Length == 0)
