@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 using System.Text;
 
@@ -7,6 +8,7 @@ namespace Sage.SCDTSCommonLib
     /// Flag values, so protocols can be combined bitwise. For example, Ftp | Http is 0x1080. Values
     /// 0x1, 0x10 and 0x40 are left unassigned.
     /// </summary>
+    [Flags]
     [DataContract]
     public enum SignatureProtocol
     {
