@@ -188,6 +188,8 @@ namespace TorsaTo
                 }
             }
 
+            lock (m_dicWidgetInfo)
+            {
             if (!m_dicWidgetInfo.ContainsKey(m_strWebWorkgroup))
             {
                 String strInitCatalogSdg = "";
@@ -260,6 +262,7 @@ namespace TorsaTo
                 oTenantWidgetInfo.DicoWidgetInfos = dicoWidgetInfos;
                 m_dicWidgetInfo.Add(m_strWebWorkgroup, oTenantWidgetInfo);
                 objXDLOCOM.CloseSession();
+            }
             }
             // pour le fichier des profils de widget
             if (m_objNavXmlWidget == null)
@@ -625,6 +628,10 @@ namespace TorsaTo
                 SELLATOR.MANDATELIST oMandateList = new SELLATOR.MANDATELIST(m_objNavXmlWidget, p_oRep.widgetprofile,
                     m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["AFMANDATEAUTORIS"].InitCatalog, m_oLoggedUser);
 
+                if (p_oReq.filter == null)
+                {
+                    p_oReq.filter = new MandateListFilter();
+                }
                 String strWhere = "";
                 if (p_oReq.filter.searchRUM != null)
                 {
@@ -704,9 +711,9 @@ namespace TorsaTo
             p_oRep.error = new THDPART.Erreur();
             try
             {
-                if (!m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)_RIGHT_WHITELIST_EDIT_))
+                if (!m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)_RIGHT_MANDATELIST_EDIT_))
                 {
-                    p_oRep.error.number = _RIGHT_WHITELIST_EDIT_;
+                    p_oRep.error.number = _RIGHT_MANDATELIST_EDIT_;
                     p_oRep.error.description = _PERMISSION_ERROR_MSG_;
                     return p_oRep;
                 }
@@ -939,7 +946,11 @@ namespace TorsaTo
                     oMandate.payeur_name = oMandateImport.debtor_name;
                     oMandate.recurrence = oMandateImport.type;
                     oMandate.vpname = p_oReq.product;
-                    p_oRep.error.number = oMandateList.ImportMandate(oMandate, ref p_oRep.error.description, ref p_oRep.iNbOfCrea, ref p_oRep.iNbOfMod);
+                    int iImportRet = oMandateList.ImportMandate(oMandate, ref p_oRep.error.description, ref p_oRep.iNbOfCrea, ref p_oRep.iNbOfMod);
+                    if (iImportRet != 0)
+                    {
+                        p_oRep.error.number = iImportRet;
+                    }
                 }
                 if (p_oRep.error.number == 0)
                 {
