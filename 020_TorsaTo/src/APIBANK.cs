@@ -50,6 +50,7 @@ namespace TorsaTo
         // Widget template
         private static XPathNavigator m_objNavXmlWidget = null;
         private static Dictionary<string, WidgetInfo> m_dicWidgetInfo = new Dictionary<string, WidgetInfo>();
+        private static readonly object m_oWidgetInfoLock = new object();
 
         // Widget list
         private static string[] m_arrListWidget = { "APIBKAFTERBANK", "APIBKSGMARKETS" };
@@ -159,8 +160,8 @@ namespace TorsaTo
 
             // The widget settings are cached per workgroup for the life of the process. Later
             // changes to DefaultWidgetModel, the registry or the data links are not picked up
-            // until restart. Concurrent first requests for the same workgroup can both reach the
-            // Add below.
+            // until restart. Concurrent first requests for the same workgroup can both build the
+            // settings; the first one stored is kept.
             if (!m_dicWidgetInfo.ContainsKey(m_strWebWorkgroup))
             {                
                 // Detect the server workgroup table prefix to set it into profiles params
@@ -288,8 +289,17 @@ namespace TorsaTo
                 wdgInfo.DicoWidgetInfos = oDicWidgetInfos;
                 wdgInfo.TransportWorkgroup = strTransportWG;
 
-                // Dictionary.Add throws if another request already added this workgroup.
-                m_dicWidgetInfo.Add(m_strWebWorkgroup, wdgInfo);
+                // The dictionary is copied on write so readers always see a complete instance,
+                // and a workgroup already added by another request is kept as is.
+                lock (m_oWidgetInfoLock)
+                {
+                    if (!m_dicWidgetInfo.ContainsKey(m_strWebWorkgroup))
+                    {
+                        Dictionary<string, WidgetInfo> dicWidgetInfo = new Dictionary<string, WidgetInfo>(m_dicWidgetInfo);
+                        dicWidgetInfo.Add(m_strWebWorkgroup, wdgInfo);
+                        m_dicWidgetInfo = dicWidgetInfo;
+                    }
+                }
 
                 // Closes RALDEVIO session
                 oRemoXDLO.CloseSession();
