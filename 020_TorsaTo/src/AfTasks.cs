@@ -610,9 +610,9 @@ namespace TorsaTo
                                 oCmd.Parameters.Delete(i);
                             }
 
-                            // COUNT(*) is cast straight to int, which assumes the provider returns
-                            // a 32-bit integer.
-                            int nbr = (int)oRs["CNT"];
+                            // COUNT(*) is converted to int, whatever numeric type the provider
+                            // returns.
+                            int nbr = Convert.ToInt32(oRs["CNT"]);
                             oRs.Close();
                             oRs = null;
                             if (nbr > 0)
@@ -641,9 +641,8 @@ namespace TorsaTo
                                             strBody = strBody.Replace("%NBRFILE%", nbr.ToString());
                                         }
                                         // Recipients are split on ';'. An empty entry, such as one
-                                        // from a trailing ';', makes MailAddress throw, which
-                                        // stops the remaining mails and the timestamp update.
-                                        string[] strDest = toIter.Current.Value.Split(';');
+                                        // from a trailing ';', is skipped.
+                                        string[] strDest = toIter.Current.Value.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                                         for (int i = 0; i < strDest.Length; i++)
                                         {
                                             m_SendEmail(strDest[i], strSub, strBody, strFrom);
@@ -688,7 +687,7 @@ namespace TorsaTo
                                 oCmd.Parameters.Delete(i);
                             }
 
-                            int nbr = (int)oRs["CNT"];
+                            int nbr = Convert.ToInt32(oRs["CNT"]);
                             oRs.Close();
                             oRs = null;
                             if (nbr > 0)
@@ -713,7 +712,7 @@ namespace TorsaTo
                                             strBody = objNodeBody.Value;
                                             strBody = strBody.Replace("%NBRFILE%", nbr.ToString());
                                         }
-                                        string[] strDest = toIter.Current.Value.Split(';');
+                                        string[] strDest = toIter.Current.Value.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                                         for (int i = 0; i < strDest.Length; i++)
                                         {
                                             m_SendEmail(strDest[i], strSub, strBody, strFrom);
@@ -870,17 +869,17 @@ namespace TorsaTo
                 {
 
                     // The WHERE STATUS = 0 guard makes the claim conditional, so a row already
-                    // moved to 1 by another pass is not claimed twice. This claim runs before
-                    // BeginTrans, so it stays committed even when the transaction below rolls
-                    // back.
+                    // moved to 1 by another pass is not claimed twice. This claim runs inside
+                    // the transaction, so it is undone when the transaction rolls back.
+                    iIniMode = oConn.BeginTrans();
+
                     oCmd.CommandText = "UPDATE DTSAFPROC_EXEC SET STATUS = 1 WHERE STATUS = 0 AND FILE_ID = ? AND IDPROC = " + lngIdProc.ToString();
                     oCmd.Parameters.Append(oCmd.CreateParameter("FILE_ID", DataTypeEnum.adChar, ParameterDirectionEnum.adParamInput, 37, strIdFile));
                     oCmd.Execute(out RowsAffected, Type.Missing, (Int32)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
                     oCmd.Parameters.Delete("FILE_ID");
 
-                    // The jobs, history rows and status change below commit together. The earlier
-                    // claim does not: it stays committed even on rollback.
-                    iIniMode = oConn.BeginTrans();
+                    // The jobs, history rows and status change below commit together with the
+                    // earlier claim.
 
                     if (iCtrlAno == 1)
                     {

@@ -742,7 +742,7 @@ namespace TorsaTo
                                                 // One "to" element can list several addresses
                                                 // separated by ";". Each address gets its own mail
                                                 // with the same attachment.
-                                                string[] l_arrTo = l_objSubIt.Current.Value.Split(new char[] { ';' });
+                                                string[] l_arrTo = l_objSubIt.Current.Value.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                                                 for (int j = 0; j < l_arrTo.Length; j++)
                                                 {
                                                     m_SendEmail(l_arrTo[j], l_strSubject
@@ -850,7 +850,7 @@ namespace TorsaTo
                                         // CNT is the total number of matches since the cutoff, so
                                         // every returned row carries the same count. A mail is
                                         // sent once per returned row.
-                                        int l_iNbr = (int)l_objSQLRs["CNT"];
+                                        int l_iNbr = Convert.ToInt32(l_objSQLRs["CNT"]);
                                         DateTime l_dttLocalLastRun = (DateTime)l_objSQLRs["CREATIONDATETIME"];
                                         if (l_dttLocalLastRun > l_dttMaxLastRun)
                                         {
@@ -882,7 +882,7 @@ namespace TorsaTo
                                                     l_strBody = l_strBody.Replace("%NBRTRN%", l_iNbr.ToString());
                                                 }
 
-                                                string[] l_arrTo = l_objSubStsIt.Current.Value.Split(new char[] { ';' });
+                                                string[] l_arrTo = l_objSubStsIt.Current.Value.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                                                 for (int j = 0; j < l_arrTo.Length; j++)
                                                 {
                                                     m_SendEmail(l_arrTo[j], l_strSubject
