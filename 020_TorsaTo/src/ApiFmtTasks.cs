@@ -544,7 +544,7 @@ namespace TorsaTo
                 {
                     if (l_strFilePath != "" && File.Exists(l_strFilePath)) File.Delete(l_strFilePath);
                     if (l_strErrFilePath != "" && File.Exists(l_strErrFilePath)) File.Delete(l_strErrFilePath);
-                    if (!string.IsNullOrEmpty(p_oReq.fileb01) && !string.IsNullOrEmpty(p_oReq.fileh00))
+                    if (!string.IsNullOrEmpty(p_oReq.fileb01) && !string.IsNullOrEmpty(p_oReq.fileh00) && l_strFilePath.LastIndexOf('.') >= 0)
                     {
                         string l_realPath = l_strFilePath.Remove(l_strFilePath.LastIndexOf('.'));
                         if (File.Exists(l_realPath + ".B01"))
@@ -773,6 +773,7 @@ namespace TorsaTo
                 CacheWork l_oCache = listWork.Find(CacheWork => CacheWork.workgroup == p_strWorkGroup);
                 if (l_oCache != null)
                 {
+                    List<JobInExec> l_lstJobInExec = new List<JobInExec>();
                     try
                     {
                         IEnumerator myEnum = (IEnumerator)l_oCache.dtsjob.Keys.GetEnumerator();
@@ -816,6 +817,7 @@ namespace TorsaTo
                                 l_oJob.isfinished = false;
                                 l_oJob.threadid = Thread.CurrentThread.ManagedThreadId;
                                 m_ApifmtJobInExecution.Add(l_oJob);
+                                l_lstJobInExec.Add(l_oJob);
                                 JavaScriptSerializer jsonSerializer = new JavaScriptSerializer();
                                 jsonSerializer.MaxJsonLength = Int32.MaxValue;
                                 DTS.ApifmtPostWorkReq l_oApiReq = jsonSerializer.Deserialize<DTS.ApifmtPostWorkReq>(l_oCache.dtsjob[l_strIdJob].ToString());
@@ -843,8 +845,7 @@ namespace TorsaTo
                     }
                     catch (System.Exception e)
                     {
-                        int l_indx = m_ApifmtJobInExecution.FindIndex(o => o.threadid == Thread.CurrentThread.ManagedThreadId && o.isfinished == true);
-                        if (l_indx >= 0) m_ApifmtJobInExecution[l_indx].isfinished = true;
+                        l_lstJobInExec.ForEach(o => o.isfinished = true);
                         if (Debug) Console.WriteLine("ExecuteWorkAsync(3) error for workgroup {" + p_strWorkGroup + "}: HResult = [" + e.HResult + "] ," +
                                                                     "Message = [" + e.Message + "], " +
                                                                     "StackTrace = [" + e.StackTrace + "]");
