@@ -661,19 +661,19 @@ namespace TorsaTo
 
             [DataMember]
             [Required]
-            [RegularExpression(@"\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
+            [RegularExpression(@"-1|\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Example = "0", Required = false, Description = "Project Type")]
             public int type { get; set; } = -1;
 
             [DataMember]
             [Required]
-            [RegularExpression(@"\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
+            [RegularExpression(@"-1|\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Example = "10", Required = false, Description = "Project Family")]
             public int familyid { get; set; } = -1;
 
             [DataMember]
             [Required]
-            [RegularExpression(@"\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
+            [RegularExpression(@"-1|\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Example = "14", Required = false, Description = "Project Format")]
             public int formatid { get; set; } = -1;
         }

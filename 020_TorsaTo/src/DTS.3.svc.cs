@@ -32,12 +32,12 @@ namespace TorsaTo
             /// <summary>
             /// For an int, Required never fails, since the value cannot be null. The -1 initializer
             /// is what a request leaves behind when worktype is missing, and it passes Required.
-            /// The RegularExpression runs against the number's string form, so a negative value
-            /// such as -1 fails "\d+" because of the minus sign.
+            /// The RegularExpression runs against the number's string form and accepts -1 as well
+            /// as digits.
             /// </summary>
             [DataMember]
             [Required]
-            [RegularExpression(@"\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
+            [RegularExpression(@"-1|\d+", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Example = "35", Required = false, Description = "Work Type")]
             public int worktype { get; set; } = -1;
 

@@ -113,8 +113,8 @@ namespace TorsaTo
             // replace it.
             if (p_oReq.project.name != null)
                oPrjDesc.Comment = p_oReq.project.name;
-            // -1 is the "leave unchanged" marker for numeric fields. An int left out of the JSON
-            // is 0, so it does overwrite the stored id.
+            // -1 is the "leave unchanged" marker for numeric fields, and the value an int left
+            // out of the JSON keeps.
             if (p_oReq.project.familyid != -1)
                oPrjDesc.FamilyID = p_oReq.project.familyid;
             if (p_oReq.project.formatid != -1)
