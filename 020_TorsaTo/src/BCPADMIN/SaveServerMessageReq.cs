@@ -87,5 +87,11 @@ namespace TorsaTo.BCPADMIN
         [SwaggerWcfProperty(Example = "smtp", Required = false, Description = "SMTP (default) or Api Graph (Office 365) protocol")]
         public string protocol { get; set; } = "smtp";
 
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            protocol = "smtp";
+        }
+
     }
 }
