@@ -536,6 +536,13 @@ namespace TorsaTo
 
             try
             {
+                if (!m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)_RIGHT_REPORT_SETUP_EDIT_))
+                {
+                    oRep.error.number = _RIGHT_REPORT_SETUP_EDIT_;
+                    oRep.error.description = _PERMISSION_ERROR_MSG_;
+                    return oRep;
+                }
+
                 String strWidgetProfile = m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["BKREPORT"].Profile;
                 REPORTSTMT objReportStmt = new REPORTSTMT(BKSTMT.m_objNavXmlWidget, strWidgetProfile, m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["BKREPORT"].InitCatalog, m_oLoggedUser, null);
                 objReportStmt.Debug = Debug;
@@ -563,13 +570,6 @@ namespace TorsaTo
 
                 REPORTSTMT.Report objReport = new REPORTSTMT.Report();
                 objReportStmt.GetReportFromElmntid(m_oLoggedUser, Int64.Parse(p_oReq.elmntid), ref objReport);
-
-                if (!m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)_RIGHT_REPORT_SETUP_EDIT_))
-                {
-                    oRep.error.number = _RIGHT_REPORT_SETUP_EDIT_;
-                    oRep.error.description = _PERMISSION_ERROR_MSG_;
-                    return oRep;
-                }
 
                 objReportStmt.ReportGetData(m_oLoggedUser, objReport, ref oRep.data);
             }
