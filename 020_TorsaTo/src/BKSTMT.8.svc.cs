@@ -440,7 +440,7 @@ namespace TorsaTo
                     XPathNavigator  modelNode = m_objNavXmlWidget.SelectSingleNode("/widgets/widget[@n = 'BKAUDIT']/model[@m = '" + strModel + "']");
                     if (modelNode != null)
                     { 
-                        if(modelNode.SelectSingleNode("display/copyrights").ToString() == "false")
+                        if(modelNode.SelectSingleNode("display/copyrights")?.ToString() == "false")
                         {
                             p_oRep.copyrights = false;
                         }
