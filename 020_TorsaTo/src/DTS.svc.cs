@@ -112,7 +112,7 @@ namespace TorsaTo
                 WorkDescr oAddedWork = new WorkDescr();
                 app.FMTGetWorkDescrEx(connectId, project, p_oReq.work.code, oAddedWork);
 
-                for (short i = 0; i < p_oReq.work.tasks.Count; i++)
+                for (short i = 0; p_oReq.work.tasks != null && i < p_oReq.work.tasks.Count; i++)
                 {
                     // The first task goes into slot 0 with PutWork, and the rest are appended with
                     // AddWork. Saving after each task means an exception partway through leaves
