@@ -236,12 +236,12 @@ namespace TorsaTo
             public string accountcurr { get; set; }
 
             /// <summary>
-            /// A plain bool cannot be left unset. When the member is absent it takes whatever value
-            /// deserialization leaves, not null.
+            /// A plain bool cannot be left unset. When the member is absent it keeps its initializer,
+            /// true.
             /// </summary>
             [DataMember]
             [Swagger.SwaggerWcfProperty(Example = "true", Required = false, Description = "Operation in filter must match exactly : true (default) or false")]
-            public bool bMatchExactAccount { get; set; }
+            public bool bMatchExactAccount { get; set; } = true;
 
             [DataMember]
             [StringLength(255, ErrorMessage = "The attribute '{0}' must be at max {1} characters long.")]

@@ -362,12 +362,12 @@ namespace TorsaTo
             public string accountcurr { get; set; }
 
             /// <summary>
-            /// A bool defaults to false when the member is absent, so an omitted flag means a
-            /// partial account match.
+            /// Defaults to true when the member is absent, so an omitted flag means an exact
+            /// account match.
             /// </summary>
             [DataMember]
             [SwaggerWcf.Attributes.SwaggerWcfProperty(Example = "true", Required = false, Description = "Intraday in filter must match exactly : true (default) or false")]
-            public bool bMatchExactAccount { get; set; }
+            public bool bMatchExactAccount { get; set; } = true;
 
             [DataMember]
             [System.ComponentModel.DataAnnotations.StringLength(255, ErrorMessage = "The attribute '{0}' must be at max {1} characters long.")]

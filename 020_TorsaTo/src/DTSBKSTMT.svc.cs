@@ -398,11 +398,11 @@ namespace TorsaTo
             public string accountcurr { get; set; }
 
             /// <summary>
-            /// A bool defaults to false when not set.
+            /// Defaults to true when not set.
             /// </summary>
             [DataMember]
             [SwaggerWcfProperty(Example = "true", Required = false, Description = "Account in filter must match exactly : true (default) or false")]
-            public bool bMatchExactAccount { get; set; }
+            public bool bMatchExactAccount { get; set; } = true;
 
             [DataMember]
             [StringLength(255, ErrorMessage = "The attribute '{0}' must be at max {1} characters long.")]
