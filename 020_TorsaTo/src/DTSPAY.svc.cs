@@ -260,7 +260,15 @@ namespace TorsaTo
 							oADOCon.Close();
 						}
 						IXDLOCOM oDlo = new CDComXDLO().GetRemoteXDLO();
-						String oADOMagdtOpen = oDlo.GetDLGroups().Find(p_oDataReq.federatewkgrp).GetDataLinks().Find("CS").GetConnStrDBO();
+						String oADOMagdtOpen;
+						try
+						{
+							oADOMagdtOpen = oDlo.GetDLGroups().Find(p_oDataReq.federatewkgrp).GetDataLinks().Find("CS").GetConnStrDBO();
+						}
+						finally
+						{
+							oDlo.CloseSession();
+						}
 						oADOCon.Open(oADOMagdtOpen, "", "", -1);
 						oADOMagCmd.ActiveConnection = oADOCon;
 						sSQL = "SELECT VPNAME,FMTFAMTYPE,FMTFORMAT,BASEFOLDER,WORKGROUP,IDWF FROM DTSPAYWORKFLOW WHERE IDWF IN (SELECT DTSPAYWORKFLOWPROC.IDWF FROM DTSPAYWORKFLOWPROC,DTSPAYPROC WHERE DTSPAYPROC.IDPROC = DTSPAYWORKFLOWPROC.IDPROC AND DTSPAYPROC.STATUS = 1) AND DTSPAYWORKFLOW.STATUS = 1 AND CODSESSION = ? AND CODCONNEXION = ?" + (string.IsNullOrEmpty(p_oDataReq.workflow) ? "" : " AND IDWF = ?");
