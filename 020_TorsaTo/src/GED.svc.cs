@@ -102,7 +102,10 @@ namespace TorsaTo
             #region m_dicWidgetInfo
             // Profiles are worked out once per workgroup and then cached for the life of the
             // process; changing data links or the default model takes effect only after a restart.
-            if (m_dicWidgetInfo.ContainsKey(m_strWebWorkgroup) == false)
+            bool bWidgetInfoKnown;
+            lock (m_dicWidgetInfo)
+                bWidgetInfoKnown = m_dicWidgetInfo.ContainsKey(m_strWebWorkgroup);
+            if (bWidgetInfoKnown == false)
             {
                 // Set default initialize data
                 string strWidgetInitCatalog = "";
@@ -248,9 +251,10 @@ namespace TorsaTo
                 WidgetInfo oWidgetInfo = new WidgetInfo();
                 oWidgetInfo.DicoWidgetInfos = m_dicWidgetProfileInfos;
                 oWidgetInfo.TransportWorkgroup = strTransportWorkgroup;
-                // Two first requests for the same new workgroup can both reach this line, and the
-                // second Add then throws on the duplicate key.
-                m_dicWidgetInfo.Add(m_strWebWorkgroup, oWidgetInfo);
+                // Two first requests for the same new workgroup can both reach this line; the
+                // later one replaces the entry with an equivalent profile.
+                lock (m_dicWidgetInfo)
+                    m_dicWidgetInfo[m_strWebWorkgroup] = oWidgetInfo;
 
                 oXdloSession.CloseSession();
             }
@@ -306,7 +310,7 @@ namespace TorsaTo
         private static int _RIGHT_DATALINK_ = 6982;
 
         /// <summary>
-        /// Static fields are shared by all requests and tenants, and no lock guards their filling.
+        /// Static fields are shared by all requests and tenants; only the widget dictionary is accessed under a lock.
         /// </summary>
         static System.Xml.XPath.XPathNavigator m_objNavXmlWidget = null;  // dts_profilswidget.xml
         static Dictionary<string, WidgetInfo> m_dicWidgetInfo = new Dictionary<string, WidgetInfo>();
@@ -359,7 +363,9 @@ namespace TorsaTo
             {
                 // Throws KeyNotFoundException if the workgroup was never cached; the catch turns
                 // that into an error in the reply.
-                string strWidgetProfile = m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos[p_oReq.widget].Profile;                
+                string strWidgetProfile;
+                lock (m_dicWidgetInfo)
+                    strWidgetProfile = m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos[p_oReq.widget].Profile;
                 if (strWidgetProfile != "SELFWORKING")
                 {
                     // The widget name is placed inside the XPath string, which is only acceptable
