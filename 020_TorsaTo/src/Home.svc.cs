@@ -75,7 +75,7 @@ namespace TorsaTo
                 if (paramPair.IndexOf('=') > -1)
                 {
 
-                    var paramPairArray = paramPair.Split('=');
+                    var paramPairArray = paramPair.Split(new[] { '=' }, 2);
                     param.Add(paramPairArray[0], paramPairArray[1]);
 
                 }
@@ -90,9 +90,10 @@ namespace TorsaTo
 
 
             WebOperationContext.Current.OutgoingResponse.StatusCode = System.Net.HttpStatusCode.Found;
+            // The user stays URL-encoded, as the services that read SageUser decode it.
             WebOperationContext.Current.OutgoingResponse.Headers.Add("SageUser", param["redirectusr"]);
-            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageWkGrp", param["redirectwkgrp"]);
-            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageAuth", param["redirectauth"]);
+            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageWkGrp", WebUtility.UrlDecode(param["redirectwkgrp"]));
+            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageAuth", WebUtility.UrlDecode(param["redirectauth"]));
             WebOperationContext.Current.OutgoingResponse.Headers.Add("Location", hosttoreturn + "/" + widget.Replace("--", "/") + "/index.html");
 
 
