@@ -71,8 +71,7 @@ namespace TorsaTo
         }
 
         /// <summary>
-        /// Reads the file as text and writes each character cast to a single byte, so characters
-        /// above 255 lose their high bits.
+        /// Reads the file as text and writes its characters encoded as UTF-8.
         /// </summary>
         public static byte[] ZipFromFile(this string p_strFilePath)
         {
@@ -82,11 +81,12 @@ namespace TorsaTo
                 {
                     using (var _gZipStream = new GZipStream(_memoryStream, CompressionMode.Compress))
                     {
-                        // The first Read happens before Peek is checked, so an empty file writes
-                        // one byte (0xFF, from the -1 end marker).
+                        // The first read happens before Peek is checked; it takes the whole text,
+                        // so an empty file writes no bytes.
                         do
                         {
-                            _gZipStream.WriteByte((byte)_streamReader.Read());
+                            byte[] l_bytes = Encoding.UTF8.GetBytes(_streamReader.ReadToEnd());
+                            _gZipStream.Write(l_bytes, 0, l_bytes.Length);
                         } while (_streamReader.Peek() >= 0);
                     }
                     return _memoryStream.ToArray();
