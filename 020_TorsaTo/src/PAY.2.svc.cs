@@ -636,14 +636,12 @@ namespace TorsaTo
                                                 l_oTrnRep.statustrn.id = "PARAPHINPROGRESS";
                                                 l_oTrnRep.statustrn.label = new LocData();
                                                 // This branch looks up IDS_STATUS_PARAPHINPROGRESS
-                                                // with no culture argument. All five labels
-                                                // therefore hold the same text in the thread's
-                                                // current UI culture.
-                                                l_oTrnRep.statustrn.label.fr = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS"));
-                                                l_oTrnRep.statustrn.label.es = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS"));
-                                                l_oTrnRep.statustrn.label.en = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS"));
-                                                l_oTrnRep.statustrn.label.pt = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS"));
-                                                l_oTrnRep.statustrn.label.it = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS"));
+                                                // in each language.
+                                                l_oTrnRep.statustrn.label.fr = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS", m_dicCultureInfo["fr"]));
+                                                l_oTrnRep.statustrn.label.es = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS", m_dicCultureInfo["es"]));
+                                                l_oTrnRep.statustrn.label.en = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS", m_dicCultureInfo["en"]));
+                                                l_oTrnRep.statustrn.label.pt = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS", m_dicCultureInfo["pt"]));
+                                                l_oTrnRep.statustrn.label.it = HttpUtility.JavaScriptStringEncode(ResourcePAY.ResourceManager.GetString("IDS_STATUS_PARAPHINPROGRESS", m_dicCultureInfo["it"]));
                                             }
                                         }
 
