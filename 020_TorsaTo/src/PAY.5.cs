@@ -93,7 +93,7 @@ namespace TorsaTo
                     strTmpFile = JsonHelpers.UnzipInFile(Convert.FromBase64String(p_oDataReq.file), strIDJOB, "post", false);
 
                 // Verify JSON File
-                if (p_oDataReq.format == "JSON")
+                if (p_oDataReq.format == "JSON" && strTmpFile != "")
                 {
                     int bufferSize = 512;
                     int nCountOB = 0; 
