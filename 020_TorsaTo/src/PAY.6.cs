@@ -191,12 +191,10 @@ namespace TorsaTo
                                         }
                                         if (l_sStatus == "pending")
                                         {
-                                            // The first-row flag is shared with the JSON writer,
-                                            // so a pending row that is not the first in the result
-                                            // gets a leading comma even when no earlier row was
-                                            // pending. Example: statuses ok, pending, pending give
-                                            // ",C2,C3".
-                                            if (l_bFirstJson)
+                                            // The id list starts with the first pending row; later
+                                            // pending rows are appended with a comma. Example:
+                                            // statuses ok, pending, pending give "C2,C3".
+                                            if (l_sCID == "")
                                             {
                                                 l_sCID = ((string)ORRecordset.Fields["RESPONSEID"].Value).Trim();
                                             }
