@@ -224,7 +224,7 @@ namespace TorsaTo
                 // below.
                 if (!l_oRs.EOF)
                 {
-                    l_sProvider = (string)l_oRs["PROVIDER"];
+                    l_sProvider = ((string)l_oRs["PROVIDER"]).TrimEnd();
                 }
                 else
                 {
