@@ -170,6 +170,8 @@ namespace TorsaTo
                 objConnection.Open(m_oLoggedUser.ActiveConnection);
                 objCommand.ActiveConnection = objConnection;
 
+                objConnection.BeginTrans();
+
                 string strIdProc = ("" + p_oReq.elmntid).Replace("'", "''");
 
                 objCommand.CommandText = string.Format(@"SELECT 1 FROM DTSPAYPROC WHERE VPNAME {0} AND IDPROC = N'{1}'", m_OriginRights(m_dicWidgetInfo[m_strWebWorkgroup].DicoWidgetInfos["PAYCTRLPROC"].Profile), strIdProc);
@@ -216,6 +218,8 @@ namespace TorsaTo
                     }
                 }
 
+                objConnection.CommitTrans();
+
                 objCommand = null;
 
                 objConnection.Close();
@@ -231,6 +235,7 @@ namespace TorsaTo
             {
                 if (objConnection != null && objConnection.State == (int)ADODB.ObjectStateEnum.adStateOpen)
                 {
+                    objConnection.RollbackTrans();
                     objConnection.Close();
                 }
             }
