@@ -45,6 +45,8 @@ namespace TorsaTo
                 return oWorkflowCreateResp;
             }
 
+            bool bTransStarted = false;
+
             try
             {
                 // open connection
@@ -75,6 +77,7 @@ namespace TorsaTo
                 // Associate command with active connection
                 ADOCommand.ActiveConnection = ADOConnection;
                 ADOConnection.BeginTrans();
+                bTransStarted = true;
 
                 // Runs inside the transaction and before the insert, so an exception from the
                 // origin check leaves nothing written and the finally block rolls back.
@@ -152,12 +155,12 @@ namespace TorsaTo
             }
             finally
             {
-                // Reached with an open connection only when something threw after Open. The
-                // rollback then undoes the insert. If Open itself failed, the state is not open
-                // and nothing is rolled back.
+                // Reached with an open connection only when something threw after Open. Once the
+                // transaction has begun, the rollback undoes the insert. If Open itself failed, the
+                // state is not open and nothing is rolled back.
                 if (ADOConnection?.State == (int)ObjectStateEnum.adStateOpen)
                 {
-                    ADOConnection.RollbackTrans();
+                    if (bTransStarted) ADOConnection.RollbackTrans();
                     ADOConnection.Close();
                 }
             }
