@@ -91,6 +91,10 @@ namespace TorsaTo
         /// only by PushPayEventStatus.
         /// </summary>
         private static Dictionary<int, List<StatusPayPushEvent0>> m_dicPushEvent = new Dictionary<int, List<StatusPayPushEvent0>>();
+        /// <summary>
+        /// Lock shared by all threads that read or change m_dicPushEvent.
+        /// </summary>
+        private static readonly object m_objPushEventLock = new object();
         public static DateTime DatetimeServiceStarted;
         private static Dictionary<string, WidgetInfo> m_dicWidgetInfo = new Dictionary<string, WidgetInfo>();
         /// <summary>
@@ -883,17 +887,20 @@ namespace TorsaTo
 
                 l_cmdActiveCmd.ActiveConnection = l_Conn;
                 string l_strListIdEvtToDelete = "";
-                for(int i = 0; i<  m_dicPushEvent.Count; i++)
+                lock (m_objPushEventLock)
                 {
-                    for (int j = 0; j < m_dicPushEvent.ElementAt(i).Value.Count; j++)
+                    for(int i = 0; i<  m_dicPushEvent.Count; i++)
                     {
-                        if (l_strListIdEvtToDelete == "")
+                        for (int j = 0; j < m_dicPushEvent.ElementAt(i).Value.Count; j++)
                         {
-                            l_strListIdEvtToDelete = m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
-                        }
-                        else
-                        {
-                            l_strListIdEvtToDelete = l_strListIdEvtToDelete + "," + m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
+                            if (l_strListIdEvtToDelete == "")
+                            {
+                                l_strListIdEvtToDelete = m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
+                            }
+                            else
+                            {
+                                l_strListIdEvtToDelete = l_strListIdEvtToDelete + "," + m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
+                            }
                         }
                     }
                 }
@@ -1001,17 +1008,20 @@ namespace TorsaTo
                 string l_strListIdEvtToDelete = "";
                 // The ids tracked by all threads are excluded from the query, so an event already
                 // followed by some thread is not picked up again.
-                for (int i = 0; i < m_dicPushEvent.Count; i++)
+                lock (m_objPushEventLock)
                 {
-                    for (int j = 0; j < m_dicPushEvent.ElementAt(i).Value.Count; j++)
+                    for (int i = 0; i < m_dicPushEvent.Count; i++)
                     {
-                        if (l_strListIdEvtToDelete == "")
+                        for (int j = 0; j < m_dicPushEvent.ElementAt(i).Value.Count; j++)
                         {
-                            l_strListIdEvtToDelete = m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
-                        }
-                        else
-                        {
-                            l_strListIdEvtToDelete = l_strListIdEvtToDelete + "," + m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
+                            if (l_strListIdEvtToDelete == "")
+                            {
+                                l_strListIdEvtToDelete = m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
+                            }
+                            else
+                            {
+                                l_strListIdEvtToDelete = l_strListIdEvtToDelete + "," + m_dicPushEvent.ElementAt(i).Value[j].idevt.ToString();
+                            }
                         }
                     }
                 }
@@ -1033,27 +1043,41 @@ namespace TorsaTo
 
                     l_oStatusPayPushEvent0.idevt = l_lngIdEvt;
                     l_oStatusPayPushEvent0.laststatus = new Dictionary<string, string>();
-                    l_oStatusPayPushEvent0.req = m_GetListTrn(l_strRequest, l_strVpName);
+                    try
+                    {
+                        l_oStatusPayPushEvent0.req = m_GetListTrn(l_strRequest, l_strVpName);
+                    }
+                    catch (Exception ex)
+                    {
+                        string l_strErrMsg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fffffff") + "[Thread:" + Thread.CurrentThread.ManagedThreadId + "] PushPayEventStatus(5) error for workgroup {" + p_strWorkGroup + "}: HResult = [" + ex.HResult + "] ,Message = [" + ex.Message + " " + (ex.InnerException != null ? ex.InnerException.Message : "") + "], StackTrace = [" + ex.StackTrace + "]";
+                        if (Debug) Console.WriteLine(l_strErrMsg);
+                        PayLog.WriteLogError(l_strErrMsg);
+                        m_LogErrorPushEvent(l_lngIdEvt, l_strErrMsg, l_oConnection.ActiveConnection, 3);
+                        l_oStatusPayPushEvent0 = null;
+                    }
                     // Tracked events are kept per managed thread id. Each worker thread polls only
                     // the events it picked up, and the events are held in memory between calls.
-                    if (!(m_dicPushEvent.ContainsKey(Thread.CurrentThread.ManagedThreadId)))
+                    lock (m_objPushEventLock)
                     {
-                        List<StatusPayPushEvent0> ltmp = new List<StatusPayPushEvent0>();
-                        ltmp.Add(l_oStatusPayPushEvent0);
-                        m_dicPushEvent.Add(Thread.CurrentThread.ManagedThreadId, ltmp);
-                        // p_blnContinue asks the caller to call again soon, and it is set only
-                        // when a new event was added to tracking.
-                        p_blnContinue = true;
-                    }
-                    else
-                    {
-                        int l_ificheckidevt = m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].FindIndex(x => x.idevt == l_lngIdEvt);
-                        if (l_ificheckidevt == -1)
+                        if (l_oStatusPayPushEvent0 != null && !(m_dicPushEvent.ContainsKey(Thread.CurrentThread.ManagedThreadId)))
                         {
-                            m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].Add(l_oStatusPayPushEvent0);
+                            List<StatusPayPushEvent0> ltmp = new List<StatusPayPushEvent0>();
+                            ltmp.Add(l_oStatusPayPushEvent0);
+                            m_dicPushEvent.Add(Thread.CurrentThread.ManagedThreadId, ltmp);
+                            // p_blnContinue asks the caller to call again soon, and it is set only
+                            // when a new event was added to tracking.
                             p_blnContinue = true;
                         }
+                        else if (l_oStatusPayPushEvent0 != null)
+                        {
+                            int l_ificheckidevt = m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].FindIndex(x => x.idevt == l_lngIdEvt);
+                            if (l_ificheckidevt == -1)
+                            {
+                                m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].Add(l_oStatusPayPushEvent0);
+                                p_blnContinue = true;
+                            }
 
+                        }
                     }
                     
                     l_iNbrEvtForToday++;
@@ -1161,7 +1185,7 @@ namespace TorsaTo
                                             // The event is dropped from the thread's list and the
                                             // loop is left at once. Continuing with j would skip
                                             // the element that moved into its place.
-                                            m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].RemoveAt(j);
+                                            lock (m_objPushEventLock) { m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].RemoveAt(j); }
                                             l_blnCheckContinue = true;
                                             break;
                                         }
@@ -1179,7 +1203,7 @@ namespace TorsaTo
                                     m_EndPushEvent(m_dicPushEvent[Thread.CurrentThread.ManagedThreadId][j].idevt, l_oConnection.ActiveConnection);
                                     // Removing the closed event shifts the list, so the loop stops
                                     // here. Remaining events are handled on the next call.
-                                    m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].RemoveAt(j);
+                                    lock (m_objPushEventLock) { m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].RemoveAt(j); }
                                     break;
                                 }
                             }
@@ -1188,7 +1212,7 @@ namespace TorsaTo
                                 // A provider-side error closes the event with status 3 and drops
                                 // it from tracking.
                                 m_LogErrorPushEvent(m_dicPushEvent[Thread.CurrentThread.ManagedThreadId][j].idevt, l_okFollowTrn.error.description, l_oConnection.ActiveConnection, 3);
-                                m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].RemoveAt(j);
+                                lock (m_objPushEventLock) { m_dicPushEvent[Thread.CurrentThread.ManagedThreadId].RemoveAt(j); }
                                 break;
                             }
 
