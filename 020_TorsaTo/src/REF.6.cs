@@ -27,11 +27,11 @@ namespace TorsaTo
             [SwaggerWcfProperty(Required = false, Description = "Branch name", Example = "BANQUE NATIONALE DE PARIS PARIS 8")]
             public string rs { get; set; } = null;
             /// <summary>
-            /// The pattern must match the whole value, so a BIC is accepted only as exactly 11
+            /// The pattern must match the whole value, so a BIC is accepted only as exactly 8 or 11
             /// letters or digits. A null or empty value skips this check.
             /// </summary>
             [DataMember]
-            [RegularExpression(@"[a-zA-Z0-9]{11}", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
+            [RegularExpression(@"[a-zA-Z0-9]{8}([a-zA-Z0-9]{3})?", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Required = false, Description = "BIC", Example = "BNPAFRPP")]
             public string bic { get; set; } = null;
             [DataMember]
@@ -71,7 +71,7 @@ namespace TorsaTo
             [SwaggerWcfProperty(Required = false, Description = "Branch name", Example = "BANQUE NATIONALE DE PARIS")]
             public string rs { get; set; } = null;
             [DataMember]
-            [RegularExpression(@"[a-zA-Z0-9]{11}", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
+            [RegularExpression(@"[a-zA-Z0-9]{8}([a-zA-Z0-9]{3})?", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Required = false, Description = "BIC", Example = "BNPAFRPP")]
             public string bic { get; set; } = null;
             [DataMember]
