@@ -322,8 +322,8 @@ namespace TorsaTo
 
             try
             {
-                // This operation is guarded by signatory right 6901.
-                if (!IsAllowedTo(rep.error, "SIGNADMSIGNATORY", _RIGHT_SIGNATURE_ADM_SIGNATORY_SETUP_ACCESS_))
+                // This operation is guarded by signatory update right 6904.
+                if (!IsAllowedTo(rep.error, "SIGNADMSIGNATORY", _RIGHT_SIGNATURE_ADM_SIGNATORY_SETUP_UPDATE_))
                     return rep;
 
                 string wdgreq = m_oJsonSerializer.Serialize(p_oReq);
@@ -351,8 +351,8 @@ namespace TorsaTo
 
             try
             {
-                // This operation is guarded by signatory right 6901.
-                if (!IsAllowedTo(rep.error, "SIGNADMSIGNATORY", _RIGHT_SIGNATURE_ADM_SIGNATORY_SETUP_ACCESS_))
+                // This operation is guarded by signatory update right 6904.
+                if (!IsAllowedTo(rep.error, "SIGNADMSIGNATORY", _RIGHT_SIGNATURE_ADM_SIGNATORY_SETUP_UPDATE_))
                     return rep;
 
                 string wdgreq = m_oJsonSerializer.Serialize(p_oReq);
