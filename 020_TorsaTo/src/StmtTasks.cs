@@ -1619,6 +1619,8 @@ namespace TorsaTo
                         {
                             m_dicoDematImpRpt[p_strWorkGroup].Remove(l_objRslt);
                         }
+                        l_strResponse = "";
+                        p_blnContinue = false;
                     }
                     l_objSQLRs.MoveNext();
                 }
