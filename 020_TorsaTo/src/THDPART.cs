@@ -59,6 +59,9 @@ namespace TorsaTo
         // Dictionary for widget info
         private static Dictionary<string, WidgetInfo> m_dicWidgetInfo = new Dictionary<string, WidgetInfo>();
 
+        // Lock for updating the widget info dictionary
+        private static readonly object m_objWidgetInfoLock = new object();
+
         // List of widgets
         private static string[] m_arrListWidget = new string[] { "THDPARTLIST" };
 
@@ -230,9 +233,18 @@ namespace TorsaTo
 
                 WidgetInfo widgetInfo = new WidgetInfo();
                 widgetInfo.DicoWidgetInfos = dicoWidgetInfos;
-                // Two concurrent first requests for the same workgroup can both reach this Add,
-                // and the second Add throws because the key already exists.
-                m_dicWidgetInfo.Add(m_strWebWorkgroup, widgetInfo);
+                // Two concurrent first requests for the same workgroup can both reach this point.
+                // Only the first one stores its entry, in a new copy of the dictionary, so readers
+                // never see a dictionary that is being changed.
+                lock (m_objWidgetInfoLock)
+                {
+                    if (!m_dicWidgetInfo.ContainsKey(m_strWebWorkgroup))
+                    {
+                        Dictionary<string, WidgetInfo> dicWidgetInfoCopy = new Dictionary<string, WidgetInfo>(m_dicWidgetInfo);
+                        dicWidgetInfoCopy.Add(m_strWebWorkgroup, widgetInfo);
+                        m_dicWidgetInfo = dicWidgetInfoCopy;
+                    }
+                }
 
                 // The remote session is closed only after the cache entry is added. An exception
                 // earlier in this block leaves it open and leaves no cache entry, so the next
@@ -471,6 +483,8 @@ namespace TorsaTo
 
             // parameters filter condition
             string whereClause = string.Format(@"WHERE VPNAME {0}", l_strOriginRights);
+            if (p_oReq.filter == null)
+                p_oReq.filter = new ThdPartListFilter();
             // Each filter is added only when it is non-null. An empty string still adds a LIKE
             // '%%' clause, which matches any non-null value.
             if (p_oReq.filter.searchlabel != null)
@@ -1455,12 +1469,19 @@ namespace TorsaTo
                 // The component imports from a file path, so the XML is written to a new temp file
                 // first.
                 var tmpFile = Path.GetTempFileName();
-                var xmlString = m_GetXMLFromObject(p_oReq.beneficiary_list, "beneficiary_list");
-                File.WriteAllText(tmpFile, xmlString);
+                try
+                {
+                    var xmlString = m_GetXMLFromObject(p_oReq.beneficiary_list, "beneficiary_list");
+                    File.WriteAllText(tmpFile, xmlString);
 
-                // The counters are written straight into the reply fields through ref, so the
-                // reply carries the component's counts.
-                l_objBenef.ImportBenef(ref l_oRep.iNbOfCrea, ref l_oRep.iNbOfMod, ref withoutErr, tmpFile, l_SDPPW.FourEyesThdpartlist);
+                    // The counters are written straight into the reply fields through ref, so the
+                    // reply carries the component's counts.
+                    l_objBenef.ImportBenef(ref l_oRep.iNbOfCrea, ref l_oRep.iNbOfMod, ref withoutErr, tmpFile, l_SDPPW.FourEyesThdpartlist);
+                }
+                finally
+                {
+                    File.Delete(tmpFile);
+                }
 
                 // The success message includes the creation and modification counts. For example,
                 // 3 created and 2 modified give a message formatted with (product, 3, 2).
