@@ -186,12 +186,12 @@ namespace TorsaTo
             [DataMember]
             [RegularExpression("[\\d]{1,3}", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Example = "0", Description = "Keep received files for (days) : 30 (default)")]
-            public String dayrecv { get; set; } = "10";
+            public String dayrecv { get; set; } = "30";
 
             [DataMember]
             [RegularExpression("[\\d]{1,3}", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
             [SwaggerWcfProperty(Example = "0", Description = "Keep sent files for (days) : 30 (default)")]
-            public String dayemit { get; set; } = "10";
+            public String dayemit { get; set; } = "30";
 
             [DataMember]
             [RegularExpression("[\\d]{1,3}", ErrorMessage = "Value is not allowed for attribute '{0}'.")]
