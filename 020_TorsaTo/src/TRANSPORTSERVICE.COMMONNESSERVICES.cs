@@ -79,7 +79,7 @@ namespace TorsaTo
 							if (oBoard.id == null)
 							{
 								oBoard.id = oAdoRst["ID_DASHB"].ToString();
-								oBoard.description = oAdoRst["LABEL_DASHB"].Trim();
+								oBoard.description = oAdoRst["LABEL_DASHB"].ToString().Trim();
 								oBoard.isdefault = oAdoRst["DEFAULT_DASHB"].ToString();
 							}
 							string strWidgetValue;
@@ -88,7 +88,7 @@ namespace TorsaTo
 							if (!DBNull.Value.Equals(oAdoRst["TSHORT"]))
 								strWidgetValue = oAdoRst["TSHORT"].ToString();
 							else
-								strWidgetValue = oAdoRst["TVARCHAR"];
+								strWidgetValue = oAdoRst["TVARCHAR"].ToString();
 							string strDataName = oAdoRst["DATANAME_DASHBDATA"].ToString().Trim();
 							#region switch (strDataName)
 							// Unknown data names are ignored. When a name repeats within a board,
