@@ -1473,8 +1473,9 @@ namespace TorsaTo.Service
          protected override void OnStart(string[] args)
         {
              
-            // Any exception is caught and written to the console only. The remaining steps after
-            // the failing one, including opening endpoints, are skipped.
+            // Any exception is caught and written to the console. When running as a service it is
+            // also written to the event log and rethrown, so the start fails. The remaining steps
+            // after the failing one, including opening endpoints, are skipped.
             try
             {
 
@@ -1978,19 +1979,34 @@ namespace TorsaTo.Service
             }
             catch (System.TimeoutException timeoutException)
             {
-                // Console.ReadLine keeps the message visible when running with "noservice". The
-                // same call is also reached when running as a service.
+                // Console.ReadLine keeps the message visible when running with "noservice". When
+                // running as a service, the error is logged and rethrown before that call.
                 Console.WriteLine(timeoutException.Message);
+                if (!Environment.UserInteractive)
+                {
+                    this.EventLog.WriteEntry(timeoutException.ToString(), EventLogEntryType.Error);
+                    throw;
+                }
                 Console.ReadLine();
             }
             catch (CommunicationException communicationException)
             {
                 Console.WriteLine(communicationException.Message);
+                if (!Environment.UserInteractive)
+                {
+                    this.EventLog.WriteEntry(communicationException.ToString(), EventLogEntryType.Error);
+                    throw;
+                }
                 Console.ReadLine();
             }
             catch (Exception ex)
             {
                 Console.WriteLine("OnStart error : HResult = [" + ex.HResult.ToString() + "] ,Message = [" + ex.Message + "], StackTrace = [" + ex.StackTrace + "]");
+                if (!Environment.UserInteractive)
+                {
+                    this.EventLog.WriteEntry("OnStart error : HResult = [" + ex.HResult.ToString() + "] ,Message = [" + ex.Message + "], StackTrace = [" + ex.StackTrace + "]", EventLogEntryType.Error);
+                    throw;
+                }
                 Console.ReadLine();
 
             }
