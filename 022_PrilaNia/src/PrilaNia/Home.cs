@@ -87,9 +87,10 @@ namespace PrilaNia
             }
 
             WebOperationContext.Current.OutgoingResponse.StatusCode = HttpStatusCode.Found;
+            // The user stays URL-encoded, as the services that read SageUser decode it.
             WebOperationContext.Current.OutgoingResponse.Headers.Add("SageUser", pairs["redirectusr"]);
-            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageWkGrp", pairs["redirectwkgrp"]);
-            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageAuth", pairs["redirectauth"]);
+            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageWkGrp", WebUtility.UrlDecode(pairs["redirectwkgrp"]));
+            WebOperationContext.Current.OutgoingResponse.Headers.Add("SageAuth", WebUtility.UrlDecode(pairs["redirectauth"]));
 
             WebOperationContext.Current.OutgoingResponse.Headers.Add("Location", websitehost + "/SCPS/index.html");
         }
