@@ -21,6 +21,8 @@ namespace PrilaNia
 
   public partial class Rights : IRights
   {
+    // Data version of the cached user list, kept per web workgroup.
+    private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, object> s_userListDataVersions = new System.Collections.Concurrent.ConcurrentDictionary<string, object>();
 
     /// <summary>
     /// Returns one site by code with its member user names. Refuses unless the caller is a
@@ -515,10 +517,11 @@ namespace PrilaNia
 
         UMAPIDatabase l_db = new UMAPIDatabase();
         l_db.Workgroup = this.m_oLoggedUser.Workgroup;
-        // A cached list is reused only when this workgroup has an entry and the stored data
-        // version equals the database's current one. Debug mode always rebuilds and never writes
+        // A cached list is reused only when this workgroup has an entry and this workgroup's stored
+        // data version equals the database's current one. Debug mode always rebuilds and never writes
         // to the cache.
-        if (CacheInfos.hashUsers.ContainsKey(m_strWebWorkgroup) && l_db.UMAPIDataVersion == CacheInfos.dataversion && !Debug)
+        object l_cachedVersion;
+        if (CacheInfos.hashUsers.ContainsKey(m_strWebWorkgroup) && s_userListDataVersions.TryGetValue(m_strWebWorkgroup, out l_cachedVersion) && object.Equals(l_cachedVersion, l_db.UMAPIDataVersion) && !Debug)
         {
           data_out.users = (User[])CacheInfos.hashUsers[m_strWebWorkgroup];
         }
@@ -535,6 +538,7 @@ namespace PrilaNia
               CacheInfos.hashUsers.Add(m_strWebWorkgroup, data_out.users);
             // The version is stored after the list, so it describes the data that was just read.
             CacheInfos.dataversion = l_db.UMAPIDataVersion;
+            s_userListDataVersions[m_strWebWorkgroup] = CacheInfos.dataversion;
           }
         }
         // These flags only add the global profile and site lists. They do not affect the per-user
