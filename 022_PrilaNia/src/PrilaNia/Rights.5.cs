@@ -95,7 +95,8 @@ namespace PrilaNia
                     data.rules.iAccountsMinPasswordLength = pwdPolicy.AccountsMinPasswordLength;
                     data.rules.iAccountsCheckPasswordsHistoryLength = pwdPolicy.AccountsCheckPasswordsHistoryLength;
                     data.rules.bAccountsCheckPasswordsDifferFromUserName = pwdPolicy.AccountsCheckPasswordsDifferFromUserName;
-                    data.rules.sAccountsDefaultPassword = pwdPolicy.AccountsDefaultPassword;
+                    if (m_oLoggedUser.SecurityLevel == UmapiEnums.UmapiSecurityLevelEnum.SecurityLevelWork && (this.m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)Rights._RIGHT_USERS_CREATE_) || this.m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)Rights._RIGHT_USERS_UPDATE_)))
+                        data.rules.sAccountsDefaultPassword = pwdPolicy.AccountsDefaultPassword;
 
                     data.rules.bActivateUsers = pwdPolicy.ActivateUsers;
                     data.rules.bActivateSites = pwdPolicy.ActivateSites;
