@@ -154,9 +154,9 @@ namespace PrilaNia
                             bool l_UserNotFound = false;
                             UMAPIUser l_UserInProfile = (UMAPIUser)users[j];
                             if (oneRight.ProfileType == UmapiEnums.UmapiUserProfileTypeEnum.enumProfileNormal || oneRight.ProfileType == UmapiEnums.UmapiUserProfileTypeEnum.enumProfileDeposit) 
-                                l_UserNotFound = !UsersGrp.Contains(l_UserInProfile.Code);
+                                l_UserNotFound = !UsersGrp.Contains(l_UserInProfile.Code, StringComparer.OrdinalIgnoreCase);
                             else
-                                l_UserNotFound = UsersGrp.FindIndex(grpUser => grpUser.Split('µ')[0] == l_UserInProfile.Code) == -1;
+                                l_UserNotFound = UsersGrp.FindIndex(grpUser => String.Compare(grpUser.Split('µ')[0], l_UserInProfile.Code, true) == 0) == -1;
 
                             if (l_UserNotFound)
                             {                                
@@ -523,7 +523,7 @@ namespace PrilaNia
         /// <summary>
         /// Each workgroup is handled on its own. A failure in SyncProfile does not stop SyncSite,
         /// and a failure in one workgroup does not stop the others. The outer catch is reached only
-        /// for errors in setup, in loading a workgroup's user, or in CloseSession.
+        /// for errors in setup or in CloseSession.
         /// </summary>
         public void SyncProfileAndSite()
         {
@@ -557,9 +557,18 @@ namespace PrilaNia
                         oTUsers.CopyWorkgroupInfos(oRemoteUser);
                         // Loads SyncProfileSiteUser from the workgroup database so later calls act
                         // with that user's connection. If that user is missing, indexing [0]
-                        // throws, and the exception ends the whole loop through the outer catch.
-                        oTUsers.OpenSingleUser(oRemoteUser.Database, oRemoteUser, SyncProfileSiteUser);
-                        oRemoteUser = (UMAPIUser)oTUsers[0];
+                        // throws, and only this workgroup is skipped.
+                        try
+                        {
+                            oTUsers.OpenSingleUser(oRemoteUser.Database, oRemoteUser, SyncProfileSiteUser);
+                            oRemoteUser = (UMAPIUser)oTUsers[0];
+                        }
+                        catch (Exception ex)
+                        {
+                            if (Debug)
+                                Console.WriteLine("SyncProfileAndSite load user error for workgroup {" + oRemoteUser.Workgroup + "}: HResult = [" + ex.HResult.ToString() + "] ,Message = [" + ex.Message + "], StackTrace = [" + ex.StackTrace + "]");
+                            continue;
+                        }
                         oRemoteUser.CopyWorkgroupInfos(oTUsers);
 
                         try
