@@ -586,7 +586,7 @@ namespace PrilaNia {
             if (data_in.iAuditType < 0 || data_in.iAuditType > 5)
                 throw new Exception ("Not implemented");
 
-            string sAuditType, sMsgAudit;
+            string sAuditType, sMsgAudit = "";
             switch (data_in.iAuditType) {
                 case 1:
                     sAuditType = "Users";
@@ -607,9 +607,9 @@ namespace PrilaNia {
                     sAuditType = "System";
                     break;
             }
-            sMsgAudit = String.Format (UMAPIException.resourceManager.GetString (String.Format ("Audit.UMAPIExport{0}AuditOlderThan", sAuditType), m_iAuditLang), DateTime.ParseExact (data_in.filters [0].value, "yyyy-MM-dd", CultureInfo.InvariantCulture).ToShortDateString ());
-
             try {
+                sMsgAudit = String.Format (UMAPIException.resourceManager.GetString (String.Format ("Audit.UMAPIExport{0}AuditOlderThan", sAuditType), m_iAuditLang), DateTime.ParseExact (data_in.filters [0].value, "yyyy-MM-dd", CultureInfo.InvariantCulture).ToShortDateString ());
+
                 // Niveau de l'utilisateur
                 if (m_oLoggedUser.SecurityLevel != UmapiEnums.UmapiSecurityLevelEnum.UmapiSecurityLevelPowerUser) {
                     m_oLoggedUser.SystemAudit.AddSystemErrorLog (String.Format ("{0} : {1}", sMsgAudit, _LEVEL_ERROR_MSG_));
@@ -620,11 +620,11 @@ namespace PrilaNia {
                     return streamRetmtExport;
                 }
 
-                if (data_in.iAuditType < 3) {
+                if (data_in.iAuditType <= 5) {
                     // Type et droit de l'utilisateur
                     int nRight = data_in.iAuditType == 0 ? _RIGHT_AUDITS_SYSTEM_EXPORT_ :
                                 (data_in.iAuditType == 1 ? _RIGHT_AUDITS_USERS_EXPORT_ :
-                                (data_in.iAuditType == 2 ? _RIGHT_AUDITS_DATABASE_EXPORT_ :
+                                (data_in.iAuditType == 2 ? _RIGHT_AUDITS_DATABASE_EXPORT_ : data_in.iAuditType <= 5 ? _RIGHT_AUDITS_EXPORT_ :
                                 (data_in.iAuditType == 10 ? _RIGHT_AUDITS_STATEMENTS_ACCOUNTS_EXPORT_ :
                                 (data_in.iAuditType == 11 ? _RIGHT_AUDITS_STATEMENTS_INTRADAY_EXPORT_ :
                                 (data_in.iAuditType == 12 ? _RIGHT_AUDITS_STATEMENTS_OPERATIONS_EXPORT_ :
@@ -703,7 +703,7 @@ namespace PrilaNia {
             RetourAuditDelete retour = new RetourAuditDelete ();
             retour.error = new Erreur ();
 
-            string sAuditType, sMsgAudit;
+            string sAuditType, sMsgAudit = "";
             switch (data_in.iAuditType) {
                 case 1:
                     sAuditType = "Users";
@@ -724,9 +724,9 @@ namespace PrilaNia {
                     sAuditType = "System";
                     break;
             }
-            sMsgAudit = String.Format (UMAPIException.resourceManager.GetString (String.Format ("Audit.UMAPIDelete{0}AuditOlderThan", sAuditType), m_iAuditLang), DateTime.ParseExact (data_in.filters [0].value, "yyyy-MM-dd", CultureInfo.InvariantCulture).ToShortDateString ());
-
             try {
+                sMsgAudit = String.Format (UMAPIException.resourceManager.GetString (String.Format ("Audit.UMAPIDelete{0}AuditOlderThan", sAuditType), m_iAuditLang), DateTime.ParseExact (data_in.filters [0].value, "yyyy-MM-dd", CultureInfo.InvariantCulture).ToShortDateString ());
+
                 // Niveau de l'utilisateur
                 if (m_oLoggedUser.SecurityLevel != UmapiEnums.UmapiSecurityLevelEnum.UmapiSecurityLevelPowerUser) {
                     m_oLoggedUser.SystemAudit.AddSystemErrorLog (String.Format ("{0} : {1}", sMsgAudit, _LEVEL_ERROR_MSG_));
@@ -735,11 +735,11 @@ namespace PrilaNia {
                     return retour;
                 }
 
-                if (data_in.iAuditType < 3) {
+                if (data_in.iAuditType <= 5) {
                     // Type et droit de l'utilisateur
                     int nRight = data_in.iAuditType == 0 ? _RIGHT_AUDITS_SYSTEM_DELETE_ :
                                 (data_in.iAuditType == 1 ? _RIGHT_AUDITS_USERS_DELETE_ :
-                                (data_in.iAuditType == 2 ? _RIGHT_AUDITS_DATABASE_DELETE_ :
+                                (data_in.iAuditType == 2 ? _RIGHT_AUDITS_DATABASE_DELETE_ : data_in.iAuditType <= 5 ? _RIGHT_AUDITS_DELETE_ :
                                 (data_in.iAuditType == 10 ? _RIGHT_AUDITS_STATEMENTS_ACCOUNTS_DELETE_ :
                                 (data_in.iAuditType == 11 ? _RIGHT_AUDITS_STATEMENTS_INTRADAY_DELETE_ :
                                 (data_in.iAuditType == 12 ? _RIGHT_AUDITS_STATEMENTS_OPERATIONS_DELETE_ :
