@@ -655,8 +655,19 @@ namespace PrilaNia.Service
                 {
                     return;
                 }
-                // An exception from the task is not caught here and ends this thread.
-                oTasks.UmAuditDelete(m_iUmAuditDeleteDays);
+                // An exception from the task is logged and the loop waits for the next run.
+                try
+                {
+                    oTasks.UmAuditDelete(m_iUmAuditDeleteDays);
+                }
+                catch (System.Exception e)
+                {
+                    using (EventLog myLog = new EventLog("Application"))
+                    {
+                        myLog.Source = "Application";
+                        myLog.WriteEntry("ERROR UmAuditDelete SCPS : HResult = [" + e.HResult.ToString() + "] ,Message = [" + e.Message + " " + (e.InnerException != null ? e.InnerException.Message : "") + "], StackTrace = [" + e.StackTrace + "]", EventLogEntryType.Error);
+                    }
+                }
             }
         }
 
