@@ -29,16 +29,16 @@ namespace BackEnd.Tests
         }
 
         // Runs IMPSTMT.RunJsonToDatabase as the statement worker does and returns the report file.
-        static string Import(string account, decimal closing, int mode, string product)
+        static string Import(string account, decimal closing, int mode, string product, string json = null, int type = 1)
         {
             string dir = Path.Combine(Path.GetTempPath(), "bkstmt-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "stmt.json"), StatementJson(account, closing));
+            File.WriteAllText(Path.Combine(dir, "stmt.json"), json ?? StatementJson(account, closing));
             IMPSTMT imp = new IMPSTMT();
             imp.DsnFiType = 1;
             imp.DsnFi = Dsn;
             imp.Product = product;
-            Hashtable job = new Hashtable { { "IDJOB", "T" + account }, { "STMTTYPE", 1 }, { "STMTMODE", mode }, { "STMTFORMAT", "MT940" },
+            Hashtable job = new Hashtable { { "IDJOB", "T" + account }, { "STMTTYPE", type }, { "STMTMODE", mode }, { "STMTFORMAT", "MT940" },
                 { "STMTOUTFILE", Path.Combine(dir, "stmt.json") }, { "STMTCONTINUITY", 0 }, { "STMTINTEGRITY", 1 }, { "STMTANTILAUNDERING", 0 }, { "STMTMANDATE", 0 } };
             imp.RunJsonToDatabase(job, Path.Combine(dir, "stmt.rpt"));
             return File.ReadAllText(Path.Combine(dir, "stmt.rpt"));
@@ -108,6 +108,49 @@ namespace BackEnd.Tests
             string again = Import(account, 1150.50m, 2, "PRODUCT2");
             Assert.Contains("\"nbrstmtrejected\": \"1\"", again);
             Assert.Contains("IMPORT_ERROR_1", again);
+        }
+
+        [Fact]
+        public void StatementFileInAFolderWithASpaceIsConverted()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bkstmt " + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "stmt.940"), ":20:STMT1\r\n:25:BNPAFRPP/30001\r\n");
+            IMPSTMT imp = new IMPSTMT();
+            imp.DsnFi = Dsn;
+            Hashtable job = new Hashtable { { "STMTTYPE", 1 }, { "STMTFORMAT", "MT940" }, { "STMTINFILE", Path.Combine(dir, "stmt.940") }, { "STMTOUTFILE", Path.Combine(dir, "stmt.json") } };
+            string trace = "", error = "";
+            imp.RunStmtFileToJson(job, ref trace, ref error);
+            Assert.True(string.IsNullOrEmpty(error), error);
+            Assert.True(File.Exists(Path.Combine(dir, "stmt.json")));
+        }
+
+        [Fact]
+        public void IntradayAvailableBalanceIsKeptToItsOwnReport()
+        {
+            string withBalance = NewAccount(), without = NewAccount();
+            Func<string, string, string> report = (account, balance) => "{\"ReportLocalAccountId\":\"" + account + "\",\"ReportAccountOwner\":\"ACME\",\"ReportBICAccount\":\"BNPAFRPP\"," +
+                "\"AccountCurrency\":\"EUR\",\"CreationDateTime\":\"2024-03-06T08:00:00\"," + balance + "\"Entry\":[{\"ReportEntryId\":1,\"Amount\":10.50,\"Currency\":\"EUR\"," +
+                "\"CreditIndicator\":true,\"Reference\":\"R1\",\"BookingDateTime\":\"2024-03-06T00:00:00\",\"ValueDateTime\":\"2024-03-06T00:00:00\"}]}";
+            // Only the first report carries a closing available (CLAV) balance.
+            string json = "{\"Report\":[" + report(withBalance, "\"Balance\":[{\"BalanceType\":\"CLAV\",\"BalanceAmount\":500.00,\"BalanceCurrency\":\"EUR\"," +
+                "\"BalanceCreditIndicator\":true,\"BalanceDatetime\":\"2024-03-06T00:00:00\"}],") + "," + report(without, "") + "]}";
+            Assert.Contains("\"nbrstmtcreated\": \"2\"", Import(withBalance, 0, 1, "PRODUCT1", json, 2));
+            const string sql = "SELECT SOLDE_VALEUR FROM DTSPAYCPTE WHERE COMPTE = ?";
+            Assert.Equal(500m, decimal.Parse(Assert.Single(PrilaNiaFixture.Column(Dsn, sql, new object[] { withBalance }))));
+            Assert.Equal("", Assert.Single(PrilaNiaFixture.Column(Dsn, sql, new object[] { without })));
+        }
+
+        [Fact]
+        public void StatementAfterARejectedOneInTheSameFileIsImported()
+        {
+            string account = NewAccount();
+            // The first statement's amount cannot be read, so that statement alone is rejected.
+            string first = StatementJson(NewAccount(), 1150.50m).Replace("\"Amount\":200.50", "\"Amount\":\"n/a\"");
+            string json = first.Substring(0, first.Length - 2) + "," + StatementJson(account, 1150.50m).Substring("{\"Statement\":[".Length);
+            Assert.Contains("\"nbrstmtcreated\": \"1\", \"nbrstmtrejected\": \"1\"", Import(account, 1150.50m, 1, "PRODUCT1", json));
+            int count = 0;
+            Assert.NotNull(Balance(account, ref count));
         }
     }
 }
