@@ -268,5 +268,36 @@ namespace BackEnd.Tests
                 Assert.Equal("/SCASServer/initsecretcode", server.Received.Last().Key.Url.AbsolutePath);
             }
         }
+
+        // A wrong two-factor code is told and the dialog stays open for another try; the right one confirms it.
+        [Fact]
+        public void AWrongTwoFactorCodeLeavesTheDialogOpenForAnotherTry()
+        {
+            using (var server = new FakeScas((path, body) =>
+                path == "/SCASServer/verifycode" ? "{\"error\":{\"number\":0},\"valid\":\"" + (body.Contains("123456") ? "1" : "0") + "\"}"
+                : "{\"error\":{\"number\":404,\"description\":\"unknown " + path + "\"}}"))
+            {
+                Assembly library = typeof(BelmeMexClient).Assembly;
+                object builder = Activator.CreateInstance(library.GetType("Belmemex.client.BelmeMexClientRequestBuilder"));
+                builder.GetType().GetProperty("Token").SetValue(builder, new Token { SageAuth = "TOKEN-6", SageUsr = "ADMIN", SageWkGrp = "WG1" });
+                using (var twoFactor = (Form)Activator.CreateInstance(library.GetType("Belmemex.client.FormTwoFactorAuth"),
+                    "ADMIN", "WG1", "TOKEN-6", "2", "Product", "Tests", builder))
+                {
+                    twoFactor.Show();
+                    using (var driver = new DialogDriver(new Dictionary<string, Action<Form>>()))
+                    {
+                        DialogDriver.Find(twoFactor, "txtTwoFactorCode").Text = "654321";
+                        ((Button)DialogDriver.Find(twoFactor, "buttonOK")).PerformClick();
+                        Assert.Equal(DialogResult.None, twoFactor.DialogResult);
+                        Assert.Equal(new[] { "MessageBoxForm", "Double factor authentication: OK" }, driver.Seen);
+
+                        DialogDriver.Find(twoFactor, "txtTwoFactorCode").Text = "123456";
+                        ((Button)DialogDriver.Find(twoFactor, "buttonOK")).PerformClick();
+                        Assert.Equal(DialogResult.OK, twoFactor.DialogResult);
+                    }
+                }
+                Assert.Equal(new[] { "/SCASServer/verifycode", "/SCASServer/verifycode" }, server.Received.Select(r => r.Key.Url.AbsolutePath).ToArray());
+            }
+        }
     }
 }
