@@ -200,6 +200,32 @@ namespace BackEnd.Tests
             Assert.Equal(new[] { "StartObject:", "PropertyName:ref", "String:P1", "PropertyName:amounts", "StartArray:", "Float:12.5", "Integer:3", "EndArray:", "EndObject:" }, tokens);
         }
 
+        // A library config without the log entry (it is optional) still makes a client that logs in.
+        [Fact]
+        public void AConfigWithoutTheLogEntryStillLogsIn()
+        {
+            string config = typeof(BelmeMexClient).Assembly.Location + ".config";
+            string saved = File.ReadAllText(config);
+            try
+            {
+                var xml = XDocument.Parse(saved);
+                xml.Descendants("add").Single(a => (string)a.Attribute("key") == "log").Remove();
+                xml.Save(config);
+                using (var scas = new FakeScas((path, body) =>
+                    path == "/SCASServer/login" ? "{\"error\":{\"number\":0},\"authorization\":\"TOKEN-3\",\"twofactorauth\":\"0\"}"
+                    : "{\"error\":{\"number\":0}}"))
+                {
+                    var client = new BelmeMexClient();
+                    client.DoLogin(new LoginReq { mode = LoginMode.STANDARD_AUTH, workgroup = "WG1", user = "ADMIN", password = "pw" });
+                    Assert.Equal("TOKEN-3", ((Token)client.Token).SageAuth);
+                }
+            }
+            finally
+            {
+                File.WriteAllText(config, saved);
+            }
+        }
+
         [Fact]
         public void ACallBeforeLoginIsRefusedWithoutReachingTheServer()
         {
