@@ -91,6 +91,14 @@ namespace BackEnd.Tests
             // A number that is not one is refused.
             Assert.Throws<Exception>(() => DbFilterClause.ToString(new List<FilterCondition> { new FilterCondition { field = "amount", op = "eq", values = new[] { "1 OR 1=1" } } }, new DateFilter()));
         }
+
+        [Fact]
+        public void SeveralDatesBecomeAListOfDates()
+        {
+            var conditions = new List<FilterCondition> { new FilterCondition { field = "date", op = "eq", values = new[] { "2024-03-01", "2024-03-02" } } };
+            Assert.Equal(" AND BOOKINGDATETIME IN (CONVERT(DATETIME,'2024-03-01 00:00:00', 102),CONVERT(DATETIME,'2024-03-02 00:00:00', 102))",
+                DbFilterClause.ToString(conditions, new DateFilter { dsnType = DsnType.MYSQL }));
+        }
     
         internal const string Workgroup = "WKGRP";
 
