@@ -59,6 +59,32 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void InsertTriggerDeclaresAnIntColumnWithoutALength()
+        {
+            string strTab = "QTY" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            Connection l_oCnx = new Connection();
+            l_oCnx.Open(Dsn, "", "", -1);
+            Command l_oCmd = new Command();
+            l_oCmd.ActiveConnection = l_oCnx;
+            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("SRCTAB", DataTypeEnum.adVarWChar, ParameterDirectionEnum.adParamInput, 64, strTab));
+            object l_oAffected;
+            try
+            {
+                l_oCmd.CommandText = "INSERT INTO DTSSYNCMAPPING VALUES (?, 1, 'STOCK', 'QTY', 'int', 4, 'QTE', 4, '1', '1', 'NO', NULL, NULL)";
+                l_oCmd.Execute(out l_oAffected, Type.Missing, -1);
+                string[] lines = Script(strTab, (sql, rs, sw) => sql.TriggerBodyInsert(strTab, ref rs, ref sw, "dbo"));
+
+                Assert.Contains("DECLARE @" + strTab + "_QTY int", lines);
+            }
+            finally
+            {
+                l_oCmd.CommandText = "DELETE FROM DTSSYNCMAPPING WHERE SRCTAB = ?";
+                l_oCmd.Execute(out l_oAffected, Type.Missing, -1);
+                l_oCnx.Close();
+            }
+        }
+
+        [Fact]
         public void MigrationProcedureWritesOneLoggedInsertPerTargetTable()
         {
             string[] lines = Script("ACCOUNT", (sql, rs, sw) =>
