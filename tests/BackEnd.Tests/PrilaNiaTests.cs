@@ -337,6 +337,13 @@ namespace BackEnd.Tests
             Assert.Equal(0, m_oSrv.PostJson("Traces/auditcount", new { iAuditType = 5, filters = lstFilter })["iCount"]);
         }
 
+        // A purge without its date filter answers an error.
+        [Fact]
+        public void AuditPurgeWithoutFiltersAnswersAnError()
+        {
+            Assert.NotEqual(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Traces/auditdelete", new { iAuditType = 5 })));
+        }
+
         [Fact]
         public void ConnectionStringComesEncryptedWithTheCallersKey()
         {
