@@ -78,5 +78,25 @@ namespace BackEnd.Tests
             Assert.Equal("Tehran", entry.addresslist.Single().city);
             Assert.Equal("1 Main St", entry.addresslist.Single().address);
         }
+
+        [Fact]
+        public void OfacAddressFiltersFindTheEntryOfTheListHoldingTheAddress()
+        {
+            var user = new UMAPILib.UMAPIUser { Workgroup = CommonLibTests.Workgroup, Code = "ADMIN" };
+            int id = new Random().Next(1000000, 2000000000);
+            string name = "N" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            Exec("INSERT INTO DTSAFOFACSDNENTRY (SDNUID, LIST, LASTNAME, FIRSTNAME, SDNTYPE) VALUES (?, 'SDN', ?, NULL, 'Entity'), (?, 'CONS', ?, NULL, 'Entity')", id, name, id, name);
+            Exec("INSERT INTO DTSAFOFACSDNADDRESSLIST (SDNUID, LIST, ADDRESS1, CITY, COUNTRY) VALUES (?, 'SDN', '1 Main St', 'Tehran', 'Iran'), (?, 'CONS', '2 Side St', 'Damascus', 'Syria')", id, id);
+
+            // The same number in two lists: each address belongs to the entry of its own list.
+            int total = -1;
+            var page = new OfficialExclude.Ofacsqlparams { sortedColumn = "LIST", sortOrder = "asc", pageSize = 10, currentPage = 1, bGetCount = true,
+                filter = new OfficialExclude.Ofacsqlfilter { searchname = name, searchcountry = "Iran" } };
+            Assert.Equal("SDN", OfficialExclude.OfacIdentityList(user, page, ref total).Single().list);
+            Assert.Equal(1, total);
+            page.filter.searchcountry = null;
+            page.filter.searchcity = "Damascus";
+            Assert.Equal("CONS", OfficialExclude.OfacIdentityList(user, page, ref total).Single().list);
+        }
     }
 }
