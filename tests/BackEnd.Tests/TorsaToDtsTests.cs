@@ -254,6 +254,16 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void ApifmtWorkAddWithoutTasksAddsTheWork()
+        {
+            Catalogue("J4PROD", "J4PROJ", "J4WORK");
+            string strWork = "J4" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+            Assert.Equal(0, TorsaToFixture.Error(m_oSrv.Post("DTS/apifmtworkadd", new { product = "J4PROD", project = "J4PROJ", work = new { code = strWork, name = "Work", version = "1.0.0", worktype = 0 } })));
+            var oWork = (Dictionary<string, object>)m_oSrv.Post("DTS/apifmtworkdata", new { product = "J4PROD", project = "J4PROJ", work = strWork })["work"];
+            Assert.Equal(strWork, (string)oWork["code"]);
+        }
+
+        [Fact]
         public void ApifmtFollowWorkOfAnUnknownRequestAnswersError1()
         {
             m_oSrv.Grant(6120, true);
