@@ -262,6 +262,26 @@ namespace BackEnd.Tests
             Assert.Equal(iJobs, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM DTSPAYJOB")));
         }
 
+        // A transaction list posted for control in JSON by the id of its file alone is queued as a
+        // control job of its provider.
+        [Fact]
+        public void PayPostTrnToCtrlQueuesAJobForAFileIdAlone()
+        {
+            m_oSrv.Grant(6221, true);
+            var oRep = m_oSrv.Post("DTSPAY/payposttrntoctrl", new { fileid = Guid.NewGuid().ToString().ToUpper(), origin = "TPTEST", mode = "1", format = "JSON", provider = "0" });
+            string strIdJob = oRep["idjob"] as string;
+            try
+            {
+                Assert.True(TorsaToFixture.Error(oRep) == 0, TorsaToFixture.Description(oRep));
+                Assert.Equal("TRUSTPAIR", Convert.ToString(Scalar("SELECT PROVIDER FROM DTSAFJOB WHERE IDJOB = ? AND JOBSTATUS = 0", strIdJob)));
+            }
+            finally
+            {
+                if (!string.IsNullOrEmpty(strIdJob))
+                    Sql("DELETE FROM DTSAFJOB WHERE IDJOB = ?", strIdJob);
+            }
+        }
+
         // Origins tied to one of the user's profiles are out of reach of the SELFWORKING widget:
         // no workflow is created for them (the transaction is rolled back) nor changed; and
         // without the activation policy no workflow is activated.
