@@ -230,6 +230,23 @@ namespace BackEnd.Tests
             Assert.DoesNotContain(strE2E, oData("CREDIT", DateTime.Now.AddMinutes(1).ToString("yyyy-MM-dd HH:mm:ss")));
         }
 
+        // A notification without movement (its one entry the _NO_MVT_SAGE_ placeholder) is listed
+        // among the types of its day with a zero total.
+        [Fact]
+        public void NotificationTypesListANotificationWithoutMovement()
+        {
+            string strAccount = "3100" + Math.Abs(Guid.NewGuid().GetHashCode()).ToString("D10") + Math.Abs(Guid.NewGuid().GetHashCode() % 1000000).ToString("D6");
+            Import("{\"Notification\":[{\"NotificationId\":8,\"NtfLocalAccountId\":\"" + strAccount + "\",\"IBANAccountId\":\"FR76" + strAccount + "\",\"NtfBICAccount\":\"BNPAFRPP\",\"NtfAccountOwner\":\"ACME\",\"CreationDateTime\":\"2024-03-05T08:00:00\",\"Entry\":[" +
+                "{\"NotificationEntryId\":1,\"Amount\":0,\"Currency\":\"EUR\",\"CreditIndicator\":true,\"BTCInternalCode\":\"_NO_MVT_SAGE_\",\"Reference\":\"_NO_MVT_SAGE_\",\"BookingDateTime\":\"2024-03-05T00:00:00\"}]}]}", "3");
+
+            m_oSrv.Grant(6422, true);
+            var oRep = m_oSrv.Post("DTSBKSTMT/operationnotificationstypes", new { bGetCount = true, filter = new { origin = "STMTSTORE", account = strAccount, accountcurr = "EUR", creationdate = "2024-03-05" } });
+            Ok(oRep);
+            var oType = ((ArrayList)oRep["operationnotificationlist"]).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal("0.00", oType["total"]);
+            Assert.Equal(0, oType["nbope"]);
+        }
+
         [Fact]
         public void AfUnListFindsASanctionedIdentityByName()
         {
@@ -337,6 +354,25 @@ namespace BackEnd.Tests
             }
         }
 
+        // A list request without its optional filter lists the third parties unfiltered.
+        [Fact]
+        public void ThirdPartyListWithoutAFilterListsTheThirdParties()
+        {
+            foreach (int iRight in new[] { 6382, 6383 })
+                m_oSrv.Grant(iRight, true);
+            string strCode = "T" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            try
+            {
+                Ok(m_oSrv.Post("DTSTHDPART/thdpartcreate", ThdPart(strCode, "Delta Supplies", "FR7630004000031234567890143")));
+                Assert.Contains(strCode, Codes(m_oSrv.Post("DTSTHDPART/thdpartlist", new { })));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSPAYBENEFCPTE WHERE BENEF_NAME = ?", strCode);
+                Sql("DELETE FROM DTSPAYBENEF WHERE BENEF_NAME = ?", strCode);
+            }
+        }
+
         [Fact]
         public void ThirdPartyChangesNeedTheirRightAStoreOfThePartiesAndUnderFourEyesAnotherUser()
         {
@@ -386,6 +422,26 @@ namespace BackEnd.Tests
                 Assert.Equal(new[] { "Water bill/0" }, oLabels());
                 Ok(m_oSrv.Post("DTSAF/mandatedelete", new { identitieslist = new[] { new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456" } } }));
                 Assert.Empty(oLabels());
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFWHITEMANDAT WHERE REFERENCE = ?", strRum);
+            }
+        }
+
+        [Fact]
+        public void MandateListWithoutAFilterListsTheMandates()
+        {
+            foreach (int iRight in new[] { 6341, 6342 })
+                m_oSrv.Grant(iRight, true);
+            string strRum = "RUM" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            try
+            {
+                Ok(m_oSrv.Post("DTSAF/mandatecreate", new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456", label = "Gas", payename = "Gas Co", payeurname = "ACME",
+                    datesign = "01/15/2024", datebegin = "02/01/2024", dateend = "12/31/2026", recurrence = "1", amountmin = 10, amountmax = 200 }));
+                var oRep = m_oSrv.Post("DTSAF/mandatelist", new { });
+                Ok(oRep);
+                Assert.Contains(strRum, ((ArrayList)oRep["mandatelist"]).Cast<Dictionary<string, object>>().Select(m => ((string)m["reference"]).Trim()));
             }
             finally
             {
@@ -524,6 +580,34 @@ namespace BackEnd.Tests
             var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oReq);
             Assert.Equal(1, TorsaToFixture.Error(oRep));
             Assert.Null(Sql("SELECT RPTID FROM DTSREPORT WHERE RPTNAME = 'EXPBAD'"));
+        }
+
+        [Fact]
+        public void IntradayReportExportOfOnlyTheItemsNotYetExportedRuns()
+        {
+            m_oSrv.Grant(6473, true);
+            m_oSrv.Grant(6476, true);
+            var oReq = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(new JavaScriptSerializer().Serialize(ExportReq("EXPRPTNEW")));
+            oReq["type"] = "103";
+            oReq["onlynotexported"] = "1";
+            oReq["fields"] = new[] { "RPTENTRY.AMOUNT" };
+            var oRep = m_oSrv.Post("DTSBKSTMT/exportingexportcreate", oReq);
+            Ok(oRep);
+            string strExport = Convert.ToString(oRep["elmntid"]);
+            try
+            {
+                var oTasks = Worker();
+                for (bool bMore = true; bMore; )
+                    oTasks.CreateRptJobStmt(m_oSrv.Workgroup, ref bMore);
+                for (bool bMore = true; bMore; )
+                    oTasks.ExecRptJobStmt(m_oSrv.Workgroup, ref bMore);
+                Assert.Equal(2, Convert.ToInt32(Sql("SELECT JOBSTATUS FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strExport))));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSSTMTRPTJOB WHERE RPTID = ?", int.Parse(strExport));
+                Ok(m_oSrv.Post("DTSBKSTMT/exportingexportdelete", new { exportslist = new[] { strExport } }));
+            }
         }
 
         [Fact]
