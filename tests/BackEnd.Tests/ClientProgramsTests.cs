@@ -59,7 +59,7 @@ namespace BackEnd.Tests
     {
         static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
 
-        // J40: the signed console logs in on SCAS, runs the work on DTS and writes the result; an altered copy stops at the signature.
+        // The signed console logs in on SCAS, runs the work on DTS and writes the result; an altered copy stops at the signature.
         [Fact]
         public void TheSignedConsoleRunsAFormatWorkAndAnAlteredCopyRefusesToRun()
         {
@@ -139,7 +139,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J41: the tester's login action opens the library's login dialog for the chosen product (U2Com: its title,
+        // The tester's login action opens the library's login dialog for the chosen product (U2Com: its title,
         // its BCP licence); once it is filled and confirmed, the tester shows the token, and its next action
         // goes out with the session headers.
         [Fact]
@@ -197,7 +197,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J42: the library's four dialogs open with the texts of their resources and close.
+        // The library's four dialogs open with the texts of their resources and close.
         [Fact]
         public void TheLibraryDialogsOpenWithTheirResourceTexts()
         {

@@ -67,7 +67,7 @@ namespace BackEnd.Tests
         }
     }
 
-    // J35 client side: login and an authenticated call through the library's own request builder.
+    // Client side: login and an authenticated call through the library's own request builder.
     [Collection("BelmemexClientConfig")]
     public class ClientTests
     {
@@ -137,7 +137,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J42 with SCAS: a user whose password is to be changed gets, from the login dialog, the warning
+        // With SCAS: a user whose password is to be changed gets, from the login dialog, the warning
         // and then the change-password dialog (the HResult SCAS answers is the one the dialog compares).
         [Fact]
         public void APasswordToChangeOpensTheChangePasswordDialog()

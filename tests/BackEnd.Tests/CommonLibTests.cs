@@ -9,7 +9,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
     // 019: the request validation attributes the services' requests carry, the filter-to-SQL
-    // translation, and the saved list views and filters of ListCustom (J9) on DTS_LISTCUSTOM.
+    // translation, and the saved list views and filters of ListCustom on DTS_LISTCUSTOM.
     public class CommonLibTests
     {
         class Req

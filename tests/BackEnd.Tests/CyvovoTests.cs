@@ -12,8 +12,8 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // 009 bank API connector: the provider configurations kept in the CYVOVOCONFIG tables (J13,
-    // db/parts/009_CYVOVO.sql) and the intraday fetch of the statement worker (J25) through the
+    // 009 bank API connector: the provider configurations kept in the CYVOVOCONFIG tables
+    // (db/parts/009_CYVOVO.sql) and the intraday fetch of the statement worker through the
     // Afterbanks and SG Markets connectors, against the bank API server stand-in.
     public class CyvovoTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // J49: sync trigger / migration procedure scripts written from mapping rows read from MariaDB (db/parts/012_DTSSYNCDATA.sql).
+    // Sync trigger / migration procedure scripts written from mapping rows read from MariaDB (db/parts/012_DTSSYNCDATA.sql).
     public class DtsSyncDataTests
     {
         internal const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // J47: the main window's add-property and replace paths, fed with the dialogs' results, saved to temporary .exe.config files.
+    // The main window's add-property and replace paths, fed with the dialogs' results, saved to temporary .exe.config files.
     public class ExeConfigEditorTests
     {
         static string NewConfig(string dir, string name)

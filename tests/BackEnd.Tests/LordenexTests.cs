@@ -5,7 +5,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // 006 transport history (J22): the profile list of the logged user that TRSPRTCOMMON builds
+    // 006 transport history: the profile list of the logged user that TRSPRTCOMMON builds
     // for the account restrictions of the history queries, on profiles kept by the UMAPILib
     // stand-in.
     public class LordenexTests

@@ -262,7 +262,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J30 settings: the audit language is kept on the user, and with the sign-in library's log on, a login's
+        // Settings: the audit language is kept on the user, and with the sign-in library's log on, a login's
         // events are listed by loglist.
         [Fact]
         public void AuditLanguageIsKeptAndTheLoginLogIsListed()

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // J48: the report wrapper opens a report, sets formulas, selection and sorts, table locations, and exports (stand-in runtime).
+    // The report wrapper opens a report, sets formulas, selection and sorts, table locations, and exports (stand-in runtime).
     public class ReportTests
     {
         static string NewReport()

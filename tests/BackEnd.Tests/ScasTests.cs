@@ -154,7 +154,7 @@ namespace BackEnd.Tests
         [Fact]
         public void WindowsLoginOpensNoSessionWithoutTheCallersWindowsIdentity()
         {
-            // J39: the NT login trusts only the Windows identity the request was authenticated with;
+            // The NT login trusts only the Windows identity the request was authenticated with;
             // a request that carries none (or a name without its domain) gets error 3 and no token.
             foreach (string strUser in new[] { "DOMAIN\\" + m_oSrv.User, m_oSrv.User })
             {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BackEnd.Tests
 {
-    // 003 anti-fraud lists (J11): pages of the UN and OFAC sanctions lists, read as OfficialExclude builds
+    // 003 anti-fraud lists: pages of the UN and OFAC sanctions lists, read as OfficialExclude builds
     // them, on entries put in their tables (db/parts/003_SELLATOR.sql).
     public class SellatorTests
     {

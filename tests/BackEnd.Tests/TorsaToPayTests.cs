@@ -64,7 +64,7 @@ namespace BackEnd.Tests
             Assert.Equal("TRN-0001", oTrn["reference"]);
             Assert.Equal("EUR", oTrn["currency"]);
         }
-        // J5: a posted flow of two payments becomes a waiting job with its notification event;
+        // A posted flow of two payments becomes a waiting job with its notification event;
         // the worker's import round records one batch per payment type, its execution round
         // checks them, makes a remittance of each and generates its payment file, and the job
         // ends well (20); following the job lists the remittances and the file is downloaded.
@@ -128,7 +128,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J11/J25: the transaction-control worker runs the job of a control procedure's risk-rule task
+        // The transaction-control worker runs the job of a control procedure's risk-rule task
         // (type 6, provider SAGE) to its end, as it does the black-list task.
         [Fact]
         public void ARiskRuleControlJobEnds()
@@ -147,7 +147,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J8/J25: when the control of a file whose workflow cleans after anti-fraud finds an anomaly,
+        // When the control of a file whose workflow cleans after anti-fraud finds an anomaly,
         // the worker has the file cleaned before its workflow ends: it ends without that line.
         [Fact]
         public void AControlWithAnAnomalyEndsTheWorkflowOfTheCleanedFile()
@@ -172,7 +172,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J25: with the TRUSTPAIR settings of its origin, the worker runs the provider's control of a
+        // With the TRUSTPAIR settings of its origin, the worker runs the provider's control of a
         // managed file to its end, and the file is controlled (20).
         [Fact]
         public void ATrustpairControlJobEnds()
@@ -198,7 +198,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J7: a workflow is created (inactive while activation is a right of its own), listed,
+        // A workflow is created (inactive while activation is a right of its own), listed,
         // changed, activated, deactivated and deleted.
         [Fact]
         public void WorkflowIsCreatedListedUpdatedActivatedDeactivatedAndDeleted()
@@ -322,7 +322,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J7: a control procedure on a workflow is created with its control points, listed,
+        // A control procedure on a workflow is created with its control points, listed,
         // changed, activated, deactivated and deleted.
         [Fact]
         public void CtrlprocIsCreatedListedUpdatedActivatedDeactivatedAndDeleted()
@@ -381,7 +381,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J8: the bank file is listed, one of its two transactions is set apart in a linked file
+        // The bank file is listed, one of its two transactions is set apart in a linked file
         // (listed as its child), the link is deleted and the file is dropped out of its workflow.
         [Fact]
         public void ManagedFileIsListedLinkedCheckedUnlinkedAndDroppedOut()
@@ -420,7 +420,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J8: a file is added to a workflow only once the workflow has an active control
+        // A file is added to a workflow only once the workflow has an active control
         // procedure; it is then recorded for the workflow and archived under the bank file root,
         // and the end of its workflow deposits it in the workflow's folder.
         [Fact]
@@ -462,7 +462,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J6: a payment file's tracking gives its status, then its earlier statuses, newest first.
+        // A payment file's tracking gives its status, then its earlier statuses, newest first.
         [Fact]
         public void PayFileTrackingGivesTheStatusThenItsHistory()
         {
@@ -485,7 +485,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J7: the procedure list gives each procedure's control points in task order, with their data.
+        // The procedure list gives each procedure's control points in task order, with their data.
         [Fact]
         public void CtrlprocListGivesTheControlPointsInTaskOrder()
         {
@@ -517,7 +517,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J8: the anti-fraud check of the bank file counts only anomalies of its rejected
+        // The anti-fraud check of the bank file counts only anomalies of its rejected
         // transactions.
         [Fact]
         public void ManageFileCheckAfCountsTheAnomaliesOfRejectedTransactions()
@@ -538,7 +538,7 @@ namespace BackEnd.Tests
             }
         }
 
-        // J10: the bank's redirect back (a GET without session headers) initialises a bank API
+        // The bank's redirect back (a GET without session headers) initialises a bank API
         // token; for a bank with a one-time password, the data the bank sends back is exchanged
         // for its password page, whose end brings the user back to the payment widget.
         [Fact]

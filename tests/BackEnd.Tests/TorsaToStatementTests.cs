@@ -186,7 +186,7 @@ namespace BackEnd.Tests
             Assert.Equal(2, ((ArrayList)((Dictionary<string, object>)((ArrayList)oRep["statusremittancelist"])[0])["idstatus"]).Count);
         }
 
-        // J15: the status files of a bank list its messages; a message without its original ids
+        // The status files of a bank list its messages; a message without its original ids
         // (mandatory in a payment status report) is not stored.
         [Fact]
         public void StatusFilesListGivesTheBanksMessagesAndAMessageWithoutOriginalIdsIsNotStored()
@@ -205,7 +205,7 @@ namespace BackEnd.Tests
             Assert.Equal("ORI1", oFile["reference"]);
         }
 
-        // J15: the operations to control are the direct debits (PRELEV) and the received credits (CREDIT)
+        // The operations to control are the direct debits (PRELEV) and the received credits (CREDIT)
         // of the notifications imported since the last run.
         [Fact]
         public void OperationsToControlGiveTheNotifiedDirectDebitsAndCreditsSinceTheLastRun()

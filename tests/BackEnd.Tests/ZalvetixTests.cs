@@ -7,7 +7,7 @@ using ZALVETIX;
 
 namespace BackEnd.Tests
 {
-    // J46: the OData status-string check, add, update and read back, against the OData server's stand-in.
+    // The OData status-string check, add, update and read back, against the OData server's stand-in.
     public class ZalvetixTests
     {
         [Fact]
