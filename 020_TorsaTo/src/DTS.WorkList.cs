@@ -16,7 +16,7 @@ namespace TorsaTo
    {
       #region Request & Payload
       //----- Request
-      // Left out of the build: the one copy of this class is in DTS.3.svc.cs.
+      // Left out of the build: the one copy of this class is in DTS.WorkRequests.svc.cs.
 #if false
       [DataContract]
       public class ApifmtWorkListReq : IReqHeader
@@ -31,7 +31,7 @@ namespace TorsaTo
 #endif
 
       //----- Reponse
-      // Left out of the build: the one copy of this class is in DTS.3.svc.cs.
+      // Left out of the build: the one copy of this class is in DTS.WorkRequests.svc.cs.
 #if false
       [DataContract]
       public class ApifmtWorkListRep

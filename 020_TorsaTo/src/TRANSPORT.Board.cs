@@ -273,7 +273,7 @@ namespace TorsaTo
         #region Clients
 
         /// <summary>
-        /// Identification part of a client creation (the other fields are in TRANSPORT.11).
+        /// Identification part of a client creation (the other fields are in TRANSPORT.ServiceTypes.cs).
         /// </summary>
         public partial class TrsprtAdmRefClientCreateReq
         {

@@ -40,7 +40,7 @@ namespace BackEnd.Tests
             Assert.NotEqual("", objXDLDataLink.Guid);
             Assert.Equal(-1, objXDLDataLink.Provider.IndexOf("ORA", StringComparison.InvariantCultureIgnoreCase));
             Assert.Equal("[backend].dbo", "[" + objXDLDataLink.InitCatalog + "].dbo");
-            // As in PAY.2/DTSPAY: the dbo connection string of the workgroup's link.
+            // As in PAY.TransactionPosting.cs/DTSPAY: the dbo connection string of the workgroup's link.
             Assert.Equal("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend",
                 objXDLO.GetDLGroups().Find("WKPAY").GetDataLinks().Find("BCP").GetConnStrDBO());
             // No dba account was given to this link.
