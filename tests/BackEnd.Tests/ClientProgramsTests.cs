@@ -152,7 +152,7 @@ namespace BackEnd.Tests
                 : path == "/SCPSServer/Environment/licenselist" ? "{\"error\":{\"number\":0},\"licenses\":[{\"product\":\"BCP\",\"enddate\":\"2099-12-31\"}]}"
                 : path == "/SCASServer/functionrights" ? "{\"error\":{\"number\":0},\"functions\":[{\"function\":\"601\",\"right\":true}]}"
                 : "{\"error\":{\"number\":404,\"description\":\"unknown " + path + "\"}}"))
-            using (var form = new Form1())
+            using (var form = new TesterForm())
             {
                 form.Show();
                 string title = null, workgroup = null;
@@ -172,14 +172,14 @@ namespace BackEnd.Tests
                     var result = DialogDriver.Find(form, "resultDisplayTxtBox");
                     ((ComboBox)DialogDriver.Find(form, "cbLoginProductList")).SelectedItem = "U2Com";
                     ((ComboBox)DialogDriver.Find(form, "cbActionList")).SelectedItem = "Login form (get token)";
-                    form.button1_Click(null, EventArgs.Empty);
+                    form.buttonOK_Click(null, EventArgs.Empty);
                     Assert.Equal(new[] { "BelmeMexClientLoginForm" }, driver.Seen);
                     Assert.Equal("U2 Communication", title);
                     Assert.Equal("WG2", workgroup);
                     Assert.Contains("TOKEN-4", result.Text);
 
                     ((ComboBox)DialogDriver.Find(form, "cbActionList")).SelectedItem = "Function rights";
-                    form.button1_Click(null, EventArgs.Empty);
+                    form.buttonOK_Click(null, EventArgs.Empty);
                     Assert.Contains("601", result.Text);
                 }
 

@@ -14,7 +14,7 @@ namespace Belmemex.client.WindowsForm
             Application.EnableVisualStyles();
             // This must run before any window is created, or it throws InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new TesterForm());
         }
     }
 }

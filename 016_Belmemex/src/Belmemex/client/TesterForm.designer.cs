@@ -1,6 +1,6 @@
 namespace Belmemex.client
 {
-    partial class Form1
+    partial class TesterForm
     {
         /// <summary>
         /// Obligatoire
@@ -28,7 +28,7 @@ namespace Belmemex.client
         /// </summary>
         private void InitializeComponent()
         {
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonOK = new System.Windows.Forms.Button();
             this.cbActionList = new System.Windows.Forms.ComboBox();
             this.resultDisplayTxtBox = new System.Windows.Forms.RichTextBox();
             this.cbLoginProductList = new System.Windows.Forms.ComboBox();
@@ -37,16 +37,16 @@ namespace Belmemex.client
             this.cbDbProductList = new System.Windows.Forms.ComboBox();
             this.SuspendLayout();
             // 
-            // button1
+            // buttonOK
             // 
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.button1.Location = new System.Drawing.Point(281, 31);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 0;
-            this.button1.Text = "OK";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonOK.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
+            this.buttonOK.Location = new System.Drawing.Point(281, 31);
+            this.buttonOK.Name = "buttonOK";
+            this.buttonOK.Size = new System.Drawing.Size(75, 23);
+            this.buttonOK.TabIndex = 0;
+            this.buttonOK.Text = "OK";
+            this.buttonOK.UseVisualStyleBackColor = true;
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 
             // cbActionList
             // 
@@ -173,7 +173,7 @@ namespace Belmemex.client
             this.cbDbProductList.TabIndex = 6;
             this.cbDbProductList.Text = "Choose a database product";
             // 
-            // Form1
+            // TesterForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -185,22 +185,22 @@ namespace Belmemex.client
             this.Controls.Add(this.cbLoginProductList);
             this.Controls.Add(this.resultDisplayTxtBox);
             this.Controls.Add(this.cbActionList);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.buttonOK);
             this.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form1";
+            this.Name = "TesterForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "BelmeMexClient interface tester";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.TesterForm_Load);
             this.ResumeLayout(false);
         }
 
         #endregion
 
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonOK;
         private System.Windows.Forms.ComboBox cbActionList;
         private System.Windows.Forms.RichTextBox resultDisplayTxtBox;
         private System.Windows.Forms.ComboBox cbLoginProductList;

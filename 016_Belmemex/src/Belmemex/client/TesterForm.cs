@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace Belmemex.client
 {
     // Simple windows form for testing purpose
-    public partial class Form1 : Form
+    public partial class TesterForm : Form
     {
         // BelmeMexClient interface
         public IBelmeMexClient m_oBelmeMexClient = new BelmeMexClient();
@@ -24,7 +24,7 @@ namespace Belmemex.client
 
         private string m_strDbProduct = "";
 
-        public Form1()
+        public TesterForm()
         {
             // Every control field stays null until this runs, so no member that touches a control
             // may be called before it.
@@ -35,7 +35,7 @@ namespace Belmemex.client
         // Events
         //******************
 
-        public void button1_Click(object sender, EventArgs e)
+        public void buttonOK_Click(object sender, EventArgs e)
         {
             // The starting text "Choose a request..." is not a list item, so SelectedItem stays
             // null until the user picks a row.
@@ -226,7 +226,7 @@ namespace Belmemex.client
             resultDisplayTxtBox.Refresh();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void TesterForm_Load(object sender, EventArgs e)
         {
         }
 
