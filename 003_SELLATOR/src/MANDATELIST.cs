@@ -131,7 +131,7 @@ namespace SELLATOR
 
         private void SetUpdateRequest(ref Command l_oCmd, Mandate l_oReq)
         {
-            l_oCmd.CommandText = string.Format("UPDATE DTSAFWHITEMANDAT SET PAYE_NAME = N'{2}', PAYEUR_NAME = N'{3}', DATE_SIGN = ?, RECURRENCE = ?, STATUS = {5}, DATE_TIME_MODIF = ?, USER_CODE_MODIF = N'{6}', SOURCE = {7}, VPNAME = N'{8}', AMOUNT_MIN = {9}, AMOUNT_MAX = {10}, DATE_BEGIN = ?, DATE_END = ?, LABEL = N'{11}' WHERE REFERENCE = N'{0}' AND IDCREAN = N'{1}'",
+            l_oCmd.CommandText = string.Format("UPDATE DTSAFWHITEMANDAT SET PAYE_NAME = N'{2}', PAYEUR_NAME = N'{3}', DATE_SIGN = ?, RECURRENCE = ?, STATUS = {5}, DATE_TIME_MODIF = ?, USER_CODE_MODIF = N'{6}', SOURCE = {7}, VPNAME = N'{8}', AMOUNT_MIN = {9}, AMOUNT_MAX = {10}, DATE_BEGIN = ?, DATE_END = ?, LABEL = N'{11}' WHERE REFERENCE = N'{0}' AND IDCREAN = N'{1}' AND VPNAME {12}",
                 l_oReq.reference.Replace("'", "''"),
                 l_oReq.idcrean.Trim().Replace("'", "''"),
                 l_oReq.paye_name.Replace("'", "''"),
@@ -143,7 +143,8 @@ namespace SELLATOR
                 (l_oReq.vpname ?? "").Replace("'", "''"),
                 l_oReq.amount_min.ToString(CultureInfo.InvariantCulture),
                 l_oReq.amount_max.ToString(CultureInfo.InvariantCulture),
-                l_oReq.label.Replace("'", "''"));
+                l_oReq.label.Replace("'", "''"),
+                m_strOriginRights);
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_SIGN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_sign, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("RECURRENCE", DataTypeEnum.adVarWChar, ParameterDirectionEnum.adParamInput, Math.Max(1, (l_oReq.recurrence ?? "").Length), (object)l_oReq.recurrence));
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_TIME_MODIF", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.Now));

@@ -430,6 +430,26 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void MandateOfAnOriginOutOfReachIsNotUpdated()
+        {
+            m_oSrv.Grant(6345, true);
+            string strRum = "RUM" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            Sql("INSERT INTO DTSAFWHITEMANDAT (REFERENCE, IDCREAN, LABEL, VPNAME) VALUES (?, 'FR12ZZZ123456', 'Hidden', 'STMTHIDDEN')", strRum);
+            Sql("INSERT INTO UM_PROFILES_ORIGIN (PROFILE_CODE, VPNAME) VALUES (?, 'STMTHIDDEN')", m_oSrv.Profile);
+            try
+            {
+                m_oSrv.Post("DTSAF/mandateupdate", new { product = "STMTSTORE", reference = strRum, idcrean = "FR12ZZZ123456", label = "Moved", payename = "Water Co", payeurname = "ACME",
+                    datesign = "01/15/2024", datebegin = "02/01/2024", dateend = "12/31/2026", recurrence = "1", amountmin = 10, amountmax = 200 });
+                Assert.Equal("Hidden/STMTHIDDEN", Sql("SELECT CONCAT(LABEL, '/', VPNAME) FROM DTSAFWHITEMANDAT WHERE REFERENCE = ?", strRum));
+            }
+            finally
+            {
+                Sql("DELETE FROM UM_PROFILES_ORIGIN WHERE PROFILE_CODE = ?", m_oSrv.Profile);
+                Sql("DELETE FROM DTSAFWHITEMANDAT WHERE REFERENCE = ?", strRum);
+            }
+        }
+
+        [Fact]
         public void MandateListWithoutAFilterListsTheMandates()
         {
             foreach (int iRight in new[] { 6341, 6342 })
