@@ -145,17 +145,25 @@ namespace SELLATOR
             // only matter if the starting value changes.
             m_UpdateWorkType(ref workType, 1, false);
             m_UpdateWorkType(ref workType, 3, false);
-            maxwait = run.FMTWorkExecute("RALMEDEX", format, jobName, formatterParameters, "", false, priority, workType, Type.Missing);
-            // A non-zero result from FMTWorkExecute means failure; the error string and trace are
-            // read before disconnecting, while the session is still open.
-            if (maxwait != 0L)
+            try
             {
-                int num4;
-                run.FMTGetErrorString(out str4, out num4);
-                traceText = run.FMTReadTraceEx();
+                maxwait = run.FMTWorkExecute("RALMEDEX", format, jobName, formatterParameters, "", false, priority, workType, Type.Missing);
+                // A non-zero result from FMTWorkExecute means failure; the error string and trace are
+                // read before disconnecting, while the session is still open.
+                if (maxwait != 0L)
+                {
+                    int num4;
+                    run.FMTGetErrorString(out str4, out num4);
+                    traceText = run.FMTReadTraceEx();
+                }
             }
-            // Disconnect happens on both success and failure, before any exception is thrown.
-            run.FMTDisconnect(num2);
+            finally
+            {
+                // Disconnect and close happen on success, on failure and on an exception of the
+                // engine, before any exception is thrown.
+                run.FMTDisconnect(num2);
+                connection.Close();
+            }
             if (maxwait != 0L)
             {
                 throw new Exception("Edition Error[" + str4 + "] Trace [" + traceText + "]");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using SELLATOR;
 using Xunit;
@@ -7,7 +8,7 @@ using Xunit;
 namespace BackEnd.Tests
 {
     // 003 anti-fraud lists: pages of the UN and OFAC sanctions lists, read as OfficialExclude builds
-    // them, on entries put in their tables (db/parts/003_SELLATOR.sql).
+    // them, on entries put in their tables (db/parts/003_SELLATOR.sql), and the edition of an entry.
     public class SellatorTests
     {
         const string Dsn = "Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=backend;User ID=backend;Password=backend";
@@ -97,6 +98,23 @@ namespace BackEnd.Tests
             page.filter.searchcountry = null;
             page.filter.searchcity = "Damascus";
             Assert.Equal("CONS", OfficialExclude.OfacIdentityList(user, page, ref total).Single().list);
+        }
+
+        [Fact]
+        public void EditionGivesBackItsConnection()
+        {
+            // A workgroup of its own whose connection pool holds a single connection.
+            string workgroup = "AF" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            string cnx = Dsn + ";Max Pool Size=1;Connect Timeout=2";
+            Exec("INSERT INTO UM_WORKGROUP (WORKGROUP, CONNECTION) VALUES (?, ?)", workgroup, cnx);
+            try
+            {
+                File.Delete(OfficialExclude.Edition(new UMAPILib.UMAPIUser { Workgroup = workgroup, Code = "ADMIN" }, 1, "UN"));
+                var after = new ADODB.Connection();
+                after.Open(cnx, "", "", -1);
+                after.Close();
+            }
+            finally { Exec("DELETE FROM UM_WORKGROUP WHERE WORKGROUP = ?", workgroup); }
         }
     }
 }
