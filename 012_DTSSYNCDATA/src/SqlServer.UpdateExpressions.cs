@@ -15,29 +15,29 @@ namespace DTSSYNCDATA
         {
             if (string.IsNullOrEmpty(p_strSqlUpdate))
             {
-                p_strSqlUpdate = "CASE WHEN " + p_oRs["ELM_TO_INSERT"].ToString() + "=" + p_oRs["ELMRULES"].ToString() +"";
+                p_strSqlUpdate = p_oRs["ELM_TO_INSERT"].ToString() + "=" + p_oRs["ELMRULES"].ToString();
             }
             else
             {
-                p_strSqlUpdate = "CASE WHEN " + p_oRs["ELM_TO_INSERT"].ToString() + "=" + p_oRs["ELMRULES"].ToString() + "," + p_strSqlUpdate;
+                p_strSqlUpdate = p_oRs["ELM_TO_INSERT"].ToString() + "=" + p_oRs["ELMRULES"].ToString() + "," + p_strSqlUpdate;
             }
             
         }
 
         /// <summary>
-        /// With ELM_TO_INSERT NAME, ELMRULES 3 and an existing "COL2", the result is
-        /// "LEFT(NAME,3),COL2". The field values are inserted as SQL text without quoting.
+        /// With ELM_TO_INSERT NAME, ELMRULES LEFT(@T_NAME,3) and an existing "COL2", the result is
+        /// "NAME=LEFT(@T_NAME,3),COL2". The field values are inserted as SQL text without quoting.
         /// </summary>
         private void RuleLeft(ref string p_strSqlUpdate, ref ADODB.Recordset p_oRs)
         {
             //LEFT('STRING',3)
             if (string.IsNullOrEmpty(p_strSqlUpdate))
             {
-                p_strSqlUpdate = "LEFT(" +  p_oRs["ELM_TO_INSERT"].ToString()  + ","+  p_oRs["ELMRULES"].ToString() +")";
+                p_strSqlUpdate = p_oRs["ELM_TO_INSERT"].ToString() + "=" + p_oRs["ELMRULES"].ToString();
             }
             else
             {
-                p_strSqlUpdate =  "LEFT(" +  p_oRs["ELM_TO_INSERT"].ToString()  + ","+  p_oRs["ELMRULES"].ToString() +")" + "," + p_strSqlUpdate;
+                p_strSqlUpdate = p_oRs["ELM_TO_INSERT"].ToString() + "=" + p_oRs["ELMRULES"].ToString() + "," + p_strSqlUpdate;
             }
             
         }

@@ -85,6 +85,30 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void CaseAndLeftRulesOfAnUpdateAssignTheirColumn()
+        {
+            Connection l_oCnx = new Connection();
+            l_oCnx.Open(Dsn, "", "", -1);
+            try
+            {
+                object l_oAffected;
+                Recordset l_oRs = l_oCnx.Execute("SELECT 'STATUS' AS ELM_TO_INSERT, 'CASE WHEN @T_A=1 THEN 2 ELSE 3 END' AS ELMRULES UNION ALL SELECT 'NAME', 'LEFT(@T_B,3)'", out l_oAffected, -1);
+                object[] l_arrArgs = { "", l_oRs };
+                typeof(SqlServer).GetMethod("RuleCase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
+                    new[] { typeof(string).MakeByRefType(), typeof(Recordset).MakeByRefType() }, null).Invoke(new SqlServer(), l_arrArgs);
+                l_oRs.MoveNext();
+                typeof(SqlServer).GetMethod("RuleLeft", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
+                    new[] { typeof(string).MakeByRefType(), typeof(Recordset).MakeByRefType() }, null).Invoke(new SqlServer(), l_arrArgs);
+
+                Assert.Equal("NAME=LEFT(@T_B,3),STATUS=CASE WHEN @T_A=1 THEN 2 ELSE 3 END", l_arrArgs[0]);
+            }
+            finally
+            {
+                l_oCnx.Close();
+            }
+        }
+
+        [Fact]
         public void MigrationProcedureWritesOneLoggedInsertPerTargetTable()
         {
             string[] lines = Script("ACCOUNT", (sql, rs, sw) =>
