@@ -392,21 +392,17 @@ namespace TorsaTo
                                         }
 
 
-                                        // Remittance entries are written only when files exist,
-                                        // since the query that returns IDFIC is chosen only then.
-                                        // With no files, remittance_list is opened but left empty,
-                                        // giving "remittance_list":[].
-                                        if (file_data == true)
-                                        {
-                                            sw1.Write("{0}\"idfic\":\"{1}\",\"idrm\":\"{2}\",\"refrm\":\"{3}\",\"statusrm\":\"{4}\",\"status_daterm\":\"{5}\"{6}",
-                                                (remittance_data == false) ? "{" : ",{",
-                                                (file_data == true) ? l_objADORecordRecordset["IDFIC"] : "",
-                                                l_objADORecordRecordset["IDREMISE"],
-                                                HttpUtility.JavaScriptStringEncode(Convert.ToString((object)l_objADORecordRecordset["LIB_REMISE"])),
-                                                p_sStatusRm,
-                                                l_objADORecordRecordset["STATUS_DATE"],
-                                                "}");
-                                        }
+                                        // IDFIC is read only when files exist, since the query
+                                        // that returns it is chosen only then. With no files, each
+                                        // remittance is written with an empty idfic.
+                                        sw1.Write("{0}\"idfic\":\"{1}\",\"idrm\":\"{2}\",\"refrm\":\"{3}\",\"statusrm\":\"{4}\",\"status_daterm\":\"{5}\"{6}",
+                                            (remittance_data == false) ? "{" : ",{",
+                                            (file_data == true) ? l_objADORecordRecordset["IDFIC"] : "",
+                                            l_objADORecordRecordset["IDREMISE"],
+                                            HttpUtility.JavaScriptStringEncode(Convert.ToString((object)l_objADORecordRecordset["LIB_REMISE"])),
+                                            p_sStatusRm,
+                                            l_objADORecordRecordset["STATUS_DATE"],
+                                            "}");
 
 
                                         if (remittance_data == false) remittance_data = true;

@@ -128,6 +128,19 @@ namespace BackEnd.Tests
             }
         }
 
+        // The seeded job has a remittance but no generated file: following it lists that remittance.
+        [Fact]
+        public void FollowBatchOfAJobWithoutGeneratedFilesListsItsRemittances()
+        {
+            m_oSrv.Grant(6205, true);
+            var oBatch = m_oSrv.Post("DTSPAY/followbatch", new { idjob = JobId, origin = "SXA" });
+            Assert.True(TorsaToFixture.Error(oBatch) == 0, TorsaToFixture.Description(oBatch));
+            var oFile = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<Dictionary<string, object>>(Gunzip((string)oBatch["file"]));
+            var oRemittance = (Dictionary<string, object>)((ArrayList)oFile["remittance_list"])[0];
+            Assert.Equal("RM-0001", oRemittance["refrm"]);
+            Assert.Equal("RmPending", oRemittance["statusrm"]);
+        }
+
         // The transaction-control worker runs the job of a control procedure's risk-rule task
         // (type 6, provider SAGE) to its end, as it does the black-list task.
         [Fact]
