@@ -405,6 +405,42 @@ namespace BackEnd.Tests
             var oEx = Assert.Throws<WebException>(() => m_oSrv.PostJson("XDLO/xdlogetdlgroups", new { xdloguid = strGuid, user = Environment.UserName }, strToken));
             Assert.Equal(HttpStatusCode.Forbidden, ((HttpWebResponse)oEx.Response).StatusCode);
         }
+
+        // With a '*' in websitehost, the home page sends the browser back to the site it came from only
+        // when that site matches websitehost; any other goes to websitehostdefault. Mono makes the
+        // section anew from its text at each read: the test changes that text for a while.
+        [Fact]
+        public void HomePageGoesBackOnlyToASiteThatWebsitehostNames()
+        {
+            var eFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            object oSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            var oSection = ((System.Configuration.Configuration)oSystem.GetType().GetProperty("Configuration", eFlags).GetValue(oSystem)).GetSection("ApplicationSettings");
+            var oRawXml = typeof(System.Configuration.ConfigurationElement).GetProperty("RawXml", eFlags);
+            string strXml = (string)oRawXml.GetValue(oSection);
+            Func<string, string> fLocation = r =>
+            {
+                var oReq = (HttpWebRequest)WebRequest.Create(m_oSrv.Url + "/SCPSHome/homepage");
+                oReq.Method = "POST";
+                oReq.ContentType = "application/x-www-form-urlencoded";
+                oReq.AllowAutoRedirect = false;
+                oReq.Referer = r;
+                byte[] arrBody = Encoding.UTF8.GetBytes("redirectusr=ADMIN&redirectwkgrp=WKGRP&redirectauth=T");
+                using (Stream oStream = oReq.GetRequestStream())
+                    oStream.Write(arrBody, 0, arrBody.Length);
+                using (var oRep = (HttpWebResponse)oReq.GetResponse())
+                    return oRep.Headers["Location"];
+            };
+            try
+            {
+                oRawXml.SetValue(oSection, strXml.Replace("\"websitehost\" value=\"http://localhost:8070\"", "\"websitehost\" value=\"http://*.example.com\""));
+                Assert.Equal("http://web.example.com/SCPS/index.html", fLocation("http://web.example.com/SCPS/login.html"));
+                Assert.Equal("http://localhost:8070/SCPS/index.html", fLocation("http://www.example.org/links.html"));
+            }
+            finally
+            {
+                oRawXml.SetValue(oSection, strXml);
+            }
+        }
     }
 
     // The service program (023) started as README says (023_PrilaNiaService/start.sh) from a copy of

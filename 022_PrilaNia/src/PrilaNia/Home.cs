@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.ServiceModel.Web;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace PrilaNia
 {
@@ -58,6 +59,11 @@ namespace PrilaNia
                 {
                     Uri uri = new Uri(hc["Referer"]);
                     websitehost = uri.Scheme + Uri.SchemeDelimiter + uri.Host + (uri.Port != 80 ? ":" + uri.Port.ToString() : "");
+                    // The caller's site is taken only when it matches websitehost, whose '*' stands for any text.
+                    if (!Regex.IsMatch(uri.Scheme + Uri.SchemeDelimiter + uri.Authority, "^" + Regex.Escape(appSettings["websitehost"].ToString()).Replace(@"\*", ".*") + "$", RegexOptions.IgnoreCase))
+                    {
+                        websitehost = appSettings["websitehostdefault"].ToString();
+                    }
                 }
                 else
                 {
