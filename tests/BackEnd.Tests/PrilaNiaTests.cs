@@ -406,6 +406,49 @@ namespace BackEnd.Tests
             Assert.Equal(HttpStatusCode.Forbidden, ((HttpWebResponse)oEx.Response).StatusCode);
         }
 
+        // A new user of the given level (0 user, 2 administrator) with no profile, so no right, logged in:
+        // its requests answer as the JSON reader reads them. The user goes at the end.
+        private void AsNewUser(int p_iLevel, Action<Func<string, object, Dictionary<string, object>>> p_fRun)
+        {
+            string strUser = NewCode("U");
+            Assert.Equal(0, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/usercreate", new { user_name = strUser, user_securitylevel = p_iLevel, user_lang = "09",
+                user_authenticationtype = 0, user_isdefaultpassword = false, user_password = "LongEnough1", user_twofactorauthlevel = "0" })));
+            try
+            {
+                var oUser = new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup };
+                oUser.LoginWeb(strUser, "LongEnough1", true, "CS", "FCS Web");
+                p_fRun((r, b) =>
+                {
+                    using (var oClient = new WebClient())
+                    {
+                        oClient.Headers[HttpRequestHeader.ContentType] = "application/json";
+                        oClient.Headers["SageUser"] = strUser;
+                        oClient.Headers["SageWkGrp"] = m_oSrv.Workgroup;
+                        oClient.Headers["SageAuth"] = oUser.m_WebSession;
+                        return new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(oClient.UploadString(m_oSrv.Url + "/" + r, b == null ? "" : new JavaScriptSerializer().Serialize(b)));
+                    }
+                });
+            }
+            finally
+            {
+                m_oSrv.PostJson("Rights/userdelete", new { userslist = new[] { strUser } });
+            }
+        }
+
+        // The security settings (directory passwords, client secrets, keys) go only to an administrator
+        // who holds a settings right.
+        [Fact]
+        public void SettingsNeedASettingsRight()
+        {
+            AsNewUser(2, fPost =>
+            {
+                var oRep = fPost("Rights/paramsinfos", null);
+                Assert.NotEqual(0, PrilaNiaFixture.Error(oRep));
+                Assert.Null(oRep["ldap"]);
+                Assert.Null(oRep["pwd"]);
+            });
+        }
+
         // With a '*' in websitehost, the home page sends the browser back to the site it came from only
         // when that site matches websitehost; any other goes to websitehostdefault. Mono makes the
         // section anew from its text at each read: the test changes that text for a while.

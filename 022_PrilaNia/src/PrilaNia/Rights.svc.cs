@@ -329,6 +329,19 @@ namespace PrilaNia
                     return _retour;
                 }
 
+                if (!m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_SAML_) &&
+                    !m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_SAGEID_) &&
+                    !m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_SECURE_) &&
+                    !m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_LDAP_) &&
+                    !m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_PASSWORD_) &&
+                    !m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_DBL_AUTH_) &&
+                    !m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_ACTIVATION_) &&
+                    !m_oLoggedUser.IsAllowedTo((UMAPILib.UmapiEnums.UmapiFunctionsEnum)_RIGHT_PARAMS_ELMNTSEC_))
+                {
+                    _retour.error.number = _RIGHT_PARAMS_SAML_;
+                    _retour.error.description = _PERMISSION_ERROR_MSG_;
+                    return _retour;
+                }
 
                 PasswordPolicyWeb oPassPolicy = new PasswordPolicyWeb(m_oLoggedUser);
 
