@@ -449,6 +449,24 @@ namespace BackEnd.Tests
             });
         }
 
+        // An ordinary user gets no administrator or owner connection string.
+        [Fact]
+        public void OwnerConnectionStringIsRefusedToAnOrdinaryUser()
+        {
+            using (var oRsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048))
+            {
+                AsNewUser(0, fPost =>
+                {
+                    foreach (string strType in new[] { "DBA", "DBO" })
+                    {
+                        var oRep = fPost("Security/getconnectionstring", new { product = "CS", type = strType, pubkey = oRsa.ToXmlString(false) });
+                        Assert.NotEqual(0, PrilaNiaFixture.Error(oRep));
+                        Assert.Null(oRep["sConnectionString"]);
+                    }
+                });
+            }
+        }
+
         // With a '*' in websitehost, the home page sends the browser back to the site it came from only
         // when that site matches websitehost; any other goes to websitehostdefault. Mono makes the
         // section anew from its text at each read: the test changes that text for a while.

@@ -48,6 +48,9 @@ namespace PrilaNia
             public string sConnectionString;
         }
 
+        private static int _RIGHT_LEVEL_ = 600;
+        private static string _LEVEL_ERROR_MSG_ = "Level error";
+
         public static bool Debug =  false;
         string m_strWebUser = "";
 		string m_strWebWorkgroup = "";
@@ -120,6 +123,14 @@ namespace PrilaNia
             oRep.error = new Erreur();
             try
             {
+                // The administrator (DBA) and owner (DBO) connections go to an administrator only.
+                if (p_oDataReq.type != "USR" && m_oLoggedUser.SecurityLevel != UmapiEnums.UmapiSecurityLevelEnum.UmapiSecurityLevelAdministrator)
+                {
+                    oRep.error.number = _RIGHT_LEVEL_;
+                    oRep.error.description = _LEVEL_ERROR_MSG_;
+                    return oRep;
+                }
+
                 remoteclient.IXDLOCOM oXDLOCOM = new remoteclient.CDComXDLO().GetRemoteXDLO();
                 remoteclient.IDataLink oDL = oXDLOCOM.GetDLGroups().Find(m_strWebWorkgroup).GetDataLinks().Find(p_oDataReq.product);
 
