@@ -467,6 +467,23 @@ namespace BackEnd.Tests
             }
         }
 
+        // The details of an audit event go only to an administrator who may read the database audits.
+        [Fact]
+        public void AuditDetailsNeedTheDatabaseAuditRight()
+        {
+            string strMessage = NewCode("Audit ");
+            m_oSrv.Post("Traces/auditwrite", new { product = "XBE", component = "Tests", message = strMessage });
+            string strId = PrilaNiaFixture.Column("SELECT ID FROM UM_AUDIT WHERE DESCRIPTION = ?", strMessage).Single();
+            try
+            {
+                AsNewUser(2, fPost => Assert.NotEqual(0, PrilaNiaFixture.Error(fPost("Traces/auditdetails", new { iAuditId = long.Parse(strId) }))));
+            }
+            finally
+            {
+                PrilaNiaFixture.Column("DELETE FROM UM_AUDIT WHERE ID = ?", long.Parse(strId));
+            }
+        }
+
         // With a '*' in websitehost, the home page sends the browser back to the site it came from only
         // when that site matches websitehost; any other goes to websitehostdefault. Mono makes the
         // section anew from its text at each read: the test changes that text for a while.

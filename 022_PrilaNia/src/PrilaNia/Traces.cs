@@ -814,6 +814,20 @@ namespace PrilaNia {
             retour.error = new Erreur ();
 
             try {
+                // Niveau de l'utilisateur
+                if (m_oLoggedUser.SecurityLevel != UmapiEnums.UmapiSecurityLevelEnum.UmapiSecurityLevelPowerUser) {
+                    retour.error.number = _RIGHT_LEVEL_;
+                    retour.error.description = _LEVEL_ERROR_MSG_;
+                    return retour;
+                }
+
+                // Droit de l'utilisateur : les details sont ceux des evenements DATABASE
+                if (!m_oLoggedUser.IsAllowedTo((UmapiEnums.UmapiFunctionsEnum)_RIGHT_AUDITS_DATABASE_ACCESS_)) {
+                    retour.error.number = _RIGHT_AUDITS_DATABASE_ACCESS_;
+                    retour.error.description = _PERMISSION_ERROR_MSG_;
+                    return retour;
+                }
+
                 // Ouverture
                 UMAPIAudit oAudit = new UMAPIAudit (m_oLoggedUser);
                 oAudit.CopyWorkgroupInfos (m_oLoggedUser);
