@@ -484,17 +484,12 @@ namespace BackEnd.Tests
             }
         }
 
-        // With a '*' in websitehost, the home page sends the browser back to the site it came from only
-        // when that site matches websitehost; any other goes to websitehostdefault. Mono makes the
-        // section anew from its text at each read: the test changes that text for a while.
+        // With a '*' in websitehost (the tests' config: http://localhost:*), the home page sends the
+        // browser back to the site it came from only when that site matches websitehost; any other goes
+        // to websitehostdefault.
         [Fact]
         public void HomePageGoesBackOnlyToASiteThatWebsitehostNames()
         {
-            var eFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-            object oSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
-            var oSection = ((System.Configuration.Configuration)oSystem.GetType().GetProperty("Configuration", eFlags).GetValue(oSystem)).GetSection("ApplicationSettings");
-            var oRawXml = typeof(System.Configuration.ConfigurationElement).GetProperty("RawXml", eFlags);
-            string strXml = (string)oRawXml.GetValue(oSection);
             Func<string, string> fLocation = r =>
             {
                 var oReq = (HttpWebRequest)WebRequest.Create(m_oSrv.Url + "/SCPSHome/homepage");
@@ -508,16 +503,8 @@ namespace BackEnd.Tests
                 using (var oRep = (HttpWebResponse)oReq.GetResponse())
                     return oRep.Headers["Location"];
             };
-            try
-            {
-                oRawXml.SetValue(oSection, strXml.Replace("\"websitehost\" value=\"http://localhost:8070\"", "\"websitehost\" value=\"http://*.example.com\""));
-                Assert.Equal("http://web.example.com/SCPS/index.html", fLocation("http://web.example.com/SCPS/login.html"));
-                Assert.Equal("http://localhost:8070/SCPS/index.html", fLocation("http://www.example.org/links.html"));
-            }
-            finally
-            {
-                oRawXml.SetValue(oSection, strXml);
-            }
+            Assert.Equal("http://localhost:9000/SCPS/index.html", fLocation("http://localhost:9000/SCPS/login.html"));
+            Assert.Equal("http://localhost:8070/SCPS/index.html", fLocation("http://www.example.org/links.html"));
         }
     }
 
