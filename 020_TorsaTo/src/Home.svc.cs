@@ -9,6 +9,7 @@ using System.Net;
 using System.ServiceModel.Web;
 using System.Text;
 using System.Web;
+using System.Text.RegularExpressions;
 
 namespace TorsaTo
 {
@@ -51,6 +52,10 @@ namespace TorsaTo
                 {
                     var uri = new Uri(incomingrequestheader.Get("Referer"));
                     hosttoreturn = uri.Scheme + "://" + uri.Host + ((uri.Port != 80) ? ":" + uri.Port.ToString() : "");
+
+                    // The caller's site is taken only when it matches websitehost, whose '*' stands for any text.
+                    if (!Regex.IsMatch(uri.Scheme + "://" + uri.Authority, "^" + Regex.Escape(appSettings["websitehost"].ToString()).Replace(@"\*", ".*") + "$", RegexOptions.IgnoreCase))
+                        hosttoreturn = appSettings["websitehostdefault"].ToString();
 
                 }
                 else

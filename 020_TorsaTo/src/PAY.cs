@@ -300,8 +300,8 @@ namespace TorsaTo
             if (m_strWebsitehost == null)
             {
                 NameValueCollection collectionParams = (NameValueCollection)ConfigurationManager.GetSection("ApplicationSettings");
-                // A '*' in websitehost means the host is taken from the caller's Referer, with
-                // websitehostdefault as the fallback.
+                // A '*' in websitehost means the host is taken from the caller's Referer when it
+                // matches websitehost, with websitehostdefault as the fallback.
                 if (collectionParams["websitehost"].ToString().Contains('*'))
                 {
                     WebHeaderCollection headers = WebOperationContext.Current.IncomingRequest.Headers;
@@ -310,6 +310,10 @@ namespace TorsaTo
                     {
                         Uri resourcePath = new Uri(headers["Referer"]);
                         m_strWebsitehost = resourcePath.Scheme + "://" + resourcePath.Host + (resourcePath.Port == 80 ? "" : ":" + resourcePath.Port);
+
+                        // The caller's site is taken only when it matches websitehost, whose '*' stands for any text.
+                        if (!Regex.IsMatch(resourcePath.Scheme + "://" + resourcePath.Authority, "^" + Regex.Escape(collectionParams["websitehost"].ToString()).Replace(@"\*", ".*") + "$", RegexOptions.IgnoreCase))
+                            m_strWebsitehost = collectionParams["websitehostdefault"].ToString();
                     }
                     else
                     {

@@ -20,6 +20,7 @@ using System.ServiceModel.Web;
 using System.Text;
 using System.Web;
 using System.Xml.XPath;
+using System.Text.RegularExpressions;
 
 namespace TorsaTo
 {
@@ -142,6 +143,10 @@ namespace TorsaTo
                                 {
                                     var uri = new Uri((oHeaders["Referer"]));
                                     m_strWebsitehost = uri.Scheme + "://" + uri.Host + (uri.Port == 80 ? "" : ":" + uri.Port);
+
+                                    // The caller's site is taken only when it matches websitehost, whose '*' stands for any text.
+                                    if (!Regex.IsMatch(uri.Scheme + "://" + uri.Authority, "^" + Regex.Escape(oSection["websitehost"].ToString()).Replace(@"\*", ".*") + "$", RegexOptions.IgnoreCase))
+                                        m_strWebsitehost = oSection["websitehostdefault"].ToString();
                                 }
                                 else
                                     m_strWebsitehost = oSection["websitehostdefault"].ToString();
