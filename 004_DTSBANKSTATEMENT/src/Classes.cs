@@ -477,7 +477,7 @@ namespace DTSBANKSTATEMENT
         /// <summary>
         /// Unique and unambiguous identifier for the account.
         /// </summary>
-        public decimal DebtorAccount { get; set; }
+        public string DebtorAccount { get; set; }
 
         /// <summary>
         /// The currency of the debtor account.
@@ -788,9 +788,9 @@ namespace DTSBANKSTATEMENT
     }
 
     /// <summary>
-    /// Transaction details under a statement entry. Unlike EntryDetailsRpt, the debtor and creditor
-    /// accounts here are strings, so account identifiers that contain letters can be kept. The
-    /// debtor and creditor accounts in EntryDetailsRpt are decimal and can only hold numbers.
+    /// Transaction details under a statement entry. The debtor and creditor accounts here are
+    /// strings, so account identifiers that contain letters can be kept. The creditor account in
+    /// EntryDetailsRpt is decimal and can only hold numbers.
     /// </summary>
     public class EntryDetails
     {

@@ -141,6 +141,18 @@ namespace BackEnd.Tests
             Assert.Equal("", Assert.Single(PrilaNiaFixture.Column(Dsn, sql, new object[] { without })));
         }
 
+        [Theory]
+        [InlineData("DebtorAccount", "DEBTORACCOUNT")]
+        public void IntradayDetailKeepsItsAccountIdentifier(string property, string column)
+        {
+            string account = NewAccount();
+            string json = "{\"Report\":[{\"ReportLocalAccountId\":\"" + account + "\",\"ReportAccountOwner\":\"ACME\",\"ReportBICAccount\":\"BNPAFRPP\",\"AccountCurrency\":\"EUR\"," +
+                "\"CreationDateTime\":\"2024-03-06T08:00:00\",\"Entry\":[{\"ReportEntryId\":1,\"Amount\":10.50,\"Currency\":\"EUR\",\"CreditIndicator\":true,\"Reference\":\"R1\"," +
+                "\"BookingDateTime\":\"2024-03-06T00:00:00\",\"ValueDateTime\":\"2024-03-06T00:00:00\",\"EntryDetails\":[{\"EndToEndId\":\"E2E-" + account + "\",\"" + property + "\":\"FR7630001007940001234567890\"}]}]}]}";
+            Assert.Contains("\"nbrstmtcreated\": \"1\"", Import(account, 0, 1, "PRODUCT1", json, 2));
+            Assert.Equal("FR7630001007940001234567890", Assert.Single(PrilaNiaFixture.Column(Dsn, "SELECT " + column + " FROM DTSACCTRPT_ENTRYDETAILS WHERE ENDTOENDID = ?", new object[] { "E2E-" + account })));
+        }
+
         [Fact]
         public void StatementAfterARejectedOneInTheSameFileIsImported()
         {
