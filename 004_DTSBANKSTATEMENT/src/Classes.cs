@@ -527,7 +527,7 @@ namespace DTSBANKSTATEMENT
         /// <summary>
         /// Unique and unambiguous identifier for the account.
         /// </summary>
-        public decimal CreditorAccount { get; set; }
+        public string CreditorAccount { get; set; }
 
         /// <summary>
         /// The currency of the creditor account.
@@ -788,9 +788,8 @@ namespace DTSBANKSTATEMENT
     }
 
     /// <summary>
-    /// Transaction details under a statement entry. The debtor and creditor accounts here are
-    /// strings, so account identifiers that contain letters can be kept. The creditor account in
-    /// EntryDetailsRpt is decimal and can only hold numbers.
+    /// Transaction details under a statement entry. As in EntryDetailsRpt, the debtor and creditor
+    /// accounts are strings, so account identifiers that contain letters can be kept.
     /// </summary>
     public class EntryDetails
     {

@@ -143,6 +143,7 @@ namespace BackEnd.Tests
 
         [Theory]
         [InlineData("DebtorAccount", "DEBTORACCOUNT")]
+        [InlineData("CreditorAccount", "CREDITORACCOUNT")]
         public void IntradayDetailKeepsItsAccountIdentifier(string property, string column)
         {
             string account = NewAccount();
