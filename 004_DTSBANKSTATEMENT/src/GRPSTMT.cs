@@ -1071,7 +1071,7 @@ namespace DTSBANKSTATEMENT
                                         // When the failure came before the group's EndObject, the
                                         // rest of its properties are still read into curGroup. The
                                         // report then names the group and owner, and the reader is
-                                        // left past the group's end.
+                                        // left on the group's end.
                                         if (!DoMove)
                                         {
                                             string PropertyName = "";
@@ -1098,9 +1098,8 @@ namespace DTSBANKSTATEMENT
                                                 
                                                 if (reader.TokenType.ToString() == "EndObject")
                                                 {
-                                                    // This step moves past the group's EndObject so the
-                                                    // outer loop resumes on the next token.
-                                                    reader.Read();
+                                                    // The reader stays on the group's EndObject, so the
+                                                    // outer loop's next read is the next group's start.
                                                     break;
                                                 }
                                             }

@@ -155,6 +155,29 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void GroupsAfterARejectedOneInTheSameFileAreImported()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bkgrp-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string name = "G" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Func<string, string, string> group = (suffix, type) => "{\"name\":\"" + name + suffix + "\",\"type\":" + type + ",\"subtype\":2,\"owner\":\"ADMIN\",\"public\":1,\"element\":[\"31000001\"]}";
+            // The first group's type cannot be read, so that group alone is rejected.
+            File.WriteAllText(Path.Combine(dir, "grp.json"), "{\"group\":[" + group("A", "\"x\"") + "," + group("B", "0") + "," + group("C", "0") + "]}");
+            GRPSTMT grp = new GRPSTMT(null, "SELFWORKING", "backend", new UMAPIUser { Workgroup = "WKGRP", Code = "ADMIN", Lang = "09" });
+            grp.DsnFi = Dsn;
+            try
+            {
+                grp.GroupImportBatch(Path.Combine(dir, "grp.json"), Path.Combine(dir, "grp.rpt"));
+                Assert.Contains("\"nbrstmtcreated\": \"2\", \"nbrstmtrejected\": \"1\"", File.ReadAllText(Path.Combine(dir, "grp.rpt")));
+            }
+            finally
+            {
+                PrilaNiaFixture.Column(Dsn, "DELETE FROM DTSGROUP_ELEMT WHERE GRPNAME LIKE ?", new object[] { name + "%" });
+                PrilaNiaFixture.Column(Dsn, "DELETE FROM DTSGROUP WHERE GRPNAME LIKE ?", new object[] { name + "%" });
+            }
+        }
+
+        [Fact]
         public void StatementAfterARejectedOneInTheSameFileIsImported()
         {
             string account = NewAccount();
