@@ -51,7 +51,8 @@ namespace DTSBANKSTATEMENT
 
 					// Each known value is stripped from INPUT by a nested REPLACE, so the length
 					// left over measures how much of a row the entry did not match. Values still
-					// "*" are not stripped.
+					// "*" are not stripped. The credit indicator is stripped only as a whole field,
+					// between its separators, since its letter also appears inside codes.
 					if (iBankId != "*")
 					{
 						if (string.IsNullOrEmpty(sSql))
@@ -69,9 +70,9 @@ namespace DTSBANKSTATEMENT
 					if (oCreditInd != "*")
 					{
 						if (string.IsNullOrEmpty(sSql))
-							sSql = "REPLACE(INPUT, '" + oCreditInd + "', '')";
+							sSql = "REPLACE(INPUT, '|" + oCreditInd + "|', '||')";
 						else
-							sSql = "REPLACE(" + sSql + ", '" + oCreditInd + "', '')";
+							sSql = "REPLACE(" + sSql + ", '|" + oCreditInd + "|', '||')";
 					}
 					if (oBTL != "*")
 					{

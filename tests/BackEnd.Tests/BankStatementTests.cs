@@ -111,6 +111,29 @@ namespace BackEnd.Tests
         }
 
         [Fact]
+        public void TransferCodeOfAnEntryIsTheClosestBtcDescriptionRow()
+        {
+            string account = NewAccount(), format = "F" + account;
+            // Rows are bank|format|credit indicator|local|domain|family|sub-family: one matches the
+            // entry's codes, the other only its format and indicator.
+            PrilaNiaFixture.Column(Dsn, "INSERT INTO XC_TABLES (NOM) SELECT 'BTC_DESCRIPTION' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM XC_TABLES WHERE NOM = 'BTC_DESCRIPTION')", new object[0]);
+            const string row = "INSERT INTO XC_TRANSCO (ID_TABLE, INPUT, OUTPUT) SELECT ID_TABLE, ?, ? FROM XC_TABLES WHERE NOM = 'BTC_DESCRIPTION'";
+            PrilaNiaFixture.Column(Dsn, row, new object[] { "*|" + format + "|C|*|PMNT|RCDT|ESCT", "000100000001" });
+            PrilaNiaFixture.Column(Dsn, row, new object[] { "*|" + format + "|C|*|*|*|*", "000900000009" });
+            try
+            {
+                string json = StatementJson(account, 1150.50m).Replace("\"CreationDateTime\"", "\"Format\":\"" + format + "\",\"CreationDateTime\"")
+                    .Replace("\"Reference\":\"R1\"", "\"Reference\":\"R1\",\"BankTransactionInternalCode\":\"$TRANSCO$\",\"BankTransactionCode\":\"PMNT\",\"BankTransactionFamilyCode\":\"RCDT\",\"BankTransactionSubFamilyCode\":\"ESCT\"");
+                Assert.Contains("\"nbrstmtcreated\": \"1\"", Import(account, 1150.50m, 1, "PRODUCT1", json));
+                Assert.Equal("000100000001", Assert.Single(PrilaNiaFixture.Column(Dsn, "SELECT E.BTCINTERNE FROM DTSACCTSTMT_ENTRY E, DTSACCTSTMT_STATEMENT S WHERE E.IDSTMT = S.IDSTMT AND S.LOCALACCOUNTID = ? AND E.REFERENCE = 'R1'", new object[] { account })));
+            }
+            finally
+            {
+                PrilaNiaFixture.Column(Dsn, "DELETE FROM XC_TRANSCO WHERE INPUT LIKE ?", new object[] { "*|" + format + "|%" });
+            }
+        }
+
+        [Fact]
         public void StatementFileInAFolderWithASpaceIsConverted()
         {
             string dir = Path.Combine(Path.GetTempPath(), "bkstmt " + Guid.NewGuid().ToString("N"));
