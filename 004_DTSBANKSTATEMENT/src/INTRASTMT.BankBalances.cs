@@ -33,7 +33,8 @@ namespace DTSBANKSTATEMENT
             // Anything other than a case-insensitive "DESC", including null or blank, sorts
             // ascending.
             p_sSortedOrder = string.Equals((p_sSortedOrder ?? "").Trim(), "DESC", StringComparison.OrdinalIgnoreCase) ? "DESC" : "ASC";
-            switch (p_sSortedColumn.ToUpper())
+            // No column (null) sorts by bank, the request's default.
+            switch ((p_sSortedColumn ?? "BANK").ToUpper())
             {
                 // "BANK" also orders by currency so one bank's currency groups stay together
                 // across pages.

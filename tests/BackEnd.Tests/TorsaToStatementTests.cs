@@ -144,6 +144,13 @@ namespace BackEnd.Tests
             Assert.Equal(6451, TorsaToFixture.Error(m_oSrv.Post("DTSBKSTMT/accountbalanceslist", BalancesReq("NONE", "1"))));
         }
 
+        [Fact]
+        public void IntradayBankBalancesListWithoutASortColumnIsListed()
+        {
+            m_oSrv.Grant(6412, true);
+            Ok(m_oSrv.Post("DTSBKSTMT/intradaybankbalanceslist", new { sortedColumn = (string)null, sortOrder = (string)null, filter = new { } }));
+        }
+
         // The consolidated history of a group gives the balance of its accounts per day.
         [Fact]
         public void ConsolidatedBalanceHistoryGivesTheBalanceOfTheGroupsAccounts()
