@@ -449,6 +449,29 @@ namespace BackEnd.Tests
             });
         }
 
+        // Four eyes: a directory settings change refused for a missing value does not make its sender
+        // the last one who changed them, so the same administrator may send it again.
+        [Fact]
+        public void RefusedSettingsChangeDoesNotCountAsTheLastOneUnderFourEyes()
+        {
+            var oPolicy = new UMAPILib.PasswordPolicyWeb(new UMAPILib.UMAPIUser { Workgroup = m_oSrv.Workgroup });
+            string strLast = oPolicy.FourEyesGetLastUser("LDAP");
+            bool bFourEyes = oPolicy.FourEyesParams;
+            oPolicy.FourEyesInsertLastUser("LDAP", "");
+            oPolicy.FourEyesParams = true;
+            try
+            {
+                var oRequest = new { bUseCustomLDAPServer = 1, sCustomLDAPServerHost = "" };
+                Assert.Equal(5, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/paramsupdateldap", oRequest)));
+                Assert.Equal(5, PrilaNiaFixture.Error(m_oSrv.PostJson("Rights/paramsupdateldap", oRequest)));
+            }
+            finally
+            {
+                oPolicy.FourEyesParams = bFourEyes;
+                oPolicy.FourEyesInsertLastUser("LDAP", strLast);
+            }
+        }
+
         // An ordinary user gets no administrator or owner connection string.
         [Fact]
         public void OwnerConnectionStringIsRefusedToAnOrdinaryUser()

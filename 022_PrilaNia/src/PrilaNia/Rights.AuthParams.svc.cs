@@ -62,8 +62,6 @@ namespace PrilaNia
                     retour.error.description = _4EYES_ERROR_MSG_;
                     return retour;
                 }
-                // Insert the user in case of 4-eyes configuration 
-                oPasswordPolicyWeb.FourEyesInsertLastUser("LDAP", m_strWebUser);
                 // Create a CNTSecurity object for LDAP configuration
                 CNTSecurityWeb oLDAP = new CNTSecurityWeb(m_oLoggedUser);
 
@@ -84,6 +82,8 @@ namespace PrilaNia
                         return retour;
                     }
                 }
+                // Insert the user in case of 4-eyes configuration 
+                oPasswordPolicyWeb.FourEyesInsertLastUser("LDAP", m_strWebUser);
 
                 // The combined server string is built only when the on/off state actually flips to
                 // on. For example, host "dc1", port 389, user ID name "uid" and base DN "dc=corp"
@@ -311,8 +311,6 @@ namespace PrilaNia
                     retour.error.description = _4EYES_ERROR_MSG_;
                     return retour;
                 }
-                // Insert the user in case of 4-eyes configuration 
-                oPasswordPolicyWeb.FourEyesInsertLastUser("SAGEID", m_strWebUser);
 
                 // Create a SAGEIDSecurity object
                 SageIDSecurityWeb oSAGEID = new SageIDSecurityWeb(m_oLoggedUser);
@@ -331,6 +329,8 @@ namespace PrilaNia
                         return retour;
                     }
                 }
+                // Insert the user in case of 4-eyes configuration 
+                oPasswordPolicyWeb.FourEyesInsertLastUser("SAGEID", m_strWebUser);
 
                 // Enable or disable the use of the SAGE ID configuration
                 if (oSAGEID.SageIDEnabled != data_in.bSageIDEnabled)
@@ -449,8 +449,6 @@ namespace PrilaNia
                     retour.error.description = _4EYES_ERROR_MSG_;
                     return retour;
                 }
-                // Insert the user in case of 4-eyes configuration 
-                oPasswordPolicyWeb.FourEyesInsertLastUser("SAGEIDV2", m_strWebUser);
 
                 // Create a SAGEIDSecurity object
                 SageIDV2SecurityWeb oSAGEID = new SageIDV2SecurityWeb(m_oLoggedUser);
@@ -467,6 +465,8 @@ namespace PrilaNia
                         return retour;
                     }
                 }
+                // Insert the user in case of 4-eyes configuration 
+                oPasswordPolicyWeb.FourEyesInsertLastUser("SAGEIDV2", m_strWebUser);
                 
                 // Enable or disable the use of the SAGE ID configuration
                 if (oSAGEID.SageIDV2Enabled != data_in.bSageIDV2Enabled)
@@ -561,8 +561,6 @@ namespace PrilaNia
                     retour.error.description = _4EYES_ERROR_MSG_;
                     return retour;
                 }
-                // Insert the user in case of 4-eyes configuration 
-                oPasswordPolicyWeb.FourEyesInsertLastUser("SAML", m_strWebUser);
 
                 // Create a SAMLSecurity object
                 SAMLSecurityWeb oSAML = new SAMLSecurityWeb(m_oLoggedUser);
@@ -596,6 +594,8 @@ namespace PrilaNia
                         return retour;
                     }
                 }
+                // Insert the user in case of 4-eyes configuration 
+                oPasswordPolicyWeb.FourEyesInsertLastUser("SAML", m_strWebUser);
 
 
                 // Enable or disable the use of the SAML configuration
