@@ -129,7 +129,7 @@ namespace SELLATOR
             }
         }
 
-        private void SetUpdateRequest(ref Command l_oCmd, Mandate l_oReq)
+        private void SetUpdateRequest(ref Command l_oCmd, Mandate l_oReq, int p_iSource = Common._SOURCE_MANUAL_)
         {
             l_oCmd.CommandText = string.Format("UPDATE DTSAFWHITEMANDAT SET PAYE_NAME = N'{2}', PAYEUR_NAME = N'{3}', DATE_SIGN = ?, RECURRENCE = ?, STATUS = {5}, DATE_TIME_MODIF = ?, USER_CODE_MODIF = N'{6}', SOURCE = {7}, VPNAME = N'{8}', AMOUNT_MIN = {9}, AMOUNT_MAX = {10}, DATE_BEGIN = ?, DATE_END = ?, LABEL = N'{11}' WHERE REFERENCE = N'{0}' AND IDCREAN = N'{1}' AND VPNAME {12}",
                 l_oReq.reference.Replace("'", "''"),
@@ -139,7 +139,7 @@ namespace SELLATOR
                 l_oReq.recurrence,
                 0,
                 (m_oLoggedUser.Code ?? "").Replace("'", "''"),
-                0,
+                p_iSource,
                 (l_oReq.vpname ?? "").Replace("'", "''"),
                 l_oReq.amount_min.ToString(CultureInfo.InvariantCulture),
                 l_oReq.amount_max.ToString(CultureInfo.InvariantCulture),
@@ -152,7 +152,7 @@ namespace SELLATOR
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_END", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_fin, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
         }
 
-        private void SetInsertRequest(ref Command l_oCmd, Mandate l_oReq)
+        private void SetInsertRequest(ref Command l_oCmd, Mandate l_oReq, int p_iSource = Common._SOURCE_MANUAL_)
         {
             l_oCmd.CommandText = string.Format("INSERT INTO DTSAFWHITEMANDAT (REFERENCE, IDCREAN, PAYE_NAME, PAYEUR_NAME, DATE_SIGN, RECURRENCE, STATUS, DATE_TIME_CREA, USER_CODE_CREA, DATE_TIME_MODIF, USER_CODE_MODIF, SOURCE, VPNAME, AMOUNT_MIN, AMOUNT_MAX, DATE_BEGIN, DATE_END, USE_FREQ, USE_PERIOD, LABEL) VALUES (N'{0}', N'{1}', N'{2}', N'{3}', ?, ?, {5}, ?, N'{6}', ?, N'{6}', {7}, N'{8}', {9}, {10}, ?, ?, null, null, N'{11}')",
                 l_oReq.reference.Replace("'", "''"),
@@ -162,7 +162,7 @@ namespace SELLATOR
                 l_oReq.recurrence,
                 0,
                 (m_oLoggedUser.Code ?? "").Replace("'", "''"),
-                0,
+                p_iSource,
                 (l_oReq.vpname ?? "").Replace("'", "''"),
                 l_oReq.amount_min.ToString(CultureInfo.InvariantCulture),
                 l_oReq.amount_max.ToString(CultureInfo.InvariantCulture),
@@ -235,13 +235,13 @@ namespace SELLATOR
                 if (!rst.EOF)
                 {
                     rst.Close();
-                    SetUpdateRequest(ref cmd, p_oReq);
+                    SetUpdateRequest(ref cmd, p_oReq, Common._SOURCE_IMPORT_);
                     IsCreate = false;
                 }
                 else
                 {
                     rst.Close();
-                    SetInsertRequest(ref cmd, p_oReq);
+                    SetInsertRequest(ref cmd, p_oReq, Common._SOURCE_IMPORT_);
                 }
                 cmd.Execute(out result, Missing.Value, (int)ExecuteOptionEnum.adExecuteNoRecords);
                 if (IsCreate)

@@ -456,6 +456,26 @@ namespace BackEnd.Tests
             }
         }
 
+        // A mandate taken from an import is listed with the import source (1), not the manual one (0).
+        [Fact]
+        public void ImportedMandateIsListedWithTheImportSource()
+        {
+            foreach (int iRight in new[] { 6341, 6343 })
+                m_oSrv.Grant(iRight, true);
+            string strRum = "RUM" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+            try
+            {
+                Ok(m_oSrv.Post("DTSAF/mandateimport", new { product = "STMTSTORE", mandate = new[] { new { rum = strRum, label = "Gas", debtor_name = "ACME", creditor_name = "Gas Co",
+                    ics = "FR12ZZZ123456", date_signature = "15/01/2024", type = "1", begin_date = "01/02/2024", end_date = "31/12/2026", min_amount = "10", max_amount = "200" } } }));
+                var oRep = m_oSrv.Post("DTSAF/mandatelist", new { filter = new { searchRUM = strRum } });
+                Assert.Equal(new[] { "1" }, ((ArrayList)oRep["mandatelist"]).Cast<Dictionary<string, object>>().Select(m => (string)m["source"]));
+            }
+            finally
+            {
+                Sql("DELETE FROM DTSAFWHITEMANDAT WHERE REFERENCE = ?", strRum);
+            }
+        }
+
         [Fact]
         public void MandateListWithoutAFilterListsTheMandates()
         {
