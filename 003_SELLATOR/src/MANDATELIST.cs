@@ -145,11 +145,11 @@ namespace SELLATOR
                 l_oReq.amount_max.ToString(CultureInfo.InvariantCulture),
                 l_oReq.label.Replace("'", "''"),
                 m_strOriginRights);
-            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_SIGN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_sign, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
+            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_SIGN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_sign, "MM/dd/yyyy", CultureInfo.InvariantCulture)));
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("RECURRENCE", DataTypeEnum.adVarWChar, ParameterDirectionEnum.adParamInput, Math.Max(1, (l_oReq.recurrence ?? "").Length), (object)l_oReq.recurrence));
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_TIME_MODIF", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.Now));
-            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_BEGIN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_debut, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
-            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_END", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_fin, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
+            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_BEGIN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_debut, "MM/dd/yyyy", CultureInfo.InvariantCulture)));
+            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_END", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_fin, "MM/dd/yyyy", CultureInfo.InvariantCulture)));
         }
 
         private void SetInsertRequest(ref Command l_oCmd, Mandate l_oReq, int p_iSource = Common._SOURCE_MANUAL_)
@@ -167,12 +167,12 @@ namespace SELLATOR
                 l_oReq.amount_min.ToString(CultureInfo.InvariantCulture),
                 l_oReq.amount_max.ToString(CultureInfo.InvariantCulture),
                 l_oReq.label.Replace("'", "''"));
-            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_SIGN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_sign, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
+            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_SIGN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_sign, "MM/dd/yyyy", CultureInfo.InvariantCulture)));
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("RECURRENCE", DataTypeEnum.adVarWChar, ParameterDirectionEnum.adParamInput, Math.Max(1, (l_oReq.recurrence ?? "").Length), (object)l_oReq.recurrence));
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_TIME_CREA", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.Now));
             l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_TIME_MODIF", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.Now));
-            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_BEGIN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_debut, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
-            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_END", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_fin, "MM/dd/yyyy", CultureInfo.CurrentCulture)));
+            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_BEGIN", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_debut, "MM/dd/yyyy", CultureInfo.InvariantCulture)));
+            l_oCmd.Parameters.Append(l_oCmd.CreateParameter("DATE_END", DataTypeEnum.adDBTimeStamp, ParameterDirectionEnum.adParamInput, 50, (object)DateTime.ParseExact(l_oReq.date_fin, "MM/dd/yyyy", CultureInfo.InvariantCulture)));
         }
 
         public int CreateUpdateMandate(Mandate p_oReq, ref string err_description, bool bUpdate = false)

@@ -939,9 +939,9 @@ namespace TorsaTo
                     oMandate.reference = oMandateImport.rum;
                     oMandate.label = oMandateImport.label;
                     oMandate.idcrean = oMandateImport.ics;
-                    oMandate.date_sign = DateTime.ParseExact(oMandateImport.date_signature, "dd/MM/yyyy", CultureInfo.InvariantCulture).ToString("MM/dd/yyyy");
-                    oMandate.date_debut = DateTime.ParseExact(oMandateImport.begin_date, "dd/MM/yyyy", CultureInfo.InvariantCulture).ToString("MM/dd/yyyy");
-                    oMandate.date_fin = DateTime.ParseExact(oMandateImport.end_date, "dd/MM/yyyy", CultureInfo.InvariantCulture).ToString("MM/dd/yyyy");
+                    oMandate.date_sign = DateTime.ParseExact(oMandateImport.date_signature, "dd/MM/yyyy", CultureInfo.InvariantCulture).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                    oMandate.date_debut = DateTime.ParseExact(oMandateImport.begin_date, "dd/MM/yyyy", CultureInfo.InvariantCulture).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                    oMandate.date_fin = DateTime.ParseExact(oMandateImport.end_date, "dd/MM/yyyy", CultureInfo.InvariantCulture).ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                     oMandate.paye_name = oMandateImport.creditor_name;
                     oMandate.payeur_name = oMandateImport.debtor_name;
                     oMandate.recurrence = oMandateImport.type;
