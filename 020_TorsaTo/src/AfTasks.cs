@@ -264,8 +264,8 @@ namespace TorsaTo
 
         /// <summary>
         /// This registers each workgroup that is not excluded, creating its five named mutexes and
-        /// its widget profile. Calling it twice for the same group throws on Hashtable.Add, and the
-        /// outer catch only writes to the console.
+        /// its widget profile. Calling it twice for the same group throws on Hashtable.Add. An error
+        /// is thrown on (and written to the console in debug mode), so the service start fails.
         /// </summary>
         public static void GetListOfWorkGroup(ref List<string> p_oWkGrp, string p_strAfWorkGrpException)
         {
@@ -318,8 +318,7 @@ namespace TorsaTo
                                     // The JSON is expected as
                                     // {"defaultwidgetmodel":[{"tenant":..,"model":..,"initcatalog":..}]}.
                                     // It is deserialised again for every tenant. A payload without
-                                    // the defaultwidgetmodel array throws, and the outer catch
-                                    // only writes to the console.
+                                    // the defaultwidgetmodel array throws, and the start fails.
                                     var defaultwidgetmodel = serializer.Deserialize<WidgetDefaultModelList>(DefaultWidgetModel).defaultwidgetmodel.Find(s => s.tenant == l_DataLinksGroups[i + 1].Name);
                                     if(defaultwidgetmodel != null)
                                     {
@@ -410,6 +409,7 @@ namespace TorsaTo
             catch (Exception ex)
             {
                 if (Debug) Console.WriteLine("GetListOfWorkGroup error : HResult = [" + ex.HResult.ToString() + "] ,Message = [" + ex.Message + "], StackTrace = [" + ex.StackTrace + "]");
+                throw;
             }
 
         }

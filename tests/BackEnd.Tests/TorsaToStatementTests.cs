@@ -476,6 +476,24 @@ namespace BackEnd.Tests
             }
         }
 
+        // The anti-fraud workers' workgroup listing fails on a default widget model it cannot read,
+        // rather than leaving the workgroup half registered.
+        [Fact]
+        public void AntiFraudWorkgroupListingFailsOnAnUnreadableDefaultWidgetModel()
+        {
+            string strModel = TorsaTo.AfTasks.DefaultWidgetModel;
+            TorsaTo.AfTasks.DefaultWidgetModel = "{\"defaultwidgetmodel\":[{\"tenant\":\"WKGRP\"}";
+            try
+            {
+                var lstWorkgroups = new List<string>();
+                Assert.ThrowsAny<Exception>(() => TorsaTo.AfTasks.GetListOfWorkGroup(ref lstWorkgroups, ""));
+            }
+            finally
+            {
+                TorsaTo.AfTasks.DefaultWidgetModel = strModel;
+            }
+        }
+
         [Fact]
         public void MandateListWithoutAFilterListsTheMandates()
         {
